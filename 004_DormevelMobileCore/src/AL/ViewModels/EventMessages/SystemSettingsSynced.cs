@@ -1,0 +1,11 @@
+namespace Dormevel.Mobile.Core.AL.ViewModels.EventMessages
+{
+    using BL.EventsHub;
+
+    /// <summary>
+    /// Signal with no payload.
+    /// </summary>
+    public class SystemSettingsSynced : EventMessage
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Dormevel.Mobile.Core.BL.Data.Enums
+{
+    /// <summary>
+    /// Image file formats.
+    /// </summary>
+    public enum ImageFormatEnum
+    {
+        JPG,
+        JPEG,
+        PNG
+    }
+}

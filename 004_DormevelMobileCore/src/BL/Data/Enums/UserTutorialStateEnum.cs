@@ -1,0 +1,14 @@
+namespace Dormevel.Mobile.Core.BL.Data.Enums
+{
+    /// <summary>
+    /// Tutorial progress.
+    /// </summary>
+    public enum UserTutorialStateEnum
+    {
+        NotShown,
+
+        Shown,
+
+        Completed
+    }
+}

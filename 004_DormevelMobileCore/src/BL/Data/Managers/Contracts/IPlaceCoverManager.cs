@@ -1,0 +1,10 @@
+namespace Dormevel.Mobile.Core.BL.Data.Managers.Contracts
+{
+    /// <summary>
+    /// Returns the cover image bytes for a place.
+    /// </summary>
+    public interface IPlaceCoverManager
+    {
+        byte[] GetCover(string placeId);
+    }
+}

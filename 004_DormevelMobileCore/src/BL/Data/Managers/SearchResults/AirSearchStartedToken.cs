@@ -1,0 +1,13 @@
+using Dormevel.Mobile.Core.BL.Data.Models.Search;
+
+namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
+{
+    /// <summary>
+    /// Carries a started search's cache key with its cached results.
+    /// </summary>
+    internal struct AirSearchStartedToken
+    {
+        public string CacheKey { get; set; }
+        public AirItineraryCachedSearchNativeApiResponse CachedLightSearchResult { get; set; }
+    }
+}

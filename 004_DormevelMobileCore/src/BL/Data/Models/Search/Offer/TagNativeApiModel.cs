@@ -1,0 +1,13 @@
+using Core.BL.Data.Models.Search.AirItineraryTags.Offer;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.AirItineraryTags.Offer;
+
+namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Offer
+{
+	/// <summary>
+	/// Base tag from the service, identified by key.
+	/// </summary>
+	public abstract class TagNativeApiModel
+	{
+		public string Key { get; set; }
+	}
+}

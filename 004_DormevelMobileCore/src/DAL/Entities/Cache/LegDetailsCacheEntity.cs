@@ -1,0 +1,13 @@
+using Dormevel.Mobile.Core.DAL.Entities.Common;
+using Dormevel.Mobile.Core.DAL.Entities.Contracts;
+
+namespace Dormevel.Mobile.Core.DAL.Entities.Cache
+{
+    /// <summary>
+    /// Cache rows shared by all users.
+    /// </summary>
+    [UserlessEntity]
+    public class LegDetailsCacheEntity : BaseCacheEntity
+	{
+    }
+}

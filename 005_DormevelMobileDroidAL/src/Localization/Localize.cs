@@ -1,0 +1,84 @@
+using System;
+using System.Globalization;
+using Android.Content;
+using Android.Content.PM;
+using Dormevel.Mobile.Core.AL.Localization.Contracts;
+
+namespace Dormevel.Mobile.Droid.AL.Localization
+{
+    /// <summary>
+    /// Reports the device language as one of fr, de or en and raises OnLocaleChanged when the
+    /// system locale changes.
+    /// </summary>
+    public class Localize : BroadcastReceiver, ILocalize
+    {
+        public event EventHandler OnLocaleChanged = (sender, args) => { };
+
+        public CultureInfo GetCurrentCultureInfo()
+        {
+            // The culture is always fixed to "en" whatever the device locale is.
+            return new CultureInfo("en");
+        }
+
+        public string GetCurrentCultureName()
+        {
+            try
+            {
+                // Separators are stripped and the code is matched as a substring, so "fr_FR" or
+                // "fr-CA" give fr. French is tested before German, so the first match wins and
+                // anything unmatched becomes en.
+                var ietfLanguageTag = Java.Util.Locale.Default.ToString().Replace("-", "").Replace("_", "");
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1) 
+                {
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr.ToString();
+                }
+
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
+                {
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de.ToString();
+                }
+
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en.ToString();
+            }
+            catch (Exception)
+            {
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en.ToString();
+            }
+        }
+
+        public BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages GetCurrentCultureCode()
+        {
+            try
+            {
+                var ietfLanguageTag = Java.Util.Locale.Default.ToString().Replace("-", "").Replace("_", "");
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
+                {
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr;
+                }
+
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
+                {
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de;
+                }
+
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en;
+            }
+            catch (Exception)
+            {
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en;
+            }
+        }
+
+        public override void OnReceive(Context context, Intent intent)
+        {
+            // Null is not really possible here because the event starts with an empty handler; the
+            // check is kept only as a guard.
+            if (intent.Action == Intent.ActionLocaleChanged && OnLocaleChanged != null)
+            {
+                OnLocaleChanged(this, EventArgs.Empty);
+            }
+        }
+    }
+
+
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using Android.Content;
+using Android.OS;
+using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
+using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs;
+
+namespace Dormevel.Mobile.Droid.AL.Navigation
+{
+    public static class SceenTabsNavigationExtentions
+    {
+        /// <summary>
+        /// Putting tab in Intent to control necessary Activity
+        /// </summary>
+        public static void PutTabNavigationToIntent(this Intent intent, NavigationTab tab)
+        {
+            // Stores indexes, not enum values. A tab with no slot is written as a negative index.
+            intent.PutExtra(AppConstants.NavigationExtras.IntentMainTabExtraCode, NavigationTabUtils.GetMainTabIndex(tab.MainNavigationTab));
+            intent.PutExtra(AppConstants.NavigationExtras.IntentNestedTabExtraCode, NavigationTabUtils.GetNestedTabIndex(tab.NestedNavigationTab));
+        }
+
+        public static NavigationTab GetNavigationTab(this Bundle bundle)
+        {
+            // A missing main key gives 0, cast to MainNavigationTab. A missing nested key gives
+            // -1.
+            var mainTab = (MainNavigationTab) bundle.GetInt(AppConstants.NavigationExtras.IntentMainTabExtraCode);
+            var nestedTab = (NestedNavigationTab) bundle.GetInt(AppConstants.NavigationExtras.IntentNestedTabExtraCode, -1);
+            // The keys are removed after reading, so the same launch data does not select the tabs
+            // a second time.
+            if (bundle.ContainsKey(AppConstants.NavigationExtras.IntentMainTabExtraCode))
+                bundle.Remove(AppConstants.NavigationExtras.IntentMainTabExtraCode);
+            if (bundle.ContainsKey(AppConstants.NavigationExtras.IntentNestedTabExtraCode))
+                bundle.Remove(AppConstants.NavigationExtras.IntentNestedTabExtraCode);
+            // An Undefined nested tab means only the main tab was requested.
+            if (nestedTab == NestedNavigationTab.Undefined)
+                return new NavigationTab(mainTab);
+            // Assumes the stored index converts straight to the enum, so index and enum value must
+            // stay in step.
+            return new NavigationTab(nestedTab);
+        }
+    }
+}
