@@ -21,6 +21,14 @@ namespace MaterialCalendarLibrary
 	[global::Android.Runtime.Register("com/prolificinteractive/materialcalendarview/MaterialCalendarView", DoNotGenerateAcw = true)]
 	public class MaterialCalendarView : global::Android.Views.ViewGroup
 	{
+		// Metadata.xml XPath field reference: path="/api/package[@name='com.prolificinteractive.materialcalendarview']/class[@name='MaterialCalendarView']/field[@name='SELECTION_MODE_RANGE']"
+		[Register ("SELECTION_MODE_RANGE")]
+		public const int SelectionModeRange = (int) 3;
+
+		// Metadata.xml XPath field reference: path="/api/package[@name='com.prolificinteractive.materialcalendarview']/class[@name='MaterialCalendarView']/field[@name='SELECTION_MODE_SINGLE']"
+		[Register ("SELECTION_MODE_SINGLE")]
+		public const int SelectionModeSingle = (int) 1;
+
 		/// <summary>
 		/// Every JNI lookup in this class goes through this table, keyed by "name.(signature)"
 		/// strings. Each string must match the Java member's name and signature exactly, or the

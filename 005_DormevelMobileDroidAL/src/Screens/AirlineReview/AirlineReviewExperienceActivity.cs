@@ -42,7 +42,7 @@ using Dormevel.Mobile.Core.BL.Data.Entities.AppData.Response;
 using Dormevel.Mobile.Core.BL.Updater.Common.Contracts;
 using Dormevel.Mobile.Core.Utils.Formatters;
 using Dormevel.Mobile.Droid.Utils.Accessibility;
-using Showcaseview.MaterialShowcaseView;
+using Showcaseview;
 using System.Linq;
 using System.Timers;
 using Android.Runtime;
