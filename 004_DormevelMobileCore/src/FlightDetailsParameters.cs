@@ -1,5 +1,3 @@
-using Dormevel.Mobile.Core.AL.Navigation.Contracts;
-using Dormevel.Mobile.Core.AL.Navigation.Navigators.Contracts;
 using Dormevel.Mobile.Core.AL.Notifications;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.SharedTrip;

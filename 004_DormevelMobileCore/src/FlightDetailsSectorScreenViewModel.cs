@@ -145,7 +145,7 @@ namespace Dormevel.Mobile.Core
             
             FreeDateChange = new FreeDateChangeViewModel
             {
-                Visible = OwnerType == OwnerTypeEnum.Local && parameters.Order.ShouldDisplayBookWithConfidenceBanner
+                Visible = OwnerType == OwnerTypeEnum.Personal && parameters.Order.ShouldDisplayBookWithConfidenceBanner
             };
             if(FreeDateChange.Visible)
             {
@@ -163,7 +163,7 @@ namespace Dormevel.Mobile.Core
 
             // Local orders refresh by OrderId, shared trips by SharedOrderKey; any other owner
             // type refreshes nothing.
-            if (OwnerType == OwnerTypeEnum.Local)
+            if (OwnerType == OwnerTypeEnum.Personal)
             {
 	            await _updateManager.ForceUpdate(UpdateType.Order, RequestPriority.UserInitiated, true,
 		            AppSettingsManager.Instance.GetSettings().IsPushNotification, OrderId).ConfigureAwait(false);
@@ -177,7 +177,7 @@ namespace Dormevel.Mobile.Core
 
         public bool GetIsAlertShow()
         {
-            return _parameters.IsUpcomingOrder && OwnerType == OwnerTypeEnum.Local && !GetAlertStatusModel(_sectorBest).IsApproved;
+            return _parameters.IsUpcomingOrder && OwnerType == OwnerTypeEnum.Personal && !GetAlertStatusModel(_sectorBest).IsApproved;
         }
 
         public bool GetShowDeclineButton()
@@ -264,7 +264,7 @@ namespace Dormevel.Mobile.Core
 
         public string GetReviewButtonTitle()
         {
-	        if (OwnerType != OwnerTypeEnum.Local)
+	        if (OwnerType != OwnerTypeEnum.Personal)
 			{
 				return string.Empty;
 			}
@@ -804,7 +804,7 @@ namespace Dormevel.Mobile.Core
         public BaggageInfo GetBaggageInfo()
         {
             // Baggage info is only available for the user's own orders; shared trips get null.
-            return OwnerType == OwnerTypeEnum.Local
+            return OwnerType == OwnerTypeEnum.Personal
                 ? _orderManager.GetBaggageInfo(_order, SectorId)
                 : null;
         }

@@ -1,7 +1,3 @@
-using Dormevel.Mobile.Core.AL.Navigation.Contracts;
-using Dormevel.Mobile.Core.AL.Navigation.Contracts.Action;
-using Dormevel.Mobile.Core.AL.Navigation.Enums;
-using Dormevel.Mobile.Core.AL.Navigation.Extension;
 using Dormevel.Mobile.Core.AL.Notifications;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 

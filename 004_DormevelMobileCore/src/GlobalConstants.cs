@@ -102,7 +102,7 @@ namespace Dormevel.Mobile.Core
 
 		    public static string RedirectDomainName
 		    {
-                get { return Api.HostName; }
+                get { return new Uri(Api.Host).Host; }
 		    }
 
 		    /// <summary>
@@ -601,9 +601,10 @@ namespace Dormevel.Mobile.Core
 			/// <summary>
 			/// This is a static field, not a property. Static fields are initialised in textual
 			/// order, so Host must stay above every field that concatenates it. Moved below them,
-			/// those fields would be built from null and hold only the relative path.
+			/// those fields would be built from null and hold only the relative path. The
+			/// DORMEVEL_API_HOST environment variable (scheme included) overrides it.
 			/// </summary>
-			public static string Host = "https://" + HostName;
+			public static string Host = Environment.GetEnvironmentVariable("DORMEVEL_API_HOST") ?? "https://" + HostName;
 
 			public static string UserPreferences
 			{
@@ -2354,7 +2355,9 @@ namespace Dormevel.Mobile.Core
 				public enum Switch_type
 				{
 					return_first,
-					outbound_first
+					outbound_first,
+					back,
+					forward
 				}
 
 				public static string OpenGroup

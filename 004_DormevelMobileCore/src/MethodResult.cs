@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.Navigation.Contracts.Action;
 
 namespace Dormevel.Mobile.Core
 {

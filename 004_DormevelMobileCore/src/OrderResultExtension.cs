@@ -82,7 +82,7 @@ namespace Dormevel.Mobile.Core
 		/// When a diff itinerary exists it drives the result: each diff sector becomes SectorBest,
 		/// and Sector falls back to the diff sector when no equal original sector is found.
 		/// </summary>
-		public static IEnumerable<OrderResultModel<T>> GetResultModelsWithDiffAndIndexes<T>(IOrderContainer orderContainer)
+		public static IEnumerable<OrderResultModel<T>> GetResultModelsWithDiffAndIndexes<T>(this IOrderContainer orderContainer)
 			where T:class, IOrderContainer
 		{
 			OrderViewModel order = orderContainer.Order;

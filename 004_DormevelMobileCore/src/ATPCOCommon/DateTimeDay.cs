@@ -22,13 +22,13 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
 
 			switch (dayOfWeek)
 			{
-			case DayOfWeek.Monday: dow = DaysOfWeek.Monday; break;
-			case DayOfWeek.Tuesday: dow = DaysOfWeek.Tuesday; break;
-			case DayOfWeek.Wednesday: dow = DaysOfWeek.Wednesday; break;
-			case DayOfWeek.Thursday: dow = DaysOfWeek.Thursday; break;
-			case DayOfWeek.Friday: dow = DaysOfWeek.Friday; break;
-			case DayOfWeek.Saturday: dow = DaysOfWeek.Saturday; break;
-			case DayOfWeek.Sunday: dow = DaysOfWeek.Sunday; break;
+			case System.DayOfWeek.Monday: dow = DaysOfWeek.Monday; break;
+			case System.DayOfWeek.Tuesday: dow = DaysOfWeek.Tuesday; break;
+			case System.DayOfWeek.Wednesday: dow = DaysOfWeek.Wednesday; break;
+			case System.DayOfWeek.Thursday: dow = DaysOfWeek.Thursday; break;
+			case System.DayOfWeek.Friday: dow = DaysOfWeek.Friday; break;
+			case System.DayOfWeek.Saturday: dow = DaysOfWeek.Saturday; break;
+			case System.DayOfWeek.Sunday: dow = DaysOfWeek.Sunday; break;
 			}
 			int mask = (int)daysOfWeek;
 			int sample = (int)dow;

@@ -296,47 +296,47 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
                 (options as OrderSerializationOptions).If(r => r.PutBulkSessionIds).Do(r => r.ApplyBulkSession(ndGeo));
                 var geoLocationOptions = options as IGeoLocationSerializationOptions;
 
-                AppendOptionalEnum(ndGeo, "LocationMatch", (int)LocationMatch);
-                AppendOptionalString(ndGeo, "LocationID", LocationID);
+                ndGeo.AppendOptionalEnum("LocationMatch", (int)LocationMatch);
+                ndGeo.AppendOptionalString("LocationID", LocationID);
 
                 // With no options, or options that are not IGeoLocationSerializationOptions, the
                 // full extended set is written. Only the match type and LocationID are always
                 // emitted.
                 if (geoLocationOptions == null || !geoLocationOptions.ExcludeExtendedGeoInformation)
                 {
-                    AppendOptionalString(ndGeo, "ExternalID", ExternalID);
-                    AppendOptionalString(ndGeo, "MetroID", MetroID);
-                    AppendOptionalString(ndGeo, "StateID", StateID);
-                    AppendOptionalString(ndGeo, "CountryID", CountryID);
-                    AppendOptionalString(ndGeo, "ZoneID", ZoneID);
-                    AppendOptionalString(ndGeo, "AreaID", AreaID);
+                    ndGeo.AppendOptionalString("ExternalID", ExternalID);
+                    ndGeo.AppendOptionalString("MetroID", MetroID);
+                    ndGeo.AppendOptionalString("StateID", StateID);
+                    ndGeo.AppendOptionalString("CountryID", CountryID);
+                    ndGeo.AppendOptionalString("ZoneID", ZoneID);
+                    ndGeo.AppendOptionalString("AreaID", AreaID);
                     AppendOptionalDouble(ndGeo, "Latitude", Latitude);
                     AppendOptionalDouble(ndGeo, "Longitude", Longitude);
                     AppendOptionalDouble(ndGeo, "ElevationFT", ElevationFT);
-                    AppendOptionalString(ndGeo, "TimeZoneName", TimeZoneName);
+                    ndGeo.AppendOptionalString("TimeZoneName", TimeZoneName);
                     // TimeOffsetHrs is written using the offset at the current clock time, not at
                     // any trip date. It is not read back on input.
                     AppendOptionalDouble(ndGeo, "TimeOffsetHrs", TimeOffsetHrs);
-                    AppendOptionalEnum(ndGeo, "LocationType", (int)LocationType);
+                    ndGeo.AppendOptionalEnum("LocationType", (int)LocationType);
                 }
             }
             else
             {
-                ExternalID = GetStringValue(ndGeo, "ExternalID");
+                ExternalID = ndGeo.GetStringValue("ExternalID");
                 // LocationMatch is read before the IDs. An absent element gives EMPTY, which is
                 // zero, so the getter infers the type from the IDs read next.
-                LocationMatch = (LocationMatch)GetEnumValue(ndGeo, "LocationMatch", LocationMatch.EMPTY);
-                LocationID = GetStringValue(ndGeo, "LocationID");
-                MetroID = GetStringValue(ndGeo, "MetroID");
-                StateID = GetStringValue(ndGeo, "StateID");
-                CountryID = GetStringValue(ndGeo, "CountryID");
-                ZoneID = GetStringValue(ndGeo, "ZoneID");
-                AreaID = GetStringValue(ndGeo, "AreaID");
+                LocationMatch = (LocationMatch)ndGeo.GetEnumValue("LocationMatch", LocationMatch.EMPTY);
+                LocationID = ndGeo.GetStringValue("LocationID");
+                MetroID = ndGeo.GetStringValue("MetroID");
+                StateID = ndGeo.GetStringValue("StateID");
+                CountryID = ndGeo.GetStringValue("CountryID");
+                ZoneID = ndGeo.GetStringValue("ZoneID");
+                AreaID = ndGeo.GetStringValue("AreaID");
                 Latitude = GetDoubleValue(ndGeo, "Latitude");
                 Longitude = GetDoubleValue(ndGeo, "Longitude");
                 ElevationFT = GetDoubleValue(ndGeo, "ElevationFT");
-                TimeZoneName = GetStringValue(ndGeo, "TimeZoneName");
-                LocationType = (LocationType)GetEnumValue(ndGeo, "LocationType", LocationType.UNDEFINED);
+                TimeZoneName = ndGeo.GetStringValue("TimeZoneName");
+                LocationType = (LocationType)ndGeo.GetEnumValue("LocationType", LocationType.UNDEFINED);
             }
         }
 
@@ -344,18 +344,18 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
         {
             // Every column is looked up as prefix + field name, e.g. prefix "Orig" reads
             // "OrigLocationID". ExternalID and GoogleLocationID are not read from rows.
-            LocationID = GetStringValue(dr, prefix + "LocationID");
-            MetroID = GetStringValue(dr, prefix + "MetroID");
-            StateID = GetStringValue(dr, prefix + "StateID");
-            CountryID = GetStringValue(dr, prefix + "CountryID");
-            ZoneID = GetStringValue(dr, prefix + "ZoneID");
-            AreaID = GetStringValue(dr, prefix + "AreaID");
+            LocationID = dr.GetStringValue(prefix + "LocationID");
+            MetroID = dr.GetStringValue(prefix + "MetroID");
+            StateID = dr.GetStringValue(prefix + "StateID");
+            CountryID = dr.GetStringValue(prefix + "CountryID");
+            ZoneID = dr.GetStringValue(prefix + "ZoneID");
+            AreaID = dr.GetStringValue(prefix + "AreaID");
             Latitude = GetDoubleValue(dr, prefix + "Latitude");
             Longitude = GetDoubleValue(dr, prefix + "Longitude");
             ElevationFT = GetDoubleValue(dr, prefix + "ElevationFT");
-            TimeZoneName = GetStringValue(dr, prefix + "TimeZoneName");
-            LocationType = (LocationType)GetEnumValue(dr, prefix + "LocationType", LocationType.UNDEFINED);
-            LocationMatch = (LocationMatch)GetEnumValue(dr, prefix + "LocationMatch", LocationMatch.EMPTY);
+            TimeZoneName = dr.GetStringValue(prefix + "TimeZoneName");
+            LocationType = (LocationType)dr.GetEnumValue(prefix + "LocationType", LocationType.UNDEFINED);
+            LocationMatch = (LocationMatch)dr.GetEnumValue(prefix + "LocationMatch", LocationMatch.EMPTY);
         }
 
         public bool ContainsZone(GeoLocation locZone)

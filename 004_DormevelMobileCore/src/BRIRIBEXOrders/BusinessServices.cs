@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Dormevel.Mobile.Core.ATPCOCommon;
-using Dormevel.Mobile.Core.Utils.Constants;
 using Dormevel.Mobile.Core.Utils.Extentions.Monads;
 using Dormevel.Mobile.Core.Utils.Serialization;
 

@@ -62,9 +62,9 @@ namespace Dormevel.Mobile.Core.AL.Device
                 AlertHelper.ShowMenuOptionsDialog(null, null, options);
                 var attachmentSource = await source.Task;
 
-                // An Unknown source still falls through to GetAttachment, which throws, so the
+                // A None source still falls through to GetAttachment, which throws, so the
                 // listener can be notified twice.
-                if (attachmentSource == AttachmentSource.Unknown)
+                if (attachmentSource == AttachmentSource.None)
                 {
                     TrySetResult(new AttachmentPickerResult());
                 }
@@ -85,7 +85,7 @@ namespace Dormevel.Mobile.Core.AL.Device
         /// </summary>
         public void RegisterAttachmentMethod(IAttachmentPickerMethod pickerMethod)
         {
-            if (pickerMethod.Source == AttachmentSource.Unknown)
+            if (pickerMethod.Source == AttachmentSource.None)
             {
                 throw new UnsupportedAttachmentSource("Can't register unknown source");
             }

@@ -50,5 +50,9 @@ namespace Dormevel.Mobile.Core.AL.Notifications
         FlexibleFareAlert = 32,
         SearchResultsObtained = 33,
         PurchaseReminder = 34,
+        Push = 35,
+        Alert = 36,
+        Modal = 37,
+        Bell = 38,
     }
 }

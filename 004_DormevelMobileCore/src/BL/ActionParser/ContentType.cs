@@ -1,5 +1,4 @@
 using BRIRIBEX.Web.ApiMessaging.Messages;
-using Dormevel.Mobile.Core.AL.PnrLookUp;
 using Dormevel.Mobile.Core.BL.ActionParser.Attributes;
 using Dormevel.Mobile.Core.BL.ActionParser.OnboardingActions;
 using Dormevel.Mobile.Core.BL.ActionParser.PushActionFactory;

@@ -60,8 +60,8 @@ namespace Dormevel.Mobile.Core.BL.AppLifecycle
 				var isApiReachable = await ConnectionHelper.CheckIsApiReachable(LoaderOption.WithoutLoader);
 				if (!isApiReachable) return;
 
-				await Updater.ForceUpdate(type: UpdateType.UserProfile,
-										  priority: RequestPriority.Background).ConfigureAwait(false);
+				await Updater.ForceUpdate(UpdateType.UserProfile,
+										  RequestPriority.Background, true).ConfigureAwait(false);
 			}
 			catch (Exception e)
 			{

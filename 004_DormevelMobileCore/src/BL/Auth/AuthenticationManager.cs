@@ -22,7 +22,6 @@ using Dormevel.Mobile.Core.BL.Data.Models;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.Notifications;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.EventArgs;
-using Dormevel.Mobile.Core.BL.Updater.Updaters.Tasks;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.SL.Exceptions.Auth;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
@@ -317,7 +316,7 @@ namespace Dormevel.Mobile.Core.BL.Auth
                 // the network; other logins wait for reachability at low priority.
                 var loginRequestPriority = isAppleNativeLogin ? RequestPriority.UserInitiated : RequestPriority.Low;
 
-                var response = await _authService.Login(authUserModel, loginRequestPriority, waitUntilNetworkIsReachable: !isAppleNativeLogin).ConfigureAwait(false);
+                var response = await _authService.Login(authUserModel, loginRequestPriority, retryOnError: !isAppleNativeLogin).ConfigureAwait(false);
 
                 Logger.Debug(caller, "Save user account");
 

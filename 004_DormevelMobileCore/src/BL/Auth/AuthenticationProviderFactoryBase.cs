@@ -19,12 +19,12 @@ namespace Dormevel.Mobile.Core.BL.Auth
 		}
 
 		/// <summary>
-		/// Returns null for None or for any network with no registered provider, so callers must
+		/// Returns null for Undefined or for any network with no registered provider, so callers must
 		/// null-check.
 		/// </summary>
 		public virtual IAuthenticationProvider GetProvider(AuthenticationSocialNetwork type)
 		{
-			if (type == AuthenticationSocialNetwork.None) return null;
+			if (type == AuthenticationSocialNetwork.Undefined) return null;
 
 			if (!AuthProviders.ContainsKey(type)) return null;
 

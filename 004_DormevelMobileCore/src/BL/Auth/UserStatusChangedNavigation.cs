@@ -3,9 +3,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPatterns.PatternHolders;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Common;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Login;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Login.Authentication;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.SignUpProfile;
 using Dormevel.Mobile.Core.BL.EventsHub.IndieSubscribers;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 

@@ -2,8 +2,6 @@ namespace Dormevel.Mobile.Core.BL.EventsHub
 {
     using System.Collections.Generic;
     using System.Linq;
-    using BL.EventsHub.Interfaces;
-    using BL.EventsHub.Models;
 
     /// <summary>
     /// In-process publish/subscribe hub whose subscribers are held weakly, so subscribing alone

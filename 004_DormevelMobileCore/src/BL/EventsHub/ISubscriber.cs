@@ -8,4 +8,11 @@ namespace Dormevel.Mobile.Core.BL.EventsHub
     {
         void HandleEvent(TMessageType message);
     }
+
+    /// <summary>
+    /// Marker of every subscriber, whatever messages it handles.
+    /// </summary>
+    public interface ISubscriber
+    {
+    }
 }

@@ -4,13 +4,8 @@ using BRIRIBEX.Web.ApiMessaging.Models;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models;
-using Dormevel.Mobile.Core.BL.Data.Models.Legs;
-using Dormevel.Mobile.Core.BL.Data.Models.Orders;
-using Dormevel.Mobile.Core.BL.Data.Models.Passengers;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Resources;
-using Dormevel.Mobile.Core.BL.ViewModels.Entities.Payments;
 
 namespace Dormevel.Mobile.Core.BL.Helpers
 {

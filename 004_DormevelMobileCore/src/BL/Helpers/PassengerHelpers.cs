@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dormevel.Mobile.Core.BL.Data.Models.Legs;
 using Dormevel.Mobile.Core.Resources;
 
 namespace Dormevel.Mobile.Core.BL.Helpers
@@ -8,13 +7,13 @@ namespace Dormevel.Mobile.Core.BL.Helpers
     /// <summary>
     /// Static helpers that turn meal and special-assistance codes into localized text for display.
     /// </summary>
-    public class PassengerHelpers
+    public static class PassengerHelpers
     {
         /// <summary>
         /// Returns null for null, empty or whitespace input and for any code not listed; the lookup
         /// ignores case, so "vgml" and "VGML" give the same text.
         /// </summary>
-        public static string GetHumanReadableMealStringByCode(string mealCode)
+        public static string GetHumanReadableMealStringByCode(this string mealCode)
         {
             if (string.IsNullOrWhiteSpace(mealCode))
             {
@@ -53,7 +52,7 @@ namespace Dormevel.Mobile.Core.BL.Helpers
         /// <summary>
         /// Same rules as the meal lookup: null for blank or unknown codes, and case is ignored.
         /// </summary>
-        public static string GetHumanReadableAssistantStringByCode(string assistantCode)
+        public static string GetHumanReadableAssistantStringByCode(this string assistantCode)
         {
             if (string.IsNullOrWhiteSpace(assistantCode))
             {

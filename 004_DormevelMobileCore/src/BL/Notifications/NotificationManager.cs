@@ -931,7 +931,7 @@ namespace Dormevel.Mobile.Core.BL.Notifications
         /// fallback from AppStrings is used. Depending on the type, the text reads from the order,
         /// the sector variance or the shared trip, so callers must pass the one the type needs.
         /// </summary>
-        private void SetNotificationText(LocalNotificationModel notificationModel, OrderViewModel order, SectorVariance sectorVariance, SharedTripViewModel sharedTrip = null)
+        private void SetNotificationText(LocalNotificationModel notificationModel, OrderViewModel order, SectorVariance sectorVariance = null, SharedTripViewModel sharedTrip = null)
         {
             switch (notificationModel.NotificationType)
             {

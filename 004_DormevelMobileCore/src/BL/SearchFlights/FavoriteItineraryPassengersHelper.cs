@@ -40,7 +40,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights
             SearchModelValidator validator = new SearchModelValidator(TicketingDateProvider);
 
             var validationResult = validator.ValidatePassengers(model);
-            if (validationResult == SearchModelValidationResult.Valid)
+            if (validationResult == SearchModelValidationResult.Success)
             {
                 cache.AdultsAmount = this.AdultsAmount;
                 cache.ChildrenAmount = this.ChildrenAmount;
@@ -69,7 +69,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights
         {
             // The result can combine several flags. Valid is excluded so it never produces a
             // message, and the flags come back in enum declaration order.
-            var allFlagles = EnumExtensions.GetValues<SearchModelValidationResult>().Where(x => x != SearchModelValidationResult.Valid && validationResult.HasFlag(x));
+            var allFlagles = EnumExtensions.GetValues<SearchModelValidationResult>().Where(x => x != SearchModelValidationResult.Success && validationResult.HasFlag(x));
             var messages = allFlagles.Select(x => x.ValidationMessage());
             // Only the first matching message is shown. If no flag matched, no dialog appears.
             if (messages.Any())

@@ -9,15 +9,11 @@ using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extension;
 using Dormevel.Mobile.Core.BL.Data.Managers;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.BL.Data.Managers.Request;
 using Dormevel.Mobile.Core.BL.Data.Models;
 using Dormevel.Mobile.Core.BL.Data.Models.Deals;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer.Mappers;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Validation;
-using Dormevel.Mobile.Core.BL.Data.Resources;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.BL.SearchFlights.Validation;
@@ -345,7 +341,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights
             }
         }
 
-        public (DateTime min, DateTime max) GetCalendarDates(int legIndex, FlowType flowType)
+        public (DateTime minDate, DateTime maxDate) GetCalendarDates(int legIndex, FlowType flowType)
         {
             if (flowType != FlowType.ChangeDates)
             {

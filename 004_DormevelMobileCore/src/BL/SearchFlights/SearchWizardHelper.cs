@@ -40,9 +40,9 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights
 
                 if (searchModel.Flights != null)
                 {
-                    // NA or any value carrying the ALL flag falls back to economy, so the picker
+                    // UNKNOWN or any value carrying the ALL flag falls back to economy, so the picker
                     // always shows one concrete cabin.
-                    this.CabinType = searchModel.Flights.CabinType == AircraftCabinEnum.NA
+                    this.CabinType = searchModel.Flights.CabinType == AircraftCabinEnum.UNKNOWN
                                      || searchModel.Flights.CabinType.HasFlag(AircraftCabinEnum.ALL)
                         ? AircraftCabinEnum.EconomyClass
                         : searchModel.Flights.CabinType;

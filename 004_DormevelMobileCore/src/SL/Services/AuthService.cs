@@ -9,7 +9,6 @@ using Dormevel.Mobile.Core.SL.Services.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.Serialization.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
-using Dormevel.Mobile.Core.Utils.WebClient.Client;
 using Dormevel.Mobile.Core.Utils.WebClient.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient.Responses;
 using Dormevel.Mobile.Core.SL.Exceptions;

@@ -44,7 +44,7 @@ namespace Dormevel.Mobile.Core.SL.Services
         protected Task<ResultResponse<T>> GetAsync<T>(
             string address,
             RequestPriority priority,
-            IEnumerable<KeyValuePair<string, string>> data,
+            IEnumerable<KeyValuePair<string, string>> data = null,
             bool isAuthRequired = true)
         {
             // The source is disposed as soon as the task is returned, before the request finishes;
@@ -142,7 +142,7 @@ namespace Dormevel.Mobile.Core.SL.Services
         protected async Task<ResultResponse<T>> DeleteAsync<T>(
             string address,
             RequestPriority priority,
-            object data,
+            object data = null,
             TransferDataFormat format = TransferDataFormat.Json)
         {
             // DELETE uses the POST path with the method swapped, so the body, auth string and

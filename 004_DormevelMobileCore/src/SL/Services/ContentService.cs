@@ -13,6 +13,7 @@ using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Core.Utils.WebClient.Contracts;
+using Dormevel.Mobile.Core.Utils.WebClient.Responses;
 
 namespace Dormevel.Mobile.Core.SL.Services
 {

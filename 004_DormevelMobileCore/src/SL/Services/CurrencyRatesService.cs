@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
-using BRIRIBEX.Web.ApiMessaging.Requests;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Models;
 using Dormevel.Mobile.Core.BL.Data.Models.Multiculture;

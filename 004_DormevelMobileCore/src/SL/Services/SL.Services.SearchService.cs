@@ -8,12 +8,12 @@ using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
-using Dormevel.Mobile.Core.Utils.Helpers;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Core.Utils.WebClient.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient.Responses;
 using BRIRIBEX.Web.Models.Deals;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.SL.Services
 {

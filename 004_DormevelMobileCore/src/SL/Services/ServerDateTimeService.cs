@@ -20,7 +20,7 @@ namespace Dormevel.Mobile.Core.SL.Services
 		/// </summary>
 		public async Task<ServerDateTimeModel> GetServerDateTime(RequestPriority priority)
 		{
-			var serviceResponse = await GetAsync<ServerDateTimeModel>(GlobalConstants.Api.ServerTime, priority, addProjectHeader: false)
+			var serviceResponse = await GetAsync<ServerDateTimeModel>(GlobalConstants.Api.ServerTime, priority, isAuthRequired: false)
 				.ConfigureAwait(false);
 
 			// The null check comes first so the status is never read from a missing response.

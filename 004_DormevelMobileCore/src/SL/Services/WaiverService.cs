@@ -67,7 +67,7 @@ namespace Dormevel.Mobile.Core.SL.Services
                 throw new DormevelException(AppStrings.Error_SomethingWentWrong);
             }
             // A banner whose itinerary is not Valid is rejected the same way as a missing body.
-            if (src.Value == null || src.Value.State != AirItineraryState.Valid)
+            if (src.Value == null || src.Value.State != AirItineraryState.OK)
             {
                 throw new DormevelException(NullResponse);
             }
@@ -110,7 +110,7 @@ namespace Dormevel.Mobile.Core.SL.Services
             }
             // Only banners for a Valid itinerary are returned; any other state is raised as an
             // error.
-            if (src.Value == null || src.Value.State != AirItineraryState.Valid)
+            if (src.Value == null || src.Value.State != AirItineraryState.OK)
             {
                 throw new DormevelException(NullResponse);
             }

@@ -130,9 +130,9 @@ namespace Dormevel.Mobile.Core.Utils.Analytics
                         case AuthenticationSocialNetwork.Facebook:
                             value = GlobalConstants.AnalyticsUserProperties.SignInMethods.Facebook;
                             break;
-                        case AuthenticationSocialNetwork.GoogleOAuth2:
+                        case AuthenticationSocialNetwork.Google:
                         // Both Google variants report the same method.
-                        case AuthenticationSocialNetwork.GooglePlus:
+                        case AuthenticationSocialNetwork.GoogleV2:
                             value = GlobalConstants.AnalyticsUserProperties.SignInMethods.Google;
                             break;
                     }

@@ -14,7 +14,7 @@ namespace Dormevel.Mobile.Core.Utils.Converters
 		/// Non-positive distances are set to 0 in place and the same instance is returned, so the
 		/// caller's model is changed.
 		/// </summary>
-		public static DistanceModel ToUserDistance(DistanceModel distanceModel)
+		public static DistanceModel ToUserDistance(this DistanceModel distanceModel)
 		{
 			if (distanceModel.AmountValue <= 0d)
 			{
@@ -48,7 +48,7 @@ namespace Dormevel.Mobile.Core.Utils.Converters
 		/// Unlike distance and weight, negative temperatures are valid and are converted, not set
 		/// to 0.
 		/// </summary>
-		public static TemperatureModel ToUserTemperature(TemperatureModel temperatureModel)
+		public static TemperatureModel ToUserTemperature(this TemperatureModel temperatureModel)
 		{
 			var userSettings = SettingsManager.GetSettings();
 
@@ -67,7 +67,7 @@ namespace Dormevel.Mobile.Core.Utils.Converters
 			return new TemperatureModel
 			{
 				TemperatureUnits = settingsUnit,
-				AmountValue = settingsUnit == WeatherUnit.fahrenheit
+				AmountValue = settingsUnit == WeatherUnit.Fahrenheit
 					? StandardConverters.ConvertCelsiusToFarenheit(temperatureModel.AmountValue)
 					: StandardConverters.ConvertFarenheitToCelsius(temperatureModel.AmountValue)
 			};

@@ -11,7 +11,7 @@ namespace Dormevel.Mobile.Core.Utils.Dialogs
 		/// <summary>
 		/// The exception argument is accepted but not shown to the user.
 		/// </summary>
-		public static void SomethingWentWrong(this IAlertHelper alertHelper, System.Action okAction,
+		public static void SomethingWentWrong(this IAlertHelper alertHelper, System.Action okAction = null,
 			System.Exception exception = null)
 		{
 			alertHelper.ShowOkDialog(AppStrings.Error_SomethingWentWrong_Message,

@@ -21,7 +21,7 @@ namespace Dormevel.Mobile.Core.Utils.Extentions
 			return ToMoneyStringNoConversion(converted, withoutDecimals, shortPriceFormat);
 		}
 
-		public static string ToMoneyStringNoConversion(AmountModel amountModel, bool withoutDecimals = false, bool shortPriceFormat = true)
+		public static string ToMoneyStringNoConversion(this AmountModel amountModel, bool withoutDecimals = false, bool shortPriceFormat = true)
 		{
 			// Decimals appear only when the caller allows them and the converted amount qualifies,
 			// so the same price can render differently per user currency.

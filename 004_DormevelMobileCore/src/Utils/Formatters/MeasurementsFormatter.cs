@@ -33,7 +33,7 @@ namespace Dormevel.Mobile.Core.Utils.Formatters
             {
                 measurementsUnit = AppStrings.Miles;
             }
-            else if (model.DistanceUnits == Distance.kilometer)
+            else if (model.DistanceUnits == Distance.km)
             {
                 measurementsUnit = AppStrings.Km;
             }
@@ -55,7 +55,7 @@ namespace Dormevel.Mobile.Core.Utils.Formatters
             {
                 measurementsUnit = AppStrings.Foramtting_Mph_Units;
             }
-            else if (model.DistanceUnits == Distance.kilometer)
+            else if (model.DistanceUnits == Distance.km)
             {
                 measurementsUnit = AppStrings.Foramtting_Kmh_Units;
             }
@@ -81,7 +81,7 @@ namespace Dormevel.Mobile.Core.Utils.Formatters
             {
                 measurementsUnit = AppStrings.lb_abbreviation;
             }
-            else if (model.WeightUnits == Weight.kilogram)
+            else if (model.WeightUnits == Weight.kg)
             {
                 measurementsUnit = AppStrings.kg_abbreviation;
             }

@@ -27,7 +27,9 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
 
         public void Serialize<T>(T obj, Stream stream)
         {
-            this.SerializeToStream(obj, stream);
+            // The stream stays open; it belongs to the caller.
+            using (var writer = new StreamWriter(stream, new System.Text.UTF8Encoding(false), 1024, true))
+                _serializer.Serialize(writer, obj);
         }
 
         public T Deserialize<T>(string data)

@@ -18,7 +18,7 @@ using Dormevel.Mobile.Core.Utils.Serialization.Attributes;
 
 namespace Dormevel.Mobile.Core.Utils.Serialization
 {
-    public class SerializationUtility
+    public static class SerializationUtility
     {
         private readonly static CultureInfo USCultureInfo;
 
@@ -32,7 +32,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
 
         #region ------------- Serialization -----------------
 
-        public static void AppendOptionalString(XmlNode nd, string name, string val)
+        public static void AppendOptionalString(this XmlNode nd, string name, string val)
         {
             if (val == null) return;
 
@@ -90,7 +90,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             }
         }
 
-        public static void AppendOptionalInt(XmlNode nd, string name, int val)
+        public static void AppendOptionalInt(this XmlNode nd, string name, int val)
         {
             if (val == int.MinValue) return;
 
@@ -111,7 +111,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             AppendOptionalString(nd, name, val.ToString(USCultureInfo));
         }
 
-        public static void AppendOptionalEnum(XmlNode nd, string name, long val)
+        public static void AppendOptionalEnum(this XmlNode nd, string name, long val)
         {
             if (val == Int32.MinValue ||
                 val == Int64.MinValue ||
@@ -143,7 +143,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             }
         }
         
-        public static void AppendOptionalLong(XmlNode nd, string name, long val)
+        public static void AppendOptionalLong(this XmlNode nd, string name, long val)
         {
             if (val == Int64.MinValue) return;
 
@@ -164,7 +164,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             AppendOptionalString(nd, name, val.ToString(USCultureInfo));
         }
 
-        public static void AppendOptionalDateTime(XmlNode nd, string name, DateTime val)
+        public static void AppendOptionalDateTime(this XmlNode nd, string name, DateTime val)
         {
             if (val == DateTime.MinValue) return;
 
@@ -207,7 +207,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
 
         #region -------------- Deserialization XmlText ---------------
 
-        public static string GetStringValue(XmlNode nd, string name)
+        public static string GetStringValue(this XmlNode nd, string name)
         {
             if (nd == null) return null;
             XmlNode rootNode = nd != null ? nd[name] : null;
@@ -244,14 +244,14 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             return SByte.Parse(val, USCultureInfo);
         }
 
-        public static int GetIntValue(XmlNode nd, string name)
+        public static int GetIntValue(this XmlNode nd, string name)
         {
             string val = GetStringValue(nd, name);
             if (val == null) return int.MinValue;
             return int.Parse(val, USCultureInfo);
         }
 
-        public static long GetLongValue(XmlNode nd, string name)
+        public static long GetLongValue(this XmlNode nd, string name)
         {
             string val = GetStringValue(nd, name);
             if (val == null) return Int64.MinValue;
@@ -272,7 +272,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             return decimal.Parse(val, USCultureInfo);
         }
 
-        public static DateTime GetDateTimeValue(XmlNode nd, string name)
+        public static DateTime GetDateTimeValue(this XmlNode nd, string name)
         {
             string val = GetStringValue(nd, name);
             if (val == null) return DateTime.MinValue;
@@ -316,7 +316,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             return new Guid(val);
         }
 
-        public static object GetEnumValue(XmlNode nd, string name, Enum valDefault)
+        public static object GetEnumValue(this XmlNode nd, string name, Enum valDefault)
         {
             long val = GetLongValue(nd, name);
             if (val == Int64.MinValue || val == Int32.MinValue) return valDefault;
@@ -352,7 +352,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
 
         #region --------------------- Deserialization DataRow -------------------
 
-        public static string GetStringValue(DataRow dr, string name)
+        public static string GetStringValue(this DataRow dr, string name)
         {
             if (dr == null || !dr.Table.Columns.Contains(name)) return null;
             return dr[name] as string;
@@ -370,7 +370,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             return Convert.ToDecimal(val);
         }
 
-        public static int GetIntValue(DataRow dr, string name)
+        public static int GetIntValue(this DataRow dr, string name)
         {
             object val = (dr == null || !dr.Table.Columns.Contains(name))? null: dr[name];
             if ((val == null) || (val == DBNull.Value)) return Int32.MinValue;
@@ -398,7 +398,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             return Convert.ToInt16(val);
         }
 
-        public static DateTime GetDateTimeValue(DataRow dr, string name)
+        public static DateTime GetDateTimeValue(this DataRow dr, string name)
         {
             object val = (dr == null || !dr.Table.Columns.Contains(name)) ? null : dr[name];
             if ((val == null) || (val == DBNull.Value)) return DateTime.MinValue;
@@ -418,7 +418,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             return (Guid)val;
         }
 
-        public static object GetEnumValue(DataRow dataRow, string name, Enum valDefault)
+        public static object GetEnumValue(this DataRow dataRow, string name, Enum valDefault)
         {
             Type enumType = valDefault.GetType();
             Type enumUnderlyingType = Enum.GetUnderlyingType(enumType);
@@ -603,7 +603,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             }                        
         }
 
-        protected static IXORSerialize _CreateObject(XmlNode nd)
+        private static IXORSerialize _CreateObject(XmlNode nd)
         {
             string name = XmlConvert.DecodeName(nd.Name);
             if( name == "NullObject" ) return null;

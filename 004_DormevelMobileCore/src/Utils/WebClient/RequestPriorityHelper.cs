@@ -28,7 +28,7 @@ namespace Dormevel.Mobile.Core.Utils.WebClient
         /// <summary>
         /// Unknown priorities fall back to the background timeout.
         /// </summary>
-        public static TimeSpan GetTimeoutForPriority(RequestPriority priority)
+        public static TimeSpan GetTimeoutForPriority(this RequestPriority priority)
         {
             switch (priority)
             {

@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.Messages;
 using Dormevel.Mobile.Core.Resources;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Controls

@@ -1,5 +1,6 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.EventsHub;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.EventMessages
 {

@@ -10,7 +10,6 @@ using Dormevel.Mobile.Core.BL.Auth.Models;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.SL.Exceptions.Auth;
-using Dormevel.Mobile.Core.SL.Logging.Contracts;
 using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 using BRIRIBEX.Web.ApiMessaging.Messages;

@@ -1,18 +1,13 @@
-using BRIRIBEX.Web.ApiMessaging.Messages.Responses;
 using Dormevel.Mobile.Core.AL.Screens.Models;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Contracts;
-using Dormevel.Mobile.Core.BL.Data.Entities;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extension;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
 using Dormevel.Mobile.Core.BL.Data.Models;
-using Dormevel.Mobile.Core.BL.Data.Repository;
-using Dormevel.Mobile.Core.BL.Exceptions;
 using Dormevel.Mobile.Core.Resources;
-using Dormevel.Mobile.Core.SL.Logging.Contracts;
 using System;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Dormevel.Mobile.Core.AL.WebView;
 using Dormevel.Mobile.Core.BL.ABTesting.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers;
-using Dormevel.Mobile.Core.BL.Common.Configuration;
 using Dormevel.Mobile.Core.Utils;
 using Newtonsoft.Json;
 
@@ -76,11 +75,11 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
 		{
 			var remoteConfigValue = RemoteConfigManager.Instance.GetString(GlobalConstants.RemoteConfig.ConfidenceBookingBannerModelKey);
 			var deserialized = JsonConvert.DeserializeObject<T>(remoteConfigValue);
-			// Package results are tracked as Package. Every other result type is tracked as
-			// Itinerary.
+			// Package results are tracked as searchresults_package. Every other result type is
+			// tracked as searchresults_perleg.
 			var analyticsScreenType = resultType == SearchResultsType.Package
-				  ? GlobalConstants.AnalyticsEvents.Confidence.screen_type.Package
-				  : GlobalConstants.AnalyticsEvents.Confidence.screen_type.Itinerary;
+				  ? GlobalConstants.AnalyticsEvents.Confidence.screen_type.searchresults_package
+				  : GlobalConstants.AnalyticsEvents.Confidence.screen_type.searchresults_perleg;
 			if (deserialized != null)
 			{
 				deserialized._analyticsScreenType = analyticsScreenType;

@@ -4,7 +4,6 @@ using Dormevel.Mobile.Core.AL.WebView;
 using Dormevel.Mobile.Core.AL.WebView.Managers;
 using Dormevel.Mobile.Core.BL.Data.Managers;
 using Newtonsoft.Json;
-using Dormevel.Mobile.Core.BL.Common.Configuration;
 using Dormevel.Mobile.Core.Resources;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens

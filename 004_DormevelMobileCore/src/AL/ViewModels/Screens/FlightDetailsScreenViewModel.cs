@@ -126,7 +126,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
         public override void ViewAppeared()
         {
             base.ViewAppeared();
-            if (OwnerType == OwnerTypeEnum.Order &&
+            if (OwnerType == OwnerTypeEnum.Personal &&
                 _rebookingWizard.ShouldShowRebookingDialog(_order))
             {
                 Navigator.NavigateTo(new SingleScreen(
@@ -260,7 +260,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
         {
             try
             {
-                if (OwnerType == OwnerTypeEnum.Order)
+                if (OwnerType == OwnerTypeEnum.Personal)
                 {
                     OrderAirItinerarySectorViewModel[] bestSectors = SectorsBest;
                     OrderAirItinerarySectorViewModel sector = (bestSectors != null && bestSectors.Length > position && position >= 0) ? bestSectors[position] : null;
@@ -309,7 +309,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
         {
             try
             {
-                if (ownerType == OwnerTypeEnum.Order)
+                if (ownerType == OwnerTypeEnum.Personal)
                 {
                     //order
                     OrderViewModel order = OrderManager.Get(id);
@@ -464,7 +464,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
             }
 
             EventHub.Subscribe<WeatherUpdateFinishedEventArgs>(this);
-            if (ownerType == OwnerTypeEnum.Order)
+            if (ownerType == OwnerTypeEnum.Personal)
             {
                 EventHub.Subscribe<OrderUpdateStartedEventArgs>(this);
                 EventHub.Subscribe<OrderUpdateFinishedEventArgs>(this);

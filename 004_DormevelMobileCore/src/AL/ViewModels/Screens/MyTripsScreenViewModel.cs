@@ -8,7 +8,6 @@ using Dormevel.Mobile.Core.BL.Updater.Updaters.EventArgs;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
-using Dormevel.Mobile.Core.SL.Extensions;
 using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 
@@ -120,10 +119,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                 UpdateType updateType = message.Type;
                 switch (updateType)
                 {
-                    case UpdateType.OrdersCacheRefresh:
-                    case UpdateType.SharedTripsCacheRefresh:
-                    case UpdateType.GenericFirebaseNotificationReceived:
-                    case UpdateType.OrderFirebaseNotificationReceived:
+                    case UpdateType.OrderList:
+                    case UpdateType.SharedTripList:
+                    case UpdateType.SharedTrip:
+                    case UpdateType.Order:
                         HasCancelledTrips = GetHasCancelled();
                         break;
                 }

@@ -1,6 +1,5 @@
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
-using Dormevel.Mobile.Core.DAL.Managers;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using BRIRIBEX.Web.Models.Users;

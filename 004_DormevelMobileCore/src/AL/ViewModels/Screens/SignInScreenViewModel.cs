@@ -3,7 +3,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.Resources;
-using Dormevel.Mobile.Core.SL.Exceptions.Service.Error;
 using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 

@@ -83,7 +83,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
         {
             // Only user-owned orders may be cancelled here; any other owner type throws before any
             // work starts.
-            if (ownerType != OwnerTypeEnum.User)
+            if (ownerType != OwnerTypeEnum.Personal)
             {
                 throw new ArgumentException("Owner type is not allowed for this operation");
             }
@@ -161,9 +161,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
             await UpdateManager.ForceUpdate(
                 UpdateType.Order,
                 RequestPriority.UserInitiated,
-                forceUpdate: true,
-                pushNotification: AppSettingsManager.Instance.GetSettings().IsPushNotification,
-                updaterArguments: new object[] { _order.OrderId }).ConfigureAwait(false);
+                true,
+                AppSettingsManager.Instance.GetSettings().IsPushNotification,
+                new object[] { _order.OrderId }).ConfigureAwait(false);
             
             // Unsubscribing here keeps later updates for any order from swapping _order after this
             // refresh is done.

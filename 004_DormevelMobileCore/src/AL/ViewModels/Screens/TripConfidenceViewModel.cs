@@ -4,7 +4,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.WebView;
-using Dormevel.Mobile.Core.BL.Common.Configuration;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils;
 

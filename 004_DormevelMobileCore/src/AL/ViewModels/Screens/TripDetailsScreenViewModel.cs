@@ -31,7 +31,6 @@ using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Dialogs;
-using Dormevel.Mobile.Core.Utils.Extensions;
 using Dormevel.Mobile.Core.Utils.WebClient;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
@@ -936,7 +935,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                 // pending sectors, even if neither flag is set in pendingChanges.
                 alert.AlertType |= pendingChanges.IsOneOf(FlightStatusTypeEnum.ScheduleChange) ? AlertTypeEnum.ScheduleChange : AlertTypeEnum.DelayAdvance;
 
-                alert.AlertType |= pendingChanges.IsOneOf(FlightStatusTypeEnum.LocalApprove) ? AlertTypeEnum.LocalChanges : AlertTypeEnum.Unknown;
+                alert.AlertType |= pendingChanges.IsOneOf(FlightStatusTypeEnum.LocalApprove) ? AlertTypeEnum.FlightStatsChange : AlertTypeEnum.None;
 
 
                 // This only sets the analytics event when the major-change branch has not already

@@ -10,7 +10,7 @@ namespace Dormevel.Mobile.Core.BL.ABTesting.Enums
         {
             switch (resultsType)
             {
-                case SearchResultsType.SegmentsResults:
+                case SearchResultsType.PerLeg:
                     return GlobalConstants.AnalyticsEvents.FullResultsTypePerleg;
 
                 default:

@@ -6,6 +6,7 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs;
 using Dormevel.Mobile.Core.BL.ActionParser.ContentModels;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils;
+using Dormevel.Mobile.Core.BL.ActionParser.PushActionFactory.Common;
 
 namespace Dormevel.Mobile.Core.BL.ActionParser.PushActionFactory
 {

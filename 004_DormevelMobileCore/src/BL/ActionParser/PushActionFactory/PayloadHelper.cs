@@ -30,7 +30,7 @@ namespace Dormevel.Mobile.Core.BL.ActionParser.PushActionFactory
 		/// Missing or empty keys become empty strings, so the formatting never fails on absent
 		/// data. format must not use an index at or beyond keys.Length.
 		/// </summary>
-		public static string ParseAndFormat(this PushContentModel contentModel, string format, string[] keys)
+		public static string ParseAndFormat(this PushContentModel contentModel, string format, params string[] keys)
 		{
 			var dataToFormat = new string[keys.Length];
 			var payload = contentModel.Payload;

@@ -88,7 +88,7 @@ namespace Dormevel.Mobile.Core.BL.Auth.Models
 				AuthenticationMethodType.Social :
 				AuthenticationMethodType.Custom;
 
-			var authNetwork = isSocial ? weak.SocialNetworks[0] : AuthenticationSocialNetwork.None;
+			var authNetwork = isSocial ? weak.SocialNetworks[0] : AuthenticationSocialNetwork.Undefined;
 
 			return (authType, authNetwork);
 		}

@@ -1,5 +1,4 @@
 using System;
-using Dormevel.Mobile.Core.AL.Converter;
 using Dormevel.Mobile.Core.Utils.CommonAttributes;
 
 namespace Dormevel.Mobile.Core.BL.Data.Enums

@@ -537,7 +537,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                 // If feedback exists and it already has photos, the flow resumes at the photo
                 // step. Otherwise it starts at the first question.
                 var fromLastQuestion = feedback != null && _photoManager.Count(sectorId, feedback.SurveyId) > 0;
-                return fromLastQuestion ? ReviewActionEnum.GoToPhotos : ReviewActionEnum.GoToFirstQuestion;
+                return fromLastQuestion ? ReviewActionEnum.GoToUploadPhotoScreen : ReviewActionEnum.GoToExperience;
             }
             catch (Exception ex)
             {
@@ -555,7 +555,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             var isAlreadyShown = BaseEntity.Deserialize<bool?>(isAlreadyShownValue);
             // If nothing is stored, the value deserializes to null and the intro is shown. It is
             // hidden only after true has been saved.
-            var result = isAlreadyShown?.Not() ?? true;
+            var result = !isAlreadyShown ?? true;
             return result;
         }
 

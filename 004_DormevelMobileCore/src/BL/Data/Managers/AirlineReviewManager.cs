@@ -230,14 +230,14 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             var label = GlobalConstants.DepositLabel.AirlineReviewInstructionsForPhotoLabel;
 
             var depositValue = _depositManager.Get(label);
-            var entity = depositValue.Deserialize<bool?>();
+            var entity = BaseEntity.Deserialize<bool?>(depositValue);
             if(entity != null && (bool)entity)
             {
                 return false;
             }
             else
             {
-                _depositManager.Set(label, true.Serialize());
+                _depositManager.Set(label, BaseEntity.Serialize(true));
                 return true;
             }
         }
@@ -246,7 +246,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
         {
             var label = _depositManager.Get(GlobalConstants.DepositLabel.AirlineReviewNoThanksClicksAmountLabel);
 
-            var entity = label.Deserialize<int?>();
+            var entity = BaseEntity.Deserialize<int?>(label);
 
             // A missing stored value gives null + 1 = null, so the count starts at 1.
             int? newClicksAmount = entity + 1 ?? 1;
@@ -255,7 +255,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             // not written past 2.
             if(newClicksAmount < 3)
             {
-                _depositManager.Set(GlobalConstants.DepositLabel.AirlineReviewNoThanksClicksAmountLabel, newClicksAmount.Serialize());
+                _depositManager.Set(GlobalConstants.DepositLabel.AirlineReviewNoThanksClicksAmountLabel, BaseEntity.Serialize(newClicksAmount));
             }
             else
             {
@@ -283,7 +283,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 
             var inDbEntity = inDb.AirlineReview;
 
-            var surveys = inDbEntity.Deserialize<List<SurveyViewModel>>();
+            var surveys = BaseEntity.Deserialize<List<SurveyViewModel>>(inDbEntity);
 
             var currentCultureCode = CurrentCultureCode;
             IEnumerable<SurveyViewModel> results;

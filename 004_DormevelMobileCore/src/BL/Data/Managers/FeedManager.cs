@@ -65,7 +65,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 			_authenticationManager = authenticationManager;
 			_oneShotManager = oneShotManager;
 			// Subscribes at construction; handling starts as soon as the instance exists.
-			EventHub.Subscribe(this);
+			EventHub.Subscribe<PastSearchesChangedMessage>(this);
 		}
 
 		public void HandleEvent(PastSearchesChangedMessage message)

@@ -5,19 +5,18 @@ using Dormevel.Mobile.Core.AL.InternetReachability.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.FavoritesTab.Favorites;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Managers.SearchResults;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.ItineraryFavoriting;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Request.HotelOffer;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Entities.Cache;
 using Dormevel.Mobile.Core.DAL.Entities.FavoriteItinerary;
-using Dormevel.Mobile.Core.DAL.Entities.Location;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
@@ -99,15 +98,15 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                 // Order matters: entries missing from the server list are removed first, then
                 // existing ones are updated, then new ones are inserted, all against the same
                 // snapshot taken from All() above.
-                RemoveLocalIfNeeded(mapped, allEnts, _favoriteRepository);
-                UpdateLocal(mapped,
+                RemoveLocalIfNeeded<string, FavoriteItineraryEntity, ItineraryFavoriteTransitionModel>(mapped, allEnts, _favoriteRepository);
+                UpdateLocal<string, FavoriteItineraryEntity, ItineraryFavoriteTransitionModel>(mapped,
                     allEnts,
                     _favoriteRepository,
-                    updater: (ItineraryFavoriteTransitionModel nDto, FavoriteItineraryEntity ent) => FromTransitionVmToEnt(ent, nDto));
+                    (ItineraryFavoriteTransitionModel nDto, FavoriteItineraryEntity ent) => FromTransitionVmToEnt(ent, nDto));
                 InsertNew(mapped,
                     allEnts,
                     _favoriteRepository,
-                    inserter: (ItineraryFavoriteTransitionModel aDto) => FromTransitionVmToEnt(new FavoriteItineraryEntity(), aDto));
+                    (ItineraryFavoriteTransitionModel aDto) => FromTransitionVmToEnt(new FavoriteItineraryEntity(), aDto));
                 // Runs after the inserts so that freshly downloaded trips whose TimeToDie has
                 // already passed are dropped in the same pass.
                 _favoriteRepository.ClearOutdatedData();

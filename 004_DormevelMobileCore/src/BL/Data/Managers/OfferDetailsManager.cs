@@ -13,7 +13,6 @@ using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using System.Linq;
-using Dormevel.Mobile.Core.AL.ViewModels.EventMessages.Analytics.Forms;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers

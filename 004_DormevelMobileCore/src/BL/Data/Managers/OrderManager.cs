@@ -115,7 +115,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers {
 
             // Every order contributes its sector results with their indexes, and the single most
             // urgent one is then picked across all orders at once.
-            var resultModels = orders.SelectMany(order => order.GetResultModelsWithDiffAndIndexes())
+            var resultModels = orders.SelectMany(order => order.GetResultModelsWithDiffAndIndexes<OrderViewModel>())
                                      .ToList();
             var sectorModel = resultModels.GetMostPrioritySectorResult();
 
@@ -916,8 +916,8 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers {
                 throw new ArgumentNullException(nameof(orderId));
             }
 
-            // An Unknown rebooking type is rejected as if no request had been given.
-            if (request is null || request.Type == ScheduleChangeRebookingType.Unknown) {
+            // An UNDEFINED rebooking type is rejected as if no request had been given.
+            if (request is null || request.Type == RequestType.UNDEFINED) {
                 throw new ArgumentNullException(nameof(request));
             }
 

@@ -12,7 +12,6 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
     using Dormevel.Mobile.Core.BL.Auth.Contracts;
     using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
     using Dormevel.Mobile.Core.BL.Data.Models.OrderNotes;
-    using Dormevel.Mobile.Core.Configuration;
     using Dormevel.Mobile.Core.DAL.Entities.OrderNotes;
     using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
     using Dormevel.Mobile.Core.Resources;
@@ -701,7 +700,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             {
                 OrderId = orderId,
                 ExternalId = dto.Id,
-                NoteType = dto.IsOwner ? OrderNoteType.User : OrderNoteType.Support,
+                NoteType = dto.IsOwner ? OrderNoteType.User : OrderNoteType.Agent,
                 Text = dto.Text,
                 NoteSavedDateUtc = dto.DatePosted,
                 HasAttachments = hasAttachments

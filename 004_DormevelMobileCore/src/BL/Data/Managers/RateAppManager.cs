@@ -91,7 +91,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 
                     // Excludes completed legs here; the stored-answer path later passes false to
                     // include them.
-                    var recentLandedInfo = _orderManager.GetRecentLastLandedSectorInfo(excludeCompleted: true);
+                    var recentLandedInfo = _orderManager.GetRecentLastLandedSectorInfo(onlyUpcomings: true);
                     if (recentLandedInfo != null)
                     {
                         newRateModel.Id = recentLandedInfo.Id;
@@ -132,7 +132,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 
                 if (triggerType == RateDialogTriggerType.LegLanded)
                 {
-                    var lastFlightInfo = _orderManager.GetRecentLastLandedSectorInfo(excludeCompleted: false); //Take previously completed legs too
+                    var lastFlightInfo = _orderManager.GetRecentLastLandedSectorInfo(onlyUpcomings: false); //Take previously completed legs too
                     // Asks again only for a leg that landed after the row was created and differs
                     // from the leg already asked about.
                     if (lastFlightInfo == null ||

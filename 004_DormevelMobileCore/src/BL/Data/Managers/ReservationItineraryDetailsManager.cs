@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.ReservationItineraryDetails;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
-using Dormevel.Mobile.Core.Utils.Extensions;
 using Dormevel.Mobile.Core.Utils.WebClient;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers

@@ -53,7 +53,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             try
             {
                 return _sharedTripRepository.Where(p => !string.IsNullOrEmpty(p.SharedTrip))
-                    .Select(p => p.SharedTrip.Deserialize<SharedTripViewModel>())
+                    .Select(p => BaseEntity.Deserialize<SharedTripViewModel>(p.SharedTrip))
                     .Where(p => p.Order != null ? !p.Order.IsOrderCancelled() : p.Sector != null && !p.Sector.IsCancelled)
                     .OrderBy(p => p.Order != null ? p.Order.Air.AirItineraryBest.Legs.First().Sectors.First().DepartureDateBest : p.Sector.DepartureDateBest).ToArray();
             }
@@ -75,7 +75,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                 // Keys are compared without regard to case. The same rule is used in Update,
                 // UpdateEntity and Remove.
                 var trip = _sharedTripRepository.FirstOrDefault(m => m.Key.ToUpper() == key.ToUpper());
-                return trip != null ? trip.SharedTrip.Deserialize<SharedTripViewModel>() : null;
+                return trip != null ? BaseEntity.Deserialize<SharedTripViewModel>(trip.SharedTrip) : null;
             }
             catch (Exception e)
             {
@@ -105,7 +105,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             // add Orders 
             var orderResults = allResults
                     .Where(sp => sp.Sector == null && sp.Order != null && !sp.Order.IsOrderCancelled())
-                    .SelectMany(order => OrderResultExtension.GetResultModelsWithDiffAndIndexes(order));
+                    .SelectMany(order => OrderResultExtension.GetResultModelsWithDiffAndIndexes<SharedTripViewModel>(order));
 
             // add all
             result.AddRange(cancelOrReservedSeatResults);
@@ -172,7 +172,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             if (tripEntity == null)
                 return;
 
-            tripEntity.SharedTrip = sharedTrip.Serialize();
+            tripEntity.SharedTrip = BaseEntity.Serialize(sharedTrip);
             _sharedTripRepository.Update(tripEntity);
         }
 
@@ -197,14 +197,14 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                     {
                         var trip = new SharedTripViewModel();
                         if (!string.IsNullOrEmpty(tripEntity.SharedTrip))
-                            trip = tripEntity.SharedTrip.Deserialize<SharedTripViewModel>();
+                            trip = BaseEntity.Deserialize<SharedTripViewModel>(tripEntity.SharedTrip);
 
                         var updatedTrip = trip.Map(sharedTrip);
                         // A successful refresh clears any earlier outdated marking.
                         updatedTrip.IsOutdated = false;
                         updatedTrip.OutdatedSectorVirtualId = string.Empty;
 
-                        tripEntity.SharedTrip = updatedTrip.Serialize();
+                        tripEntity.SharedTrip = BaseEntity.Serialize(updatedTrip);
                         result = true;
                     }
                 }
@@ -216,7 +216,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                         {
                             Key = key,
                             CreateDateUtc = DateTime.UtcNow,
-                            SharedTrip = new SharedTripViewModel().Map(sharedTrip).Serialize()
+                            SharedTrip = BaseEntity.Serialize(new SharedTripViewModel().Map(sharedTrip))
                         };
 
                         result = true;
@@ -278,7 +278,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 
             var entity = _sharedTripRepository.FirstOrDefault(p => p.Key.Equals(key, StringComparison.OrdinalIgnoreCase));
             _sharedTripRepository.Delete(entity.Id);
-            var viewModel = entity.SharedTrip.Deserialize<SharedTripViewModel>();
+            var viewModel = BaseEntity.Deserialize<SharedTripViewModel>(entity.SharedTrip);
             // An unviewed trip was still counted in the badge, so removing it takes one off the
             // count.
             if (!viewModel.IsViewed)
@@ -344,7 +344,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             try
             {
                 _logger.Debug(outdatedMarkerCallerName, "Start");
-                var tripModel = tripEntity.SharedTrip.Deserialize<SharedTripViewModel>();
+                var tripModel = BaseEntity.Deserialize<SharedTripViewModel>(tripEntity.SharedTrip);
 
                 // The Span2 window is checked before Span1, and the second check only runs if the
                 // first one marked nothing. The first window that matches sets
@@ -354,7 +354,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                 {
                     // The flags are set on the deserialized model, so they only reach the entity
                     // once it is serialized back. Saving the entity is left to the caller.
-                    tripEntity.SharedTrip = tripModel.Serialize();
+                    tripEntity.SharedTrip = BaseEntity.Serialize(tripModel);
                     return true;
                 }
             }
@@ -372,7 +372,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
             var count = _sharedTripRepository
                 .All()
                 .Where(p => !string.IsNullOrEmpty(p.SharedTrip))
-                .Select(st => st.SharedTrip.Deserialize<SharedTripViewModel>())
+                .Select(st => BaseEntity.Deserialize<SharedTripViewModel>(st.SharedTrip))
                 .Where(p => p.Order != null ? !p.Order.IsOrderCancelled() : p.Sector != null && !p.Sector.IsCancelled)
                 .Count(s => !s.IsViewed);
 

@@ -1,8 +1,6 @@
 using System;
 using BRIRIBEX.Web.ApiMessaging.Messages;
-using BRIRIBEX.Web.Models.FareBoard;
 using BRIRIBEX.Web.Models.Users;
-using Dormevel.Mobile.Core.BL.Data.Models.Countries;
 using Dormevel.Mobile.Core.BL.Updater.Enums;
 using Dormevel.Mobile.Core.DAL.Entities;
 

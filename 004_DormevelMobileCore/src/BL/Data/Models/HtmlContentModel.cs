@@ -1,5 +1,4 @@
 using BRIRIBEX.Web.ApiMessaging.Messages;
-using BRIRIBEX.Web.I18N;
 using BRIRIBEX.Web.Models.Users;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models

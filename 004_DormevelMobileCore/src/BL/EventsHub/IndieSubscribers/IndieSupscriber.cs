@@ -1,6 +1,5 @@
 using System;
 
-using Dormevel.Mobile.Core.BL.EventsHub.Interfaces;
 
 namespace Dormevel.Mobile.Core.BL.EventsHub.IndieSubscribers
 {

@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.BL.Data.Models.Waiver.Properties.Request;
 
 namespace Dormevel.Mobile.Core.BL.Models.Waiver
 {

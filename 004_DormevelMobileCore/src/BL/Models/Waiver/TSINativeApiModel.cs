@@ -1,6 +1,5 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Waiver.Properties.Request;
 
 namespace Dormevel.Mobile.Core.BL.Models.Waiver
 {

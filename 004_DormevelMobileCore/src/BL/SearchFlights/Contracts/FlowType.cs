@@ -10,5 +10,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights.Contracts
         Edit = 2,
         EmptyFlight = 3,
         ChangeDates =4,
+        ChangeFlight = 5,
+        MulticityLeg = 6,
     }
 }

@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.BL.Data.Entities;
 using Dormevel.Mobile.Core.BL.Data.Models.Deals;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.AL.ViewModels.CommonComponents.ListItems;

@@ -21,7 +21,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights.Contracts
         DateTime? GetBookedReturnDate();
         bool CanModifyLeg(int legIndex);
         bool CanModifyLegDate(int legIndex);
-        (bool CanModifyOrigin, bool CanModifyDestination) CanModifyLegLocations(int legIndex);
+        (bool isOriginMutable, bool isDestinationMutable) CanModifyLegLocations(int legIndex);
         bool IsLegFixed(int legIndex);
         AirItineraryExchangeSearchStartNativeApiRequest GetExchangeRequest();
         OrderViewModel OrderModel { get; }

@@ -1,7 +1,6 @@
 using Dormevel.Mobile.Core.AL.ViewModels.CommonComponents.ListItems;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
-using Dormevel.Mobile.Core.BL.Data.Entities;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Models.Deals;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
@@ -47,7 +46,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights.Contracts
         GeoLocationModel GetDestination(int legIndex = -1);
         DateTime? GetDepartureDate(int legIndex = -1);
         DateTime? GetReturnDate();
-        (DateTime MinDate, DateTime MaxDate) GetCalendarDates(int flightNumber, FlowType flowType);
+        (DateTime minDate, DateTime maxDate) GetCalendarDates(int flightNumber, FlowType flowType);
         void SetSearchModelFromOffer(AirItineraryNativeApiModel offerModel);
     }
 }

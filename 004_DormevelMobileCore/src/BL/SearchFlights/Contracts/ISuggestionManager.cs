@@ -1,5 +1,4 @@
 using Dormevel.Mobile.Core.AL.ViewModels.CommonComponents.ListItems;
-using Dormevel.Mobile.Core.BL.Data.Entities;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using System.Threading.Tasks;

@@ -9,7 +9,6 @@ using Dormevel.Mobile.Core.BL.Auth;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Updater.Common.Contracts;
 using Dormevel.Mobile.Core.BL.Updater.Enums;
-using Dormevel.Mobile.Core.Bootstrap;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;

@@ -8,7 +8,6 @@ using Dormevel.Mobile.Core.BL.Updater.Common.Contracts;
 using Dormevel.Mobile.Core.BL.Updater.Common.UpdateOrder;
 using Dormevel.Mobile.Core.BL.Updater.Enums;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.Contracts;
-using Dormevel.Mobile.Core.Bootstrap;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 

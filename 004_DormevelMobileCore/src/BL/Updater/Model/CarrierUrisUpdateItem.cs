@@ -9,7 +9,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Model
     {
         public int? HashCode;
 
-        public CarrierUrisUpdateItem(int? hashCode) : base(UpdateType.CarrierUris)
+        public CarrierUrisUpdateItem(int? hashCode = null) : base(UpdateType.CarrierUris)
         {
             HashCode = hashCode;
         }

@@ -29,7 +29,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Model
 
         public string LanguageId { get; private set; }
 
-        public UserTutorialUpdateItem(TutorialType tutorialType, string languageId, int? hash)
+        public UserTutorialUpdateItem(TutorialType tutorialType, string languageId = null, int? hash = null)
         {
             this.TutorialType = tutorialType;
             this.LanguageId = languageId;

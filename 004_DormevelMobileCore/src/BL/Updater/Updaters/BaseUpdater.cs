@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Dormevel.Mobile.Core.AL.IoC.CommonServiceLocator;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.AppLifecycle;
 using Dormevel.Mobile.Core.BL.Data.Managers;

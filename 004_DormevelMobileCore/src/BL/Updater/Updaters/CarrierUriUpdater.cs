@@ -193,7 +193,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                 // due; with FailUpdateCount above 0 that check only resets the counter.
                 deposit.UpdateDateUtc = result.IsSuccess ? DateTime.UtcNow : DateTime.UtcNow.Add(-GlobalConstants.Update.CarrierUrisUpdateInterval);
                 deposit.FailUpdateCount = result.IsSuccess ? 0 : deposit.FailUpdateCount + 1;
-                deposit.UpdateResult = result.IsSuccess ? UpdateResult.Done : UpdateResult.Error;
+                deposit.UpdateResult = result.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
                 // A null hash is stored as an empty string, which later parses to 0.
                 deposit.Data = hash.HasValue ? hash.Value.ToString() : string.Empty;
 

@@ -211,7 +211,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                 }
 
                 contentEntity.FailUpdateCount = result.IsSuccess ? 0 : contentEntity.FailUpdateCount + 1;
-                contentEntity.UpdateResult = result.IsSuccess ? UpdateResult.Done : UpdateResult.Error;
+                contentEntity.UpdateResult = result.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
 
                 if (isExistingEntity)
                 {

@@ -178,7 +178,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                 // due, where FailUpdateCount above 0 triggers only a reset.
                 deposit.UpdateDateUtc = result.IsSuccess ? DateTime.UtcNow : DateTime.UtcNow.Add(-GlobalConstants.Update.OrderListUpdateInterval);
                 deposit.FailUpdateCount = result.IsSuccess ? 0 : deposit.FailUpdateCount + 1;
-                deposit.UpdateResult = result.IsSuccess ? UpdateResult.Done : UpdateResult.Error;
+                deposit.UpdateResult = result.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
 
                 if (isExist)
                 {

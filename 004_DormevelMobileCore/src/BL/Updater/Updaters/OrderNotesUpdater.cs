@@ -8,7 +8,6 @@ using Dormevel.Mobile.Core.BL.Updater.Model;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.EventArgs;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.Utils;
-using Dormevel.Mobile.Core.Utils.Cache;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 

@@ -8,7 +8,6 @@ using Dormevel.Mobile.Core.BL.Updater.Common.Contracts;
 using Dormevel.Mobile.Core.BL.Updater.Enums;
 using Dormevel.Mobile.Core.BL.Updater.Model;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.EventArgs;
-using Dormevel.Mobile.Core.Configuration.GeneralSettings;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
@@ -211,7 +210,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                     // The counter only grows across consecutive failures; any success resets it to
                     // 0.
                     placeCoverEnity.FailUpdateCount = resultByLocation.IsSuccess ? 0 : placeCoverEnity.FailUpdateCount + 1;
-                    placeCoverEnity.UpdateResult = resultByLocation.IsSuccess ? UpdateResult.Success : UpdateResult.Error;
+                    placeCoverEnity.UpdateResult = resultByLocation.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
 
                     // Insert versus Update follows whether a row existed before the fetch, not
                     // whether one was created in this call.

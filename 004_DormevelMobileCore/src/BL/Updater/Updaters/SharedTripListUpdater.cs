@@ -9,7 +9,6 @@ using Dormevel.Mobile.Core.BL.Updater.Enums;
 using Dormevel.Mobile.Core.BL.Updater.Model;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.Contracts;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.EventArgs;
-using Dormevel.Mobile.Core.Configuration.GeneralSettings;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
@@ -173,7 +172,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                     ? DateTime.UtcNow
                     : DateTime.UtcNow.Add(-GlobalConstants.Update.SharedTripListUpdateInterval);
                 entity.FailUpdateCount = result.IsSuccess ? 0 : entity.FailUpdateCount + 1;
-                entity.UpdateResult = result.IsSuccess ? UpdateResult.Success : UpdateResult.Error;
+                entity.UpdateResult = result.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
                 if (existingEntity)
                 {
                     Logger.Debug(methodName, "Update Shared Trip List Entity");

@@ -8,7 +8,7 @@ namespace Dormevel.Mobile.Core.DAL.Entities.OrderNotes
     /// Attachment row tied to a user and to its note through MessageId; ExternalId is the remote
     /// identifier.
     /// </summary>
-    public class AttachmentEntity : IAttachmentEntity
+    public class AttachmentEntity : IAttachmentEntity, IEntityWithExternalId<string>
     {
         public long Id { get; set; }
 

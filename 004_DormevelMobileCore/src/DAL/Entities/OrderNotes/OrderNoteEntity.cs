@@ -9,7 +9,7 @@ namespace Dormevel.Mobile.Core.DAL.Entities.OrderNotes
     /// <summary>
     /// Stored order note; attachments are kept in their own table and linked by MessageId.
     /// </summary>
-    public sealed class OrderNoteEntity : IOrderNoteEntity
+    public sealed class OrderNoteEntity : IOrderNoteEntity, IEntityWithExternalId<string>
     {
         public long Id { get; set; }
         /// <summary>

@@ -11,4 +11,12 @@ namespace Dormevel.Mobile.Core.DAL.Repositories.Contracts
 
         int GetNotViewedItemsCount();
     }
+
+    /// <summary>
+    /// Repository of one entity type with viewed state.
+    /// </summary>
+    public interface IViewableRepository<T> : IRepository<T>, IViewableRepository
+        where T : class, new()
+    {
+    }
 }

@@ -1,4 +1,3 @@
-using BRIRIBEX.Web.ApiMessaging.Models.Support;
 using BRIRIBEX.Web.ApiMessaging.Models.Content;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ namespace Dormevel.Mobile.Core.SL.Services.Contracts
     using System.Threading.Tasks;
 
     using Dormevel.Mobile.Core.BL.Data.Models;
+    using Dormevel.Mobile.Core.BL.Data.Models.Search.ItineraryFavoriting;
     using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
     using Dormevel.Mobile.Core.Utils.WebClient;
 
@@ -22,6 +23,12 @@ namespace Dormevel.Mobile.Core.SL.Services.Contracts
         Task<OfferBannerInfo> GetOfferInfoData(
             AirItineraryDetailsNativeApiRequest request,
             RequestPriority priority = RequestPriority.UserInitiated);
+
+        Task<OfferBannerInfo> GetFavoriteItineraryBannerInfo(
+            FavoriteAirItineraryDetailsNativeApiRequest request,
+            RequestPriority priority = RequestPriority.UserInitiated);
+
+        Task<CoronavirusOptionsNativeApiResponse> CoronavirusBookWithConfidenceOptions(string orderId);
     }
 
     /// <summary>

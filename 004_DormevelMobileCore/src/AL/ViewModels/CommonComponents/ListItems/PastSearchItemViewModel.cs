@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
-using Dormevel.Mobile.Core.BL.Data.Helpers;
 using Dormevel.Mobile.Core.DAL.Entities.Deals;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Extentions;

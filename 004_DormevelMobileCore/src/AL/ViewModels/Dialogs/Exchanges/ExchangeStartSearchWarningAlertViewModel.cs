@@ -3,7 +3,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Common;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Dialogs;
-using Dormevel.Mobile.Core.BL.BusinessLogic.Searching;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Dialogs;

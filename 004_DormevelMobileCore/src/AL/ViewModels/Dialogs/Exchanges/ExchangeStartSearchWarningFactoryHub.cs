@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Common;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Dialogs;
-using Dormevel.Mobile.Core.BL.BusinessLogic.Searching;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Exchanges

@@ -5,7 +5,7 @@ using Dormevel.Mobile.Core.AL.Device.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Dialogs;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Dialogs;
-using GlobalConstants = Dormevel.Mobile.Core.Resources.GlobalConstants;
+using GlobalConstants = Dormevel.Mobile.Core.GlobalConstants;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Exchanges
 {

@@ -1,8 +1,4 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Pricing;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Requesting;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Requesting.Bundles;
-using Dormevel.Mobile.Core.Utils.Localization;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Exchanges
 {

@@ -2,7 +2,6 @@ using Dormevel.Mobile.Core.Utils.CommonAttributes;
 using Newtonsoft.Json;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils;
-using Dormevel.Mobile.Core.Utils.Extensions;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order
 {

@@ -8,7 +8,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights
     /// </summary>
     public class OfferDetailsBaggageUpdated : EventMessage
     {
-        public OfferDetailsBaggageUpdated(AirItineraryResponseBase itny)
+        public OfferDetailsBaggageUpdated(AirItineraryResponseBase itny = null)
         {
             AirItineraryResponse = itny;
         }

@@ -1,6 +1,6 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.BL.EventsHub;
-using GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights
 {
@@ -9,7 +9,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights
     /// </summary>
     internal sealed class RequestSearchResultUpdate : EventMessage
     {
-        internal RequestSearchResultUpdate(AirItineraryResponseBase alteredOfferDto, string initialItinearyId)
+        internal RequestSearchResultUpdate(AirItineraryResponseBase alteredOfferDto, string initialItinearyId = null)
         {
             AlteredOfferDto = alteredOfferDto;
             InitialItinearyId = initialItinearyId;

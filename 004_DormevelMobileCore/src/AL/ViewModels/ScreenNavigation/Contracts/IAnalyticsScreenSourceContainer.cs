@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Entities.Analytics;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts
 {

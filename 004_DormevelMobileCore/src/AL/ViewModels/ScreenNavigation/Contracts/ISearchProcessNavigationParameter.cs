@@ -1,6 +1,5 @@
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
-using Dormevel.Mobile.Core.AL.ViewModels.Entities.Analytics;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts
 {

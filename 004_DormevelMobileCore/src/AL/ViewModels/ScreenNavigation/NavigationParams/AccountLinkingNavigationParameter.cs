@@ -1,6 +1,4 @@
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Auth.Navigation;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Passengers.Navigation;
-using Dormevel.Mobile.Core.BL.Passenger.Models.AccountInfo;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams

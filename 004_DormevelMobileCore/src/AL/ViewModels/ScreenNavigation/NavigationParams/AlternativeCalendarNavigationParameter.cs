@@ -1,5 +1,5 @@
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts;
-using static GlobalConstants.AnalyticsEvents;
+using static Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams
 {

@@ -3,6 +3,7 @@ using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
+using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams
 {

@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Order.OrderScreens;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams
 {

@@ -2,8 +2,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
 using Dormevel.Mobile.Core.BL.ABTesting.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Flights;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Query;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using System.Collections.Generic;
 

@@ -1,9 +1,6 @@
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Query;
-using Dormevel.Mobile.Core.BL.OneWaySearch.Contracts;
-using Dormevel.Mobile.Core.BL.Search.Parameters.Contracts;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams

@@ -1,8 +1,5 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Data;
 using Dormevel.Mobile.Core.BL.Data.Enums;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Flights;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Query;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams

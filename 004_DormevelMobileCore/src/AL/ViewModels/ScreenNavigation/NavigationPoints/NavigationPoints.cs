@@ -118,7 +118,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints
 
     public class SingleScreen : BaseNavigationPoint
     {
-        public SingleScreen(Type viewModelType, Object parameters = null) : base(viewModelType, parameters)
+        public SingleScreen(Type screenType, Object navParam = null) : base(screenType, navParam)
         {
 
         }

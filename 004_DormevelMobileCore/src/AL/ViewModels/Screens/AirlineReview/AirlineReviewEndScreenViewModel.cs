@@ -16,8 +16,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.AirlineReview
 		public string ScreenTitle { get; set; }
 
 		public string Message => ContentManager.GetStringValue(IsPostFlight
-				? MobileTopicKeyEnum.Mobile_AirReviewEnd_ScrPF
-				: MobileTopicKeyEnum.Mobile_AirReviewEnd_Scr);
+				? MobileTopicKeyEnum.Mobile_ThankYou_A_Land_Scr
+				: MobileTopicKeyEnum.Mobile_ThankYou_B_Land_Scr);
 
 		public AirlineReviewEndScreenViewModel(ILogger logger, IContentManager contentManager, ILocalize localize) : base(logger)
 		{

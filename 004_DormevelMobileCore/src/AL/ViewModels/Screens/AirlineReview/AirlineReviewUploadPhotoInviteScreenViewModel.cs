@@ -1,6 +1,5 @@
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
-using Dormevel.Mobile.Core.Utils.Files.Contracts;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.Resources;

@@ -168,7 +168,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Diagnostic
 			// The forced fetch runs in the background; the OK dialog appears right away, and the
 			// "Fetched" notification fires three seconds after the fetch task ends, whether or not
 			// it succeeded.
-			RemoteConfigManager.Instance.Init(isForced: true)
+			RemoteConfigManager.Instance.Init(force: true)
 				.ContinueWith(x =>
 				{
 					AddLocalNotification("Fetched", 3);
@@ -591,7 +591,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Diagnostic
 			{
 				UserId = authManager.GetUserId(),
 				ItinerarySignature = favItny.ItineraryViewModel.Signature,
-				NotificationType = (uint)NotificationType.ItineraryPriceChangeHasOccurred,
+				NotificationType = (int)NotificationType.ItineraryPriceChangeHasOccurred,
 				Route = favItny.RouteText,
 				Dates = favItny.DatesText
 			};
@@ -613,7 +613,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Diagnostic
 		internal Task Send(TestPushModel payload)
 		{
 			var restClient = App.IoCContainer.Resolve<IRestClient>();
-			return restClient.PostAsync<object>(endpoint: TestConstants.PushSimulatorEndpoint, priority: RequestPriority.UserInitiated, requestObj: payload)
+			return restClient.PostAsync<object>(TestConstants.PushSimulatorEndpoint, RequestPriority.UserInitiated, payload, CancellationToken.None)
 				.ContinueWith(t =>
 				{
 					// A faulted or cancelled post both land here; the base exception's message is

@@ -89,9 +89,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Exchanges
 			parameters.Add(
 				GlobalConstants.AnalyticsEvents.ExchangeInfo.EligibilityWarningTypeKey,
 				GetEligibilityWarningName(warningType));
-			// The synchronization key is left out entirely when the outcome is None, rather than
+			// The synchronization key is left out entirely when the outcome is UNDEFINED, rather than
 			// sent as an empty value.
-			if (synchronizationRequirement != BRIRIBEX.Web.ApiMessaging.SynchronizationRequirementOutcome.None)
+			if (synchronizationRequirement != BRIRIBEX.Web.ApiMessaging.SynchronizationRequirementOutcome.UNDEFINED)
 			{
 				parameters.Add(
 					GlobalConstants.AnalyticsEvents.ExchangeInfo.SynchronizationRequirementKey,
@@ -113,7 +113,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Exchanges
 			parameters.Add(
 				GlobalConstants.AnalyticsEvents.ExchangeInfo.EligibilityWarningTypeKey,
 				GetEligibilityWarningName(warningType));
-			if (synchronizationRequirement != BRIRIBEX.Web.ApiMessaging.SynchronizationRequirementOutcome.None)
+			if (synchronizationRequirement != BRIRIBEX.Web.ApiMessaging.SynchronizationRequirementOutcome.UNDEFINED)
 			{
 				parameters.Add(
 					GlobalConstants.AnalyticsEvents.ExchangeInfo.SynchronizationRequirementKey,

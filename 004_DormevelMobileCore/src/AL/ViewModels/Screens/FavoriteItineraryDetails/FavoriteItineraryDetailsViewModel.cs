@@ -521,7 +521,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails
 					// _needsTotalPriceUpdate from the repriced data and the branch below must
 					// follow the state the request was made in.
 					var isTotalPriceNeededToLoad = _needsTotalPriceUpdate;
-					if (proceedResult.State.CanProceedWithState() || proceedResult.State == AirItineraryState.Unknown)
+					if (proceedResult.State.CanProceedWithState() || proceedResult.State == AirItineraryState.OK)
 					{
 						// Что-бы не перебивать ошибку sold out не перезагружаем данные в случае когда запрос был сделан с < 100%
 						ReloadDataAction();
@@ -570,9 +570,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails
 
 		private void HandleRegularRepricing(FavoriteItinerarySelectNativeApiResponse proceedResult)
 		{
-			// Unknown means nothing changed on the server, so checkout proceeds directly; every
+			// OK means nothing changed on the server, so checkout proceeds directly; every
 			// other state is shown as an itinerary error.
-			if (proceedResult.State == AirItineraryState.Unknown)
+			if (proceedResult.State == AirItineraryState.OK)
 			{
 				GoToCheckout();
 				return;
@@ -584,17 +584,17 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails
 
 		private void HandleTotalPriceUpdate(FavoriteItinerarySelectNativeApiResponse proceedResult)
 		{
-			// Unknown, PriceRise and PriceDrop count as the price update having succeeded, so no
-			// error dialog is shown for them; Unknown still skips error analytics in the other
+			// OK, PriceRise and PriceDrop count as the price update having succeeded, so no
+			// error dialog is shown for them; OK still skips error analytics in the other
 			// branch.
-			var hasPriceChangedState = proceedResult.State == AirItineraryState.Unknown
+			var hasPriceChangedState = proceedResult.State == AirItineraryState.OK
 				|| proceedResult.State == AirItineraryState.PriceRise
 				|| proceedResult.State == AirItineraryState.PriceDrop;
 
 			if (!hasPriceChangedState)
 			{
 				ShowItnyErrors(proceedResult);
-				if (proceedResult.State != AirItineraryState.Unknown)
+				if (proceedResult.State != AirItineraryState.OK)
 				{
 					AnalyticsTracker.OfferAnalytics.OnContinueError(proceedResult, FlowType);
 				}
@@ -679,7 +679,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails
 
 		/// <summary>
 		/// Перезагружает данные на экрана. Выполняется когда перепроверка цен на сервере закончилась с
-		/// результатом <see cref="AirItineraryState.Unknown"/>
+		/// результатом <see cref="AirItineraryState.OK"/>
 		/// </summary>
 		private void ReloadDataAction()
 		{

@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Ancestors;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.FareRules;
 using Dormevel.Mobile.Core.SL.Exceptions;

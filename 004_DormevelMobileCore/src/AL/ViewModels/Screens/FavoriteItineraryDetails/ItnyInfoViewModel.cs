@@ -1,5 +1,4 @@
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.PricesCalendar;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails
 {

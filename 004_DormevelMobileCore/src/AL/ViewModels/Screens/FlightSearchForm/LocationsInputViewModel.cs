@@ -5,21 +5,17 @@ using System.Threading.Tasks;
 using Dormevel.Mobile.Core.AL.ViewModels.CommonComponents.ListItems;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
-using Dormevel.Mobile.Core.BL.Conversion;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.SearchFlights;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
-using Dormevel.Mobile.Core.BL.User;
 using Dormevel.Mobile.Core.BL.Updater.Enums;
 using Dormevel.Mobile.Core.BL.Updater.Updaters.EventArgs;
-using Dormevel.Mobile.Core.BL.Validation;
-using Dormevel.Mobile.Core.SL.Api;
 using Dormevel.Mobile.Core.SL.Exceptions;
-using Dormevel.Mobile.Core.UI.ModelLoading;
 using Dormevel.Mobile.Core.Utils.Dialogs;
-using GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
+using Dormevel.Mobile.Core.DAL.Entities.Enums;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
 {
@@ -202,7 +198,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             // A past search sets both locations at once, while any other suggestion type is
             // treated as a single GeoLocationModel for the active field. A cast that fails gives
             // null, and the handlers ignore null.
-            if (searchSuggestion.SuggestionType == SuggestionType.Past_Search)
+            if (searchSuggestion.SuggestionType == SuggestionType.PastSearch)
                 PastSearchSuggestionSelected(searchSuggestion as PastSearchItemViewModel);
             else
                 GeoLocationSuggestionSelected(searchSuggestion as GeoLocationModel);
@@ -239,7 +235,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             // The search model is reloaded before leaving. A new search returns to the root, while
             // other flows go back a single screen.
             SearchWizard.GetSearchModel().QuickLoad();
-            if (CurrentInputFlow == FlowType.NewSearch)
+            if (CurrentInputFlow == FlowType.Regular)
                 Navigator.BackToRoot();
             else
                 Navigator.Back(1);
@@ -271,7 +267,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
         
         private void TrackSuggestSelection(ISearchSuggestion suggestion)
         {
-            if (suggestion.SuggestionType == SuggestionType.Past_Search)
+            if (suggestion.SuggestionType == SuggestionType.PastSearch)
             {
                 AnalyticsTracker.TrackEvent(GlobalConstants.AnalyticsEvents.FlightSearch.PS_Selected, null);
             }
@@ -492,7 +488,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
         {
             // A new search starts from a fresh model, so this must run before both locations are
             // set. Running it after would wipe them.
-            if (NavigationParameter.InputFlow == FlowType.NewSearch)
+            if (NavigationParameter.InputFlow == FlowType.Regular)
                 SearchWizard.ResetModel();
 
             var locationsSelected = SearchWizard.TrySetOriginDestination(_originGeoLocation, _destinationGeoLocation, NavigationParameter.LegIndex);

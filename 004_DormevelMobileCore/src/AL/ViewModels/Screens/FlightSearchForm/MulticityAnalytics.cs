@@ -52,7 +52,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             {
                 FlowType.Edit => GlobalConstants.AnalyticsEvents.Multicity.source.Edit_search,
                 FlowType.ChangeDates => GlobalConstants.AnalyticsEvents.Multicity.source.Change_trip,
-                _ => pastSearchBased ? GlobalConstants.AnalyticsEvents.Multicity.source.Past_searches : GlobalConstants.AnalyticsEvents.Multicity.source.SearchForm
+                _ => pastSearchBased ? GlobalConstants.AnalyticsEvents.Multicity.source.MC_past_search : GlobalConstants.AnalyticsEvents.Multicity.source.MC_new_search
             };
 
             AnalyticsTracker.TrackEvent(GlobalConstants.AnalyticsEvents.Multicity.search_summary_screen, new Dictionary<string, string>

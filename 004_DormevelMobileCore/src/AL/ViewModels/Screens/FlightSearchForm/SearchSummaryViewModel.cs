@@ -1,8 +1,6 @@
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm.Multicity;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
-using Dormevel.Mobile.Core.BL.Data.Contracts.SearchFormIntegration;
 using Dormevel.Mobile.Core.BL.Data.Enums;
-using Dormevel.Mobile.Core.BL.Data.Models.Booking;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
@@ -13,8 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ElreTo.PowerCollections.Mvvm.Commands;
-using static Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm.Multicity.SummaryItemsFactory;
+using static Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm.SummaryItemsFactory;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
@@ -157,7 +154,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             catch (Exception ex)
             {
                 Logger.Error(GetType().Name, ex.Message, ex);
-                ShowSomethingWentWrong(error: ex);
+                ShowSomethingWentWrong(null, ex);
             }
         }
 
@@ -561,10 +558,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
                 }
 
                 // Exchange flow takes precedence over the empty-flight flow, so an empty leg in
-                // exchange still opens EditExchangeLocationInput.
+                // exchange still opens the ChangeDates flow.
                 var navigationFlow = IsExchangeFlow
-                    ? FlowType.EditExchangeLocationInput
-                    : isEmptyLocation ? FlowType.EditEmptyFlight : FlowType.Edit;
+                    ? FlowType.ChangeDates
+                    : isEmptyLocation ? FlowType.EmptyFlight : FlowType.Edit;
 
                 await Navigator.NavigateTo(new ScreenNavigation.NavigationPoints.SingleScreen(
                     typeof(LocationsInputViewModel),
@@ -574,7 +571,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
                         InputFlow = navigationFlow,
                         SelectedLocationKind = isEmptyLocation && fieldClickedType != FieldClickedType.Destination || fieldClickedType == FieldClickedType.Origin
                             ? LocationKind.Origin
-                            : LocationKind.Any,
+                            : LocationKind.Destination,
                         PassengersCabinHelperType = PassengersCabinHelperType.SearchWizard,
                         AnalyticsScreenSource = GlobalConstants.AnalyticsEvents.analytics_screen_source.search_summary.ToString()
                     }));

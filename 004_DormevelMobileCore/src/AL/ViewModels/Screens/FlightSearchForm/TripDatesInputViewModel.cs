@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Base;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Extentions;
-using Dormevel.Mobile.Core.Utils.Extentions.UI;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
 {
@@ -106,7 +104,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
 
         public bool ShowContinueButton { get; private set; }
         public string ContinueButtonText
-            => NavigationParameter.InputFlow != FlowType.New
+            => NavigationParameter.InputFlow != FlowType.Regular
             ?
             AppStrings.DoneButton :
             AppStrings.SearchWizard_DatesIputScreen_ContinueBtnTitle;
@@ -145,11 +143,11 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             {
                 return new ChangeDatesBehaviour(this);
             }
-            else if (NavigationParameter.InputFlow == FlowType.New)
+            else if (NavigationParameter.InputFlow == FlowType.Regular)
             {
                 return new RegularBehaviour(this);
             }
-            // Any flow other than ChangeDates and New is treated as an edit from the search
+            // Any flow other than ChangeDates and Regular is treated as an edit from the search
             // summary.
             return new RegularSummaryBehaviour(this);
         }

@@ -1,7 +1,6 @@
 using System;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions;
-using Dormevel.Mobile.Core.BL.Data.Constants;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extension;
 using Dormevel.Mobile.Core.BL.Data.Extensions;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.SharedTrip;
-using Dormevel.Mobile.Core.AL.ViewModels.Widgets.Entities;
 using Dormevel.Mobile.Core.AL.ViewModels.Widgets.Factory;
 using Dormevel.Mobile.Core.AL.ViewModels.Widgets.OrderWidget;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;

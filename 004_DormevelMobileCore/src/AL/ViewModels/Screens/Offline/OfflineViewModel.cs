@@ -25,9 +25,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Offline
         {
             base.ViewCreated();
 
-            // No parameter means OfflineViewModelOnConnectedAction.None, so a connection event
+            // No parameter means OfflineViewModelOnConnectedAction.Undefined, so a connection event
             // does nothing.
-            _onConnectedAction = new OnConnectedActionLauncher(NavigationParameter?.OnConnectedAction ?? OfflineViewModelOnConnectedAction.None);
+            _onConnectedAction = new OnConnectedActionLauncher(NavigationParameter?.OnConnectedAction ?? OfflineViewModelOnConnectedAction.Undefined);
         }
 
         public override void ViewAppeared()

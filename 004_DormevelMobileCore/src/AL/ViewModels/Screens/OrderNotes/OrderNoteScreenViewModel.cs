@@ -272,7 +272,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.OrderNotes
             {
                 Navigator.NavigateTo(new SingleScreen(
                     typeof(AddOrderNoteViewModel),
-                    new OrderNoteNavigationParameter(orderId: NavigationParameter.OrderId)));
+                    new OrderNoteNavigationParameter(0, NavigationParameter.OrderId)));
             }
             else
             {

@@ -3,7 +3,7 @@ using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Analytics;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ValueTags;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Result;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
-using static GlobalConstants.AnalyticsEvents;
+using static Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.ReservationItineraryDetails
 {

@@ -185,7 +185,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.ReservationItineraryDetails
                 // per-adult price already is the total.
                 ShowTotalPrice = priceBreakdownModel.TotalPassengersCount > 1;
 
-                PriceValueText = priceBreakdownModel.PerAdultAmount.ToMoneyString(priceBreakdownModel.CurrencyISOCode, true, nonBreakingSpace: true);
+                PriceValueText = priceBreakdownModel.PerAdultAmount.ToMoneyString(priceBreakdownModel.CurrencyISOCode, true, true);
                 if (ShowTotalPrice)
                 {
                     SetupTotalPriceLabels(priceBreakdownModel);
@@ -281,7 +281,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.ReservationItineraryDetails
                 priceBreakdownModel.IsChildren ? priceBreakdownModel.Children.PassengersCount : 0,
                 priceBreakdownModel.IsInfants ? priceBreakdownModel.Infants.PassengersCount : 0);
 
-            PriceTotalValueText = priceBreakdownModel.TotalAmount.ToMoneyString(priceBreakdownModel.CurrencyISOCode, true, nonBreakingSpace: true);
+            PriceTotalValueText = priceBreakdownModel.TotalAmount.ToMoneyString(priceBreakdownModel.CurrencyISOCode, true, true);
         }
 
         private void HandleInitError()

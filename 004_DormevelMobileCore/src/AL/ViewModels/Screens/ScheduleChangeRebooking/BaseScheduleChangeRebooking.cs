@@ -6,7 +6,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.ScheduleChangeRebooking;
-using Dormevel.Mobile.Core.Bootstrap;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils.Dialogs.Contracts;

@@ -25,13 +25,10 @@ using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils;
-using Dormevel.Mobile.Core.Utils.Analytics.Google;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.Utils.Formatters;
 using Dormevel.Mobile.Core.Utils.WebClient;
-using GlobalConfig.Dialogs;
-using GlobalConfig.DTOS;
 using Utilities.Extensions;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
@@ -413,8 +410,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
                 {
                     ResetSearchWizard = false,
                     InputFlow = NavigationParameter.InputFlow == FlowType.ChangeDates
-                        ? FlowType.ResultsChangeSearch
-                        : FlowType.ResultsEditSearch,
+                        ? FlowType.ChangeDates
+                        : FlowType.Edit,
                 };
 
             Navigator.NavigateTo(new SingleScreen(typeof(SearchSummaryViewModel), param));
@@ -611,9 +608,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
                 if (IsEmptyState || !_isSearchResultsWasShownBefore)
                     return;
 
-                // Requests the rate dialog with at least 5 days since the previous one; any error
+                // Requests the rate dialog; any error
                 // is logged and never reaches ObtainResults.
-                RateThisAppService.RateAppIfNeeded(RateDialogTriggerType.Performed2ndSearch, minDaysSinceLastRateDialog: 5);
+                RateThisAppService.RateAppIfNeeded(RateDialogTriggerType.Performed2ndSearch);
             }
             catch (Exception ex)
             {

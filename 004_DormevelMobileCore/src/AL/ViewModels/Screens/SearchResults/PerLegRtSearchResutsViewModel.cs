@@ -76,7 +76,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
             {
                 // The message names the direction chosen on the first step, so the leg already
                 // picked is outbound when SelectionDirection is Outbound.
-                SelectedLegBlock.SelectedLegMessage = stepHolder.SelectionDirection == SelectionDirection.Outbound
+                SelectedLegBlock.SelectedLegMessage = stepHolder.SelectionDirection == Direction.Forward
                     ? string.Format(AppStrings.FullResults_SelectedOutbound.ToUpper(), stepHolder.PreselectedPrice.ToMoneyString(stepHolder.Currency, true, true))
                     : string.Format(AppStrings.FullResults_SelectedReturn.ToUpper(), stepHolder.PreselectedPrice.ToMoneyString(stepHolder.Currency, true, true));
 
@@ -108,7 +108,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
             SelectionBar.IsChangeDirectionButtonVisible = index == 0;
             if (SelectionBar.IsChangeDirectionButtonVisible)
             {
-                SelectionBar.ChangeLegDirectionButtonText = StepHolder.SelectionDirection == SelectionDirection.Outbound
+                SelectionBar.ChangeLegDirectionButtonText = StepHolder.SelectionDirection == Direction.Forward
                     ? AppStrings.FullResults_ReturnFlights
                     : AppStrings.FullResults_OutboundFlights;
             }
@@ -120,7 +120,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
         /// </summary>
         protected string GetSelectedLegMessage(StepHolder stepHolder)
         {
-            if (stepHolder.SelectionDirection == SelectionDirection.Outbound)
+            if (stepHolder.SelectionDirection == Direction.Forward)
             {
                 return stepHolder.StepIndex == 0
                     ? AppStrings.FullResults_SelectOutbound.ToUpper()

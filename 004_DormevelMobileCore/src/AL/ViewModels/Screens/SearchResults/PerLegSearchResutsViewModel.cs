@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Dormevel.Mobile.Core.AL.Device.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.FavoritesTab.Favorites;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDetails;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.LegDetails;
@@ -102,8 +101,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
                 NavigateToOfferDetails(perLegItny);
             }
 
-            SearchResultAnalytics.OnPerLegTap(perLegItny, Results.IndexOf(perLegItny), itemsIndex: 0,
-                inputFlow: NavigationParameter.InputFlow);
+            SearchResultAnalytics.OnPerLegTap(perLegItny, Results.IndexOf(perLegItny), 0,
+                NavigationParameter.InputFlow);
         }
 
         protected override Type OfferDetailsScreenType => SearchModel.Flights.TripType == TripType.MultiCity
@@ -117,7 +116,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
 
             // The outbound leg is highlighted at the current step index, and the return leg at
             // index 0.
-            perLegParams.LegToHighlight = StepHolder.SelectionDirection == SelectionDirection.Outbound
+            perLegParams.LegToHighlight = StepHolder.SelectionDirection == Direction.Forward
                 ? StepHolder.StepIndex
                 : 0; // Return is always at index 0
             perLegParams.SelectedLegIds = StepHolder.SelectedInfo.Select(s => s.LegId).ToList();

@@ -12,7 +12,6 @@ using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
-using Dormevel.Mobile.Core.NL.ApiIntegration;
 using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 

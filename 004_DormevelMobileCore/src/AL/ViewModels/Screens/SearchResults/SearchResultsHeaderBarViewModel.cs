@@ -2,7 +2,6 @@ using System;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using System.Linq;
-using Dormevel.Mobile.Core.BL.Data.HelperModels;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Extentions;

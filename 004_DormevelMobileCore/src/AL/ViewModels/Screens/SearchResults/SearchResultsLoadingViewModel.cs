@@ -338,8 +338,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
 
 		public override void NavigateBack()
 		{
-			// A missing parameter is treated like a user cancel and returns to root.
-			if (NavigationParameter == null || NavigationParameter.FailedSearchNavigation == FailedSearchNavigation.UserCanceled)
+			// A missing parameter is treated like BackToRoot.
+			if (NavigationParameter == null || NavigationParameter.FailedSearchNavigation == FailedSearchNavigation.BackToRoot)
 			{
 				Navigator.BackToRoot();
 			}

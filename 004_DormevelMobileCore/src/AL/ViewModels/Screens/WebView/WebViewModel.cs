@@ -149,11 +149,11 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.WebView
         }
 
         /// <summary>
-        /// WaiverInfo.None is ignored and leaves any previous setup in place.
+        /// WaiverInfo.Undefined is ignored and leaves any previous setup in place.
         /// </summary>
         public void SetupWaiverInfo(WaiverInfo infoType, string additionalInfo)
         {
-            if (infoType == WaiverInfo.None)
+            if (infoType == WaiverInfo.Undefined)
             {
                 return;
             }
@@ -179,7 +179,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.WebView
 
         public async Task<string> LoadHtmlContent()
         {
-            if (_infoType != WaiverInfo.None)
+            if (_infoType != WaiverInfo.Undefined)
             {
                 var result = await LoadWaiverContent();
                 return result;

@@ -1,6 +1,5 @@
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Common;
 using Dormevel.Mobile.Core.AL.ViewModels.Widgets.Common;
-using Dormevel.Mobile.Core.AL.ViewModels.Widgets.Trip;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Widgets.Factory
 {

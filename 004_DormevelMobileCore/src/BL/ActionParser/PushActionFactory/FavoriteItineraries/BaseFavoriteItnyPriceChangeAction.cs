@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Entities.SearchFilters;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.DAL.Entities;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers.Contracts
 {

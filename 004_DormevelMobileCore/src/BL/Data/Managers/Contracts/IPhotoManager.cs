@@ -22,7 +22,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.Contracts
         /// <summary>
         /// With ignoreDeleted, photos marked as deleted but not yet removed are left out.
         /// </summary>
-        IEnumerable<SurveyPhotoViewModel> GetPhotos(string sectorId, string surveyId, bool ignoreDeleted);
+        IEnumerable<SurveyPhotoViewModel> GetPhotos(string sectorId, string surveyId, bool ignoreDeleted = false);
 
         SurveyPhotoViewModel GetPhoto(string sectorId, string surveyId, int photoId);
 

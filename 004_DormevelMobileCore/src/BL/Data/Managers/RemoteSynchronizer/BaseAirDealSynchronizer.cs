@@ -8,7 +8,6 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.RemoteSynchronizer
     using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
     using Dormevel.Mobile.Core.DAL;
     using Dormevel.Mobile.Core.DAL.Entities.Contracts;
-    using Dormevel.Mobile.Core.DAL.Interfaces;
     using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
     using Dormevel.Mobile.Core.Utils.WebClient;
 

@@ -77,7 +77,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.RemoteSynchronizer
             var itemIds = validItems.Select(x => x.Id).ToArray();
             var storedItems = _feedRepository.Where(x => itemIds.Contains(x.ExternalId));
 
-            var updatedEntities = UpdateLocal(validItems, storedItems, _feedRepository, (nDto, ent) => nDto.ToModel(ent));
+            var updatedEntities = UpdateLocal<string, FeedItemEntity, FareFeedModel>(validItems, storedItems, _feedRepository, (nDto, ent) => nDto.ToModel(ent));
             var insertedEntities = InsertNew(validItems, storedItems, _feedRepository, aDto => aDto.ToModel(new FeedItemEntity()));
 
             // Keyed by signature so each past search is synced once, from its latest item. For
@@ -97,7 +97,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.RemoteSynchronizer
         /// </summary>
         private bool IsValidFeedItem(FareFeedModel item)
         {
-            if (item?.FeedElement == null || item.FeedElement.Type == AirFareFeedType.Undefined)
+            if (item?.FeedElement == null || item.FeedElement.Type == AirFareFeedType.UNDEFINED)
                 return false;
 
             if (!IsAnyPastSearchBySignature(item.FeedElement.Signature))

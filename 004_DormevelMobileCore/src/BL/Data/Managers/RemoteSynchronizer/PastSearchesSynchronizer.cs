@@ -73,7 +73,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.RemoteSynchronizer
                 .ToArray();
 
 
-            UpdateLocal(validSearches, storedSearches, _airPastSearchRepository, (nDto, ent) => nDto.ToModel(ent));
+            UpdateLocal<string, AirPastSearchEntity, AirPastSearchModel>(validSearches, storedSearches, _airPastSearchRepository, (nDto, ent) => nDto.ToModel(ent));
             InsertNew(validSearches, storedSearches, _airPastSearchRepository, aDto => aDto.ToModel(new AirPastSearchEntity()));
         }
 

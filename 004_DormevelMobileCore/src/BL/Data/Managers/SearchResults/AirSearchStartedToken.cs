@@ -1,4 +1,5 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Result;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
 {

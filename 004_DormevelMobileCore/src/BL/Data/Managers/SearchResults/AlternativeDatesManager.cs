@@ -15,10 +15,12 @@ using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
-using Dormevel.Mobile.Core.Utilities.Extensions;
 using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
+using Utilities.Extensions;
+using Dormevel.Mobile.Core.BL.Data.Enums;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
 {
@@ -247,7 +249,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
             if (_altDatesTripsLoaded || SearchModel.IsFlexibleSearch())
                 return false;
 
-            if (_resultsType == SearchResultsType.TripBased)
+            if (_resultsType == SearchResultsType.PerLeg)
             {
                 return resultHolder.PerLeg.Itineraries.Any(itn => itn.IsAlternativeDate);
             }
@@ -344,7 +346,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
                 .GetAirItineraryAlternativeDatesSearch(cacheKey, _resultsType, RequestPriority.Background)
                 .ConfigureAwait(false);
 
-            if (_resultsType == SearchResultsType.TripBased)
+            if (_resultsType == SearchResultsType.PerLeg)
             {
                 resultHolder.Add(RemoveAltItnyDuplicate(
                     FullResultsMapper.MapTripData<PerLegItineraryViewModel>(altDates.Result, SearchModel),

@@ -8,6 +8,7 @@ using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
 {

@@ -7,6 +7,7 @@ using Dormevel.Mobile.Core.SL.Services.Contracts;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Core.Utils.Dialogs;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
 {
@@ -53,7 +54,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
         /// </summary>
         private async Task HandleState(AirItineraryExchangeSearchStartNativeApiResponse exchangeStarted)
         {
-            if (exchangeStarted.State == AirItineraryExchangeSearchStartState.Ready)
+            if (exchangeStarted.State == AirItineraryExchangeSearchStartState.OK)
             {
                 return;
             }

@@ -27,7 +27,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
         public FiltersManagerHelper(ILogger logger, IEventAggregator eventHub) 
             : base(eventHub, logger)
         {
-            EventHub.Subscribe(this);
+            EventHub.Subscribe<FilterRowChecked>(this);
         }
 
         internal void Init(SearchResultsType resultType, ISearchWizard searchWizard, IAuxiliarySearchResultDataManager auxiliaryDataManager)

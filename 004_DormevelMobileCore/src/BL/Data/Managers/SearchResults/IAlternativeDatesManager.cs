@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
 {

@@ -33,6 +33,7 @@ using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.Threading;
 using Dormevel.Mobile.Core.Utils.WebClient;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 #endregion
 

@@ -2,6 +2,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Deals
 {
 
     using Dormevel.Mobile.Core.BL.Data.Enums;
+    using Dormevel.Mobile.Core.BL.Data.Managers;
     using Dormevel.Mobile.Core.BL.Data.Models.Search;
     using Dormevel.Mobile.Core.DAL.Entities.Enums;
     using BRIRIBEX.Web.Models.Deals;
@@ -13,9 +14,15 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Deals
     using SQLite;
     using Dormevel.Mobile.Core.DAL.Entities;
 
-    public class AirPastSearchModel : BaseDealModel, IAirPastSearchModel
+    public class AirPastSearchModel : BaseDealModel, IAirPastSearchModel, IDtoWithId<string>
     {
         public string Signature { get; set; }
+
+        /// <summary>
+        /// The signature identifies the search when it is synced with the stored rows.
+        /// </summary>
+        [Ignore]
+        string IDtoWithId<string>.Id => Signature;
 
         public bool IsTrackable { get; set; }
 
@@ -77,7 +84,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Deals
 
         [JsonIgnore]
         [Ignore]
-        public IEnumerable<LegSummaryModel> LegSummary => this.LegsSerialized != null ? this.LegsSerialized.Deserialize<IEnumerable<LegSummaryModel>>() : null;
+        public IEnumerable<LegSummaryModel> LegSummary => this.LegsSerialized != null ? BaseEntity.Deserialize<IEnumerable<LegSummaryModel>>(this.LegsSerialized) : null;
 
         [JsonIgnore]
         [Ignore]

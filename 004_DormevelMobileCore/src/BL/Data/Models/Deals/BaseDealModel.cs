@@ -1,6 +1,5 @@
 namespace Dormevel.Mobile.Core.BL.Data.Models.Deals
 {
-    using BRIRIBEX.Web.Utils;
     using Newtonsoft.Json;
     using System;
 

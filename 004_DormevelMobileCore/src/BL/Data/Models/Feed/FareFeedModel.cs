@@ -1,10 +1,8 @@
 namespace Dormevel.Mobile.Core.BL.Data.Models.Feed
 {
     using BRIRIBEX.Web.Models.Enums;
-    using BRIRIBEX.Web.Utils;
     using Dormevel.Mobile.Core.BL.Data.Enums;
     using Dormevel.Mobile.Core.BL.Data.Managers;
-    using Dormevel.Mobile.Core.DAL.Entities.Documents;
     using Dormevel.Mobile.Core.DAL.Entities.Feed;
     using System;
 

@@ -1,7 +1,5 @@
 namespace Dormevel.Mobile.Core.BL.Data.Models.Multiculture
 {
-    using BRIRIBEX.Web.Utils;
-    using Dormevel.Mobile.Core.AL.Platform;
     using Newtonsoft.Json;
 
     public struct AmountModel

@@ -1,6 +1,5 @@
 namespace Dormevel.Mobile.Core.BL.Data.Models.Multiculture
 {
-    using Dormevel.Mobile.Core.AL.Platform;
     using Dormevel.Mobile.Core.AL.Settings.Enums;
     using Newtonsoft.Json;
 

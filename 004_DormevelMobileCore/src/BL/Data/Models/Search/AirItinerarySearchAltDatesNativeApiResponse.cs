@@ -1,3 +1,5 @@
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
+
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search
 {
     /// <summary>

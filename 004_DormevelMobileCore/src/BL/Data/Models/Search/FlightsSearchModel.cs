@@ -77,12 +77,12 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search
         /// A negative index means a one-way or round-trip search; zero or more targets that
         /// multi-city leg, adding legs up to it.
         /// </summary>
-        public void SetOriginDestination(GeoLocationModel origin, GeoLocationModel destination, int multiCityLegIndex)
+        public void SetOriginDestination(GeoLocationModel origin, GeoLocationModel destination, int legIndex = -1)
         {
             AddFirstLegIfNeeded();
-            if (multiCityLegIndex >= 0)
+            if (legIndex >= 0)
             {
-                SetLocations(origin, destination, multiCityLegIndex);
+                SetLocations(origin, destination, legIndex);
                 return;
             }
 
@@ -113,13 +113,13 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search
         /// Multi-city sets the same plus/minus offset on one leg only; other trip types apply it to
         /// every existing leg without adding any.
         /// </summary>
-        public void SetFlexibleDates(byte offset, int multiCityLegIndex)
+        public void SetFlexibleDates(byte offset, int legIndex = -1)
         {
             if (TripType == TripType.MultiCity)
             {
-                ThrowIfLessThanZero(multiCityLegIndex);
-                AddLegsUntilIndex(multiCityLegIndex);
-                var multiCityLeg = Legs[multiCityLegIndex];
+                ThrowIfLessThanZero(legIndex);
+                AddLegsUntilIndex(legIndex);
+                var multiCityLeg = Legs[legIndex];
                 SetLegOffsets(multiCityLeg, offset, offset);
                 return;
             }

@@ -1,6 +1,5 @@
 using Dormevel.Mobile.Core.DAL.Entities.Enums;
 using Newtonsoft.Json;
-using OffersNETApp.Infrastructure.Meta;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using OffersNETApp.Infrastructure.Resx;
-using OffersNETApp.Libs;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search
 {

@@ -1,3 +1,5 @@
+using OffersNETApp.Infrastructure;
+
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search
 {
     /// <summary>

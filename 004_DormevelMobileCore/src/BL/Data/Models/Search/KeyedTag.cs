@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.BL.Data.Models.Search.AirItineraryTags;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search
 {

@@ -1,4 +1,3 @@
-using OffersNETApp.Infrastructure.Meta;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search
 {

@@ -43,7 +43,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Common.UpdateOrder
             var sharedTripList = Registry.FindUpdater(UpdateType.SharedTripList);
             if (sharedTripList != null)
             {
-                tasks.Add(sharedTripList.ForceUpdate(updateParams.priority, updateParams.isUpdatingEvents, true));
+                tasks.Add(sharedTripList.ForceUpdate(updateParams.priority, updateParams.isUpdatingEvents, new object[] { true }));
             }
 
             // The three order updaters in this stage run together; the weather stage waits for all

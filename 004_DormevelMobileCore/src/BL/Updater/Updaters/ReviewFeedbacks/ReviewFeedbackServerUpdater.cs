@@ -145,7 +145,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters.ReviewFeedbacks
                 }
 
                 depositEntity.FailUpdateCount = feedbackServerResult.IsSuccess ? 0 : depositEntity.FailUpdateCount + 1;
-                depositEntity.UpdateResult = feedbackServerResult.IsSuccess ? UpdateResult.Success : UpdateResult.Evil;
+                depositEntity.UpdateResult = feedbackServerResult.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
                 depositEntity.UpdateDateUtc = feedbackServerResult.IsSuccess 
                     ? SystemTime.UtcNow
                     : depositEntity.FailUpdateCount > 0 

@@ -168,7 +168,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters.ReviewFeedbacks
                         eachSurveyResult.IsSuccess ? 0 : depositEntity.FailUpdateCount + 1;
                     depositEntity.UpdateResult = eachSurveyResult.IsSuccess
                         ? UpdateResult.Success
-                        : UpdateResult.Evil;
+                        : UpdateResult.Fail;
                     depositEntity.UpdateDateUtc = eachSurveyResult.IsSuccess
                         ? SystemTime.UtcNow
                         : depositEntity.FailUpdateCount > 0

@@ -1,6 +1,3 @@
-using BRIRIBEX.Currencies.Cache;
-using BRIRIBEX.Currencies.Models;
-using BRIRIBEX.Web.Models.Search;
 using Newtonsoft.Json;
 
 namespace BRIRIBEX.Web.Models.Deals

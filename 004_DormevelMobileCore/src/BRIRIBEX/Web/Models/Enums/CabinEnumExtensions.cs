@@ -1,4 +1,4 @@
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 
 namespace BRIRIBEX.Web.Models.Enums
 {

@@ -21,11 +21,11 @@ namespace BRIRIBEX.Web.Models.Flights
         /// False when there are no passengers or no penalty, so unknown terms count as
         /// non-refundable.
         /// </summary>
-        public bool IsRefundable => Passengers != null && Passengers.Length > 0 && Passengers[0].Penalty != null && Passengers[0].Penalty.PenIndicator != Web.Models.RefundIndicator.NonRefundable;
+        public bool IsRefundable => Passengers != null && Passengers.Length > 0 && Passengers[0].Penalty != null && Passengers[0].Penalty.PenIndicator != Web.Models.Flights.RefundIndicator.NonRefundable;
         /// <summary>
         /// Same rule as IsRefundable: missing passenger or penalty reads as non-changeable.
         /// </summary>
-        public bool IsChangeable => Passengers != null && Passengers.Length > 0 && Passengers[0].Penalty != null && Passengers[0].Penalty.PenChangeIndicator != Web.Models.ChangeIndicator.NonChangeable;
+        public bool IsChangeable => Passengers != null && Passengers.Length > 0 && Passengers[0].Penalty != null && Passengers[0].Penalty.PenChangeIndicator != Web.Models.Flights.ChangeIndicator.NonChangeable;
         public bool IsRoundTrip { get; set; }
         public ItineraryProperties Properties { get; set; }
         public ItineraryPriceProperties PriceProperties { get; set; }

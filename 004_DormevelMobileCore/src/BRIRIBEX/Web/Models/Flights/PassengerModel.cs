@@ -26,8 +26,8 @@ namespace BRIRIBEX.Web.Models.Flights
     /// </summary>
     public class PenaltyModel
     {
-        public Web.Models.RefundIndicator PenIndicator { get; set; }
-        public Web.Models.ChangeIndicator PenChangeIndicator { get; set; }
+        public Web.Models.Flights.RefundIndicator PenIndicator { get; set; }
+        public Web.Models.Flights.ChangeIndicator PenChangeIndicator { get; set; }
         public Deals.AmountModel CancelAmountPerPerson { get; set; }
         /// <summary>
         /// CancelAmount, CancelCurrency and the penalty strings are fields, not properties, and are

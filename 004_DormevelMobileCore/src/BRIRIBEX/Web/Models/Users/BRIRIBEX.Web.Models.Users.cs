@@ -189,7 +189,7 @@ namespace BRIRIBEX.Web.Models.Users {
     /// A user with both mobile and web logins carries 3 (MobileAppLogin | DormeVelWebLogin).
     /// </summary>
     [System.Flags]
-    public enum AdditionalPropertiesEnum
+    public enum AdditionalLoginPropertiesEnum
     {
         UNDEFINED = 0,
 

@@ -21,7 +21,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.AirlineReview.Mappers
             answerViewModel.ChangedBy = answerModel.ChangedBy;
             answerViewModel.UserAnswerText = answerModel.UserAnswerText;
             answerViewModel.Weight = answerModel.Weight;
-            answerViewModel.Answer = AnswerViewModelMapper.Map(new AnswerViewModel(), answerModel.Answer);
+            answerViewModel.Answer = AnswerViewModelMapper.Map(new AnswerViewModel(), answerModel.Answer, null);
             // Weight is assigned twice with the same value, so removing either assignment alone
             // leaves the result unchanged.
             answerViewModel.Weight = answerModel.Weight;

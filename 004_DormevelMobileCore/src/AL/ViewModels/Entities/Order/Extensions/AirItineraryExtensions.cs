@@ -17,7 +17,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions
 
         public static bool IsHasIssuesWithScheduleChange(this BRIRIBEX.Web.Models.Flights.ItineraryDetailsInnerModel airItineraryModel)
         {
-            return airItineraryModel != null && airItineraryModel.ScheduleChangeAlertReason != BRIRIBEX.Web.Models.Flights.IssueAlertReason.None;
+            return airItineraryModel != null && airItineraryModel.ScheduleChangeAlertReason != BRIRIBEX.Web.Models.Enums.ScheduleChangeReasonEnum.UNDEFINED;
         }
 
 

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using BRIRIBEX.Web.Models.Enums;
-using Dormevel.Mobile.Core.AL.ViewModels.Images;
-using Dormevel.Mobile.Core.AL.ViewModels.Util;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Comparers;
 using Dormevel.Mobile.Core.BL.Data.Extension;
-using Dormevel.Mobile.Core.BL.Data.Scheme.Response.Air;
-using Dormevel.Mobile.Core.BL.Data.Scheme.Response.Order;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils;
@@ -480,7 +476,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions
 			return result;
 		}
 
-		public static void MapOrderSectorData(OrderEntity orderEntity, OrderViewModel orderVm)
+		public static void MapOrderSectorData(this OrderEntity orderEntity, OrderViewModel orderVm)
 		{
 			if (orderEntity is null || orderVm is null)
 				return;

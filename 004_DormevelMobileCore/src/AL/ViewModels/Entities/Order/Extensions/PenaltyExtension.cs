@@ -13,7 +13,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions
         /// An empty string means no penalty is shown; a zero penalty hides any fees too, since they
         /// are never looked at.
         /// </summary>
-        internal static string GetPenaltyMoneyString(BRIRIBEX.Web.Models.Deals.AmountModel penalty, AccountingLineNativeApiModel[] fee)
+        internal static string GetPenaltyMoneyString(this BRIRIBEX.Web.Models.Deals.AmountModel penalty, AccountingLineNativeApiModel[] fee)
         {
             if (penalty.AmountValue <= decimal.Zero)
                 return string.Empty;

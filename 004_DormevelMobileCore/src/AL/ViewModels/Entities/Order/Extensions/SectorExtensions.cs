@@ -33,12 +33,12 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions
         /// <summary>
         /// Strictly greater: a delay exactly equal to delaySpan is not a delay.
         /// </summary>
-        public static bool IsDelay(DateTime bestTime, DateTime initialTime, TimeSpan delaySpan)
+        public static bool IsDelay(this DateTime bestTime, DateTime initialTime, TimeSpan delaySpan)
         {
             return DelayedFor(bestTime, initialTime) > delaySpan;            
         }
 
-        public static bool IsAdvanced(DateTime bestTime, DateTime initialTime, TimeSpan advanceSpan)
+        public static bool IsAdvanced(this DateTime bestTime, DateTime initialTime, TimeSpan advanceSpan)
         {
             return AdvancedFor(bestTime, initialTime) > advanceSpan;
         }
@@ -48,7 +48,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions
         /// Example: 10:45 best against 10:00 initial gives 45 minutes; an earlier best time gives a
         /// negative span.
         /// </summary>
-        public static TimeSpan DelayedFor(DateTime bestTime, DateTime initialTime)
+        public static TimeSpan DelayedFor(this DateTime bestTime, DateTime initialTime)
         {
             return bestTime.IsNotDefaultDate() && initialTime.IsNotDefaultDate()
                 ? bestTime - initialTime
@@ -58,7 +58,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Extensions
         /// <summary>
         /// Mirror of DelayedFor: 09:50 best against 10:00 initial gives 10 minutes.
         /// </summary>
-        public static TimeSpan AdvancedFor(DateTime bestTime, DateTime initialTime)
+        public static TimeSpan AdvancedFor(this DateTime bestTime, DateTime initialTime)
         {
             return bestTime.IsNotDefaultDate() && initialTime.IsNotDefaultDate()
                 ? initialTime - bestTime

@@ -121,7 +121,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Formatters
         {
             // An unset availability short-circuits to the "no internet" text, and cost, chance,
             // speed and connection type are ignored.
-            if (amenity.ConnectivityAvailableType == default(WiFiFacilityAvailableTypeNativeApiResponse))
+            if (amenity.ConnectivityAvailableType == default(ConnectivityAvailableTypeNativeApiResponse))
                 return AppStrings.Amenity_internet_no;
 
             var rs = AmenityStrings.ResourceManager;

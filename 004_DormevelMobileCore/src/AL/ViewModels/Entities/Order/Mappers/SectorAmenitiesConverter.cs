@@ -72,7 +72,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Mappers
 
 			var hasValue = !string.IsNullOrEmpty(viewModel.DescriptionTitle);
 
-			viewModel.IconState = hasValue ? AmenityIconState.Exists : AmenityIconState.NotExists;
+			viewModel.IconState = hasValue ? AmenityIconState.Active : AmenityIconState.InActive;
 			viewModel.IsNoInfo = !hasValue;
 			viewModel.ShowInBrief = hasValue;
 			viewModel.IsAmenityDescriptionActive = hasValue;

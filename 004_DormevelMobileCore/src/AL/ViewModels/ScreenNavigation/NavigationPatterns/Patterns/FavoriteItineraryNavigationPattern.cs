@@ -1,4 +1,3 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Entities.Dictionaries;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.FavoritesTab.Favorites;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;

@@ -2,7 +2,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using System;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm;
-using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferErrors.Messages;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails.Messages;

@@ -1,5 +1,4 @@
 using System;
-using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails.Enums;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails.Messages;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts;

@@ -12,12 +12,12 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Auth.Contracts
         /// Records which method was used to sign in or sign up.
         /// </summary>
         void TrackSignin(GlobalConstants.AnalyticsEvents.sign_in_up_method method);
-        (bool success, string errorDescription) IsValidPassword(string password);
-        (bool success, string errorDescription) IsFirstName(string firstName);
-        (bool success, string errorDescription) IsLastName(string lastName);
-        (bool success, string errorDescription) IsConfirmPassValid(string pass, string confirmation);
-        (bool success, string errorDescription) IsValidEmail(string email);
-        (bool success, string errorDescription) IsValidPin(string pin);
+        (bool isValid, string error) IsValidPassword(string password);
+        (bool isValid, string error) IsFirstName(string firstName);
+        (bool isValid, string error) IsLastName(string lastName);
+        (bool isValid, string error) IsConfirmPassValid(string pass, string confirmation);
+        (bool isValid, string error) IsValidEmail(string email);
+        (bool isValid, string error) IsValidPin(string pin);
         void OpenSearchForm();
     }
 }

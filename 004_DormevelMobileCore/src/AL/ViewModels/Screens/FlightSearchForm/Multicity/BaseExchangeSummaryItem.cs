@@ -1,7 +1,5 @@
-using Dormevel.Mobile.Core.AL.ViewModels.Behaviors;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Base;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
@@ -10,7 +8,6 @@ using Dormevel.Mobile.Core.BL.SearchFlights;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Extentions;
-using Dormevel.Mobile.Core.Utils.Extentions.UI;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm.Multicity
 {

@@ -1,11 +1,9 @@
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Common;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.BL.Data.Managers.DataManagers;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
-using Dormevel.Mobile.Core.SL.ApiServices.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 

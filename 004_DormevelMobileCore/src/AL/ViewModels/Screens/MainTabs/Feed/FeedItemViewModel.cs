@@ -109,7 +109,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Feed
         /// </summary>
         private string FeedCardTypeAnalytics()
         {
-            if (ItemType == AirFareFeedType.None)
+            if (ItemType == AirFareFeedType.UNDEFINED)
                 return string.Empty;
             if (ItemType == AirFareFeedType.PricePrediction)
             {

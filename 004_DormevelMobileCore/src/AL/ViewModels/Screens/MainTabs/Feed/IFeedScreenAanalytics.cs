@@ -1,4 +1,4 @@
-using static GlobalConstants.AnalyticsEvents;
+using static Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Feed
 {

@@ -11,6 +11,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Models.AcknowledgementPanel
         None = 0,
         FlightStatsChange = 1,
         WKChange = 2,
-        IssuedScheduleChange = 4
+        IssuedScheduleChange = 4,
+        ScheduleChange = 8,
+        DelayAdvance = 16
     }
 }

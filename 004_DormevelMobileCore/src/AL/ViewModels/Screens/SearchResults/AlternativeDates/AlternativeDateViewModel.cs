@@ -45,18 +45,18 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.AlternativeDa
         }
 
         /// <summary>
-        /// Lowest prices show green, intermediate orange, and Standard or any other kind the fixed
+        /// Lowest prices show green, intermediate orange, and Max or any other kind the fixed
         /// default color.
         /// </summary>
         private string GetPriceColor()
         {
             switch (PriceKind)
             {
-                case PriceKind.LowestInRound:
+                case PriceKind.Min:
                     return GlobalConstants.Color.GreenPredictionChart;
                 case PriceKind.Intermediate:
                     return GlobalConstants.Color.Orange;
-                case PriceKind.Standard:
+                case PriceKind.Max:
                 default:
                     return "#FA6C7D";
             }

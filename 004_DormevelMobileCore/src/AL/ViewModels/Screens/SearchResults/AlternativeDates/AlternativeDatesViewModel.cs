@@ -370,8 +370,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.AlternativeDa
                 }
 
                 model.SelectionKind = model.Date == selected
-                    ? SelectionKind.Selected
-                    : SelectionKind.Default;
+                    ? SelectionKind.SingleSelection
+                    : SelectionKind.Normal;
             }
         }
 

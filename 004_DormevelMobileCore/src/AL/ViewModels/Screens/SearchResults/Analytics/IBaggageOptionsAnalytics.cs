@@ -1,6 +1,6 @@
 using Dormevel.Mobile.Core.BL.ABTesting.Enums;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
-using static GlobalConstants.AnalyticsEvents;
+using static Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Analytics
 {

@@ -121,7 +121,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Exchanges
 			if (SelectionBar.IsChangeDirectionButtonVisible)
 			{
 				// The other leg is 1 when outbound is being chosen, otherwise 0.
-				var otherLegIndex = StepHolder.SelectionDirection != BL.Data.Extensions.SelectionDirection.Outbound
+				var otherLegIndex = StepHolder.SelectionDirection != Direction.Forward
 				    ? 0
 				    : 1;
 				var isLegModifiable = SearchWizard.CanModifyLeg(otherLegIndex);
@@ -129,7 +129,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Exchanges
 				var isEnabled = isLegModifiable && !isLegFixed;
 				SelectionBar.IsChangeDirectionButtonVisible = isEnabled;
 				SelectionBar.ChangeLegDirectionButtonText =
-					StepHolder.SelectionDirection == BL.Data.Extensions.SelectionDirection.Outbound
+					StepHolder.SelectionDirection == Direction.Forward
 						? AppStrings.FullResults_ReturnFlights
 						: AppStrings.FullResults_OutboundFlights;
 			}

@@ -38,8 +38,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
         /// </summary>
         public override void ChangeFlight(string flightSignature)
         {
-            var screensToSkip = this.GetCountPerLegExchangeScreensToSkip(
-                this.NavigationParameter,
+            var screensToSkip = this.NavigationParameter.GetCountPerLegExchangeScreensToSkip(
                 flightSignature,
                 this._searchWizard);
 
@@ -67,8 +66,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
             var firstFlightSignatyre = this.NavigationParameter.SelectedLegIds?
                 .FirstOrDefault();
 
-            var screensToSkip = this.GetCountPerLegExchangeScreensToSkip(
-                this.NavigationParameter,
+            var screensToSkip = this.NavigationParameter.GetCountPerLegExchangeScreensToSkip(
                 firstFlightSignatyre,
                 this._searchWizard);
 
@@ -86,7 +84,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
         /// </summary>
         public override void OnContinueButtonClick()
         {
-            if (this._bottomButtonAction != LegDetailsBottomButtonAction.NextLeg)
+            if (this._bottomButtonAction != LegDetailsBottomButtonAction.Continue)
             {
                 this.NavigateBack();
                 return;

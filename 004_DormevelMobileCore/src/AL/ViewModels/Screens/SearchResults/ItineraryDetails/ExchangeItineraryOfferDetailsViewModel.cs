@@ -41,8 +41,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
         /// </summary>
         public override void ChangeFlight(string flightSignature)
         {
-            var screensToSkip = this.GetCountPerLegExchangeScreensToSkip(
-                this.NavigationParameter,
+            var screensToSkip = this.NavigationParameter.GetCountPerLegExchangeScreensToSkip(
                 flightSignature,
                 this._searchWizard);
 
@@ -69,8 +68,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
             var firstFlightSignatyre = this.NavigationParameter.SelectedLegIds?
                 .FirstOrDefault();
 
-            var screensToSkip = this.GetCountPerLegExchangeScreensToSkip(
-                this.NavigationParameter,
+            var screensToSkip = this.NavigationParameter.GetCountPerLegExchangeScreensToSkip(
                 firstFlightSignatyre,
                 this._searchWizard);
 

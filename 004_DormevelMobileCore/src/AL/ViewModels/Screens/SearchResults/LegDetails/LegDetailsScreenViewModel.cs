@@ -146,8 +146,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.LegDetails
 
         public virtual void OnContinueButtonClick()
         {
-            // Any action other than NextLeg only goes back.
-            if (_bottomButtonAction == LegDetailsBottomButtonAction.NextLeg)
+            // Any action other than Continue only goes back.
+            if (_bottomButtonAction == LegDetailsBottomButtonAction.Continue)
             {
                 var tripType = _searchWizard.GetSearchModel().Flights.TripType;
 
@@ -248,7 +248,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.LegDetails
         {
             switch (StepHolder.SelectionDirection)
             {
-                case RequestedFlightDirection.OutBound:
+                case Direction.Forward:
                     return AppStrings.LegDetails_OutboundFlightTitle.ToUpper();
                 default:
                     return AppStrings.LegDetails_ReturnFlightTitle.ToUpper();
@@ -263,7 +263,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.LegDetails
             // Every direction other than OutBound is treated as a return flight.
             switch (StepHolder.SelectionDirection)
             {
-                case RequestedFlightDirection.OutBound:
+                case Direction.Forward:
                     return AppStrings.LegDetails_OutboundFlightContinueButton.ToUpper();
                 default:
                     return AppStrings.LegDetails_ReturnFlightContinueButton.ToUpper();

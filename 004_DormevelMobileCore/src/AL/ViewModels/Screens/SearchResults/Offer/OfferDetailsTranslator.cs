@@ -8,7 +8,7 @@ using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils.Extentions;
-using GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
 {

@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights;
-using Dormevel.Mobile.Core.AL.ViewModels.Navigate;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Dialogs;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPatterns.Patterns;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.BannersViewModels;
-using Dormevel.Mobile.Core.AL.ViewModels.Translators;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
@@ -20,12 +17,9 @@ using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Core.Resources;
 using AppStrings = Dormevel.Mobile.Core.Resources.AppStrings;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Analytics;
-using MvvmCross.Core.ViewModels;
-using Dormevel.Mobile.Core.AL.ViewModels.Cells;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails.Messages;
-using GlobalConstants = Dormevel.Mobile.Core.BL.Data.Constants.GlobalConstants;
+using GlobalConstants = Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Result;
-using Dormevel.Mobile.Core.BL.Localization;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
 {

@@ -194,7 +194,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
         private static decimal GetBaseFareAmount(AccountingLineNativeApiModel[] lines, DisplayMode displayMode)
         {
             // Every mode other than Exchange uses Air_Purchase.
-            var baseFareTypeId = displayMode == DisplayMode.Exchange ? AccItemTypes.Air_Basic_Fare_difference : AccItemTypes.Air_Purchase;
+            var baseFareTypeId = displayMode == DisplayMode.Exchange ? AccItemTypes.Air_BaseFare_RepriceDiff : AccItemTypes.Air_BaseFare;
             var baseFareAmount = lines
                 .Where(line => line.ItemTypeId == baseFareTypeId)
                 .Sum(line => line.Amount);

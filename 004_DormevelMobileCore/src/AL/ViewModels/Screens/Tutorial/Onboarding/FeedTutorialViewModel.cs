@@ -1,6 +1,5 @@
 using System;
 using BRIRIBEX.Web.Models.Enums;
-using Dormevel.Mobile.Core.AL.ViewModels.Entities.Alert;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Feed;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.Resources;

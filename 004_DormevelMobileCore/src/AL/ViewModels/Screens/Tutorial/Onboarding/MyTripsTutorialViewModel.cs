@@ -1,7 +1,5 @@
 using System;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
-using Dormevel.Mobile.Core.BL.Data.Entities.FlightSearch.Models;
-using Dormevel.Mobile.Core.BL.Data.Entities.Order.Models;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.Resources;
 

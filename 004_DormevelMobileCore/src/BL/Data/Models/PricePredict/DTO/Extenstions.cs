@@ -1,5 +1,5 @@
 using Core.BL.Data.Models.PricePredict.DTO;
-using Dormevel.Mobile.Core.GlobalConstants.UtmTags;
+using static Dormevel.Mobile.Core.GlobalConstants.UtmTags;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.PricePredict.DTO
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Result;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Extentions;

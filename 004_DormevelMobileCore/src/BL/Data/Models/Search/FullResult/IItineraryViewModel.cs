@@ -1,4 +1,5 @@
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights;
 using System.Collections.Generic;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult

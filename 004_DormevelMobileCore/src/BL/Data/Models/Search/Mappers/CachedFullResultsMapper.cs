@@ -4,7 +4,6 @@ using Dormevel.Mobile.Core.BL.Data.Models.Multiculture;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Result;
-using Dormevel.Mobile.Core.BL.PhraseModels.Helpers;
 using Dormevel.Mobile.Core.Utils.Converters;
 using System;
 using System.Collections.Generic;
@@ -137,13 +136,13 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
             {
                 AmountValue = pricePerAdultAmountModel.AmountValue,
                 Currency = pricePerAdultAmountModel.Currency,
-                Applicability = BL.Data.Models.Search.Offer.PriceApplicabilityNativeApiModel.PerFirstPax
+                Applicability = BL.Data.Models.Search.PriceApplicabilityNativeApiModel.PerFirstPax
             };
 
             // The total is shown only when the party includes a passenger whose type is known and
             // not adult; adult-only parties show just the per-adult price.
             var showTotalPrice = rawItny.Passengers
-                                    .Any(p => p?.Person?.DefaultPtc != null && p.Person.DefaultPtc.Type != PassengerTypes.Adult);
+                                    .Any(p => p?.Person?.DefaultPtc != null && (PassengerTypes)p.Person.DefaultPtc.Type != PassengerTypes.Adult);
 
             if (showTotalPrice)
             {
@@ -190,7 +189,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
             };
 
             leg.Amenities = MapLegAmenities(sectors, passengers);
-            leg.Highlights = new List<Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.HighlightViewModel>();
+            leg.Highlights = new List<Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights.HighlightViewModel>();
             leg.InitProperties();
             return leg;
         }

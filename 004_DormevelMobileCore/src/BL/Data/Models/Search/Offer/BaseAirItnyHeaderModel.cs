@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.AirItineraryTags.Offer;
 using Newtonsoft.Json.Linq;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Offer

@@ -16,7 +16,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Offer
             {
                 switch (ptc.Status)
                 {
-                    case PassengerStatuses.Adult:
+                    case PassengerStatuses.EMPTY:
                     case PassengerStatuses.Student:
                     case PassengerStatuses.Military:
                         return PassengerType.Adult;
@@ -29,7 +29,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Offer
                 {
                     case PassengerStatuses.NoSeat:
                         return PassengerType.Infant;
-                    case PassengerStatuses.Child:
+                    case PassengerStatuses.EMPTY:
                     case PassengerStatuses.Unaccompanied:
                     case PassengerStatuses.Military:
                         return PassengerType.Child;

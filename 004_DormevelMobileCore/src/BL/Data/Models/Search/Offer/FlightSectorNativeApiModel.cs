@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BRIRIBEX.Web.Models.Amenities;
-using BRIRIBEX.Web.Models.Distance;
 using BRIRIBEX.Web.Models.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models.Contracts;
 using Newtonsoft.Json;

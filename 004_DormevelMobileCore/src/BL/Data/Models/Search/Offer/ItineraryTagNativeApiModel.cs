@@ -1,5 +1,3 @@
-using Core.BL.Data.Models.Search.AirItineraryTags.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.AirItineraryTags.Offer;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Offer
 {

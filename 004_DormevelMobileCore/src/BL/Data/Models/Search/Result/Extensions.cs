@@ -4,8 +4,8 @@ using System.Linq;
 using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
-using Dormevel.Mobile.Core.BL.Data.Models.ApiResponses.Native;
 using Dormevel.Mobile.Core.Resources;
+using OffersNETApp.Infrastructure;
 
 namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Result
 {
@@ -78,7 +78,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Result
 			}
 		}
 
-		public static string GetNextDayArrivalText(DateTime arrivalDate, DateTime depratureDate)
+		public static string GetNextDayArrivalText(this DateTime arrivalDate, DateTime depratureDate)
 		{
 			return GetNextDayArrivalTextByDaysDiff(GetDaysDiffForNextDayArrival(arrivalDate, depratureDate));
 		}
@@ -87,7 +87,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Result
 		/// Compares calendar dates only, so 23:30 to 00:10 the next day gives 1. A default (unset)
 		/// date on either side gives 0, so no badge is shown.
 		/// </summary>
-		public static int GetDaysDiffForNextDayArrival(DateTime arrivalDate, DateTime depratureDate)
+		public static int GetDaysDiffForNextDayArrival(this DateTime arrivalDate, DateTime depratureDate)
 		{
 			if (arrivalDate == default || depratureDate == default)
 			{
@@ -101,7 +101,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Result
 		/// Zero gives an empty string, positive values get a plus sign ("+1", "+2"), and negative
 		/// values keep their own minus sign ("-1").
 		/// </summary>
-		public static string GetNextDayArrivalTextByDaysDiff(int diffDays)
+		public static string GetNextDayArrivalTextByDaysDiff(this int diffDays)
 		{
 			if (diffDays == 0)
 			{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
-using Dormevel.Mobile.Core.BL.Data.Models.ApiResponses.Native;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Extentions;
 

@@ -1,6 +1,5 @@
 using System;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
-using Dormevel.Mobile.Core.BL.Data.Models.ApiResponses.Native;
 using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.Resources;
 

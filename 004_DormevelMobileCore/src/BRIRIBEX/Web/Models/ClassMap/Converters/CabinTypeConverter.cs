@@ -1,5 +1,4 @@
-using BRIRIBEX.WCF.DTO.AirJourneyRequest;
-using BRIRIBEX.Web.Models.ClassMap.Converters.Exceptions;
+using static BRIRIBEX.WCF.DTO.AirJourneyRequest;
 using BRIRIBEX.Web.Models.Enums;
 using System;
 using System.Linq;

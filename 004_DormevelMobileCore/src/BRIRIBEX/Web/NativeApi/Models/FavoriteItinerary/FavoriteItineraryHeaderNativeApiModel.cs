@@ -1,5 +1,6 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using System;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace BRIRIBEX.Web.NativeApi.Models.FavoriteItinerary
 {

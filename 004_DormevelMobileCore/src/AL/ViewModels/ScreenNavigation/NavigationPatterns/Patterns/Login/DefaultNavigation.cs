@@ -2,15 +2,8 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.BL.Data.Managers.Managers;
-using Dormevel.Mobile.Core.BL.Data.Managers.Sectors;
 using Dormevel.Mobile.Core.BL.EventsHub;
-using Dormevel.Mobile.Core.BL.Push;
-using Dormevel.Mobile.Core.BL.User.EventArgs;
-using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts.TraceryModals;
 using Dormevel.Mobile.Core.BL.AppLifecycle;
-using Dormevel.Mobile.Core.BL.User;
-using Dormevel.Mobile.Core.BL.User.Managers.Contracts;
 using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 

@@ -1,8 +1,6 @@
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.BL.Data.Managers.Managers;
-using Dormevel.Mobile.Core.BL.Data.Managers.Sectors;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using System.Linq;
 using System;

@@ -1,7 +1,6 @@
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Auth;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTrips;
 using System;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPatterns.Patterns.Login

@@ -1,5 +1,4 @@
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.SL.ApiServices.Contracts;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 using Dormevel.Mobile.Core.Utils.Dialogs.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;

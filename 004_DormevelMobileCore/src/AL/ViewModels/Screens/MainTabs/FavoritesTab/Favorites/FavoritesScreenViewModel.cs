@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Common;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Home;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPatterns.Patterns;
@@ -20,6 +19,7 @@ using Dormevel.Mobile.Core.Utils;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using Newtonsoft.Json;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.FavoritesTab.Favorites
 {
@@ -348,7 +348,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.FavoritesTab.Favor
                     .GetItineraryDetails(itinerary.Signature, RequestPriority.UserInitiated)
                     .ConfigureAwait(false);
                 var dto = requestData.OfferDetailsDTO;
-                if (dto.AirItinerary == null || dto.State != OfferDetailsState.Success)
+                if (dto.AirItinerary == null || dto.State != AirItineraryState.OK)
                 {
                     ShowSomethingWentWrong(null, null);
                     return;

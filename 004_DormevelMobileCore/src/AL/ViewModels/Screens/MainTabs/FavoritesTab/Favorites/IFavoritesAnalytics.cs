@@ -2,7 +2,7 @@ using Dormevel.Mobile.Core.AL.ViewModels.Screens.FavoriteItineraryDetails;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Analytics;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
-using static GlobalConstants.AnalyticsEvents;
+using static Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.FavoritesTab.Favorites
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using Dormevel.Mobile.Core.Resources;

@@ -135,10 +135,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Analyti
                 return;
             }
 
-            // The layover counts as negative if any layover is of a type other than NoBadLayover.
+            // The layover counts as negative if any layover is of a type other than Normal.
             // Every layover's code is still joined into the factors, including the good ones; for
             // example two layovers give "codeA_codeB".
-            var isNegative = layovers.Any(l => l.LayoverType != LayoverType.NoBadLayover);
+            var isNegative = layovers.Any(l => l.LayoverType != SectorLayover.Normal);
             var badFactors = string.Join("_",
                 layovers.Select(l => l.LayoverType.GetAnalyiticsCode()).ToArray());
 

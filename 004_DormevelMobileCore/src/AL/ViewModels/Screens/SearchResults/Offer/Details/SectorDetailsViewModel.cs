@@ -227,7 +227,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Details
 				{
 					// Any layover whose type is not Normal counts as negative and switches the row
 					// to the warning colours.
-					return Layovers.Any((LayoverViewModel x) => x.LayoverType != LayoverTypes.Normal);
+					return Layovers.Any((LayoverViewModel x) => x.LayoverType != SectorLayover.Normal);
 				}
 				return false;
 			}
@@ -316,10 +316,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Details
 			DepartureLocationInfo = GetDeparturePopup();
 			ArrivalLocationInfo = GetArrivalPopup();
 			DepartureTimeTitle = DepartureDate.LocalizedTime(true);
-			DepartureDayTitle = DepartureDate.FormattedDate(useAbbreviatedMonth: true);
+			DepartureDayTitle = DepartureDate.FormattedDate();
 			ArrivalLocationID = _sectorDTO.ArrivalLocation.GetLocationId();
 			ArrivalTimeTitle = ArrivalDate.LocalizedTime(true);
-			ArrivalDayTitle = ArrivalDate.FormattedDate(useAbbreviatedMonth: true);
+			ArrivalDayTitle = ArrivalDate.FormattedDate();
 			// The shift text is empty when arrival falls on the departure day, which turns
 			// IsArrivalDayShift off.
 			ArrivalDaysShiftText = ArrivalDate.GetNextDayArrivalText(DepartureDate);

@@ -1,7 +1,5 @@
 using System;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer.RQ;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer.RQ.Shared;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Dialogs
 {

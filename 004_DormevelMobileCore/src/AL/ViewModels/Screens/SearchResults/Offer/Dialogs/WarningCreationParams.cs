@@ -1,5 +1,4 @@
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer.RQ;
 
 namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Dialogs
 {

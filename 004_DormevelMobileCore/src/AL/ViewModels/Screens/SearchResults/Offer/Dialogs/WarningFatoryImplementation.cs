@@ -6,7 +6,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Common;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails.Messages;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer.RQ;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Result;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils;

@@ -108,9 +108,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.FareRul
             BaseDialogViewModel errorDialog;
             switch (_response.State)
             {
-                case AirItineraryState.Expired:
-                case AirItineraryState.Sold:
-                case AirItineraryState.Unavailable:
+                case AirItineraryState.CacheKeyExpired:
+                case AirItineraryState.SoldOut:
+                case AirItineraryState.ItnyNotAvailable:
                     errorDialog = ErrorsFactory
                         .GetDialogViewModel(new ErrorCreationParams
                         {

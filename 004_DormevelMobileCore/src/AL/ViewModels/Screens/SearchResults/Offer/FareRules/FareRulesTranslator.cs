@@ -284,7 +284,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.FareRul
 
             // Only the first currency found is compared, so penalties in other currencies never
             // decide which one is worst. First throws if no penalty has any amounts.
-            var currency = resultList.DistinctBy(x => x.Item2).Select(x => x.Item2).First();
+            var currency = EnumerableExtensions.DistinctBy(resultList, x => x.Item2).Select(x => x.Item2).First();
             var filteredList = resultList.Where(x => x.Item2 == currency).ToList();
 
             var maximum = filteredList.Max(x => x.Item3);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchResult.Filters;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.BL.Data.Models.Prices;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.ViewModels;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
 using Dormevel.Mobile.Core.BL.EventsHub;

@@ -149,7 +149,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.ViewModels
          this.Price = minPrice;
          if (minPrice != null && minPrice.AmountValue > 0)
          {
-            this._priceFormatted = minPrice.AmountValue.ToMoneyString(minPrice.Currency, addCurrencySymbol: true);
+            this._priceFormatted = minPrice.AmountValue.ToMoneyString(minPrice.Currency);
             this.IsActive = true;
          }
          SetupForegroundColor();

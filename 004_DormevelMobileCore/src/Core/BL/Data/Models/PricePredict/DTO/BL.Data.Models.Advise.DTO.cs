@@ -41,7 +41,12 @@ namespace Core.BL.Data.Models.PricePredict.DTO {
         /// <summary>
         /// The long period
         /// </summary>
-        Long = 2
+        Long = 2,
+
+        /// <summary>
+        /// Either period, whichever series exists
+        /// </summary>
+        UseInterval = 3
     }
 
     /// <summary>

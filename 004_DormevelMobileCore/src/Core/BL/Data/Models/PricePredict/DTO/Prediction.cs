@@ -60,7 +60,7 @@ namespace Core.BL.Data.Models.PricePredict.DTO
                 // MinBy and MaxBy throw on an empty series. The array is built again on every
                 // call, even after the result has been cached.
                 var alls = AllAmounts.ToArray();
-                return _minMax ?? (_minMax = new Tuple<decimal, decimal>(alls.MinBy(r => r.Amount).Amount, alls.MaxBy(r => r.Amount).Amount));
+                return _minMax ?? (_minMax = new Tuple<decimal, decimal>(EnumerableExtensions.MinBy(alls, r => r.Amount).Amount, EnumerableExtensions.MaxBy(alls, r => r.Amount).Amount));
             }
         }
         private Tuple<decimal, decimal> _minMax;
@@ -71,7 +71,7 @@ namespace Core.BL.Data.Models.PricePredict.DTO
             get
             {
                 var alls = AllAmounts.ToArray();
-                return _minMaxDates ?? (_minMaxDates = new Tuple<DateTime, DateTime>(alls.MinBy(r => r.Day).Day, alls.MaxBy(r => r.Day).Day));
+                return _minMaxDates ?? (_minMaxDates = new Tuple<DateTime, DateTime>(EnumerableExtensions.MinBy(alls, r => r.Day).Day, EnumerableExtensions.MaxBy(alls, r => r.Day).Day));
             }
         }
         private Tuple<DateTime, DateTime> _minMaxDates;

@@ -11,7 +11,6 @@ using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Core.BL.SearchFlights.Contracts;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.Resources;
-using Dormevel.Mobile.Core.Settings;
 using Dormevel.Mobile.Core.Utils.Converters;
 using Dormevel.Mobile.Core.Utils.Extentions;
 using Dormevel.Mobile.Core.Utils.Formatters;
@@ -135,7 +134,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDe
         /// </summary>
         private static string GetWeightPerPcs(this BaggageInfoNativeApiModel baggageInfo)
         {
-            var weightUnits = baggageInfo.WeightUnit == WeightUnitNativeApiModel.Kg ? Weight.Kg : Weight.Lb;
+            var weightUnits = baggageInfo.WeightUnit == WeightUnitNativeApiModel.Kg ? Weight.kg : Weight.lb;
             var weight = new BL.Data.Models.Multiculture.WeightModel() { AmountValue = baggageInfo.WeightPerPcs, WeightUnits = weightUnits };
             var weightConverted = MeasurementsConverter.ToUserWeight(weight);
             return MeasurementsFormatter.FormatWeight(weightConverted);

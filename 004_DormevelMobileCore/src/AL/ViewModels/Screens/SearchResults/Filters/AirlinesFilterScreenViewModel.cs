@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters.Common;
+using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.Models;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.ViewModels;
+using Dormevel.Mobile.Core.BL.EventsHub;
+
+namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters
+{
+    /// <summary>
+    /// One list of the carriers found in the results, cheapest first.
+    /// </summary>
+    public sealed class AirlinesFilterScreenViewModel : BaseSingleFilterScreenViewModel<AirlineFilterRowViewModel, AirlineFilterModel, SingleFilterNavParam>
+    {
+        protected override AirSearchFilterType FilterType => AirSearchFilterType.Airline;
+
+        public AirlinesFilterScreenViewModel(ISearchResultsFiltersManager filterManager, IEventAggregator aggregator)
+            : base(filterManager, aggregator)
+        {
+        }
+
+        protected override void RefreshRows()
+        {
+            Filters.Clear();
+
+            if (_filterData.Airlines != null)
+            {
+                Filters.Add(new List<AirlineFilterRowViewModel>(_filterData.Airlines));
+            }
+
+            // Must run last so the view is told only after the list is filled.
+            base.RefreshRows();
+        }
+    }
+}

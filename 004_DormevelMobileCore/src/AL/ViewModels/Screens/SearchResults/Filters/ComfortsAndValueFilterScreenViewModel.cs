@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters.Common;
+using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.Models;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.ViewModels;
+using Dormevel.Mobile.Core.BL.EventsHub;
+
+namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters
+{
+    /// <summary>
+    /// One list of the comfort and value options found in the results.
+    /// </summary>
+    public sealed class ComfortsAndValueFilterScreenViewModel : BaseSingleFilterScreenViewModel<ComfortsAndValueFilterRowViewModel, ComfortsAndValueFilterModel, SingleFilterNavParam>
+    {
+        protected override AirSearchFilterType FilterType => AirSearchFilterType.ComfortsAndValue;
+
+        public ComfortsAndValueFilterScreenViewModel(ISearchResultsFiltersManager filterManager, IEventAggregator aggregator)
+            : base(filterManager, aggregator)
+        {
+        }
+
+        protected override void RefreshRows()
+        {
+            Filters.Clear();
+
+            if (_filterData.Variants != null)
+            {
+                Filters.Add(new List<ComfortsAndValueFilterRowViewModel>(_filterData.Variants));
+            }
+
+            // Must run last so the view is told only after the list is filled.
+            base.RefreshRows();
+        }
+    }
+}

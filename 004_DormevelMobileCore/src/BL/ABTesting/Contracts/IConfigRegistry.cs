@@ -1,0 +1,6 @@
+namespace Dormevel.Mobile.Core.BL.ABTesting.Contracts
+{
+	public interface IConfigRegistry
+	{
+	}
+}
