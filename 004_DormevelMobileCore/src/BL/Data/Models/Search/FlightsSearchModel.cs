@@ -29,11 +29,10 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search
         {
             // Capacity matches the five-leg cap enforced in TryAddLeg.
             Legs = new List<LegSearchModel>(5);
-            // Assigned before the date provider is set, so SetTripType must not reach TryAddLeg
-            // here; it only adds a plain first leg, or a second via AddLegsUntilIndex for
-            // RoundTrip.
-            TripType = tripType;
+            // The date provider is set first: for RoundTrip, SetTripType adds the second leg
+            // through AddLegsUntilIndex and TryAddLeg, which reads it.
             _ticketingDateProvider = ticketingDateProvider;
+            TripType = tripType;
         }
 
         /// <summary>

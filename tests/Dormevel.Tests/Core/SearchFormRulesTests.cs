@@ -1,0 +1,72 @@
+using System;
+using System.Globalization;
+using System.IO;
+using Dormevel.Mobile.Core.AL.Settings.Enums;
+using Dormevel.Mobile.Core.AL.Settings.Models;
+using Dormevel.Mobile.Core.BL.Data.Models.Multiculture;
+using Dormevel.Mobile.Core.BL.Data.Models.Search;
+using Dormevel.Mobile.Core.BL.SearchFlights;
+using Dormevel.Mobile.Core.BL.SearchFlights.Validation;
+using Dormevel.Mobile.Core.Utils.Formatters;
+using Dormevel.Mobile.Core.Utils.Serialization;
+using Xunit;
+
+namespace Dormevel.Tests.Core
+{
+    /// <summary>The core's rules that the search, settings and sync jobs rest on.</summary>
+    public class SearchFormRulesTests
+    {
+        static GeoLocationModel Place(string id, string metro) => new GeoLocationModel { LocationID = id, MetroID = metro };
+
+        static SearchModel RoundTrip(GeoLocationModel from, GeoLocationModel to)
+        {
+            var provider = new TicketingDateProvider();
+            var model = new SearchModel("client", provider);
+            model.Flights.SetOriginDestination(from, to);
+            return model;
+        }
+
+        [Fact]
+        public void Validator_flags_same_place_and_missing_place_but_passes_a_plain_trip()
+        {
+            var validator = new SearchModelValidator(new TicketingDateProvider());
+
+            Assert.Equal(SearchModelValidationResult.Success,
+                validator.ValidateOriginAndDestination(RoundTrip(Place("JFK", "NYC"), Place("LHR", "LON"))));
+            Assert.True(validator.ValidateOriginAndDestination(RoundTrip(Place("JFK", "NYC"), Place("LGA", "NYC")))
+                .HasFlag(SearchModelValidationResult.OriginAndDestinationAreTheSame));
+            Assert.True(validator.ValidateOriginAndDestination(RoundTrip(Place("JFK", "NYC"), new GeoLocationModel()))
+                .HasFlag(SearchModelValidationResult.InvalidDestination));
+        }
+
+        [Fact]
+        public void Units_follow_the_metric_setting_and_format_with_their_labels()
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var metric = new AppSettings { IsMetricMeasurement = true };
+            var imperial = new AppSettings();
+
+            Assert.Equal((TimeFormat.H24, WeatherUnit.Celsius, Weight.kg, Distance.km),
+                (metric.TimeFormat, metric.WeatherUnit, metric.WeightUnit, metric.DistanceUnit));
+            Assert.Equal((TimeFormat.H12, WeatherUnit.Fahrenheit, Weight.lb, Distance.mile),
+                (imperial.TimeFormat, imperial.WeatherUnit, imperial.WeightUnit, imperial.DistanceUnit));
+            Assert.Equal("1,235 km", MeasurementsFormatter.FormatDistance(new DistanceModel { AmountValue = 1234.6, DistanceUnits = Distance.km }));
+            Assert.Equal("", MeasurementsFormatter.FormatWeight(null));
+        }
+
+        [Fact]
+        public void Json_round_trip_keeps_values_and_leaves_the_callers_stream_open()
+        {
+            var serializer = new JsonSerializer();
+            var settings = new AppSettings { CurrencyId = "EUR", IsReview = true };
+            var back = serializer.Deserialize<AppSettings>(serializer.Serialize(settings));
+            Assert.Equal(("EUR", true), (back.CurrencyId, back.IsReview));
+
+            var stream = new MemoryStream();
+            serializer.Serialize(settings, stream);
+            Assert.True(stream.CanRead);
+            stream.Position = 0;
+            Assert.Equal("EUR", serializer.Deserialize<AppSettings>(stream).CurrencyId);
+        }
+    }
+}
