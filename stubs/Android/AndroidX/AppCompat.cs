@@ -38,15 +38,8 @@ namespace AndroidX.AppCompat.App
         public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
         public virtual bool OnSupportNavigateUp() { OnBackPressed(); return true; }
         public bool SupportRequestWindowFeature(int featureId) => true;
-        public AppCompatDelegate Delegate => new AppCompatDelegate();
     }
 
-    public class AppCompatDelegate : Java.Lang.Object
-    {
-        public const int ModeNightNo = 1, ModeNightYes = 2, ModeNightFollowSystem = -1;
-        public static int DefaultNightMode { get; set; } = ModeNightFollowSystem;
-        public static bool CompatVectorFromResourcesEnabled { get; set; }
-    }
 
     /// <summary>The support action bar: a view of the toolbar the activity set.</summary>
     public class ActionBar : Java.Lang.Object
@@ -198,49 +191,11 @@ namespace AndroidX.AppCompat.Widget
         public AppCompatTextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
-    public class AppCompatButton : Button
-    {
-        public AppCompatButton(Context context) : base(context) { }
-        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public AppCompatButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AppCompatButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-    public class AppCompatEditText : EditText
-    {
-        public AppCompatEditText(Context context) : base(context) { }
-        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected AppCompatEditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-    public class AppCompatImageView : ImageView
-    {
-        public AppCompatImageView(Context context) : base(context) { }
-        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public AppCompatImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AppCompatImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
     public class AppCompatImageButton : ImageButton
     {
         public AppCompatImageButton(Context context) : base(context) { }
         public AppCompatImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AppCompatImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-    public class AppCompatCheckBox : CheckBox
-    {
-        public AppCompatCheckBox(Context context) : base(context) { }
-        public AppCompatCheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-    public class AppCompatRadioButton : RadioButton
-    {
-        public AppCompatRadioButton(Context context) : base(context) { }
-        public AppCompatRadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-    public class SwitchCompat : CompoundButton
-    {
-        public SwitchCompat(Context context) : base(context) { }
-        public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected SwitchCompat(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
     }
     public class AppCompatSpinner : Spinner
     {
@@ -249,16 +204,12 @@ namespace AndroidX.AppCompat.Widget
         public AppCompatSpinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
-    public class LinearLayoutCompat : LinearLayout
-    {
-        public LinearLayoutCompat(Context context) : base(context) { }
-        public LinearLayoutCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
     /// <summary>A popup menu; the one showing is PopupMenu.Current (the device taps an item with PerformItem).</summary>
     public class PopupMenu : Java.Lang.Object
     {
         public static PopupMenu Current { get; private set; }
+        internal static void ResetState() => Current = null;
         readonly Context context;
         readonly Menu menu;
         IOnMenuItemClickListener listener;

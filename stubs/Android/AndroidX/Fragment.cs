@@ -651,8 +651,6 @@ namespace AndroidX.Fragment.App
     }
 
 
-    public class ListFragment : Fragment { }
-
     /// <summary>Pages are fragments added to the pager's container by the adapter's fragment manager.</summary>
     public abstract class FragmentPagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
     {

@@ -223,5 +223,4 @@ namespace Xamarin.Android.Net
             catch (System.Net.Http.HttpRequestException e) { throw new Java.IO.IOException(e.Message, e); }
         }
     }
-    public class AndroidMessageHandler : AndroidClientHandler { }
 }

@@ -419,7 +419,6 @@ namespace AndroidX.RecyclerView.Widget
         }
     }
 
-    public abstract class ListAdapter : RecyclerView.Adapter { }
 }
 
 namespace Android.Widget

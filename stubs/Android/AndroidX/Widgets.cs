@@ -118,11 +118,6 @@ namespace AndroidX.ConstraintLayout.Widget
         public void SetGuidelineEnd(int margin) { }
     }
 
-    public class Barrier : ConstraintHelper
-    {
-        public Barrier(Context context) : base(context) { }
-        public Barrier(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 }
 
 namespace AndroidX.CoordinatorLayout.Widget
@@ -261,10 +256,6 @@ namespace AndroidX.Core.Widget
         public static void SetCompoundDrawableTintList(TextView textView, Android.Content.Res.ColorStateList tint) => textView.CompoundDrawableTintList = tint;
     }
 
-    public static class ImageViewCompat
-    {
-        public static void SetImageTintList(ImageView view, Android.Content.Res.ColorStateList tintList) => view.ImageTintList = tintList;
-    }
 }
 
 namespace AndroidX.Core.View
@@ -347,10 +338,6 @@ namespace AndroidX.Core.View
         }
     }
 
-    public static class WindowCompat
-    {
-        public static void SetDecorFitsSystemWindows(Window window, bool decorFitsSystemWindows) => window.SetDecorFitsSystemWindows(decorFitsSystemWindows);
-    }
 }
 
 namespace AndroidX.Core.View.Animation
@@ -368,12 +355,6 @@ namespace AndroidX.Core.Graphics
     {
         public static readonly Insets None = new Insets();
         public int Left => 0; public int Top => 0; public int Right => 0; public int Bottom => 0;
-    }
-    public static class ColorUtils
-    {
-        public static int SetAlphaComponent(int color, int alpha) => (color & 0x00FFFFFF) | (alpha << 24);
-        public static double CalculateLuminance(int color) { var c = new Color(color); return (0.2126 * c.R + 0.7152 * c.G + 0.0722 * c.B) / 255.0; }
-        public static int BlendARGB(int color1, int color2, float ratio) { var a = new Color(color1); var b = new Color(color2); float r = 1 - ratio; return new Color((int)(a.R * r + b.R * ratio), (int)(a.G * r + b.G * ratio), (int)(a.B * r + b.B * ratio), (int)(a.A * r + b.A * ratio)).ToArgb(); }
     }
 }
 
@@ -422,11 +403,6 @@ namespace AndroidX.Core.Content
         }
     }
 
-    public static class PermissionChecker
-    {
-        public const int PermissionGranted = 0, PermissionDenied = -1;
-        public static int CheckSelfPermission(Context context, string permission) => (int)context.CheckSelfPermission(permission);
-    }
 }
 
 namespace AndroidX.Core.Content.PM
@@ -437,15 +413,6 @@ namespace AndroidX.Core.Content.PM
     }
 }
 
-namespace AndroidX.Core.Content.Resources
-{
-    public static class ResourcesCompat
-    {
-        public static Typeface GetFont(Context context, int id) => Typeface.Default;
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id);
-        public static int GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id).ToArgb();
-    }
-}
 
 namespace AndroidX.Core.Text
 {

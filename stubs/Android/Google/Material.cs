@@ -254,6 +254,7 @@ namespace Google.Android.Material.Snackbar
         static readonly List<Snackbar> shown = new List<Snackbar>();
         public static IReadOnlyList<Snackbar> Shown { get { lock (shown) return shown.ToList(); } }
         public static Snackbar Current { get; private set; }
+        internal static void ResetState() { lock (shown) shown.Clear(); Current = null; }
         Action<global::Android.Views.View> action;
         global::Android.Views.View.IOnClickListener actionListener;
         readonly global::Android.Views.View anchor;
@@ -375,13 +376,6 @@ namespace Google.Android.Material.AppBar
         public void RemoveOnOffsetChangedListener(IOnOffsetChangedListener listener) { }
         public interface IOnOffsetChangedListener : IJavaObject, IDisposable { void OnOffsetChanged(AppBarLayout appBarLayout, int verticalOffset); }
     }
-    public class CollapsingToolbarLayout : FrameLayout
-    {
-        public CollapsingToolbarLayout(Context context) : base(context) { }
-        public CollapsingToolbarLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public string Title { get; set; }
-        public bool TitleEnabled { get; set; }
-    }
 }
 
 namespace Google.Android.Material.Internal
@@ -400,32 +394,5 @@ namespace Google.Android.Material.Internal
     }
 }
 
-namespace Google.Android.Material.FloatingActionButton
-{
-    public class FloatingActionButton : ImageButton
-    {
-        public FloatingActionButton(Context context) : base(context) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void Show() => Visibility = ViewStates.Visible;
-        public void Hide() => Visibility = ViewStates.Gone;
-    }
-}
 
-namespace Google.Android.Material.Card
-{
-    public class MaterialCardView : AndroidX.CardView.Widget.CardView
-    {
-        public MaterialCardView(Context context) : base(context) { }
-        public MaterialCardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int StrokeWidth { get; set; }
-    }
-}
 
-namespace Google.Android.Material.Button
-{
-    public class MaterialButton : AndroidX.AppCompat.Widget.AppCompatButton
-    {
-        public MaterialButton(Context context) : base(context) { }
-        public MaterialButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}

@@ -63,13 +63,6 @@ namespace Android.Animation
         }
     }
 
-    public abstract class AnimatorListenerAdapter : Java.Lang.Object, Animator.IAnimatorListener
-    {
-        public virtual void OnAnimationCancel(Animator animation) { }
-        public virtual void OnAnimationEnd(Animator animation) { }
-        public virtual void OnAnimationRepeat(Animator animation) { }
-        public virtual void OnAnimationStart(Animator animation) { }
-    }
 
     public class ValueAnimator : Animator
     {
@@ -141,21 +134,11 @@ namespace Android.Animation
         }
     }
 
-    public sealed class AnimatorSet : Animator
-    {
-        readonly List<Animator> items = new List<Animator>();
-        public void PlayTogether(params Animator[] items) => this.items.AddRange(items);
-        public void PlaySequentially(params Animator[] items) => this.items.AddRange(items);
-        public new AnimatorSet SetDuration(long duration) { Duration = duration; return this; }
-        public override void Start() { foreach (var a in items) a.Start(); base.Start(); }
-    }
 
     public class ArgbEvaluator : Java.Lang.Object, ITypeEvaluator
     {
         public Java.Lang.Object Evaluate(float fraction, Java.Lang.Object startValue, Java.Lang.Object endValue) => fraction >= 1f ? endValue : startValue;
     }
-
-    public class StateListAnimator : Java.Lang.Object { }
 
     public enum LayoutTransitionType { Changing = 4, Appearing = 2, Disappearing = 3, ChangeAppearing = 0, ChangeDisappearing = 1 }
 
@@ -182,11 +165,7 @@ namespace Android.Views.Animations
         public virtual float GetInterpolation(float input) => input;
     }
     public class LinearInterpolator : BaseInterpolator { public LinearInterpolator() { } public LinearInterpolator(Context c, Android.Util.IAttributeSet a) { } }
-    public class AccelerateInterpolator : BaseInterpolator { public AccelerateInterpolator() { } public AccelerateInterpolator(float factor) { } public override float GetInterpolation(float t) => t * t; }
     public class DecelerateInterpolator : BaseInterpolator { public DecelerateInterpolator() { } public DecelerateInterpolator(float factor) { } public override float GetInterpolation(float t) => 1 - (1 - t) * (1 - t); }
-    public class AccelerateDecelerateInterpolator : BaseInterpolator { public override float GetInterpolation(float t) => (float)(Math.Cos((t + 1) * Math.PI) / 2 + 0.5); }
-    public class OvershootInterpolator : BaseInterpolator { public OvershootInterpolator() { } public OvershootInterpolator(float tension) { } }
-    public class BounceInterpolator : BaseInterpolator { }
 
     public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
     public enum RepeatMode { Restart = 1, Reverse = 2 }
@@ -207,9 +186,6 @@ namespace Android.Views.Animations
         public bool HasStarted { get; private set; }
         public bool HasEnded { get; private set; }
         IAnimationListener listener;
-        public event EventHandler<AnimationStartEventArgs> AnimationStart;
-        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
         public void SetAnimationListener(IAnimationListener l) => listener = l;
         public void SetInterpolator(IInterpolator i) => Interpolator = i;
         public void SetInterpolator(Context context, int resID) { }
@@ -224,11 +200,9 @@ namespace Android.Views.Animations
             Looper.MainLooper.Post(() =>
             {
                 listener?.OnAnimationStart(this);
-                AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
                 if (RepeatCount == Infinite) return;
                 HasEnded = true;
                 listener?.OnAnimationEnd(this);
-                AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
             });
         }
         public interface IAnimationListener : IJavaObject, IDisposable
@@ -237,9 +211,6 @@ namespace Android.Views.Animations
             void OnAnimationRepeat(Animation animation);
             void OnAnimationStart(Animation animation);
         }
-        public class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
     }
 
     public class AlphaAnimation : Animation
@@ -252,22 +223,6 @@ namespace Android.Views.Animations
         public RotateAnimation(float fromDegrees, float toDegrees) { }
         public RotateAnimation(float fromDegrees, float toDegrees, float pivotX, float pivotY) { }
         public RotateAnimation(float fromDegrees, float toDegrees, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue) { }
-    }
-    public class TranslateAnimation : Animation
-    {
-        public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta) { }
-        public TranslateAnimation(Dimension fromXType, float fromXValue, Dimension toXType, float toXValue, Dimension fromYType, float fromYValue, Dimension toYType, float toYValue) { }
-    }
-    public class ScaleAnimation : Animation
-    {
-        public ScaleAnimation(float fromX, float toX, float fromY, float toY) { }
-        public ScaleAnimation(float fromX, float toX, float fromY, float toY, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue) { }
-    }
-    public class AnimationSet : Animation
-    {
-        readonly List<Animation> items = new List<Animation>();
-        public AnimationSet(bool shareInterpolator) { }
-        public void AddAnimation(Animation a) => items.Add(a);
     }
     /// <summary>An animation resource: a plain animation that ends on the next UI-loop turn.</summary>
     public class ResourceAnimation : Animation { internal ResourceAnimation(int id) { ResourceId = id; } public int ResourceId { get; } }
@@ -290,14 +245,7 @@ namespace Android.Transitions
         public virtual Transition SetDuration(long duration) { Duration = duration; return this; }
         public virtual Transition SetInterpolator(Android.Animation.ITimeInterpolator interpolator) => this;
         public virtual Transition AddTarget(int targetId) => this;
-        public virtual Transition AddListener(ITransitionListener listener) => this;
-        public interface ITransitionListener : IJavaObject, IDisposable { }
     }
-    public class TransitionSet : Transition { public TransitionSet AddTransition(Transition t) => this; }
-    public class AutoTransition : TransitionSet { }
-    public class Fade : Transition { public Fade() { } public Fade(int mode) { } }
-    public class Slide : Transition { }
-    public class ChangeBounds : Transition { }
 
     public class TransitionInflater : Java.Lang.Object
     {
@@ -306,9 +254,4 @@ namespace Android.Transitions
         public Transition InflateTransition(int resource) => new Transition();
     }
 
-    public static class TransitionManager
-    {
-        public static void BeginDelayedTransition(ViewGroup sceneRoot) { }
-        public static void BeginDelayedTransition(ViewGroup sceneRoot, Transition transition) { }
-    }
 }

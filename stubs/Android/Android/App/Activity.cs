@@ -88,7 +88,6 @@ namespace Android.App
         public virtual void OnAttachedToWindow() { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual void OnLowMemory() { }
-        public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -346,6 +345,32 @@ namespace Android.App
                 a.state = Activity.State.Destroyed;
                 Changed?.Invoke();
             });
+        }
+
+        /// <summary>Forgets everything the stand-in device recorded or runs (activities, dialogs, toasts, snackbars, popups, notifications,
+        /// alarms, jobs, receivers, services, content, cached preferences, network, web views, the application), for a fresh start in the same process.</summary>
+        public static void Reset()
+        {
+            Looper.MainLooper.ClearQueue();
+            lock (stack) stack.Clear();
+            lock (external) { external.Clear(); externalForResult.Clear(); }
+            DialogHost.ResetState();
+            Android.Widget.Toast.ResetState();
+            Google.Android.Material.Snackbar.Snackbar.ResetState();
+            AndroidX.AppCompat.Widget.PopupMenu.ResetState();
+            Android.Widget.PopupWindow.ResetState();
+            NotificationManager.ResetState();
+            AlarmManager.ResetState();
+            PendingIntent.ResetState();
+            Android.App.Job.JobScheduler.ResetState();
+            BroadcastHost.ResetState();
+            ServiceHost.ResetState();
+            ContentStore.ResetState();
+            SharedPreferences.Reset();
+            Android.Net.ConnectivityManager.ResetState();
+            Android.Webkit.WebView.ResetState();
+            Context.ResetServices();
+            Application.ResetState();
         }
 
         /// <summary>The back key (on the UI thread): closes an open popup or dialog first, else OnBackPressed of the top activity.</summary>

@@ -25,13 +25,23 @@ namespace Android.App
         /// <summary>The app's generated Resource class (with nested Id, Layout, String...); found by scanning when not set.</summary>
         public static Type ResourceClass { get; set; }
 
-        /// <summary>The app's package name.</summary>
-        public static string Package { get => package ?? (ResourceClass ?? Android.Content.Res.ResourceTable.AppResourceClass)?.Namespace?.ToLowerInvariant() ?? "app"; set => package = value; }
+        /// <summary>The app's package name: the package of Properties/AndroidManifest.xml beside the Resources folder, else the Resource class's namespace.</summary>
+        public static string Package { get => package ??= ManifestValue("package") ?? (ResourceClass ?? Android.Content.Res.ResourceTable.AppResourceClass)?.Namespace?.ToLowerInvariant() ?? "app"; set => package = value; }
         static string package;
+
+        /// <summary>An attribute of the manifest element of Properties/AndroidManifest.xml (beside the Resources folder), or null.</summary>
+        internal static string ManifestValue(string attribute)
+        {
+            var path = Path.Combine(Path.GetDirectoryName(ResourcesDirectory.TrimEnd('/', '\\')) ?? "", "Properties", "AndroidManifest.xml");
+            if (!File.Exists(path)) return null;
+            var root = System.Xml.Linq.XDocument.Load(path).Root;
+            return (string)root?.Attribute(attribute) ?? (string)root?.Attribute(Android.Content.Res.ResourceTable.AndroidNs + attribute);
+        }
 
         static Application current;
         public static Context Context => current;
         internal static Application Current => current;
+        internal static void ResetState() => current = null;
 
         readonly List<IActivityLifecycleCallbacks> callbacks = new List<IActivityLifecycleCallbacks>();
 
@@ -42,7 +52,6 @@ namespace Android.App
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
-        public virtual void OnTrimMemory(TrimMemory level) { }
 
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (callbacks) callbacks.Add(callback); }
         public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (callbacks) callbacks.Remove(callback); }
@@ -59,8 +68,6 @@ namespace Android.App
             void OnActivityStopped(Activity activity);
         }
     }
-
-    public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
 
     public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
     [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
@@ -86,9 +93,9 @@ namespace Android.App
     public static class ServiceHost
     {
         static readonly Dictionary<Type, Service> running = new Dictionary<Type, Service>();
-        static readonly List<(IServiceConnection conn, Type type)> bindings = new List<(IServiceConnection, Type)>();
         static int startId;
         public static IReadOnlyCollection<Service> Running { get { lock (running) return running.Values.ToList(); } }
+        internal static void ResetState() { lock (running) running.Clear(); }
 
         static Service Ensure(Type t)
         {
@@ -122,15 +129,6 @@ namespace Android.App
             Looper.MainLooper.Post(s.OnDestroy);
         }
 
-        internal static bool BindTo(Context from, Intent intent, IServiceConnection conn)
-        {
-            var t = intent.ComponentType;
-            if (t == null) return false;
-            lock (bindings) bindings.Add((conn, t));
-            Looper.MainLooper.Post(() => conn.OnServiceConnected(intent.Component, Ensure(t).OnBind(intent)));
-            return true;
-        }
 
-        internal static void Unbind(IServiceConnection conn) { lock (bindings) bindings.RemoveAll(b => b.conn == conn); }
     }
 }

@@ -18,6 +18,7 @@ namespace Android.App
         public static Dialog Current { get { lock (open) return open.LastOrDefault(); } }
         internal static void Add(Dialog d) { lock (open) { open.Remove(d); open.Add(d); } }
         internal static void Remove(Dialog d) { lock (open) open.Remove(d); }
+        internal static void ResetState() { lock (open) open.Clear(); }
     }
 
     public class Dialog : Java.Lang.Object, IDialogInterface
@@ -27,7 +28,6 @@ namespace Android.App
         bool created;
         IDialogInterfaceOnCancelListener cancelListener;
         IDialogInterfaceOnDismissListener dismissListener;
-        IDialogInterfaceOnShowListener showListener;
 
         public Dialog(Context context) { this.context = context; }
         public Dialog(Context context, int themeResId) : this(context) { }
@@ -47,7 +47,6 @@ namespace Android.App
         public event EventHandler CancelEvent;
         public event EventHandler DismissEvent;
         public event EventHandler ShowEvent;
-        public event EventHandler<DialogKeyEventArgs> KeyPress;
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -66,7 +65,6 @@ namespace Android.App
             OnStart();
             IsShowing = true;
             DialogHost.Add(this);
-            showListener?.OnShow(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
         public virtual void Hide() { }
@@ -98,8 +96,6 @@ namespace Android.App
         public virtual void SetCanceledOnTouchOutside(bool cancel) { CanceledOnTouchOutside = cancel; if (cancel) Cancelable = true; }
         public virtual void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => cancelListener = listener;
         public virtual void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => dismissListener = listener;
-        public virtual void SetOnShowListener(IDialogInterfaceOnShowListener listener) => showListener = listener;
-        public void SetOnKeyListener(IDialogInterfaceOnKeyListener onKeyListener) { }
         public bool RequestWindowFeature(int featureId) => true;
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
         /// <summary>A tap outside the dialog (cancels it when allowed).</summary>
@@ -163,8 +159,6 @@ namespace Android.App
 
     public enum PopBackStackFlags { None = 0, Inclusive = 1 }
 
-    public interface IDialogInterfaceOnKeyListener : IJavaObject, IDisposable { bool OnKey(IDialogInterface dialog, Keycode keyCode, KeyEvent e); }
-    public class DialogKeyEventArgs : EventArgs { public bool Handled { get; set; } }
 
     public class AlertDialog : Dialog
     {
@@ -259,10 +253,4 @@ namespace Android.App
         sealed class BuiltAlertDialog : AlertDialog { public BuiltAlertDialog(Context c) : base(c) { } }
     }
 
-    public class ProgressDialog : AlertDialog
-    {
-        public ProgressDialog(Context context) : base(context) { }
-        public bool Indeterminate { get; set; }
-        public static ProgressDialog Show(Context context, string title, string message) { var d = new ProgressDialog(context); d.SetTitle(title); d.SetMessage(message); d.Show(); return d; }
-    }
 }

@@ -83,7 +83,6 @@ namespace Android.App
         public void EnableLights(bool lights) { }
         public void EnableVibration(bool vibration) => ShouldVibrate = vibration;
         public void SetVibrationPattern(long[] pattern) { }
-        public void SetSound(Android.Net.Uri sound, Android.Media.AudioAttributes attrs) { }
         public void SetShowBadge(bool show) { }
     }
 
@@ -114,6 +113,7 @@ namespace Android.App
         public static bool Enabled { get; set; } = true;
 
         internal static void Remove(string tag, int id) { lock (posted) posted.RemoveAll(p => p.Id == id && p.Tag == tag); }
+        internal static void ResetState() { lock (posted) posted.Clear(); lock (channels) channels.Clear(); Enabled = true; }
         public void Notify(int id, Notification notification) => Notify(null, id, notification);
         public void Notify(string tag, int id, Notification notification)
         {
@@ -141,6 +141,7 @@ namespace Android.App
         readonly PendingIntentFlags flags;
         bool used;
         static readonly List<PendingIntent> all = new List<PendingIntent>();
+        internal static void ResetState() { lock (all) all.Clear(); }
 
         PendingIntent(Kind k, Context c, int code, Intent i, PendingIntentFlags f) { kind = k; context = c; requestCode = code; intent = i; flags = f; }
         bool Same(Kind k, int code, Intent i) => kind == k && requestCode == code && intent.ComponentType == i.ComponentType && intent.Action == i.Action;
@@ -170,7 +171,7 @@ namespace Android.App
         /// <summary>Does what the intent asks: starts the activity (new task), sends the broadcast or starts the service.</summary>
         public void Send()
         {
-            if (used && (flags & PendingIntentFlags.OneShot) != 0) throw new CanceledException();
+            if (used && (flags & PendingIntentFlags.OneShot) != 0) return;
             used = true;
             var ctx = (Context)Application.Context ?? context;
             var i = new Intent(intent);
@@ -185,7 +186,6 @@ namespace Android.App
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) { }
         public override bool Equals(object obj) => obj is PendingIntent p && p.Same(kind, requestCode, intent);
         public override int GetHashCode() => requestCode;
-        public class CanceledException : Android.Util.AndroidRuntimeException { }
     }
 
     public enum AlarmType { RtcWakeup = 0, Rtc = 1, ElapsedRealtimeWakeup = 2, ElapsedRealtime = 3 }
@@ -207,6 +207,7 @@ namespace Android.App
     {
         static readonly List<ScheduledAlarm> alarms = new List<ScheduledAlarm>();
         public static IReadOnlyList<ScheduledAlarm> Alarms { get { lock (alarms) return alarms.ToList(); } }
+        internal static void ResetState() { lock (alarms) alarms.Clear(); }
 
         /// <summary>Fires alarms that are due (or all, when all is true): each sends its pending intent once.</summary>
         public static int RunDue(bool all = false)
@@ -275,7 +276,6 @@ namespace Android.App
         public string Permission { get; set; }
         public string Process { get; set; }
         public bool DirectBootAware { get; set; }
-        public Android.Content.PM.ForegroundService ForegroundServiceType { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
@@ -297,22 +297,7 @@ namespace Android.App
         public int Priority { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true, Inherited = false)]
-    public sealed class MetaDataAttribute : Attribute
-    {
-        public MetaDataAttribute(string name) { Name = name; }
-        public string Name { get; }
-        public string Value { get; set; }
-        public string Resource { get; set; }
-    }
 
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class UsesPermissionAttribute : Attribute
-    {
-        public UsesPermissionAttribute() { }
-        public UsesPermissionAttribute(string name) { Name = name; }
-        public string Name { get; set; }
-    }
 }
 
 namespace Android.Content
@@ -329,11 +314,6 @@ namespace Android.Content
     }
 }
 
-namespace Android.Content.PM
-{
-    [Flags] public enum ForegroundService { TypeNone = 0, TypeDataSync = 1 }
-}
-
 namespace Android.App.Job
 {
     public enum NetworkType { None = 0, Any = 1, Unmetered = 2, NotRoaming = 3, Cellular = 4 }
@@ -348,7 +328,6 @@ namespace Android.App.Job
         public long IntervalMillis { get; private set; }
         public bool IsPersisted { get; private set; }
         public long MinLatencyMillis { get; private set; }
-        public PersistableBundle Extras { get; private set; } = new PersistableBundle();
 
         public class Builder : Java.Lang.Object
         {
@@ -362,18 +341,14 @@ namespace Android.App.Job
             public Builder SetOverrideDeadline(long maxExecutionDelayMillis) => this;
             public Builder SetRequiresCharging(bool requiresCharging) => this;
             public Builder SetRequiresDeviceIdle(bool requiresDeviceIdle) => this;
-            public Builder SetBackoffCriteria(long initialBackoffMillis, BackoffPolicy backoffPolicy) => this;
-            public Builder SetExtras(PersistableBundle extras) { j.Extras = extras; return this; }
             public JobInfo Build() => j;
         }
     }
-    public enum BackoffPolicy { Linear = 0, Exponential = 1 }
 
     public class JobParameters : Java.Lang.Object
     {
-        internal JobParameters(JobInfo info) { JobId = info.Id; Extras = info.Extras; }
+        internal JobParameters(JobInfo info) { JobId = info.Id; }
         public int JobId { get; }
-        public PersistableBundle Extras { get; }
     }
 
     /// <summary>A scheduled job and when it is next due.</summary>
@@ -392,6 +367,7 @@ namespace Android.App.Job
         public const int ResultFailure = 0, ResultSuccess = 1;
         static readonly List<ScheduledJob> jobs = new List<ScheduledJob>();
         public static IReadOnlyList<ScheduledJob> Jobs { get { lock (jobs) return jobs.ToList(); } }
+        internal static void ResetState() { lock (jobs) jobs.Clear(); }
 
         public int Schedule(JobInfo job)
         {

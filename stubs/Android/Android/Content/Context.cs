@@ -16,9 +16,6 @@ namespace Android.Content
 {
     public enum FileCreationMode { Private = 0, Append = 32768, WorldReadable = 1, WorldWriteable = 2, MultiProcess = 4 }
 
-    [Flags]
-    public enum Bind { None = 0, AutoCreate = 1, DebugUnbind = 2, NotForeground = 4, AboveClient = 8, AllowOomManagement = 16, WaivePriority = 32, Important = 64, AdjustWithActivity = 128 }
-
     public abstract class Context : Java.Lang.Object
     {
         public const string AlarmService = "alarm", ClipboardService = "clipboard", ConnectivityService = "connectivity",
@@ -31,6 +28,7 @@ namespace Android.Content
         protected Context(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>();
+        internal static void ResetServices() { lock (services) services.Clear(); Android.Views.InputMethods.InputMethodManager.ResetState(); }
 
         public virtual Context ApplicationContext => (Context)Application.Context ?? this;
         public virtual Context BaseContext => this;
@@ -103,8 +101,6 @@ namespace Android.Content
         public virtual ComponentName StartService(Intent service) => ServiceHost.Start(this, service);
         public virtual ComponentName StartForegroundService(Intent service) => ServiceHost.Start(this, service);
         public virtual bool StopService(Intent service) => ServiceHost.Stop(service);
-        public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => ServiceHost.BindTo(this, service, conn);
-        public virtual void UnbindService(IServiceConnection conn) => ServiceHost.Unbind(conn);
 
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { BroadcastHost.Register(receiver, filter); return null; }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ActivityFlags flags) => RegisterReceiver(receiver, filter);
@@ -135,6 +131,7 @@ namespace Android.Content
     {
         static readonly List<(BroadcastReceiver receiver, IntentFilter filter)> registered = new List<(BroadcastReceiver, IntentFilter)>();
         public static IReadOnlyList<BroadcastReceiver> Registered { get { lock (registered) return registered.Select(r => r.receiver).ToList(); } }
+        internal static void ResetState() { lock (registered) registered.Clear(); }
         internal static void Register(BroadcastReceiver r, IntentFilter f) { if (r == null) return; lock (registered) registered.Add((r, f)); }
         internal static void Unregister(BroadcastReceiver r)
         {
@@ -284,7 +281,6 @@ namespace Android.Content
     public interface IDialogInterfaceOnClickListener : IJavaObject, IDisposable { void OnClick(IDialogInterface dialog, int which); }
     public interface IDialogInterfaceOnCancelListener : IJavaObject, IDisposable { void OnCancel(IDialogInterface dialog); }
     public interface IDialogInterfaceOnDismissListener : IJavaObject, IDisposable { void OnDismiss(IDialogInterface dialog); }
-    public interface IDialogInterfaceOnShowListener : IJavaObject, IDisposable { void OnShow(IDialogInterface dialog); }
 
     public enum DialogButtonType { Negative = -2, Neutral = -3, Positive = -1 }
 

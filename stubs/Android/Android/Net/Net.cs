@@ -111,7 +111,6 @@ namespace Android.Net
 
     public enum ConnectivityType { Mobile = 0, Wifi = 1, Ethernet = 9, None = -1 }
     public enum TransportType { Cellular = 0, Wifi = 1, Bluetooth = 2, Ethernet = 3, Vpn = 4 }
-    public enum NetCapability { Internet = 12, Validated = 16, NotMetered = 11 }
 
     public class Network : Java.Lang.Object
     {
@@ -124,7 +123,6 @@ namespace Android.Net
         readonly TransportType transport;
         internal NetworkCapabilities(TransportType t) { transport = t; }
         public bool HasTransport(TransportType transportType) => transport == transportType;
-        public bool HasCapability(NetCapability capability) => true;
     }
 
     public class NetworkInfo : Java.Lang.Object
@@ -144,7 +142,6 @@ namespace Android.Net
         {
             readonly NetworkRequest r = new NetworkRequest();
             public Builder AddTransportType(TransportType transportType) { r.Transports.Add(transportType); return this; }
-            public Builder AddCapability(NetCapability capability) => this;
             public NetworkRequest Build() => r;
         }
     }
@@ -155,6 +152,7 @@ namespace Android.Net
         public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
         static TransportType? current = TransportType.Wifi;
         static readonly List<(NetworkRequest req, NetworkCallback cb)> callbacks = new List<(NetworkRequest, NetworkCallback)>();
+        internal static void ResetState() { current = TransportType.Wifi; lock (callbacks) callbacks.Clear(); }
 
         /// <summary>Sets the network (null: offline) and tells callbacks and CONNECTIVITY_CHANGE receivers.</summary>
         public static void SetNetwork(TransportType? transport)

@@ -138,17 +138,7 @@ namespace Android.OS
         public override string ToString() => "Bundle[{" + string.Join(", ", map.Select(kv => kv.Key + "=" + kv.Value)) + "}]";
     }
 
-    public class PersistableBundle : BaseBundle { }
 
-    public sealed class LocaleList : Java.Lang.Object
-    {
-        readonly Java.Util.Locale[] list;
-        public LocaleList(params Java.Util.Locale[] list) { this.list = list; }
-        public static LocaleList Default => new LocaleList(Java.Util.Locale.Default);
-        public Java.Util.Locale Get(int index) => list[index];
-        public int Size() => list.Length;
-        public bool IsEmpty => list.Length == 0;
-    }
 
     public interface IBinder : IJavaObject, IDisposable { }
 

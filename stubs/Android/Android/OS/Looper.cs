@@ -91,6 +91,9 @@ namespace Android.OS
 
         public void Quit() { lock (gate) { quit = true; Monitor.PulseAll(gate); } }
 
+        /// <summary>Drops every queued callback.</summary>
+        public void ClearQueue() { lock (gate) queue.Clear(); }
+
         /// <summary>Runs the action on the UI thread and waits for it (inline when already on it).</summary>
         public void Invoke(System.Action action)
         {

@@ -36,10 +36,6 @@ namespace Android.Provider
                     EventEndTimezone = "eventEndTimezone", HasAlarm = "hasAlarm";
             }
         }
-        public static class Reminders
-        {
-            public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse("content://" + Authority + "/reminders");
-        }
     }
 
     public enum CalendarAccess { AccessNone = 0, AccessFreebusy = 100, AccessRead = 200, AccessRespond = 300, AccessOverride = 400, AccessContributor = 500, AccessEditor = 600, AccessOwner = 700, AccessRoot = 800 }
@@ -76,10 +72,6 @@ namespace Android.Provider
             /// <summary>Device values (android_id: a fixed id of the stand-in device, which the device may change).</summary>
             public static readonly Dictionary<string, string> Values = new Dictionary<string, string> { [AndroidId] = "0123456789abcdef" };
             public static string GetString(ContentResolver resolver, string name) => Values.TryGetValue(name, out var v) ? v : null;
-        }
-        public class System : Java.Lang.Object
-        {
-            public static string GetString(ContentResolver resolver, string name) => null;
         }
     }
 }
@@ -118,6 +110,7 @@ namespace Android.Content
         static readonly Dictionary<string, List<Dictionary<string, object>>> tables = new Dictionary<string, List<Dictionary<string, object>>>();
         static long nextId = 1;
         static readonly object gate = new object();
+        internal static void ResetState() { lock (gate) tables.Clear(); }
 
         static (string table, long? id) Target(Android.Net.Uri uri)
         {
@@ -292,14 +285,6 @@ namespace Android
         {
             public const int Move = 17760258, Fade = 17760257, NoTransition = 17760256, Explode = 17760263;
         }
-        public static class String
-        {
-            public const int Ok = 17039370, Cancel = 17039360, Yes = 17039379, No = 17039369;
-        }
-        public static class Drawable
-        {
-            public const int IcDialogAlert = 17301543, IcDialogInfo = 17301659;
-        }
     }
 }
 
@@ -310,15 +295,4 @@ namespace Android.Media
     {
         public static Android.Net.Uri GetDefaultUri(RingtoneType type) => Android.Net.Uri.Parse("content://settings/system/" + (type == RingtoneType.Notification ? "notification_sound" : type == RingtoneType.Alarm ? "alarm_alert" : "ringtone"));
     }
-    public class AudioAttributes : Java.Lang.Object
-    {
-        public class Builder : Java.Lang.Object
-        {
-            public Builder SetUsage(AudioUsageKind usage) => this;
-            public Builder SetContentType(AudioContentType contentType) => this;
-            public AudioAttributes Build() => new AudioAttributes();
-        }
-    }
-    public enum AudioUsageKind { Notification = 5 }
-    public enum AudioContentType { Sonification = 4 }
 }

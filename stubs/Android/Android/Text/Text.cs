@@ -66,10 +66,6 @@ namespace Android.Text
             return source.SubSequenceFormatted(start, start + keep);
         }
     }
-    public class InputFilterAllCaps : Java.Lang.Object, IInputFilter
-    {
-        public Java.Lang.ICharSequence FilterFormatted(Java.Lang.ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend) => new SpannedString(source.ToString().Substring(start, end - start).ToUpperInvariant());
-    }
 
     [Flags]
     public enum SpanTypes { ExclusiveExclusive = 33, ExclusiveInclusive = 34, InclusiveExclusive = 17, InclusiveInclusive = 18, Paragraph = 51, Composing = 256, PointMark = 18, MarkPoint = 33 }
@@ -177,7 +173,6 @@ namespace Android.Text
         public int Width => (int)(lines.Count == 0 ? 0 : lines.Max(l => l.Length) * 14 * 3f * 0.55f);
         public int Height => lines.Count * 50;
         public int GetLineForOffset(int offset) { int n = 0; for (int i = 0; i < lines.Count; i++) { n += lines[i].Length; if (offset < n) return i; } return Math.Max(0, lines.Count - 1); }
-        public enum Alignment { AlignNormal = 0, AlignOpposite = 1, AlignCenter = 2 }
     }
 
     public class TextPaint : Paint
@@ -264,26 +259,9 @@ namespace Android.Text.Method
 {
     public interface IMovementMethod : IJavaObject, IDisposable { }
     public interface IKeyListener : IJavaObject, IDisposable { }
-    public interface ITransformationMethod : IJavaObject, IDisposable { }
     public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
         public static IMovementMethod Instance { get; } = new LinkMovementMethod();
-    }
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod
-    {
-        public static IMovementMethod Instance { get; } = new ScrollingMovementMethod();
-    }
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-        public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
-    }
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-        public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
-    }
-    public class DigitsKeyListener : Java.Lang.Object, IKeyListener
-    {
-        public static DigitsKeyListener GetInstance(string accepted) => new DigitsKeyListener();
     }
 }
 
@@ -312,20 +290,8 @@ namespace Android.Text.Style
         public override void OnClick(Android.Views.View widget) => widget.Context.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(URL)));
     }
     public class ForegroundColorSpan : CharacterStyle { public ForegroundColorSpan(Color color) { ForegroundColor = color; } public ForegroundColorSpan(int color) { ForegroundColor = new Color(color); } public Color ForegroundColor { get; } }
-    public class BackgroundColorSpan : CharacterStyle { public BackgroundColorSpan(Color color) { BackgroundColor = color; } public Color BackgroundColor { get; } }
     public class StrikethroughSpan : CharacterStyle { public StrikethroughSpan() { } }
-    public class UnderlineSpan : CharacterStyle { public UnderlineSpan() { } }
     public class StyleSpan : MetricAffectingSpan { public StyleSpan(TypefaceStyle style) { Style = style; } public TypefaceStyle Style { get; } }
-    public class TypefaceSpan : MetricAffectingSpan { public TypefaceSpan(string family) { Family = family; } public TypefaceSpan(Typeface typeface) { } public string Family { get; } }
-    public class AbsoluteSizeSpan : MetricAffectingSpan { public AbsoluteSizeSpan(int size) { Size = size; } public AbsoluteSizeSpan(int size, bool dip) { Size = size; } public int Size { get; } }
-    public class RelativeSizeSpan : MetricAffectingSpan { public RelativeSizeSpan(float proportion) { SizeChange = proportion; } public float SizeChange { get; } }
-    public class ImageSpan : Java.Lang.Object
-    {
-        public ImageSpan(Android.Graphics.Drawables.Drawable drawable) { }
-        public ImageSpan(Android.Content.Context context, int resourceId) { }
-        public ImageSpan(Android.Graphics.Drawables.Drawable drawable, SpanAlign verticalAlignment) { }
-    }
-    public enum SpanAlign { Bottom = 0, Baseline = 1, Center = 2 }
 
     public interface ILeadingMarginSpan : IJavaObject, IDisposable
     {

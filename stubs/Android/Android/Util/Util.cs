@@ -21,14 +21,12 @@ namespace Android.Util
     }
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
-    public enum DataType { Null = 0, Reference = 1, Attribute = 2, String = 3, Float = 4, Dimension = 5, Fraction = 6, IntDec = 16, IntHex = 17, IntBoolean = 18, IntColorArgb8 = 28 }
 
     public class TypedValue : Java.Lang.Object
     {
         public TypedValue() { }
         public int ResourceId { get; set; }
         public int Data { get; set; }
-        public DataType Type { get; set; }
         public string String { get; set; }
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
         {
@@ -43,7 +41,6 @@ namespace Android.Util
         public static int ComplexToDimensionPixelSize(int data, DisplayMetrics metrics) => data;
     }
 
-    public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }
 
     /// <summary>Logcat: lines go to standard error when Enabled (the device may turn it off).</summary>
     public static class Log
@@ -65,7 +62,6 @@ namespace Android.Util
         public static int Error(string tag, string format, params object[] args) => Write('E', tag, string.Format(format, args));
         public static int Error(string tag, Java.Lang.Throwable tr, string msg) => Write('E', tag, msg, tr);
         public static int Wtf(string tag, string msg) => Write('F', tag, msg);
-        public static bool IsLoggable(string tag, LogPriority level) => Enabled;
     }
 
     public class AndroidRuntimeException : Java.Lang.RuntimeException
@@ -75,17 +71,5 @@ namespace Android.Util
         public AndroidRuntimeException(string message, Exception cause) : base(message, cause) { }
     }
 
-    public class Base64 : Java.Lang.Object
-    {
-        public const int Default = 0, NoWrap = 2;
-        public static byte[] Decode(string str, int flags) => Convert.FromBase64String(str);
-        public static string EncodeToString(byte[] input, int flags) => Convert.ToBase64String(input);
-    }
 
-    public class Size : Java.Lang.Object
-    {
-        public Size(int width, int height) { Width = width; Height = height; }
-        public int Width { get; }
-        public int Height { get; }
-    }
 }

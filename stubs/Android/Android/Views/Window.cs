@@ -62,10 +62,7 @@ namespace Android.Views
         public void RequestFeature(WindowFeatures featureId) { }
         public bool AllowEnterTransitionOverlap { get; set; }
         public bool AllowReturnTransitionOverlap { get; set; }
-        public IWindowInsetsController InsetsController => null;
     }
-
-    public interface IWindowInsetsController : IJavaObject, IDisposable { }
 
     internal sealed class FrameLayoutDecor : ViewGroup
     {
@@ -134,7 +131,6 @@ namespace Android.Views
         public WindowInsets ReplaceSystemWindowInsets(int left, int top, int right, int bottom) => this;
         public Insets GetInsets(int typeMask) => Insets.None;
         public Insets SystemWindowInsets => Insets.None;
-        public DisplayCutout DisplayCutout => null;
         public static class Type
         {
             public static int StatusBars() => 1;
@@ -144,7 +140,6 @@ namespace Android.Views
             public static int DisplayCutout() => 128;
         }
     }
-    public class DisplayCutout : Java.Lang.Object { public int SafeInsetTop => 0; public int SafeInsetBottom => 0; }
 
     [Flags]
     public enum GravityFlags
@@ -173,8 +168,6 @@ namespace Android.Views
         /// <summary>The fragment whose OnCreateView got this inflater (its child manager takes &lt;fragment&gt; tags).</summary>
         internal AndroidX.Fragment.App.Fragment OwnerFragment;
         public virtual LayoutInflater CloneInContext(Context newContext) => new LayoutInflater(newContext);
-        public IFactory2 Factory2 { get; set; }
-        public interface IFactory2 : IJavaObject, IDisposable { }
     }
 
     public class MenuInflater : Java.Lang.Object
@@ -240,10 +233,6 @@ namespace Android.Views
     }
     public interface IMenuItemOnMenuItemClickListener : IJavaObject, IDisposable { bool OnMenuItemClick(IMenuItem item); }
 
-    public static class MenuExtensions
-    {
-        public static string Title(this IMenuItem item) => item.TitleFormatted?.ToString();
-    }
 
     /// <summary>A menu made from a menu XML resource or by Add.</summary>
     public class Menu : Java.Lang.Object, ISubMenu
@@ -449,12 +438,12 @@ namespace Android.Views.InputMethods
     [Flags] public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
     [Flags] public enum ShowFlags { Implicit = 1, Forced = 2 }
     public enum ImeAction { ImeNull = 0, Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7 }
-    [Flags] public enum ImeFlags { NoExtractUi = 268435456, NoFullscreen = 33554432 }
 
     /// <summary>The soft keyboard: only whether it is shown.</summary>
     public class InputMethodManager : Java.Lang.Object
     {
         public static bool KeyboardShown { get; private set; }
+        internal static void ResetState() => KeyboardShown = false;
         public bool IsAcceptingText => KeyboardShown;
         public bool IsActive => KeyboardShown;
         public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) { var was = KeyboardShown; KeyboardShown = false; return was; }
@@ -466,7 +455,5 @@ namespace Android.Views.InputMethods
 
 namespace Android.Views.Accessibility
 {
-    public enum Action { Focus = 1, ClearFocus = 2, Click = 16, AccessibilityFocus = 64 }
-    public enum EventTypes { ViewClicked = 1, ViewFocused = 8, ViewAccessibilityFocused = 32768, Announcement = 16384 }
     public class AccessibilityManager : Java.Lang.Object { public bool IsEnabled => false; public bool IsTouchExplorationEnabled => false; }
 }

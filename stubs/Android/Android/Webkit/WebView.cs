@@ -19,6 +19,7 @@ namespace Android.Webkit
         WebViewClient client = new WebViewClient();
         /// <summary>Every URL any web view was asked to load (oldest first).</summary>
         public static IReadOnlyList<string> LoadedUrls { get { lock (loaded) return loaded.ToList(); } }
+        internal static void ResetState() { lock (loaded) loaded.Clear(); CookieManager.Instance.RemoveAllCookie(); }
 
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -33,9 +34,7 @@ namespace Android.Webkit
         /// <summary>HTML given to LoadData/LoadDataWithBaseURL.</summary>
         public string LoadedData { get; private set; }
         public WebViewClient WebViewClient => client;
-        public WebChromeClient WebChromeClient { get; private set; }
         public void SetWebViewClient(WebViewClient c) => client = c ?? new WebViewClient();
-        public void SetWebChromeClient(WebChromeClient c) => WebChromeClient = c;
 
         public virtual void LoadUrl(string url) => Load(url, true);
         public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Load(url, true);
@@ -105,13 +104,9 @@ namespace Android.Webkit
         internal WebBackForwardList(List<string> items, int current) { this.items = items; CurrentIndex = current; }
         public int CurrentIndex { get; }
         public int Size => items.Count;
-        public WebHistoryItem GetItemAtIndex(int index) => new WebHistoryItem(items[index]);
-        public WebHistoryItem CurrentItem => CurrentIndex >= 0 ? GetItemAtIndex(CurrentIndex) : null;
     }
-    public class WebHistoryItem : Java.Lang.Object { internal WebHistoryItem(string url) { Url = url; } public string Url { get; } public string OriginalUrl => Url; }
 
     public enum CacheModes { Default = -1, Normal = 0, CacheElseNetwork = 1, NoCache = 2, CacheOnly = 3 }
-    public enum MixedContentHandling { AlwaysAllow = 0, NeverAllow = 1, CompatibilityMode = 2 }
 
     public class WebSettings : Java.Lang.Object
     {
@@ -126,7 +121,6 @@ namespace Android.Webkit
         public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
         public bool SupportMultipleWindows { get; private set; }
         public CacheModes CacheMode { get; set; } = CacheModes.Default;
-        public MixedContentHandling MixedContentMode { get; set; }
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13; Stand-in) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Mobile Safari/537.36";
         public int TextZoom { get; set; } = 100;
         public void SetAppCacheEnabled(bool flag) { }
@@ -168,12 +162,6 @@ namespace Android.Webkit
         public string Description => DescriptionFormatted?.ToString();
     }
 
-    public class WebResourceResponse : Java.Lang.Object
-    {
-        public WebResourceResponse(string mimeType, string encoding, System.IO.Stream data) { MimeType = mimeType; }
-        public string MimeType { get; }
-        public int StatusCode { get; set; } = 200;
-    }
 
     public class WebViewClient : Java.Lang.Object
     {
@@ -186,19 +174,9 @@ namespace Android.Webkit
         public virtual void DoUpdateVisitedHistory(WebView view, string url, bool isReload) { }
         public virtual void OnReceivedError(WebView view, [GeneratedEnum] ClientError errorCode, string description, string failingUrl) { }
         public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error) { if (request?.IsForMainFrame ?? true) OnReceivedError(view, error.ErrorCode, error.Description, request?.Url?.ToString()); }
-        public virtual void OnReceivedHttpError(WebView view, IWebResourceRequest request, WebResourceResponse errorResponse) { }
-        public virtual void OnReceivedSslError(WebView view, SslErrorHandler handler, Android.Net.Http.SslError error) => handler.Cancel();
-        public virtual WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request) => null;
         public virtual void OnLoadResource(WebView view, string url) { }
     }
 
-    public class SslErrorHandler : Java.Lang.Object { public void Proceed() { } public void Cancel() { } }
-
-    public class WebChromeClient : Java.Lang.Object
-    {
-        public virtual void OnProgressChanged(WebView view, int newProgress) { }
-        public virtual void OnReceivedTitle(WebView view, string title) { }
-    }
 
     public interface IValueCallback : IJavaObject, IDisposable { void OnReceiveValue(Java.Lang.Object value); }
 
@@ -243,11 +221,6 @@ namespace Android.Webkit
             return dot >= 0 ? name.Substring(dot + 1) : "";
         }
     }
-}
-
-namespace Android.Net.Http
-{
-    public class SslError : Java.Lang.Object { public string Url { get; internal set; } }
 }
 
 namespace Android.Widget

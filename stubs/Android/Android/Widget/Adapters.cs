@@ -51,12 +51,6 @@ namespace Android.Widget
         public virtual void NotifyDataSetInvalidated() { foreach (var o in observers.ToArray()) o.OnInvalidated(); }
     }
 
-    public abstract class BaseAdapter<T> : BaseAdapter
-    {
-        protected BaseAdapter() { }
-        public abstract T this[int position] { get; }
-        public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.FromValue(this[position]);
-    }
 
     public class ArrayAdapter : BaseAdapter, IFilterable
     {
@@ -193,7 +187,6 @@ namespace Android.Widget
     {
         protected AbsListView(Context context) : base(context) { }
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ChoiceMode ChoiceMode { get; set; }
         public bool FastScrollEnabled { get; set; }
         public bool SmoothScrollbarEnabled { get; set; }
         public void SmoothScrollToPosition(int position) { }
@@ -218,7 +211,6 @@ namespace Android.Widget
         /// <summary>Taps item N.</summary>
         public bool TapItem(int position) => position >= 0 && position < ChildCount && PerformItemClick(GetChildAt(position), position, Adapter.GetItemId(position));
     }
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2, MultipleModal = 3 }
 
     public class ListView : AbsListView
     {
@@ -231,12 +223,6 @@ namespace Android.Widget
         public void AddFooterView(View v) => AddView(v);
     }
 
-    public class GridView : AbsListView
-    {
-        public GridView(Context context) : base(context) { }
-        public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int NumColumns { get; set; }
-    }
 
     public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
     {

@@ -50,7 +50,6 @@ namespace Android.Widget
         public GravityFlags Gravity { get; set; }
         public bool BaselineAligned { get; set; }
         public Drawable DividerDrawable { get; set; }
-        public ShowDividers ShowDividers { get; set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
         public void SetHorizontalGravity(GravityFlags horizontalGravity) => Gravity = horizontalGravity;
         public void SetVerticalGravity(GravityFlags verticalGravity) => Gravity = verticalGravity;
@@ -73,7 +72,6 @@ namespace Android.Widget
             public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
     }
-    [Flags] public enum ShowDividers { None = 0, Beginning = 1, Middle = 2, End = 4 }
 
     public class RelativeLayout : ViewGroup
     {
@@ -87,17 +85,11 @@ namespace Android.Widget
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         public new class LayoutParams : MarginLayoutParams
         {
-            readonly Dictionary<LayoutRules, int> rules = new Dictionary<LayoutRules, int>();
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-            public void AddRule(LayoutRules verb) => rules[verb] = -1;
-            public void AddRule(LayoutRules verb, int subject) => rules[verb] = subject;
-            public void RemoveRule(LayoutRules verb) => rules.Remove(verb);
-            public int[] GetRules() => rules.Values.ToArray();
         }
     }
-    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignBaseline = 4, AlignLeft = 5, AlignTop = 6, AlignRight = 7, AlignBottom = 8, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15, StartOf = 16, EndOf = 17, AlignStart = 18, AlignEnd = 19, AlignParentStart = 20, AlignParentEnd = 21 }
 
     public class TableLayout : LinearLayout
     {
@@ -198,7 +190,6 @@ namespace Android.Widget
         public bool FullScroll(FocusSearchDirection direction) { ScrollTo(0, direction == FocusSearchDirection.Up ? 0 : int.MaxValue / 2); return true; }
         public bool PageScroll(FocusSearchDirection direction) => true;
         public void Fling(int velocityY) { }
-        public override void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; base.ScrollTo(x, y); RaiseScrollChange(x, y, ox, oy); }
     }
 
     public class HorizontalScrollView : FrameLayout
@@ -295,13 +286,6 @@ namespace Android.Widget
         public void SetImageURI(Android.Net.Uri uri) { (NextView as ImageView)?.SetImageURI(uri); ShowNext(); }
     }
 
-    public class TextSwitcher : ViewSwitcher
-    {
-        public TextSwitcher(Context context) : base(context) { }
-        public TextSwitcher(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void SetText(Java.Lang.ICharSequence text) { if (NextView is TextView t) t.TextFormatted = text; ShowNext(); }
-        public void SetCurrentText(Java.Lang.ICharSequence text) { if (CurrentView is TextView t) t.TextFormatted = text; }
-    }
 
     public class ProgressBar : View
     {
@@ -332,14 +316,6 @@ namespace Android.Widget
         public Drawable Thumb { get; set; }
     }
 
-    public class SeekBar : AbsSeekBar
-    {
-        public SeekBar(Context context) : base(context) { }
-        public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        public override int Progress { get => base.Progress; set { base.Progress = value; ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, base.Progress, false)); } }
-        public class ProgressChangedEventArgs : EventArgs { public ProgressChangedEventArgs(SeekBar s, int p, bool f) { SeekBar = s; Progress = p; FromUser = f; } public SeekBar SeekBar { get; } public int Progress { get; } public bool FromUser { get; } }
-    }
 
     public class RatingBar : AbsSeekBar
     {
@@ -368,11 +344,6 @@ namespace Android.Widget
         }
     }
 
-    public class Space : View
-    {
-        public Space(Context context) : base(context) { }
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
     public enum ToastLength { Short = 0, Long = 1 }
 
@@ -382,6 +353,7 @@ namespace Android.Widget
         static readonly List<string> shown = new List<string>();
         public static IReadOnlyList<string> Shown { get { lock (shown) return shown.ToList(); } }
         public static event Action<string> ToastShown;
+        internal static void ResetState() { lock (shown) shown.Clear(); }
         public Toast(Context context) { }
         public string Text { get; private set; }
         public ToastLength Duration { get; set; }
@@ -400,6 +372,7 @@ namespace Android.Widget
     public class PopupWindow : Java.Lang.Object
     {
         public static PopupWindow Current { get; private set; }
+        internal static void ResetState() => Current = null;
         public PopupWindow() { }
         public PopupWindow(Context context) { }
         public PopupWindow(View contentView, int width, int height) { ContentView = contentView; Width = width; Height = height; }

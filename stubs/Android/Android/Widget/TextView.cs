@@ -105,7 +105,6 @@ namespace Android.Widget
         public TextPaint Paint => paint ??= new TextPaint();
         public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
         public Android.Text.Method.IKeyListener KeyListener { get; set; }
-        public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
         public InputTypes InputType { get; set; }
         public ImeAction ImeOptions { get; set; }
         public TextUtils.TruncateAt Ellipsize { get; set; }
@@ -127,7 +126,6 @@ namespace Android.Widget
         public void SetTextIsSelectable(bool selectable) { }
         public void SetCursorVisible(bool visible) { }
         public bool LinksClickable { get; set; }
-        public MatchOptions AutoLinkMask { get; set; }
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         public virtual IInputFilter[] GetFilters() => filters;
         public virtual void SetFilters(IInputFilter[] value) => filters = value ?? new IInputFilter[0];
@@ -192,9 +190,6 @@ namespace Android.Widget
         }
     }
 
-    [Flags]
-    public enum MatchOptions { WebUrls = 1, EmailAddresses = 2, PhoneNumbers = 4, MapAddresses = 8, All = 15 }
-
     public class EditText : TextView
     {
         public EditText(Context context) : base(context) { Focusable = true; Clickable = true; }
@@ -216,14 +211,6 @@ namespace Android.Widget
         public void ExtendSelection(int index) => SelectionEnd = index;
     }
 
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int Threshold { get; set; } = 2;
-        public void ShowDropDown() { }
-        public void DismissDropDown() { }
-    }
 
     public class Button : TextView
     {
@@ -317,13 +304,6 @@ namespace Android.Widget
         public ColorStateList TrackTintList { get; set; }
     }
 
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton(Context context) : base(context) { }
-        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
-    }
 
     /// <summary>A char sequence over a string that is also a sequence of chars.</summary>
     public sealed class TextSeq : Java.Lang.Object, Java.Lang.ICharSequence, IEnumerable<char>

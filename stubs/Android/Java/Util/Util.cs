@@ -35,7 +35,6 @@ namespace Java.Util
         protected Calendar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public static Calendar Instance => new GregorianCalendar();
         public static Calendar GetInstance(Locale locale) => new GregorianCalendar();
-        public static Calendar GetInstance(TimeZone zone) => new GregorianCalendar();
 
         public Date Time
         {
@@ -43,7 +42,6 @@ namespace Java.Util
             set => this.value = DateTimeOffset.FromUnixTimeMilliseconds(value.Time).LocalDateTime;
         }
         public long TimeInMillis { get => Time.Time; set => Time = new Date(value); }
-        public TimeZone TimeZone { get; set; } = TimeZone.Default;
         public int FirstDayOfWeek { get; set; } = 1;
 
         public int Get(CalendarField field) => field switch
@@ -116,16 +114,6 @@ namespace Java.Util
         protected GregorianCalendar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class TimeZone : Java.Lang.Object
-    {
-        readonly TimeZoneInfo info;
-        TimeZone(TimeZoneInfo i) { info = i; }
-        public static TimeZone Default => new TimeZone(TimeZoneInfo.Local);
-        public static TimeZone GetTimeZone(string id) { try { return new TimeZone(TimeZoneInfo.FindSystemTimeZoneById(id)); } catch (TimeZoneNotFoundException) { return new TimeZone(TimeZoneInfo.Utc); } }
-        public string ID => info.Id;
-        public int RawOffset => (int)info.BaseUtcOffset.TotalMilliseconds;
-        public int GetOffset(long date) => (int)info.GetUtcOffset(DateTimeOffset.FromUnixTimeMilliseconds(date)).TotalMilliseconds;
-    }
 
     public sealed class Locale : Java.Lang.Object
     {
@@ -167,13 +155,11 @@ namespace Java.Util
         public ICollection<object> KeySet() => map.Keys;
     }
 
-    public interface IEventListener : IJavaObject, IDisposable { }
 }
 
 namespace Java.IO
 {
     public interface ISerializable : IJavaObject, IDisposable { }
-    public interface ICloseable : IJavaObject, IDisposable { void Close(); }
 
     /// <summary>A path on the host's file system.</summary>
     public class File : Java.Lang.Object, ISerializable

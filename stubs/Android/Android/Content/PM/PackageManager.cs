@@ -13,7 +13,6 @@ namespace Android.Content.PM
     [Flags] public enum ConfigChanges { Mcc = 1, Mnc = 2, Locale = 4, Touchscreen = 8, Keyboard = 16, KeyboardHidden = 32, Navigation = 64, Orientation = 128, ScreenLayout = 256, UiMode = 512, ScreenSize = 1024, SmallestScreenSize = 2048, Density = 4096, LayoutDirection = 8192, FontScale = 1073741824 }
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
     public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, User = 2, Behind = 3, Sensor = 4, Nosensor = 5, SensorLandscape = 6, SensorPortrait = 7, FullSensor = 10, Locked = 14 }
-    [Flags] public enum PackageInfoFlagsLong { None = 0 }
 
     public class PackageManager : Java.Lang.Object
     {
@@ -21,8 +20,10 @@ namespace Android.Content.PM
         /// <summary>Permissions the device grants (all granted by default).</summary>
         public static Func<string, Permission> PermissionState { get; set; } = _ => Permission.Granted;
         /// <summary>The app's version name and code.</summary>
-        public static string VersionName { get; set; } = "1.0";
-        public static long VersionCode { get; set; } = 1;
+        public static string VersionName { get => versionName ??= Android.App.Application.ManifestValue("versionName") ?? "1.0"; set => versionName = value; }
+        public static long VersionCode { get => versionCode ??= long.TryParse(Android.App.Application.ManifestValue("versionCode"), out var c) ? c : 1; set => versionCode = value; }
+        static string versionName;
+        static long? versionCode;
 
         public Permission CheckPermission(string permName, string pkgName) => PermissionState(permName);
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
@@ -90,8 +91,6 @@ namespace Android.Content
         long GetLong(string key, long defValue);
         string GetString(string key, string defValue);
         ICollection<string> GetStringSet(string key, ICollection<string> defValues);
-        void RegisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener listener);
-        void UnregisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener listener);
     }
 
     public interface ISharedPreferencesEditor : IJavaObject, IDisposable
@@ -108,18 +107,12 @@ namespace Android.Content
         ISharedPreferencesEditor Remove(string key);
     }
 
-    public interface ISharedPreferencesOnSharedPreferenceChangeListener : IJavaObject, IDisposable
-    {
-        void OnSharedPreferenceChanged(ISharedPreferences sharedPreferences, string key);
-    }
-
     /// <summary>Preferences kept in DataDirectory/shared_prefs/NAME.json: {"key": {"t": "string|bool|int|long|float|set", "v": value}}.</summary>
     public sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         static readonly Dictionary<string, SharedPreferences> open = new Dictionary<string, SharedPreferences>();
         readonly string file;
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
-        readonly List<ISharedPreferencesOnSharedPreferenceChangeListener> listeners = new List<ISharedPreferencesOnSharedPreferenceChangeListener>();
         readonly object gate = new object();
 
         public static ISharedPreferences Get(string name)
@@ -196,8 +189,6 @@ namespace Android.Content
         public long GetLong(string key, long defValue) => Read(key, defValue);
         public string GetString(string key, string defValue) { lock (gate) return key != null && map.TryGetValue(key, out var v) ? (v as string ?? throw new Java.Lang.ClassCastException(v.GetType().Name + " cannot be cast to String")) : defValue; }
         public ICollection<string> GetStringSet(string key, ICollection<string> defValues) => Read(key, defValues);
-        public void RegisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener l) { lock (gate) listeners.Add(l); }
-        public void UnregisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener l) { lock (gate) listeners.Remove(l); }
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
@@ -219,19 +210,14 @@ namespace Android.Content
             public void Apply() => Commit();
             public bool Commit()
             {
-                List<string> keys;
-                ISharedPreferencesOnSharedPreferenceChangeListener[] ls;
                 lock (prefs.gate)
                 {
                     if (clear) prefs.map.Clear();
                     foreach (var k in removed) prefs.map.Remove(k);
                     foreach (var kv in changes) prefs.map[kv.Key] = kv.Value;
                     prefs.Save();
-                    keys = changes.Keys.Concat(removed).ToList();
-                    ls = prefs.listeners.ToArray();
                     changes.Clear(); removed.Clear(); clear = false;
                 }
-                foreach (var l in ls) foreach (var k in keys) l.OnSharedPreferenceChanged(prefs, k);
                 return true;
             }
         }

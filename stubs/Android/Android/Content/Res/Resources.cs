@@ -377,7 +377,6 @@ namespace Android.Content.Res
             var f = Directory.GetFiles(Path.Combine(ResourceTable.ResourcesDirectory, "raw"), name + ".*").FirstOrDefault() ?? throw new NotFoundException(name);
             return File.OpenRead(f);
         }
-        public XmlResourceParser GetLayout(int id) => new XmlResourceParser();
         public Theme NewTheme() => new Theme();
 
         public class NotFoundException : Android.Util.AndroidRuntimeException
@@ -396,22 +395,11 @@ namespace Android.Content.Res
         }
     }
 
-    public class XmlResourceParser : Java.Lang.Object { }
-
     public class Configuration : Java.Lang.Object
     {
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
         public float FontScale { get; set; } = 1f;
-        public Orientation Orientation { get; set; } = Orientation.Portrait;
-        public UiMode UiMode { get; set; } = UiMode.NightNo;
-        public int ScreenWidthDp => 360;
-        public int ScreenHeightDp => 780;
-        public int DensityDpi => 480;
-        public void SetLocale(Java.Util.Locale loc) => Locale = loc;
-        public Android.OS.LocaleList Locales => new Android.OS.LocaleList(Locale);
     }
-    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
-    [Flags] public enum UiMode { TypeNormal = 1, NightNo = 16, NightYes = 32, NightMask = 48 }
 
     public class ColorStateList : Java.Lang.Object
     {
@@ -428,10 +416,8 @@ namespace Android.Content.Res
         /// <summary>Assets live in an "Assets" folder beside the Resources folder.</summary>
         public static string Directory => Path.Combine(Path.GetDirectoryName(ResourceTable.ResourcesDirectory.TrimEnd('/', '\\')) ?? "", "Assets");
         public Stream Open(string fileName) => File.Exists(Path.Combine(Directory, fileName)) ? File.OpenRead(Path.Combine(Directory, fileName)) : throw new Java.IO.FileNotFoundException(fileName);
-        public Stream Open(string fileName, Access accessMode) => Open(fileName);
         public string[] List(string path) { var d = Path.Combine(Directory, path); return global::System.IO.Directory.Exists(d) ? global::System.IO.Directory.GetFileSystemEntries(d).Select(Path.GetFileName).ToArray() : new string[0]; }
     }
-    public enum Access { Unknown = 0, Random = 1, Streaming = 2, Buffer = 3 }
 
     /// <summary>Attribute values a view was given in XML, read by index of a styleable array of attr ids.</summary>
     public class TypedArray : Java.Lang.Object

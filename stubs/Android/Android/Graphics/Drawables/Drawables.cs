@@ -15,7 +15,6 @@ namespace Android.Graphics.Drawables
         public virtual int Opacity => -3;
         public ColorFilter ColorFilter { get; private set; }
         public Color? Tint { get; private set; }
-        public ICallback Callback { get; set; }
         public bool IsVisible { get; private set; } = true;
         public virtual void Draw(Canvas canvas) { }
         public virtual void SetAlpha(int alpha) => Alpha = alpha;
@@ -30,9 +29,6 @@ namespace Android.Graphics.Drawables
         public void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
         public void InvalidateSelf() { }
         public bool SetVisible(bool visible, bool restart) { var c = IsVisible != visible; IsVisible = visible; return c; }
-        public virtual ConstantState GetConstantState() => null;
-        public interface ICallback : IJavaObject, IDisposable { }
-        public abstract class ConstantState : Java.Lang.Object { public abstract Drawable NewDrawable(); }
     }
 
     /// <summary>A drawable or mipmap resource (a blank placeholder named after the resource).</summary>
@@ -57,7 +53,6 @@ namespace Android.Graphics.Drawables
     public class GradientDrawable : Drawable
     {
         public GradientDrawable() { }
-        public GradientDrawable(Orientation orientation, int[] colors) { Colors = colors; }
         protected GradientDrawable(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Color Color { get; private set; }
         public int[] Colors { get; private set; }
@@ -77,7 +72,6 @@ namespace Android.Graphics.Drawables
         public void SetStroke(int width, Color color, float dashWidth, float dashGap) => SetStroke(width, color);
         public void SetSize(int width, int height) { }
         public void SetGradientType(int gradient) { }
-        public enum Orientation { TopBottom = 0, TrBl = 1, RightLeft = 2, BrTl = 3, BottomTop = 4, BlTr = 5, LeftRight = 6, TlBr = 7 }
     }
 
     public class BitmapDrawable : Drawable
@@ -90,26 +84,7 @@ namespace Android.Graphics.Drawables
         public override int IntrinsicHeight => Bitmap?.Height ?? -1;
     }
 
-    public class LayerDrawable : Drawable
-    {
-        readonly Drawable[] layers;
-        public LayerDrawable(Drawable[] layers) { this.layers = layers ?? new Drawable[0]; }
-        public int NumberOfLayers => layers.Length;
-        public Drawable GetDrawable(int index) => layers[index];
-        public Drawable FindDrawableByLayerId(int id) => null;
-    }
 
-    public class StateListDrawable : Drawable
-    {
-        public void AddState(int[] stateSet, Drawable drawable) { }
-    }
 
-    public class AnimationDrawable : Drawable
-    {
-        public bool IsRunning { get; private set; }
-        public void Start() => IsRunning = true;
-        public void Stop() => IsRunning = false;
-    }
 
-    public interface IAnimatable : IJavaObject, IDisposable { bool IsRunning { get; } void Start(); void Stop(); }
 }
