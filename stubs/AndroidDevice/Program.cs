@@ -1,0 +1,68 @@
+// The device's console: starts the app and maps typed lines to the Device's actions.
+using System;
+
+namespace AndroidDevice
+{
+    public static class Program
+    {
+        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | answer <button> | back | notifications | open <n> | jobs [all] | quit";
+
+        /// <summary>AndroidDevice [server base URL, else DORMEVEL_API_HOST] [--data folder]</summary>
+        public static int Main(string[] args)
+        {
+            string host = null, data = null;
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] == "--data" && i + 1 < args.Length) data = args[++i]; else host = args[i];
+            host ??= Environment.GetEnvironmentVariable(Device.ApiHostVariable);
+            if (string.IsNullOrEmpty(host))
+            {
+                Console.Error.WriteLine("usage: AndroidDevice <server base URL> [--data <folder>]   (or set " + Device.ApiHostVariable + ")");
+                return 2;
+            }
+            var device = new Device();
+            device.Start(host, data);
+            Console.WriteLine("data folder: " + device.DataDirectory);
+            Console.WriteLine(Help);
+            Console.WriteLine(device.Screen());
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var w = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                if (w.Length == 0) continue;
+                var rest = w.Length > 1 ? w[1].Trim() : "";
+                try
+                {
+                    switch (w[0].ToLowerInvariant())
+                    {
+                        case "screen": break;
+                        case "tap": device.Tap(rest); break;
+                        case "type":
+                            var t = rest.Split(' ', 2);
+                            device.Type(t[0], t.Length > 1 ? t[1] : "");
+                            break;
+                        case "item":
+                            var it = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                            if (it.Length < 2 || !int.TryParse(it[1], out var n)) throw new DeviceException("item <listId> <n>");
+                            device.TapItem(it[0], n);
+                            break;
+                        case "answer": device.Answer(rest); break;
+                        case "back": device.Back(); break;
+                        case "notifications": Console.WriteLine(device.Notifications()); continue;
+                        case "open":
+                            if (!int.TryParse(rest, out var k)) throw new DeviceException("open <n>");
+                            device.OpenNotification(k);
+                            break;
+                        case "jobs": Console.WriteLine("ran " + device.RunJobs(rest == "all") + " job(s)/alarm(s)"); break;
+                        case "quit": case "exit": device.Quit(); return 0;
+                        default: Console.WriteLine(Help); continue;
+                    }
+                    Console.WriteLine(device.Screen());
+                }
+                catch (DeviceException e) { Console.WriteLine("! " + e.Message + "\n"); }
+                catch (Exception e) { Console.WriteLine("! the app threw " + e.GetType().Name + ": " + e.Message + "\n"); }
+            }
+            device.Quit();
+            return 0;
+        }
+    }
+}
