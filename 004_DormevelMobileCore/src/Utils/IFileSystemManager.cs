@@ -7,7 +7,7 @@ namespace Dormevel.Mobile.Core.Utils
 	{
 		string Combine(string path1, string path2);
 		void SaveFile(string filename, byte[] fileData);
-		byte[] Get(string filename, bool fromBundle);
+		byte[] Get(string filename, bool fromBundle = false);
 		void Delete(string filename);
 		bool IsFileExists(string filename);
 		string GetFullPath(string partialPath);

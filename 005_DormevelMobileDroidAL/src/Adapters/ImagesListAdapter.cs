@@ -5,7 +5,7 @@ using AndroidSwipeLayout;
 using AndroidSwipeLayout.Adapters;
 using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.AirlineReview;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.Adapters.ViewHolders;
 using Dormevel.Mobile.Droid.AL.ViewModels.Entities;

@@ -48,10 +48,10 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
 
             Fragment fr = position switch
             {
-                var i when i == 0 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.Home))),
-                var i when i == 1 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.MyTrips))),
-                var i when i == 2 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.MyAccount))),
-                var i when i == 3 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.More))),
+                var i when i == 0 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.Search))),
+                var i when i == 1 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.Alerts))),
+                var i when i == 2 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.Favorites))),
+                var i when i == 3 => HostFragment.NewInstance(PageFragmentResolver(new MainTab(MainNavigationTab.MyTrips))),
                 _ => default
             };
             

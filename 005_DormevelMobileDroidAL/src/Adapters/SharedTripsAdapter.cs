@@ -7,12 +7,11 @@ using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
 using Dormevel.Mobile.Core.AL.ViewModels.Widgets.OrderWidget;
 using Dormevel.Mobile.Core.BL.Data.Enums;
-using Dormevel.Mobile.Core.GlobalConstants;
+using GlobalConstants = Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Adapters.DifferenceUtil;
 using Dormevel.Mobile.Droid.AL.Adapters.ViewHolders;
-using Dormevel.Mobile.Droid.DependencyContainer;
 
 namespace Dormevel.Mobile.Droid.AL.Adapters
 {

@@ -9,7 +9,6 @@ using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Adapters.DifferenceUtil;
 using Dormevel.Mobile.Droid.AL.Adapters.ViewHolders;
-using Dormevel.Mobile.Droid.DependencyContainer;
 
 namespace Dormevel.Mobile.Droid.AL.Adapters
 {

@@ -10,7 +10,6 @@ using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Adapters.DifferenceUtil;
 using Dormevel.Mobile.Droid.AL.Adapters.ViewHolders;
-using Dormevel.Mobile.Droid.DependencyContainer;
 
 namespace Dormevel.Mobile.Droid.AL.Adapters
 {
@@ -26,7 +25,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
         public WidgetTripsAdapter(UpcomingTripsScreenViewModel viewModel, List<OrderListItemViewModel> orders) : base(orders)
         {
             _viewModel = viewModel;
-            _widgetBinder = new TripWidgetViewHolderBinder(OrderTypeEnum.AirlineOrder);
+            _widgetBinder = new TripWidgetViewHolderBinder(OrderTypeEnum.Upcoming);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

@@ -1,7 +1,7 @@
 using Android.Content;
 using Dormevel.Mobile.Core.AL.ViewModels;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Contracts;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Utils.Analytics;
 
 namespace Dormevel.Mobile.Droid.AL.Analytics
@@ -27,7 +27,7 @@ namespace Dormevel.Mobile.Droid.AL.Analytics
 
         public static void PutMenuSourceToIntent(this Intent intent)
         {
-            intent.PutExtra(AppConstants.ExtrasId.AnalyticsScreenSourceCode, AnalyticsEvents.analytics_screen_source.Menu.ToString());
+            intent.PutExtra(AppConstants.ExtrasId.AnalyticsScreenSourceCode, AnalyticsEvents.analytics_screen_source.menu.ToString());
         }
 
         public static string GetScreenSourceFromIntent(this Intent intent)

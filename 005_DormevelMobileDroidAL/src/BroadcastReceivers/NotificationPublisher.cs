@@ -47,8 +47,8 @@ namespace Dormevel.Mobile.Droid.AL.BroadcastReceivers
             // wrapped notificationIntent.
             var ownerTypeInt = intent.GetIntExtra(AppConstants.ExtrasId.OwnerType, -1);
 
-            var ownerType = OwnerTypeEnum.None;
-            // Unknown values fall back to None, and None skips the order lookups in IsValidOrder.
+            var ownerType = OwnerTypeEnum.Undefined;
+            // Unknown values fall back to Undefined, and Undefined skips the order lookups in IsValidOrder.
             if (Enum.IsDefined(typeof(OwnerTypeEnum), ownerTypeInt)) ownerType = (OwnerTypeEnum) ownerTypeInt;
 
             if (!IsValidNotification(notificationType, ownerType, orderId)) return;
@@ -76,14 +76,14 @@ namespace Dormevel.Mobile.Droid.AL.BroadcastReceivers
                     if (reviewAction != ReviewActionEnum.Full) return;
                     break;
 
-                case LocalNotificationTypeEnum.AirlineReviewInviteExperience:
+                case LocalNotificationTypeEnum.AirlineReviewEnRoute:
                     var stats = feedbackManager.Get(orderId, sectorId);
                     // A missing stats record (null) still shows the invite. Only a finished survey
                     // suppresses it.
                     if (stats?.IsExperienceFinished == true) return;
                     break;
 
-                case LocalNotificationTypeEnum.AirlineReviewInvitePostFlight:
+                case LocalNotificationTypeEnum.AirlineReviewPostFlight:
                     var surveyStats = feedbackManager.Get(orderId, sectorId);
                     if (surveyStats?.IsPostFlightFinished == true) return;
                     break;
@@ -104,18 +104,18 @@ namespace Dormevel.Mobile.Droid.AL.BroadcastReceivers
         private bool IsValidOrder(LocalNotificationTypeEnum notificationType, OwnerTypeEnum ownerType, string orderId)
         {
             // Order- and sector-owned notifications need an order id before any lookup runs.
-            if ((ownerType == OwnerTypeEnum.Sector || ownerType == OwnerTypeEnum.Order) && string.IsNullOrEmpty(orderId)) return false;
+            if ((ownerType == OwnerTypeEnum.Foreign || ownerType == OwnerTypeEnum.Personal) && string.IsNullOrEmpty(orderId)) return false;
             // Shared-trip representative notices skip the cancellation checks once an id is
             // present.
             if (notificationType == LocalNotificationTypeEnum.SharedTripRepresentativeAssigned) return true;
 
-            if (ownerType == OwnerTypeEnum.Order)
+            if (ownerType == OwnerTypeEnum.Personal)
             {
                 var order = App.IoCContainer.Resolve<IOrderManager>().Get(orderId);
                 return order != null && !order.IsOrderCancelled();
             }
 
-            if (ownerType == OwnerTypeEnum.Sector)
+            if (ownerType == OwnerTypeEnum.Foreign)
             {
                 var shareTrip = App.IoCContainer.Resolve<ISharedTripManager>().Get(orderId);
                 // A shared trip stays valid if it has a sector, or if its order exists and is not

@@ -10,7 +10,7 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
     /// WebView acting as a nested-scrolling child, so parents such as collapsing toolbars get its
     /// vertical scroll first.
     /// </summary>
-    public class NestedWebView : WebView, INestedScrollingChild
+    public class NestedWebView : Android.Webkit.WebView, INestedScrollingChild
     {
 
         private int mLastY;

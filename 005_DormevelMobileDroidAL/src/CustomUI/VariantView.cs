@@ -6,7 +6,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 
 namespace Dormevel.Mobile.Droid.AL.CustomUI
 {

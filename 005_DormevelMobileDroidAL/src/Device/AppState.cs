@@ -9,7 +9,7 @@ namespace Dormevel.Mobile.Droid.AL.Device
         public ApplicationState ApplicationState
         {
             // Any state other than foreground is reported as Background.
-            get => App.IsApplicationInForeground ? ApplicationState.Active : ApplicationState.Background;
+            get => App.IsApplicationInForeground ? ApplicationState.Foreground : ApplicationState.Background;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Dormevel.Mobile.Droid.AL.Device
 {
     public class AttachmentFilePicker : BaseAndroidFilePicker
     {
-        public override AttachmentSource Source { get => AttachmentSource.STORAGE; }
+        public override AttachmentSource Source { get => AttachmentSource.FileManager; }
 
         private string[] _allowedPickerFileTypes;
 

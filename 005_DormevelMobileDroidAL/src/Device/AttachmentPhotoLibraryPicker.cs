@@ -13,7 +13,7 @@ namespace Dormevel.Mobile.Droid.AL.Device
 {
     public class AttachmentPhotoLibraryPicker : BaseAndroidFilePicker
     {
-        public override AttachmentSource Source { get => AttachmentSource.PHOTO_LIBRARY; }
+        public override AttachmentSource Source { get => AttachmentSource.PhotoLibrary; }
 
         public AttachmentPhotoLibraryPicker()
         {

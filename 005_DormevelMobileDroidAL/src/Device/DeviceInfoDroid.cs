@@ -35,7 +35,7 @@ namespace Dormevel.Mobile.Droid.AL.Device
                 {
                     _log.Debug(caller, $"Try to receive unique id for droid device...");
                     var context = Android.App.Application.Context;
-                    _deviceId = Settings.Secure.GetString(context.ContentResolver, Settings.Secure.AndroidId);
+                    _deviceId = global::Android.Provider.Settings.Secure.GetString(context.ContentResolver, global::Android.Provider.Settings.Secure.AndroidId);
                 }
                 catch (Exception ex)
                 {

@@ -28,21 +28,21 @@ namespace Dormevel.Mobile.Droid.AL.Localization
                 // "fr-CA" give fr. French is tested before German, so the first match wins and
                 // anything unmatched becomes en.
                 var ietfLanguageTag = Java.Util.Locale.Default.ToString().Replace("-", "").Replace("_", "");
-                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1) 
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1) 
                 {
-                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr.ToString();
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR.ToString();
                 }
 
-                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.DE.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
                 {
-                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de.ToString();
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.DE.ToString();
                 }
 
-                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en.ToString();
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.EN.ToString();
             }
             catch (Exception)
             {
-                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en.ToString();
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.EN.ToString();
             }
         }
 
@@ -51,21 +51,21 @@ namespace Dormevel.Mobile.Droid.AL.Localization
             try
             {
                 var ietfLanguageTag = Java.Util.Locale.Default.ToString().Replace("-", "").Replace("_", "");
-                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
                 {
-                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.fr;
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR;
                 }
 
-                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
+                if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.DE.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
                 {
-                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.de;
+                    return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.DE;
                 }
 
-                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en;
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.EN;
             }
             catch (Exception)
             {
-                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.en;
+                return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.EN;
             }
         }
 

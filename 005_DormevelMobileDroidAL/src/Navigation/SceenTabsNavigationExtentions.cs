@@ -30,8 +30,8 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
                 bundle.Remove(AppConstants.NavigationExtras.IntentMainTabExtraCode);
             if (bundle.ContainsKey(AppConstants.NavigationExtras.IntentNestedTabExtraCode))
                 bundle.Remove(AppConstants.NavigationExtras.IntentNestedTabExtraCode);
-            // An Undefined nested tab means only the main tab was requested.
-            if (nestedTab == NestedNavigationTab.Undefined)
+            // A NotSpecified nested tab means only the main tab was requested.
+            if (nestedTab == NestedNavigationTab.NotSpecified)
                 return new NavigationTab(mainTab);
             // Assumes the stored index converts straight to the enum, so index and enum value must
             // stay in step.

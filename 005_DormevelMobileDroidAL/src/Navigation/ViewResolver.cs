@@ -35,11 +35,11 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
 
             switch( mainTab.NavigationTab )
             {
-                case Core.AL.ViewModels.ScreenNavigation.Tabs.MainNavigationTab.MyFeed:
+                case Core.AL.ViewModels.ScreenNavigation.Tabs.MainNavigationTab.Alerts:
                     result = MainFeedTabResolver( mainTab );
                     break;
                 
-                case Core.AL.ViewModels.ScreenNavigation.Tabs.MainNavigationTab.Trips:
+                case Core.AL.ViewModels.ScreenNavigation.Tabs.MainNavigationTab.MyTrips:
                     result = MainTripTabResolver( mainTab );
                     break;
 

@@ -54,7 +54,7 @@ namespace Dormevel.Mobile.Droid.AL.RateApp
                 Button rateNowButton = new Button(AppStrings.RateThisAppDialogue_RateNowOption_Title,
                     (a, b) => { rateAppModel.RateDialogueResult = RateDialogOptionsEnum.Rate; _rateAppManager.SaveRateDialogResult(rateAppModel); action?.Invoke(); OpenPlayMarket(); });
                 Button laterButton = new Button(AppStrings.RateThisAppDialogue_LaterOption_Title, (a, b) => { rateAppModel.RateDialogueResult = RateDialogOptionsEnum.Later; _rateAppManager.SaveRateDialogResult(rateAppModel); action?.Invoke(); });
-                Button neverButton = new Button(AppStrings.RateThisAppDialogue_NeverOption_Title, (a, b) => { rateAppModel.RateDialogueResult = RateDialogOptionsEnum.DoNotAskAgain; _rateAppManager.SaveRateDialogResult(rateAppModel); action?.Invoke(); });
+                Button neverButton = new Button(AppStrings.RateThisAppDialogue_NeverOption_Title, (a, b) => { rateAppModel.RateDialogueResult = RateDialogOptionsEnum.NeverAgain; _rateAppManager.SaveRateDialogResult(rateAppModel); action?.Invoke(); });
 
                 // The argument order places "never" between "rate now" and "later".
                 var dialog = DialogUtils.ShowCustomDialog(AppStrings.AppName, AppStrings.RateThisAppDialogue_Text, rateNowButton, neverButton, laterButton, null, context);

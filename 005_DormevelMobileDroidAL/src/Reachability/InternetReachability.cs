@@ -5,11 +5,8 @@ using Android.Content;
 using Android.Net;
 using Dormevel.Mobile.Core.AL.InternetReachability.Contracts;
 using Dormevel.Mobile.Core.AL.InternetReachability.Enums;
-using Dormevel.Mobile.Core.AL.Utils;
-using Dormevel.Mobile.Core.BL.Logging.Facilities;
 using Dormevel.Mobile.Droid.AL.Reachability.Contracts;
 using HttpClient = System.Net.Http.HttpClient;
-using WebRequest = Android.Webkit.WebRequest;
 
 namespace Dormevel.Mobile.Droid.AL.Reachability
 {
@@ -104,9 +101,9 @@ namespace Dormevel.Mobile.Droid.AL.Reachability
 
             if (!isOnline) return NetworkStatus.NotReachable;
             
-            // Wi-Fi maps to WwanNetwork and every other connected type to CellularNetwork;
-            // InternetReachabilityDroid uses the same Wi-Fi to WwanNetwork mapping.
-            return activeConnection.Type == ConnectivityType.Wifi ? NetworkStatus.WwanNetwork : NetworkStatus.CellularNetwork;
+            // Wi-Fi maps to ReachableViaWiFiNetwork and every other connected type to
+            // ReachableViaCarrierDataNetwork; InternetReachabilityDroid uses the same Wi-Fi mapping.
+            return activeConnection.Type == ConnectivityType.Wifi ? NetworkStatus.ReachableViaWiFiNetwork : NetworkStatus.ReachableViaCarrierDataNetwork;
         }
     }
 }

@@ -11,8 +11,6 @@ using Android.OS;
 using Android.Util;
 using Dormevel.Mobile.Core.AL.InternetReachability.Contracts;
 using Dormevel.Mobile.Core.AL.InternetReachability.Enums;
-using Dormevel.Mobile.Core.AL.Utils;
-using Dormevel.Mobile.Core.BL.Logging.Facilities;
 using Dormevel.Mobile.Droid.AL.Reachability.Contracts;
 using Java.Net;
 using HttpClient = System.Net.Http.HttpClient;
@@ -63,11 +61,11 @@ namespace Dormevel.Mobile.Droid.AL.Reachability
             NetworkStatus newStatus = NetworkStatus.NotReachable;
             if (networkCapabilitiesEnumerable.Any(c => c.HasTransport(TransportType.Wifi) || c.HasTransport(TransportType.Ethernet)))
             {
-                newStatus = NetworkStatus.WwanNetwork;
+                newStatus = NetworkStatus.ReachableViaWiFiNetwork;
             }
             else if (networkCapabilitiesEnumerable.Any(c => c.HasTransport(TransportType.Cellular)))
             {
-                newStatus = NetworkStatus.CellularNetwork;
+                newStatus = NetworkStatus.ReachableViaCarrierDataNetwork;
             }
 
             SetAndRaiseEvents(newStatus);
@@ -149,11 +147,11 @@ namespace Dormevel.Mobile.Droid.AL.Reachability
 
             if (WiFiListener.Reachable || EthernetListener.Reachable)
             {
-                currentStatus = NetworkStatus.WwanNetwork;
+                currentStatus = NetworkStatus.ReachableViaWiFiNetwork;
             }
             else if (CellularListener.Reachable)
             {
-                currentStatus = NetworkStatus.CellularNetwork;
+                currentStatus = NetworkStatus.ReachableViaCarrierDataNetwork;
             }
 
             SetAndRaiseEvents(currentStatus ?? NetworkStatus.NotReachable);

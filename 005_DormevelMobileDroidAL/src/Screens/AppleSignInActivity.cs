@@ -18,7 +18,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
     [Activity(Theme = "@style/DormevelTheme")]
     public class AppleSignInActivity : BaseActivity<AppleSignInViewModel>, IProgressBarHolder, IBackNavigator
     {
-        WebView _webView;
+        Android.Webkit.WebView _webView;
         AppleSignInWebViewClient _webViewClient;
 
         public ProgressBar ProgressBar { get; private set; }
@@ -60,7 +60,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             SetContentView(Resource.Layout.activity_apple_sign_in);
 
             ProgressBar = FindViewById<ProgressBar>(Resource.Id.progress_bar);
-            _webView = FindViewById<WebView>(Resource.Id.web_view_apple_sign_in);
+            _webView = FindViewById<Android.Webkit.WebView>(Resource.Id.web_view_apple_sign_in);
             _toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
             _btnCancel = FindViewById<Button>(Resource.Id.btnCancel);
 

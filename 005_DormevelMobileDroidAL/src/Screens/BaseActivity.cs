@@ -12,7 +12,7 @@ using AndroidX.AppCompat.App;
 using Dormevel.Mobile.Core.AL.WebView;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.EventsHub;
-using Dormevel.Mobile.Core.GlobalConstants;
+using AnalyticsEvents = Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Dialogs.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
@@ -114,7 +114,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             // recorded.
             InitAppCenter();
             var className = GetType().Name;
-            Analytics.TrackEvent($"{className}.OnCreate()");
+            global::Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{className}.OnCreate()");
             // ResolveDependencies and OnResume rely on the application object being App, and this
             // cast throws if it is not.
             DormevelApp = (App)ApplicationContext;
@@ -140,7 +140,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             base.OnResume();
 
             var className = GetType().Name;
-            Analytics.TrackEvent($"{className}.OnResume()");
+            global::Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{className}.OnResume()");
 
             // The previous value is kept so that CurrentActivityChanged is published only when a
             // different screen becomes current, not when the same screen resumes again.
@@ -159,7 +159,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             ClearReferences();
             base.OnPause();
             var className = GetType().Name;
-            Analytics.TrackEvent($"{className}.OnPause()");
+            global::Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{className}.OnPause()");
         }
 
         protected override void OnStop() {
@@ -188,7 +188,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             HideSpinner();
             base.OnDestroy();
             var className = GetType().Name;
-            Analytics.TrackEvent($"{className}.OnDestroy()");
+            global::Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{className}.OnDestroy()");
         }
 
         public virtual void CustomStartActivity(Type activityType, Intent intent) => StartActivity(intent);
@@ -262,26 +262,26 @@ namespace Dormevel.Mobile.Droid.AL.Screens
         }
 
         protected AnalyticsEvents.ar_start_source GetAirlineReviewAnalyticsScreenSource(Intent intent) {
-            // A missing intent or missing extras falls back to unknown.
+            // A missing intent or missing extras falls back to undefined.
             if (intent?.Extras == null) {
-                return AnalyticsEvents.ar_start_source.unknown;
+                return AnalyticsEvents.ar_start_source.undefined;
             }
             if (intent.Extras.ContainsKey(AppConstants.ExtrasId.ARAnalyticsScreenSource)) {
                 // The -1 default is used only if the key maps to a non-int value. Any number that
-                // is not a defined member, for example 99, gives unknown rather than an invalid
+                // is not a defined member, for example 99, gives undefined rather than an invalid
                 // enum value.
                 var screenIntValue = intent.Extras.GetInt(AppConstants.ExtrasId.ARAnalyticsScreenSource, -1);
                 if (Enum.IsDefined(typeof(AnalyticsEvents.ar_start_source), screenIntValue))
                     return (AnalyticsEvents.ar_start_source)screenIntValue;
             }
-            return AnalyticsEvents.ar_start_source.unknown;
+            return AnalyticsEvents.ar_start_source.undefined;
         }
 
         protected void LogSetActivity(Activity inst) {
         }
 
         private void InitAppCenter() {
-            AppCenter.Start("<APP_CENTER_APP_SECRET>", typeof(Analytics), typeof(Crashes));
+            AppCenter.Start("<APP_CENTER_APP_SECRET>", typeof(global::Microsoft.AppCenter.Analytics.Analytics), typeof(Crashes));
         }
 
         private void ClearReferences() {

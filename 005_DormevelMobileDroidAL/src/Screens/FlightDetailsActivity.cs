@@ -28,7 +28,6 @@ using Dormevel.Mobile.Droid.AL.Navigation.Contracts;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;
-using Dormevel.Mobile.Droid.BL.Navigation;
 using Google.Android.Material.Tabs;
 using static Dormevel.Mobile.Droid.AL.Utils.Extentions.UIExtentions;
 using AppStrings = Dormevel.Mobile.Core.Resources.AppStrings;
@@ -217,9 +216,9 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             // on later calls from OnActivityResult it refreshes the existing pages.
             _pagerAdapter?.UpdateContent(ViewModel, _fromTripDetails);
 
-            if (notificationType == LocalNotificationTypeEnum.FlightArrival)
+            if (notificationType == LocalNotificationTypeEnum.FlightLanded)
             {
-                _rateThisAppService.RateAppIfNeeded(RateDialogTriggerType.NPSFlightArrival, 5);
+                _rateThisAppService.RateAppIfNeeded(RateDialogTriggerType.LegLanded, 5);
             }
         }
 
@@ -228,7 +227,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             RegisterElements();
             InitViewPager();
             // The menu button only shows when no fragment is on the back stack at setup time.
-            MenuButton.Visibility = GetVisibilityOrGone(SupportFragmentManager?.BackStackEntryCount == 0);
+            MenuButton.Visibility = UIExtentions.GetVisibilityOrGone(SupportFragmentManager?.BackStackEntryCount == 0);
             // Handlers and BindDataToView check this flag so updates that arrive before the views
             // are found do nothing.
             _isUIInitialized = true;
@@ -450,7 +449,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             {
                 // Reinitialises with the default notification type, so the notification-specific
                 // handling in InitData is not repeated.
-                ViewModel.Init(ViewModel.OwnerType, ViewModel.Id, ViewModel.LegNumber, LocalNotificationTypeEnum.Default);
+                ViewModel.Init(ViewModel.OwnerType, ViewModel.Id, ViewModel.LegNumber, LocalNotificationTypeEnum.Undefined);
             }
             catch (Exception exception)
             {

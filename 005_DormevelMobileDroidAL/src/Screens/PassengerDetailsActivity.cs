@@ -19,7 +19,6 @@ namespace Dormevel.Mobile.Droid.AL.Screens
     using Core.AL.ViewModels;
     using Core.Resources;
     using AL.CustomUI;
-    using Extensions;
     using Utils;
     using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
     using View = Android.Views.View;

@@ -14,7 +14,6 @@ using Dormevel.Mobile.Core.SL.Exceptions.Auth;
 using Dormevel.Mobile.Core.SL.Exceptions.Orders;
 using Dormevel.Mobile.Core.Utils.Dialogs;
 using Dormevel.Mobile.Droid.AL.Contracts;
-using Dormevel.Mobile.Droid.AL.DI;
 using Dormevel.Mobile.Droid.AL.Fragments;
 using Dormevel.Mobile.Droid.AL.Screens.Common;
 using Dormevel.Mobile.Droid.AL.Utils;

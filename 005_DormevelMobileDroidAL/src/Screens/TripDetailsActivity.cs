@@ -17,6 +17,7 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
+using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationPoints;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.WebView;
 using Dormevel.Mobile.Core.BL.Data.Enums;
@@ -651,7 +652,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
                 }
 
                 BindAmenities(sectorView, sector);
-                var statusModel = GetMainStatusModel(sector);
+                var statusModel = _viewModel.GetMainStatusModel(sector);
                 BindSectorStatus(sectorView, statusModel.StatusText, Color.ParseColor(statusModel.StatusHexColor));
 
                 tableRow.AddView(sectorView);
@@ -672,7 +673,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             if (!string.IsNullOrEmpty(sector.Amenities.Aircraft.IconName))
             {
                 var resourceId = ResourceUtils.GetResourceIdByName(this, sector.Amenities.Aircraft.IconName,
-                    Enums.ResourceType.Drawable);
+                    Utils.Enums.ResourceType.Drawable);
                 // A missing drawable resolves to 0 and leaves the default icon.
                 if (resourceId > 0) planeIcon.SetImageResource(resourceId);
                 // Bus and train segments are tinted red to set them apart from flights.
@@ -1029,7 +1030,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             }
             catch (Exception ex)
             {
-                Core.Logger.Error(GetType().Name, ex.Message, ex);
+                Logger.Error(GetType().Name, ex.Message, ex);
                 AlertUtils.ShowToast(this, AppStrings.Error_SomethingWentWrong_Message,
                     GravityFlags.Center, ToastLength.Long);
                 Finish();

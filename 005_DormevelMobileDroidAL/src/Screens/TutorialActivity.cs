@@ -15,7 +15,6 @@ using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils.InsetAppliers;
 using Dormevel.Mobile.Droid.AL.Adapters;
-using Dormevel.Mobile.Droid.AL.Fragments.Tutorial;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using System;

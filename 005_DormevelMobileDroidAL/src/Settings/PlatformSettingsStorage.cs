@@ -1,7 +1,7 @@
 using AndroidX.Preference;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Core.AL.Settings.Models;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 
 namespace Dormevel.Mobile.Droid.AL.Settings
 {

@@ -65,7 +65,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
             return ResizeBitmap(bm, newSize);
         }
 
-        public static byte[] GetBytesFromBitmap(Bitmap bitmap)
+        public static byte[] GetBytesFromBitmap(this Bitmap bitmap)
         {
             if (bitmap == null) return null;
 
@@ -104,7 +104,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
         /// With the default scaleSample of 2, each side is halved on decode, giving a quarter of
         /// the pixels.
         /// </summary>
-        public static Bitmap FromByteArray(byte[] data, int scaleSample = 2)
+        public static Bitmap FromByteArray(this byte[] data, int scaleSample = 2)
         {
             if (data == null) return null;
 

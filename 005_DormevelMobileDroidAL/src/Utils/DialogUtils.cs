@@ -35,7 +35,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
         /// <summary>
         /// Shows on the main looper so it can be called from a background thread.
         /// </summary>
-        public static void ShowYesNoDialog(string messageTitle, string messageBody, string buttonYesTitle, string buttonNoTitle, EventHandler<DialogClickEventArgs> yesAction, EventHandler<DialogClickEventArgs> noAction, Context context = null, bool cancelOnTouchOutside = true)
+        public static void ShowYesNoDialog(string messageTitle, string messageBody, string buttonYesTitle, string buttonNoTitle, EventHandler<DialogClickEventArgs> yesAction, EventHandler<DialogClickEventArgs> noAction = null, Context context = null, bool cancelOnTouchOutside = true)
         {
             var cntx = context ?? ((App)Application.Context).CurrentActivity;
             if (cntx == null) return;

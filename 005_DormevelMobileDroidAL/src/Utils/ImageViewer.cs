@@ -1,5 +1,5 @@
 using Android.Content;
-using Dormevel.Mobile.Core.Utils.Dialogs.Contracts;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.OrderNotes.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens;
 
 namespace Dormevel.Mobile.Droid.AL.Utils

@@ -135,13 +135,13 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                 message,
                 AppStrings.Message_Open,
                 AppStrings.Message_Cancel,
-                yesEvent: (s, e) =>
+                yesAction: (s, e) =>
                 {
                     // The intent parameter has a default of null and is not checked before
                     // StartActivity.
                     context.StartActivity(intent);
                 },
-                noEvent: (s, e) =>
+                noAction: (s, e) =>
                 {
                     // Skip
                 },

@@ -17,7 +17,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
         /// <param name="name">The resource name.</param>
         /// <param name="type">The resource type.</param>
         /// <returns>Return a resource Id or (-1) if name is empty or resource not defined.</returns>
-        public static int GetResourceIdByName(Context context, string name, ResourceType type)
+        public static int GetResourceIdByName(this Context context, string name, ResourceType type)
         {
             // Any failure, including an unsupported ResourceType, becomes -1 rather than an
             // exception.

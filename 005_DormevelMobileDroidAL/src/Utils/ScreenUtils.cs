@@ -16,7 +16,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
         /// </summary>
         /// <param name="context">The context.</param>
         /// <returns>The screen diagonal.</returns>
-        public static double GetScreenDiagonal(Context context)
+        public static double GetScreenDiagonal(this Context context)
         {
             // The real metrics include system bars, so these are the full physical panel size, not
             // the app window.

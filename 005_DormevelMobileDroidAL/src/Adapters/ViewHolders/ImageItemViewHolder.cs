@@ -4,7 +4,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
-using Dormevel.Mobile.Core.GlobalConstants;
+using GlobalConstants = Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.ViewModels.Entities;

@@ -5,7 +5,7 @@ using AndroidX.CardView.Widget;
 using System;
 using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Droid.AL.Adapters.ViewHolders.Contracts;
-using TripAdapter = Dormevel.Mobile.Droid.AL.Adapters.Orders.TripsRecyclerAdapter;
+using TripAdapter = Dormevel.Mobile.Droid.AL.Adapters.TripsAdapter;
 
 namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
 {

@@ -1,5 +1,4 @@
 using System;
-using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
@@ -103,7 +102,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
 
         /// <summary>
         /// The header shows only when ordersCount is above zero; zero or a negative count hides it.
-        /// Its text is set only for OrderTypeEnum.All and OrderTypeEnum.Shared. For any other order
+        /// Its text is set only for OrderTypeEnum.Upcoming and OrderTypeEnum.Shared. For any other order
         /// type the text is left as it was.
         /// </summary>
         private void BindOtherTripsHeader(IOtherTripsHeader viewHolder, int ordersCount)
@@ -112,7 +111,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
 
             if (ordersCount > 0)
             {
-                if (_orderType == OrderTypeEnum.All)
+                if (_orderType == OrderTypeEnum.Upcoming)
                     viewHolder.OtherTripsHeader.Text = AppStrings.UpcomingTrips_SectionTitle;
                 else if (_orderType == OrderTypeEnum.Shared)
                     viewHolder.OtherTripsHeader.Text = AppStrings.SharedTrips_SectionTitle;

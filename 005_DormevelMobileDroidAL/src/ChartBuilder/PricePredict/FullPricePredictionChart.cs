@@ -10,7 +10,7 @@ using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using static Core.BL.Data.Models.PricePredict.DTO;
+using Core.BL.Data.Models.PricePredict.DTO;
 
 namespace Dormevel.Mobile.Droid.AL.ChartBuilder.PricePredict
 {
@@ -413,7 +413,7 @@ namespace Dormevel.Mobile.Droid.AL.ChartBuilder.PricePredict
             var chartData = _viewModel?.GetChartData();
             if (chartData == null) return;
 
-            _isShort = _viewModel.VisibleGraphType == GraphTypes.Weekly;
+            _isShort = _viewModel.VisibleGraphType == GraphTypes.Short;
 
             // Today must be present because the axis window, the today line and the header are all
             // placed relative to it.

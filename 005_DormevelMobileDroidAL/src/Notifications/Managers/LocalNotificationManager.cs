@@ -20,6 +20,7 @@ using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs;
 using Dormevel.Mobile.Droid.AL.Navigation;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens.AirlineReview;
+using ARAnalyticsScreenSourceEnum = Dormevel.Mobile.Droid.AL.AnalyticsConstants.Enums.ARScreenSourceEnum;
 
 namespace Dormevel.Mobile.Droid.AL.Notifications.Managers
 {
@@ -52,9 +53,9 @@ namespace Dormevel.Mobile.Droid.AL.Notifications.Managers
             extras.PutInt(AppConstants.ExtrasId.OwnerType, (int)notificationModel.OwnerType);
             // Order notifications carry the order id; any other owner type sends the model id
             // under the same key.
-            extras.PutString(AppConstants.ExtrasId.OrderId, notificationModel.OwnerType == Core.BL.Data.Enums.OwnerTypeEnum.Orders ? notificationModel.OrderId : notificationModel.Id);
-            // Only the satisfaction-survey-due type is flagged as a post-flight review.
-            extras.PutBoolean(AppConstants.ExtrasId.IsPostFlightReview, notificationModel.NotificationType == LocalNotificationTypeEnum.SatisfactionSurveyDue);
+            extras.PutString(AppConstants.ExtrasId.OrderId, notificationModel.OwnerType == Core.BL.Data.Enums.OwnerTypeEnum.Personal ? notificationModel.OrderId : notificationModel.Id);
+            // Only the post-flight review type is flagged as a post-flight review.
+            extras.PutBoolean(AppConstants.ExtrasId.IsPostFlightReview, notificationModel.NotificationType == LocalNotificationTypeEnum.AirlineReviewPostFlight);
             extras.PutInt(AppConstants.ExtrasId.ARAnalyticsScreenSource, (int)ARAnalyticsScreenSourceEnum.Notification);
             // The whole model travels as JSON so it can be rebuilt when the notification is
             // opened.
@@ -94,25 +95,25 @@ namespace Dormevel.Mobile.Droid.AL.Notifications.Managers
             Intent intent = null;
             switch (notificationModel.NotificationType)
             {
-                case LocalNotificationTypeEnum.SurveyInvitation:
-                case LocalNotificationTypeEnum.UploadPhotoRequest:
+                case LocalNotificationTypeEnum.AirlineReviewBeforeDeparture:
+                case LocalNotificationTypeEnum.AirlineReviewAddPhotos:
                 case LocalNotificationTypeEnum.PictureUploaded:
-                case LocalNotificationTypeEnum.SatisfactionSurveyDue:
+                case LocalNotificationTypeEnum.AirlineReviewPostFlight:
                     intent = GetAirlineReviewIntent(notificationModel);
                     break;
-                case LocalNotificationTypeEnum.Arrival:
-                case LocalNotificationTypeEnum.LadingGate:
+                case LocalNotificationTypeEnum.FlightLanded:
+                case LocalNotificationTypeEnum.ArrivalGateChange:
                 case LocalNotificationTypeEnum.Abort:
-                case LocalNotificationTypeEnum.DepartureDelay:
-                case LocalNotificationTypeEnum.ArrivalDelay:
+                case LocalNotificationTypeEnum.DepartureFlightDelay:
+                case LocalNotificationTypeEnum.ArrivalFlightDelay:
                 case LocalNotificationTypeEnum.Departure:
-                case LocalNotificationTypeEnum.Divert:
+                case LocalNotificationTypeEnum.FlightDiverted:
                 case LocalNotificationTypeEnum.DivertArrival:
                 case LocalNotificationTypeEnum.DivertDelay:
                 case LocalNotificationTypeEnum.Ramping:
-                case LocalNotificationTypeEnum.Gate:
+                case LocalNotificationTypeEnum.DepatureGateChange:
                 case LocalNotificationTypeEnum.AirlineStatus:
-                case LocalNotificationTypeEnum.FlightCancelation:
+                case LocalNotificationTypeEnum.FlightCancelled:
                 case LocalNotificationTypeEnum.DepartureDocuments:
                 case LocalNotificationTypeEnum.FlightCheckInOpen:
                 case LocalNotificationTypeEnum.TripCheckInOpen:
@@ -183,13 +184,13 @@ namespace Dormevel.Mobile.Droid.AL.Notifications.Managers
 
             switch (survayState)
             {
-                case ReviewActionEnum.ShowSurvaySummaryScreen:
+                case ReviewActionEnum.GoToIntro:
                     return new Intent(Application.Context, typeof(AirlineReivewIntroActivity));
                 case ReviewActionEnum.UpdateSurvay:
                     return new Intent(Application.Context, typeof(AirlineReivewIntroActivity));
-                case ReviewActionEnum.ShowSurvayResultScreen:
+                case ReviewActionEnum.GoToExperience:
                     return new Intent(Application.Context, typeof(AirlineReviewExperienceActivity));
-                case ReviewActionEnum.ShowAskForFeedbackScreeen:
+                case ReviewActionEnum.GoToUploadPhotoScreen:
                     return new Intent(Application.Context, typeof(AirlineReviewUploadPhotoInviteActivity));
                 default:
                     return null;

@@ -6,7 +6,7 @@ using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.AirlineReview;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens.Common;
 using Dormevel.Mobile.Droid.AL.Utils;

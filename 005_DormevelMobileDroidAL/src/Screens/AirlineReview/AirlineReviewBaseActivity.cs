@@ -13,7 +13,6 @@ using AndroidX.Core.Content;
 using Dormevel.Mobile.Core.AL.ViewModels;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.AirlineReview;
 using Dormevel.Mobile.Core.Resources;
-using Dormevel.Mobile.Core.SL.Dependencies;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
@@ -347,7 +346,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
 
         protected void StartPhtotosTutorial(AircraftCabinEnum cabinType, bool manuallyFlag = false)
         {
-            TutorialActivity.ShowTutorial(this, TutorialType.AirlinerReviewPhotosAndComment, cabinType, manuallyFlag);
+            TutorialActivity.ShowTutorial(this, TutorialType.FlightPhotosTutorial, cabinType, manuallyFlag);
         }
     }
 }

@@ -12,7 +12,6 @@ using AndroidX.Core.Content;
 
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.AirlineReview;
 using Dormevel.Mobile.Core.Resources;
-using Dormevel.Mobile.Core.SL.Dependencies;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Utils;

@@ -10,14 +10,14 @@ using Dormevel.Mobile.Core.AL.Localization.Contracts;
 using Dormevel.Mobile.Core.AL.Services;
 using Dormevel.Mobile.Core.AL.ViewModels;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.AirlineReview;
+using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Analytics;
 using Dormevel.Mobile.Core.Utils.Formatters;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.ViewModels.Screens;
-using Dormevel.Mobile.Core.Badges;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using Dormevel.Mobile.Droid.Utils;
@@ -155,6 +155,15 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
             RateApp();
         }
         #endregion
+
+        /// <summary>
+        /// Offers the rate dialog for a passed review and closes the screen once it is answered,
+        /// or at once when no dialog is shown.
+        /// </summary>
+        private void RateApp()
+        {
+            _rateThisAppService.RateAppIfNeeded(RateDialogTriggerType.ReviewPassed, action: () => RunOnUiThread(Finish));
+        }
 
         #region Protected Methods
         protected override void ResolveDependencies()

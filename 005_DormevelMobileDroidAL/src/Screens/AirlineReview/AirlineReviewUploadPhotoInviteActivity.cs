@@ -10,7 +10,7 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Core.Text;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.AirlineReview;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Droid.AL.Utils;
@@ -242,7 +242,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
             // this invite closes, and with none the chooser opens here.
             if (_viewModel.IsNeedToShowPhotosTutorial())
             {
-                TutorialActivity.ShowTutorial(this, TutorialType.Photo, BRIRIBEX.Web.Models.Enums.AircraftCabinEnum.Unknown);
+                TutorialActivity.ShowTutorial(this, TutorialType.FlightPhotosTutorial, BRIRIBEX.Web.Models.Enums.AircraftCabinEnum.UNKNOWN);
             }
             else if (_viewModel.IsAnyPhotoLoaded)
             {

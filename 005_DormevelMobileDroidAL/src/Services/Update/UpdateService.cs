@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Runtime;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;

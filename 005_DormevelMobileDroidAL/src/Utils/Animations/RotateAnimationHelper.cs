@@ -18,7 +18,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils.Animations
             return rotate;
         }
 
-        public static RotateAnimation GetTurnoverAnimation(int duration, bool clockWise = true)
+        public static RotateAnimation GetTurnoverAnimation(int duration = 1000, bool clockWise = true)
         {
             // Counter-clockwise is 360 to 0.
             int from = 0, to = 0;

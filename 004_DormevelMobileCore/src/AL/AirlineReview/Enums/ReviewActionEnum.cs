@@ -17,6 +17,12 @@ namespace Dormevel.Mobile.Core.AL.AirlineReview.Enums
 
         EditingDisabled = 5,
 
-        UnAvailable = 6
+        UnAvailable = 6,
+
+        UpdateSurvay = 7,
+
+        PostFlight = 8,
+
+        Full = 9
     }
 }

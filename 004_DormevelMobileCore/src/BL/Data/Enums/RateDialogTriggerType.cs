@@ -14,5 +14,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Enums
         DayBeforeNotification = 3,
 
         Performed2ndSearch = 4,
+
+        Client = 5,
     }
 }

@@ -11,7 +11,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Extensions
     /// </summary>
     public static class WeatherExtensions
     {
-        public static string TemperatureBySettings(double value, WeatherUnit units)
+        public static string TemperatureBySettings(this double value, WeatherUnit units)
         {
             return MeasurementsFormatter.FormatTemperature(new TemperatureModel
             {
@@ -23,7 +23,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Extensions
         /// <summary>
         /// The weather unit is mapped to a distance unit before the speed is formatted per hour.
         /// </summary>
-        public static string SpeedBySettings(double value, WeatherUnit units)
+        public static string SpeedBySettings(this double value, WeatherUnit units)
         {
             return MeasurementsFormatter.FormatSpeedPerHour(new DistanceModel
             {

@@ -27,13 +27,13 @@ using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Analytics;
 using Dormevel.Mobile.Droid.AL.Reachability.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens;
-using Dormevel.Mobile.Droid.AL.Services.Notifications;
 using Dormevel.Mobile.Droid.AL.Services.Update;
 using Dormevel.Mobile.Droid.AL.Services.UpdateJob;
 using Dormevel.Mobile.Droid.AL.Settings.Managers;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.IoC;
 using Java.Lang;
+using Activity = Android.App.Activity;
 
 #endregion
 

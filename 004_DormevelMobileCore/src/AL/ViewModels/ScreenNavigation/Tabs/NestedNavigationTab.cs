@@ -24,6 +24,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Tabs
         [TabIndex(0)] Favorites = 4,
 
         [MainTab(MainNavigationTab.Favorites)]
-        [TabIndex(1)] MySearches = 5
+        [TabIndex(1)] MySearches = 5,
+
+        Vaccination = 6
     }
 }

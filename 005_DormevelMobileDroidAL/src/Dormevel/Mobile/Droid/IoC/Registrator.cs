@@ -53,6 +53,7 @@ using SQLite;
 using System.Net.Http;
 using GlobalConstants = Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.AL.ViewModels.Controls;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.OrderNotes.Contracts;
 
 namespace Dormevel.Mobile.Droid.IoC
 {

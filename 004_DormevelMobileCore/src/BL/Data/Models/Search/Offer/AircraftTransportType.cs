@@ -11,6 +11,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Offer
         UNDEFINED = 0,
         Aircraft = 1,
         Bus = 2,
-        Train = 4
+        Train = 4,
+        Ferry = 8
     }
 }

@@ -11,6 +11,7 @@ namespace BRIRIBEX.Web.ApiMessaging.Models.Content
         EN = 1,
         SL = 2,
         DE = 3,
-        ES = 4
+        ES = 4,
+        FR = 5
     }
 }

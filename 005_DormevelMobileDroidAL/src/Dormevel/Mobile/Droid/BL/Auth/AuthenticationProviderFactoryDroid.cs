@@ -8,7 +8,7 @@ namespace Dormevel.Mobile.Droid.BL.Auth
     {
         /// <summary>
         /// Apple sign-in goes through the web provider that the base factory already holds, so
-        /// AppleWeb must be registered there before this constructor runs.
+        /// AppleCustom must be registered there before this constructor runs.
         /// </summary>
         public AuthenticationProviderFactoryDroid(GoogleSignInAuthenticationProvider googleSignInProvider,
             FacebookAuthenticationProvider facebookAuthenticationProvider)
@@ -16,7 +16,7 @@ namespace Dormevel.Mobile.Droid.BL.Auth
             // Adding a network that is already present throws, because Add does not overwrite.
             AuthProviders.Add(AuthenticationSocialNetwork.Facebook, facebookAuthenticationProvider);
             AuthProviders.Add(AuthenticationSocialNetwork.Google, googleSignInProvider);
-            AuthProviders.Add(AuthenticationSocialNetwork.Apple, GetProvider(AuthenticationSocialNetwork.AppleWeb));
+            AuthProviders.Add(AuthenticationSocialNetwork.Apple, GetProvider(AuthenticationSocialNetwork.AppleCustom));
         }
     }
 }

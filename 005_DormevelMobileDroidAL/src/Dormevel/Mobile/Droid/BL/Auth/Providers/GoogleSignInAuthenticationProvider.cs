@@ -7,11 +7,10 @@ using Android.App;
 
 using BRIRIBEX.Web.ApiMessaging.Messages;
 
-using Dormevel.Mobile.Core.AL.Helpers;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
-using Dormevel.Mobile.Core.GlobalConstants;
+using GoogleApp = Dormevel.Mobile.Core.GlobalConstants.GoogleApp;
 using Dormevel.Mobile.Droid.AL.Contracts;
 using Dormevel.Mobile.Droid.AL.Navigation.Contracts;
 using Dormevel.Mobile.Droid.AL.Fragments.Auth;
@@ -88,7 +87,7 @@ namespace Dormevel.Mobile.Droid.BL.Auth.Providers
             _authUserModel ??= new AuthenticationUserModel();
 
             //data может быть null, несмотря на то, что написано в документации.
-            var result = Auth.GoogleSignInApi.GetSignInResultFromIntent(data);
+            var result = global::Android.Gms.Auth.Api.Auth.GoogleSignInApi.GetSignInResultFromIntent(data);
 
             // On failure the model is passed back unchanged, so the task still succeeds, carrying
             // whatever username and token it already had.
