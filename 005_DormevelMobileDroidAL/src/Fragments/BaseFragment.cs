@@ -8,18 +8,13 @@ using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.Utils.Dialogs.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Contracts;
-using Dormevel.Mobile.Droid.AL.CustomUI.Snackbar;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils.InsetAppliers;
-using Dormevel.Mobile.Screens;
 using Microsoft.AppCenter.Analytics;
-using DormevelIoC;
-using Dormevel.Mobile.Core.BL.Network.Contracts;
 using System.Collections.Generic;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Models.AcknowledgementPanel;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.CustomUI;
-using static Dormevel.Mobile.Droid.AL.CustomUI.CustomAcknowledgementPanel.CustomAcknowledgmentPanel;
 using Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;
 using Dormevel.Mobile.Droid.AL.Screens;
 using Newtonsoft.Json;
@@ -61,7 +56,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {
             base.OnViewCreated(view, savedInstanceState);
-            Analytics.TrackEvent($"{GetType().Name}.OnViewCreated()");
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{GetType().Name}.OnViewCreated()");
 
             if (UseViewOutletResolver)
                 ViewOutletResolver.Resolve(this);
@@ -80,14 +75,14 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         public override void OnDestroy()
         {
             base.OnDestroy();
-            Analytics.TrackEvent($"{GetType().Name}.OnDestroy()");
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{GetType().Name}.OnDestroy()");
         }
 
         public override void OnResume()
         {
             base.OnResume();
 
-            Analytics.TrackEvent($"{GetType().Name}.OnResume()");
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{GetType().Name}.OnResume()");
 
             if (Activity is BaseActivity baseActivity)
             {
@@ -101,7 +96,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         {
             base.OnPause();
 
-            Analytics.TrackEvent($"{GetType().Name}.OnPause()");
+            Microsoft.AppCenter.Analytics.Analytics.TrackEvent($"{GetType().Name}.OnPause()");
 
             if (Activity is BaseActivity baseActivity)
             {

@@ -6,7 +6,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Droid.AL.CustomUI;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils.InsetAppliers;
-using Dormevel.Mobile.Droid.AL.Managers;
 using Dormevel.Mobile.Droid.AL.Navigation.Contracts;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;

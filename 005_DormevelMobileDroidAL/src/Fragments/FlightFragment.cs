@@ -24,7 +24,7 @@ using Dormevel.Mobile.Core.AL.WebView;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Extensions;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
-using Dormevel.Mobile.Core.GlobalConstants;
+using GlobalConstants = Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.Utils.Dialogs;
@@ -759,7 +759,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
 
 			// Primary owners open the trip by order id; shared viewers open it by the shared order
 			// key. The owner type is passed along so the next screen knows which one it got.
-			string orderId = ViewModel.OwnerType == OwnerTypeEnum.Primary
+			string orderId = ViewModel.OwnerType == OwnerTypeEnum.Personal
 								 ? ViewModel.OrderId
 								 : ViewModel.SharedOrderKey;
 
@@ -775,22 +775,22 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
 		private void BoxChangeReviewOnClick(object sender, EventArgs eventArgs)
 		{
 			Type reviewPageType;
-			// Edit shows a reminder through the activity instead of opening a page, and unknown
+			// ShowReminder shows a reminder through the activity instead of opening a page, and unknown
 			// actions do nothing. Every other case falls through to launching the chosen activity
 			// with the same extras.
 			switch (ViewModel.GetReviewAction())
 			{
-				case ReviewActionEnum.Edit:
+				case ReviewActionEnum.ShowReminder:
 					((FlightDetailsActivity)Activity).ShowAirlineReviewReminder();
 					return;
-				case ReviewActionEnum.Complete:
+				case ReviewActionEnum.GoToIntro:
 					reviewPageType = typeof(AirlineReivewIntroActivity);
 					break;
-				case ReviewActionEnum.AddPhoto:
+				case ReviewActionEnum.GoToUploadPhotoScreen:
 					reviewPageType = typeof(AirlineReviewUploadPhotoInviteActivity);
 					break;
-				case ReviewActionEnum.CompletePhoto:
-				case ReviewActionEnum.View:
+				case ReviewActionEnum.GoToExperience:
+				case ReviewActionEnum.EditingDisabled:
 					reviewPageType = typeof(AirlineReviewExperienceActivity);
 					break;
 				default:

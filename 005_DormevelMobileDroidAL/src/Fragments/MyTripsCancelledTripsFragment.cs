@@ -1,5 +1,6 @@
 using Android.Content;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
+using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Screens;
@@ -39,7 +40,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         {
             var intent = new Intent(Activity, typeof(TripDetailsActivity));
             intent.PutExtra(AppConstants.ExtrasId.OrderId, ViewModel.Items[position].Id);
-            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int) OwnerType.MyTrips);
+            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int) OwnerTypeEnum.Personal);
             // Started from the host activity, so the result comes back to the activity rather than
             // this fragment.
             Activity.StartActivityForResult(intent, AppConstants.RequestCodes.SelectedTabIndex);

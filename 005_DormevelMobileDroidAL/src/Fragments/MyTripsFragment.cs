@@ -12,10 +12,8 @@ using AndroidX.ViewPager.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Widgets.OrderWidget;
 using Dormevel.Mobile.Core.DAL.Entities;
-using Dormevel.Mobile.Core.Extensions;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
-using Dormevel.Mobile.Droid.AL.Fragments.MyTrips.MyTripTabs;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils;
 using Dormevel.Mobile.Droid.AL.Navigation.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens;
@@ -23,17 +21,12 @@ using Dormevel.Mobile.Droid.AL.Utils;
 using Google.Android.Material.Tabs;
 using Java.Lang;
 using AndroidX.RecyclerView.Widget;
-using Dormevel.Mobile.Core.BL.Data.Contract.Api.Model.Order;
 using Android.Text;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils.InsetAppliers;
-using Dormevel.Mobile.Droid.AL.Screens.PlaceDetails;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Common;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
-using Dormevel.Mobile.AL.Screens;
 using Dormevel.Mobile.Core.BL.Data.Enums;
-using Dormevel.Mobile.Droid.AL.Fragments.MyTripsFilter;
-using Dormevel.Mobile.Droid.AL.ExtentionMethod;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments
 {
@@ -135,10 +128,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
                     Activity.RunOnUiThread(() => ChangeBackground(ViewModel.PlaceCover));
                     break;
                 case nameof(ViewModel.ScheduleChangedBadgeCountFormattedText):
-                    UpdateBadge(BadgeType.ScheduleChangedOrders);
+                    UpdateBadge(BadgeType.ScheduleChange);
                     break;
                 case nameof(ViewModel.SharedTripsBadgeCountFormattedText):
-                    UpdateBadge(BadgeType.SharedTripOrders);
+                    UpdateBadge(BadgeType.SharedTrip);
                     break;
             }
         }
@@ -206,8 +199,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         {
             _txtUpcomingTabBadge = InitBadgeForTab(0);
             _txtSharedTripTabBadge = InitBadgeForTab(1);
-            UpdateBadge(BadgeType.ScheduleChangedOrders);
-            UpdateBadge(BadgeType.SharedTripOrders);
+            UpdateBadge(BadgeType.ScheduleChange);
+            UpdateBadge(BadgeType.SharedTrip);
         }
 
         private TextView InitBadgeForTab(int position)
@@ -219,10 +212,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         {
             switch (badgeType)
             {
-                case BadgeType.ScheduleChangedOrders:
+                case BadgeType.ScheduleChange:
                     UpdateBadgeOnTextView(_txtUpcomingTabBadge, ViewModel.ScheduleChangedBadgeCountFormattedText);
                     break;
-                case BadgeType.SharedTripOrders:
+                case BadgeType.SharedTrip:
                     UpdateBadgeOnTextView(_txtSharedTripTabBadge, ViewModel.SharedTripsBadgeCountFormattedText);
                     break;
             }

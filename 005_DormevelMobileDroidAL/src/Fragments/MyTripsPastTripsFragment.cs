@@ -1,5 +1,6 @@
 using Android.Runtime;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
+using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Screens;
@@ -10,8 +11,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Pnr;
-using Dormevel.Mobile.Droid.AL.Helpers;
 using Microsoft.AppCenter.Analytics;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments
@@ -49,7 +48,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
             var intent = new Intent(Activity, typeof(TripDetailsActivity));
             // Position maps straight to ViewModel.Items, as this list has no header row.
             intent.PutExtra(AppConstants.ExtrasId.OrderId, ViewModel.Items[position].Id);
-            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int)OwnerType.OwnedOrder);
+            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int)OwnerTypeEnum.Personal);
             // Started through the activity with a request code so the activity, not this fragment,
             // gets the result.
             Activity.StartActivityForResult(intent, AppConstants.RequestCodes.SelectedTabIndex);

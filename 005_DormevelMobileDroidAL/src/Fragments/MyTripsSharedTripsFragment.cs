@@ -1,5 +1,6 @@
 using Android.Runtime;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
+using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Screens;
@@ -10,7 +11,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Dormevel.Mobile.Droid.AL.Helpers;
 using Microsoft.AppCenter.Analytics;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments
@@ -81,7 +81,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
             if (isWholeOrder)
             {
                 intent.PutExtra(AppConstants.ExtrasId.OrderId, orderKey);
-                intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int)OwnerType.SharedOrder);
+                intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int)OwnerTypeEnum.Foreign);
                 // Started from the fragment with no request code, so no result comes back here.
                 StartActivity(intent);
                 EnableAnimationToNextScreen();
@@ -89,7 +89,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
             else
             {
                 intent.PutExtra(AppConstants.ExtrasId.OrderId, orderKey);
-                intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int)OwnerType.SharedOrder);
+                intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int)OwnerTypeEnum.Foreign);
                 Activity.StartActivity(intent);
                 EnableAnimationToNextScreen();
 

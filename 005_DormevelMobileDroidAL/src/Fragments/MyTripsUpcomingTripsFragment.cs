@@ -13,10 +13,8 @@ using AndroidX.ViewPager.Widget;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
 using Dormevel.Mobile.Core.AL.ViewModels.Widgets.OrderWidget;
-using Dormevel.Mobile.Core.Data.Enums;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
-using Dormevel.Mobile.Droid.AL.Fragments.MyTripTabs;
 using Dormevel.Mobile.Droid.AL.Screens;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Java.Lang;
@@ -95,7 +93,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
 
             var intent = new Intent(Activity, typeof(TripDetailsActivity));
             intent.PutExtra(AppConstants.ExtrasId.OrderId, orderId);
-            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int) OwnerTypeEnum.Common);
+            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int) OwnerTypeEnum.Personal);
             // Started for a result with the SelectedTabIndex request code, so the activity can
             // react to the tab choice made on the details screen.
             Activity.StartActivityForResult(intent, AppConstants.RequestCodes.SelectedTabIndex);

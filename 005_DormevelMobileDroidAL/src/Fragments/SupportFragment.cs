@@ -6,8 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
-using Dormevel.Mobile.AL.Fragments.Utils;
-using Dormevel.Mobile.AL.Screens;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
@@ -319,13 +317,13 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
 
         /// <summary>
         /// Called by the view model through ISupportScreenHelper. OwnerType is always sent as
-        /// Common, whatever ownerType is passed in.
+        /// Personal, whatever ownerType is passed in.
         /// </summary>
         public void NavigateToTripDetails(string orderId, OwnerTypeEnum ownerType)
         {
             var intent = new Intent(Activity, typeof(TripDetailsActivity));
             intent.PutExtra(AppConstants.ExtrasId.OrderId, orderId);
-            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int) OwnerTypeEnum.Common);
+            intent.PutExtra(AppConstants.ExtrasId.OwnerType, (int) OwnerTypeEnum.Personal);
             Activity.StartActivity(intent);
             EnableAnimationToNextScreen();
         }

@@ -79,5 +79,6 @@ namespace Dormevel.Mobile.Core.AL.Notifications
         FreeCovidTest = 61,
         ShareFeatureEnabled = 62,
         SharedTripRepresentativeAssigned = 63,
+        NotifBeforeFlightPreferredSeat = 64,
     }
 }

@@ -3,15 +3,9 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics;
 using Dormevel.Mobile.Core;
-using Dormevel.Mobile.Core.AdCalls;
-using Dormevel.Mobile.Core.AdCalls.Extensions;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
-using Dormevel.Mobile.Core.DL.Utils;
-using Dormevel.Mobile.Droid.AL.Activities;
 using Dormevel.Mobile.Droid.AL.Listeners;
 
-using Dormevel.Mobile.Droid.AL.Helpers;
-using Dormevel.Mobile.Droid.Resources;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
 {

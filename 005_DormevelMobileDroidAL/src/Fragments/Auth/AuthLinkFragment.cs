@@ -1,14 +1,12 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Dormevel.Mobile.Core.AL.Utils;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.SL.Exceptions.Auth;
 using Dormevel.Mobile.Core.Utils.Dialogs;
-using Dormevel.Mobile.Core.Utils.Logging;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Utils;
 using System;
@@ -16,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
 {
-    using Dormevel.Mobile.Core.GlobalConstants;
+    using static Dormevel.Mobile.Core.GlobalConstants;
     using Google.Android.Material.TextField;
 
     public sealed partial class AuthLinkFragment : BaseFragment<AuthLinkScreenViewModel>
@@ -223,5 +221,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
 
         #endregion Private
         #endregion
+
+        private bool IsPinValid() => TextFieldUtils.IsFieldValid(_boxPin, _fldPin, ViewModel.IsValidPin);
     }
 }

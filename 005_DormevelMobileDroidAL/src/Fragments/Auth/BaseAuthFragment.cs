@@ -7,10 +7,11 @@ using AndroidX.Activity.Result.Contract;
 using AndroidX.Fragment.App;
 using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.AppleSignIn;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Auth.Navigation;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Core.SL.Exceptions;
 using Dormevel.Mobile.Core.SL.Exceptions.Auth;
 using Dormevel.Mobile.Core.Resources;
@@ -21,7 +22,6 @@ using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Contracts;
 using Dormevel.Mobile.Droid.BL.Auth.Providers;
-using Dormevel.Mobile.Droid.BL.Utils.CustomTabsHelper;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
 {
@@ -37,9 +37,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
         private readonly ActivityResultLauncher _authActivityLauncher;
         private readonly ActivityResultLauncher _permissionLauncher;
 
-        private FacebookAuthenticationProvider FacebookAuthProvider => (FacebookAuthenticationProvider)App.IoCContainer.Resolve<IAuthenticationProviderFactory>().GetProvider(AuthenticationSocialNetwork.AuthSocialNetF);
+        private FacebookAuthenticationProvider FacebookAuthProvider => (FacebookAuthenticationProvider)App.IoCContainer.Resolve<IAuthenticationProviderFactory>().GetProvider(AuthenticationSocialNetwork.Facebook);
 
-        private GoogleSignInAuthenticationProvider GoogleAuthProvider => (GoogleSignInAuthenticationProvider)App.IoCContainer.Resolve<IAuthenticationProviderFactory>().GetProvider(AuthenticationSocialNetwork.AuthSocialNetGoogle);
+        private GoogleSignInAuthenticationProvider GoogleAuthProvider => (GoogleSignInAuthenticationProvider)App.IoCContainer.Resolve<IAuthenticationProviderFactory>().GetProvider(AuthenticationSocialNetwork.Google);
         
         private IPermissionUtils PermissionUtils => App.IoCContainer.Resolve<IPermissionUtils>();
 
@@ -106,14 +106,14 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
                 {
                     var authUserModel = new AuthenticationUserModel
                     {
-                        SocialNetwork = AuthenticationSocialNetwork.AuthSocialNetF
+                        SocialNetwork = AuthenticationSocialNetwork.Facebook
                     };
 
                     await SignIn(authUserModel);
                     
                     // Tracking runs after SignIn returns, and SignIn handles its own errors, so a
                     // failed or cancelled sign-in is tracked too.
-                    ViewModel.TrackSignin(AnalyticsEvents.sign_in_up_method.fb_login);
+                    ViewModel.TrackSignin(AnalyticsEvents.sign_in_up_method.facebook);
                 }
             }
             catch (Exception ex)
@@ -132,7 +132,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
                 {
                     var authUserModel = new AuthenticationUserModel
                     {
-                        SocialNetwork = AuthenticationSocialNetwork.AuthSocialNetGoogle
+                        SocialNetwork = AuthenticationSocialNetwork.Google
                     };
 
                     // Without the accounts permission, the permission is requested instead. When
@@ -144,7 +144,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
                         RestoreContext();
                         await SignIn(authUserModel);
 
-                        ViewModel.TrackSignin(AnalyticsEvents.sign_in_up_method.google_login);
+                        ViewModel.TrackSignin(AnalyticsEvents.sign_in_up_method.google);
                     }
                     else
                     {
@@ -199,7 +199,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
             // This overwrites the auth type for every social network, Google included. The
             // original network is saved first so the error handlers can still tell the networks
             // apart.
-            authUserModel.AuthType = AuthenticationMethodType.Facebook;
+            authUserModel.AuthType = AuthenticationMethodType.Social;
 
             try
             {
@@ -258,8 +258,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
         {
             // Only the two Google values cause a logout. For other networks, nothing is cleared
             // after an error.
-            if (socialNetwork == AuthenticationSocialNetwork.AuthSocialNetGoogle || 
-                socialNetwork == AuthenticationSocialNetwork.AuthSocialNetGoogle1)
+            if (socialNetwork == AuthenticationSocialNetwork.Google || 
+                socialNetwork == AuthenticationSocialNetwork.GoogleV2)
                 GoogleAuthProvider.Logout();
         }
         private void RestoreContext()
@@ -276,7 +276,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
             {
                 // The Apple flow shows only the loader animation while connectivity is checked.
                 // All other networks use the alarm option.
-                LoaderOption loaderOption = authUserModel?.SocialNetwork == AuthenticationSocialNetwork.SocialNetApple ? LoaderOption.AnimationOnly : LoaderOption.LoaderAlarm;
+                LoaderOption loaderOption = authUserModel?.SocialNetwork == AuthenticationSocialNetwork.AppleCustom ? LoaderOption.AnimationOnly : LoaderOption.LoaderAlarm;
                 var internetIsReachable = await ViewModel.ConnectionHelper.CheckIsApiReachableWithAlarm(loaderOption);
                 if (internetIsReachable)
                 {
@@ -328,7 +328,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
             }
         }
         
-        private IAppleCustomSignInProvider AppleCustomAuthProvider => (IAppleCustomSignInProvider)App.IoCContainer.Resolve<IAuthenticationProviderFactory>().GetProvider(AuthenticationSocialNetwork.SocialNetApple);
+        private IAppleCustomSignInProvider AppleCustomAuthProvider => (IAppleCustomSignInProvider)App.IoCContainer.Resolve<IAuthenticationProviderFactory>().GetProvider(AuthenticationSocialNetwork.AppleCustom);
 
         /// <summary>
         /// This is async void because it is started from OnResume and cannot be awaited. Every
@@ -351,20 +351,20 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
             }
         }
 
-        private async Task AppleSignInCallback(AppleSignIn.AppleSignInFinished result)
+        private async Task AppleSignInCallback(AppleSignInFinished result)
         {
             // Only Success and Error are handled. Any other status, such as a cancel, does
             // nothing.
-            if (result.AuthStatus == AppleSignIn.AppleSignInFinished.Status.Success)
+            if (result.AuthStatus == AppleSignInFinished.Status.Success)
             {
                 var authResponse = result.Response;
                 var authUserModel = new AuthenticationUserModel
                 {
-                    AuthType = AuthenticationMethodType.Facebook,
+                    AuthType = AuthenticationMethodType.Social,
                     FirstName = authResponse.FirstName,
                     LastName = authResponse.LastName,
                     Password = string.Empty,
-                    SocialNetwork = AuthenticationSocialNetwork.SocialNetApple,
+                    SocialNetwork = AuthenticationSocialNetwork.AppleCustom,
                     SocialToken = authResponse.AuthorizationCode,
                     Username = string.Empty
                 };
@@ -372,9 +372,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
                 // after this await that touches views would need to get back to the UI thread
                 // first.
                 await DoLoginAsync(authUserModel).ConfigureAwait(false);
-                ViewModel.TrackSignin(AnalyticsEvents.sign_in_up_method.apl_login);
+                ViewModel.TrackSignin(AnalyticsEvents.sign_in_up_method.apple);
             }
-            else if (result.AuthStatus == AppleSignIn.AppleSignInFinished.Status.Error)
+            else if (result.AuthStatus == AppleSignInFinished.Status.Error)
             {
                 ViewModel.AlertHelper.ShowOkDialog(AppStrings.Error_SomethingWentWrong_Message, AppStrings.AppName, AppStrings.Message_Ok);
                 if (result.Exception != null)

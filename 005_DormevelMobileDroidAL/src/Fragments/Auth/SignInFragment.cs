@@ -260,5 +260,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
         }
 
         #endregion
+
+        private bool IsEmailValid() => TextFieldUtils.IsFieldValid(_boxEmail, _fldEmail, ViewModel.IsValidEmail);
+
+        private bool IsPasswordValid() => TextFieldUtils.IsFieldValid(_boxPassword, _fldPassword, ViewModel.IsValidPassword);
     }
 }

@@ -313,5 +313,13 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
             => ViewModel.IsConfirmPassValid(text, _fldPassword.Text);
 
         #endregion
+
+        private bool IsFirstNameValid() => TextFieldUtils.IsFieldValid(_boxFirstName, _fldFirstName, ViewModel.IsFirstName);
+
+        private bool IsLastNameValid() => TextFieldUtils.IsFieldValid(_boxLastName, _fldLastName, ViewModel.IsLastName);
+
+        private bool IsEmailValid() => TextFieldUtils.IsFieldValid(_boxEmail, _fldEmail, ViewModel.IsValidEmail);
+
+        private bool IsPasswordValid() => TextFieldUtils.IsFieldValid(_boxPassword, _fldPassword, ViewModel.IsValidPassword);
     }
 }

@@ -8,7 +8,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using AndroidX.Core.Content;
 using BRIRIBEX.Web.ApiMessaging.Messages;
-using Dormevel.Mobile.Core.AL.Utils;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Auth;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Listeners;
@@ -237,7 +236,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
 
             // The e-mail method shows only the form and returns early, so no social button is
             // shown with it.
-            if (ViewModel.AuthType == AuthenticationMethodType.Email)
+            if (ViewModel.AuthType == AuthenticationMethodType.Custom)
             {
                 _boxEmail.Visibility = ViewStates.Visible;
                 _layoutPasswordField.Visibility = ViewStates.Visible;
@@ -257,11 +256,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
                     _btnSignInFacebook.Visibility = ViewStates.Visible;
                     break;
                 case AuthenticationSocialNetwork.Google:
-                case AuthenticationSocialNetwork.WebGoogle:
+                case AuthenticationSocialNetwork.GoogleV2:
                     _btnSignInGoogle.Visibility = ViewStates.Visible;
                     break;
                 case AuthenticationSocialNetwork.Apple:
-                case AuthenticationSocialNetwork.WebApple:
+                case AuthenticationSocialNetwork.AppleCustom:
                     _btnSignInApple.Visibility = ViewStates.Visible;
                     break;
             }
@@ -328,5 +327,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
         #endregion
 
         #endregion
+
+        private bool IsEmailValid() => TextFieldUtils.IsFieldValid(_boxEmail, _fldEmail, ViewModel.IsValidEmail);
+
+        private bool IsPasswordValid() => TextFieldUtils.IsFieldValid(_boxPassword, _fldPassword, ViewModel.IsValidPassword);
     }
 }

@@ -3,7 +3,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MyTripsScreen;
-using Dormevel.Mobile.Droid.Resources;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.Common
 {

@@ -10,7 +10,6 @@ using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Fragments.Contracts;
 using Dormevel.Mobile.Droid.AL.Navigation;
 using Dormevel.Mobile.Droid.AL.Navigation.Contracts;
-using Dormevel.Mobile.Droid.AL.Navigation.NavigationParameters;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.Common
 {

@@ -5,7 +5,6 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Common;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.EmptyState;
 using Dormevel.Mobile.Core.BL.EventsHub;
 using Dormevel.Mobile.Droid.AL.Fragments.EmptyState;
 using Dormevel.Mobile.Droid.AL.Utils;

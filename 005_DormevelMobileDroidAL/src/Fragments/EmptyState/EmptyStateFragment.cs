@@ -121,7 +121,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
         }
 
         /// <summary>
-        /// Picks one of three layouts from Status. Hide returns before any text is set, and
+        /// Picks one of three layouts from Status. Hidden returns before any text is set, and
         /// Downloading returns before the button and bottom texts are set.
         /// </summary>
         private void TranslateView()
@@ -129,7 +129,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
             if (_viewModel == null) return;
             if (View == null) return;
 
-            // The background image is set even for Hide, so ScreenBackgroundImage must name a
+            // The background image is set even for Hidden, so ScreenBackgroundImage must name a
             // resource in every state.
             _backgroundMiddleImage.SetImageResource(ResourceUtils.GetResourceIdByName(Context, _viewModel.ScreenBackgroundImage, ResourceType.Mipmap));
 
@@ -137,7 +137,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
             if (!string.IsNullOrEmpty(_viewModel.ScreenImage))
                 _screenIcon.SetImageResource(ResourceUtils.GetResourceIdByName(Context, _viewModel.ScreenImage, ResourceType.Mipmap));
 
-            if (_viewModel.Status == EmptyStateStatus.Hide)
+            if (_viewModel.Status == EmptyStateStatus.Hidden)
             {
                 HideEmptyState();
                 return;
@@ -145,7 +145,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
 
             _middleText.Text = _viewModel.MiddleText;
 
-            if (_viewModel.Status == EmptyStateStatus.EmptyStateDownloading)
+            if (_viewModel.Status == EmptyStateStatus.Downloading)
             {
                 PrepareForDownloadingState();
                 return;
@@ -156,7 +156,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
             _bottomText.Text = _viewModel.BottomText;
             _bottomButton.SetText(_viewModel.BottomButtonText, TextView.BufferType.Normal);
 
-            if (_viewModel.Status == EmptyStateStatus.EmptyStateLoggedIn)
+            if (_viewModel.Status == EmptyStateStatus.LoggedIn)
                 PrepareForEmptyStateLoggedIn();
             else
                 PrepareForEmptyStateNotLoggedIn();

@@ -49,7 +49,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
             // previous call.
             _fragmentManager.ExecutePendingTransactions();
 
-            if (viewModel.Status == EmptyStateStatus.Hide)
+            if (viewModel.Status == EmptyStateStatus.Hidden)
             {
                 var f = _fragmentManager.FindFragmentByTag(_emptyStateFragmentTag);
                 if (f != null)

@@ -127,8 +127,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Favorites
             // image.
             _buttonSort.SetImageResource(ViewModel.SortingKind switch
             {
-                FavoritesSortingKind.Date => Resource.Drawable.ic_calendar,
-                FavoritesSortingKind.Alphabetical => Resource.Drawable.ic_sorting_abv,
+                FavoritesSortingKind.Departure => Resource.Drawable.ic_calendar,
+                FavoritesSortingKind.LastSearch => Resource.Drawable.ic_sorting_abv,
                 _ => 0
             });
         }

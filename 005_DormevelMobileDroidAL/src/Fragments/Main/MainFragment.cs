@@ -222,22 +222,22 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
             switch (id)
             {
                 case Resource.Id.toolbarSearchIcon:
-                    ViewModel.SwitchMainTabTo(MainTab.Home);
+                    ViewModel.SwitchMainTabTo(MainNavigationTab.Search.GetMainTabIndex());
                     return true;
                 case Resource.Id.toolbarFeedIcon:
-                    ViewModel.SwitchMainTabTo(MainTab.MyFeed);
+                    ViewModel.SwitchMainTabTo(MainNavigationTab.Alerts.GetMainTabIndex());
                     return true;
                 case Resource.Id.toolbarFavoritesIcon:
-                    ViewModel.SwitchMainTabTo(MainTab.Favorites);
+                    ViewModel.SwitchMainTabTo(MainNavigationTab.Favorites.GetMainTabIndex());
                     return true;
                 case Resource.Id.toolbarMyTripsIcon:
-                    ViewModel.SwitchMainTabTo(MainTab.MyTrips);
+                    ViewModel.SwitchMainTabTo(MainNavigationTab.MyTrips.GetMainTabIndex());
                     return true;
                 case Resource.Id.toolbarMoreIcon:
                     ViewModel.Navigator.NavigateTo(new Menu(typeof(MainMenuViewModel)));
                     return false;
                 default:
-                    ViewModel.SwitchMainTabTo(MainTab.Home);
+                    ViewModel.SwitchMainTabTo(MainNavigationTab.Search.GetMainTabIndex());
                     return false;
             }
         }
@@ -286,7 +286,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
                     }
                     catch (Exception ex)
                     {
-                        Logger.Error(nameof(MainActivity) + "." + nameof(OnOptionsItemSelected), ex.Message, ex);
+                        Logger.Error(nameof(Screens.MainActivity) + "." + nameof(OnOptionsItemSelected), ex.Message, ex);
                         Loader.Hide();
                     }
                     break;
@@ -302,9 +302,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
             _txtMyFeedTabBadge = InitBadgeForTab(1);
             _txtFavoritesTabBadge = InitBadgeForTab(2);
             _txtMyTripsTabBadge = InitBadgeForTab(3);
-            UpdateBadge(BadgeType.TripCount);
-            UpdateBadge(BadgeType.BundledChanges);
-            UpdateBadge(BadgeType.FeedChanges);
+            UpdateBadge(BadgeType.SharedTrip);
+            UpdateBadge(BadgeType.AirPastSearch);
+            UpdateBadge(BadgeType.FeedUpdate);
         }
 
         /// <summary>
@@ -329,22 +329,22 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
         }
 
         /// <summary>
-        /// Several badge types share one tab. Bundled and favourite changes both update the
-        /// favourites badge, and trip changes and trip count both update the trips badge.
+        /// Several badge types share one tab. Past-search and favourite changes both update the
+        /// favourites badge, and schedule changes and shared trips both update the trips badge.
         /// </summary>
         private void UpdateBadge(BadgeType badgeType)
         {
             switch (badgeType)
             {
-                case BadgeType.BundledChanges:
-                case BadgeType.FavoriteChanges:
+                case BadgeType.AirPastSearch:
+                case BadgeType.ItineraryFavorites:
                     UpdateBadgeOnTextView(_txtFavoritesTabBadge, ViewModel.FavoritesBadgeCountFormattedText);
                     break;
-                case BadgeType.TripChanges:
-                case BadgeType.TripCount:
+                case BadgeType.ScheduleChange:
+                case BadgeType.SharedTrip:
                     UpdateBadgeOnTextView(_txtMyTripsTabBadge, ViewModel.TripsBadgeCountFormattedText);
                     break;
-                case BadgeType.FeedChanges:
+                case BadgeType.FeedUpdate:
                     UpdateBadgeOnTextView(_txtMyFeedTabBadge, ViewModel.FeedCountFormattedText);
                     break;
             }
@@ -382,7 +382,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
             // Shared elements are used only from the Home tab on API levels above 23. On 23 and
             // below the default animation is used instead. Reordering must be allowed for the
             // shared-element transition to run.
-            if (ViewModel.SelectedPage == MainTab.Home)
+            if (ViewModel.SelectedPage == MainNavigationTab.Search.GetMainTabIndex())
             {
                 if ((int)Android.OS.Build.VERSION.SdkInt <= 23)
                     SetDefault();
@@ -410,7 +410,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
 
         private void RateApp()
         {
-            RateThisAppService.RateAppIfNeeded(RateDialogTriggerType.AfterAppStarted);
+            RateThisAppService.RateAppIfNeeded(RateDialogTriggerType.LegLanded);
         }
 
         /// <summary>
@@ -424,18 +424,18 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Main
         }
 
         /// <summary>
-        /// Unspecified means there is nothing to navigate to. A nested tab takes priority over the
+        /// NotSpecified means there is nothing to navigate to. A nested tab takes priority over the
         /// main tab, since switching to the nested tab selects its parent main tab as well.
         /// </summary>
         private void NavigateFromPushTabCode(NavigationTab navigationTab)
         {
-            if (navigationTab.MainNavigationTab == MainTab.Unspecified) return;
+            if (navigationTab.MainNavigationTab == MainNavigationTab.NotSpecified) return;
             ((App)Android.App.Application.Context).CurrentActivity = Activity;
 
             var mainNavigationTabPosition = navigationTab.MainNavigationTab.GetMainTabIndex();
             var nestedTabActivate = navigationTab.NestedNavigationTab;
 
-            if (nestedTabActivate != NestedNavigationTab.Unspecified)
+            if (nestedTabActivate != NestedNavigationTab.NotSpecified)
                 ViewModel.SwitchMainNestedTabTo(nestedTabActivate);
             else
                 ViewModel.SwitchMainTabTo(mainNavigationTabPosition);

@@ -13,15 +13,15 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Managers
         {
             switch (controlType)
             {
-                case QuestionTypeEnum.SingleAnswerOption:
+                case QuestionTypeEnum.SingleChoice:
                     return ReviewQuestionSingleAnswerFragment.GetInstance();
-                case QuestionTypeEnum.YesNo:
+                case QuestionTypeEnum.TrueFalseChoice:
                     return ReviewQuestionYesNoFragment.GetInstance();
-                case QuestionTypeEnum.MultiAnswerOption:
+                case QuestionTypeEnum.OpenEndedMultipleChoice:
                     return ReviewQuestionMultiAnswerFragment.GetInstance();
                 case QuestionTypeEnum.FreeText:
                     return ReviewQuestionFreeTextFragment.GetInstance();
-                case QuestionTypeEnum.RatingStars:
+                case QuestionTypeEnum.RatingScale:
                     return ReviewQuestionRatingStarsFragment.GetInstance();
                 // MultipleChoice and any unknown type give null, so callers must handle a missing
                 // control.

@@ -3,7 +3,6 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.MultiCity
 	using System;
 	using System.Collections.Generic;
     using System.Linq;
-    using Dormevel.Mobile.Core.AL.Utils.Extentions;
     using Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm.Multicity;
 	using Dormevel.Mobile.Core.Utils.Logger.Contracts;
     using Dormevel.Mobile.Droid.AL.Utils.Extentions;
@@ -16,7 +15,6 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.MultiCity
 	using static Android.Graphics.Color;
 	using View = Android.Views.View;
 	using TextView = Android.Widget.TextView;
-	using Dormevel.Mobile.Core.AL.ViewModels.Extensions;
 
 	/// <summary>
 	/// Adapter for the leg cards. It keeps its own array copy of the items, so the fragment

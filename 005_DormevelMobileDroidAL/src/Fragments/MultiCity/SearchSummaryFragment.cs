@@ -2,7 +2,6 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.MultiCity
 {
 	using System;
 	using System.Linq;
-	using Dormevel.Mobile.Core.AL.Utils.Extentions;
 	using Dormevel.Mobile.Core.AL.ViewModels.EventMessages;
 	using Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm;
 	using Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm.Multicity;

@@ -113,7 +113,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.MyFeed
             viewHolder.ItemIcon.Visibility = ViewStates.Visible;
             switch (cellViewModel.ItemType)
             {
-                case AirFareFeedType.CustomAlert:
+                case AirFareFeedType.PriceChanged:
                     viewHolder.ItemIcon.SetImageResource(cellViewModel.IsFeedPriceUpTrend ? Resource.Drawable.item_feed_new_high_price : Resource.Drawable.item_feed_new_low_price);
                     break;
                 case AirFareFeedType.CabinChange:

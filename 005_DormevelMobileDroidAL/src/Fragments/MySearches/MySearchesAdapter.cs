@@ -5,10 +5,8 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.MySearches;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Settings;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
-using Dormevel.Mobile.Core.Utils.PropertyChanged.MvvmCross;
 using Dormevel.Mobile.Droid.AL.CustomUI;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 

@@ -7,10 +7,8 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.MySearches;
-using Dormevel.Mobile.Core.AL.ViewModels.Screens.Orders;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.CustomUI;
-using Dormevel.Mobile.Droid.AL.CustomUI.OverlayView;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 

@@ -5,7 +5,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ViewPager.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Tutorial.Onboarding;
-using Dormevel.Mobile.Core.GlobalConstants;
+using static Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Screens.Common;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
@@ -140,7 +140,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OnboardingTutorial
       {
          if (_adapter.Count == _viewPager.CurrentItem + 1)
          {
-            ViewModel.TrackFinishEvent(AnalyticsEvents.finish_method.navigated_pressed, _viewPager.CurrentItem + 1);
+            ViewModel.TrackFinishEvent(AnalyticsEvents.finish_method.finish, _viewPager.CurrentItem + 1);
             ViewModel.NavigateBack();
          }
          else
@@ -157,7 +157,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OnboardingTutorial
       {
          // Records the 1-based page the user skipped from. For example, skipping on the first page
          // sends 1.
-         ViewModel.TrackFinishEvent(AnalyticsEvents.finish_method.skip_pressed, _viewPager.CurrentItem + 1);
+         ViewModel.TrackFinishEvent(AnalyticsEvents.finish_method.cross, _viewPager.CurrentItem + 1);
          ViewModel.NavigateBack();
       }
 

@@ -11,7 +11,7 @@ using AndroidX.SwipeRefreshLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.OrderNotes;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.Common;
-using static Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;
+using Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;
 using System;
 
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
@@ -73,7 +73,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OrderNotes
 		public TextView TxtNote { get; set; }
 		
 		[ViewOutlet(Resource.Id.messageWebView)]
-		public WebView MessageWebView { get; set; }
+		public Android.Webkit.WebView MessageWebView { get; set; }
 
 		public static OrderNoteScreenFragment NewInstance()
 		{

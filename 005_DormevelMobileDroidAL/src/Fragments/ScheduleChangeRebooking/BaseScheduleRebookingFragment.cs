@@ -12,7 +12,7 @@ using Dormevel.Mobile.Core.AL.ViewModels.Screens.ScheduleChangeRebooking;
 using Dormevel.Mobile.Droid.AL.CustomUI;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 
-using static Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;
+using Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver;
 
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 

@@ -697,13 +697,15 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults
             valueAnimator.SetInterpolator(new Android.Views.Animations.LinearInterpolator());
             valueAnimator.SetDuration(250);
             valueAnimator.AddListener(new AnimatorListenerActionHandler(
+                onAnimationStart: null,
                 onAnimationEnd: () =>
                 {
                     onAnimationEnd?.Invoke();
                     // The listeners are removed after the callback runs, so the end action fires
                     // only once for this animator.
                     valueAnimator.RemoveAllListeners();
-                }));
+                },
+                onAnimationRepeat: null));
             valueAnimator.Start();
         }
 

@@ -5,7 +5,7 @@ using AndroidX.ConstraintLayout.Widget;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils.InsetAppliers;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using System;
-using static Dormevel.Mobile.Core.AppConstants;
+using static Dormevel.Mobile.Droid.AppConstants;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults
 {

@@ -126,10 +126,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
 
             // The dictionary is created fresh in InitView, so Add runs once per view. A second
             // call without re-creating it would throw on duplicate keys.
-            _checkBoxes.Add(AircraftCabinEnum.F, View.FindViewById<RadioButton>(Resource.Id.checkbox_first));
-            _checkBoxes.Add(AircraftCabinEnum.J, View.FindViewById<RadioButton>(Resource.Id.checkbox_business));
-            _checkBoxes.Add(AircraftCabinEnum.S, View.FindViewById<RadioButton>(Resource.Id.checkbox_premium_economy));
-            _checkBoxes.Add(AircraftCabinEnum.Y, View.FindViewById<RadioButton>(Resource.Id.checkbox_economy));
+            _checkBoxes.Add(AircraftCabinEnum.FirstClass, View.FindViewById<RadioButton>(Resource.Id.checkbox_first));
+            _checkBoxes.Add(AircraftCabinEnum.BusinessClass, View.FindViewById<RadioButton>(Resource.Id.checkbox_business));
+            _checkBoxes.Add(AircraftCabinEnum.PremimumEconomyClass, View.FindViewById<RadioButton>(Resource.Id.checkbox_premium_economy));
+            _checkBoxes.Add(AircraftCabinEnum.EconomyClass, View.FindViewById<RadioButton>(Resource.Id.checkbox_economy));
 
             // Each radio button carries its cabin enum as a boxed int in Tag, and CheckBoxClick
             // casts it back. The Tag must stay an int, or the (int) unboxing in CheckBoxClick
@@ -154,10 +154,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
             _infantsDescription.Text = ViewModel.InfantsDescriptionText;
 
 
-            _economyCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.Y);
-            _premiumEconomyCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.S);
-            _businessCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.J);
-            _firstCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.F);
+            _economyCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.EconomyClass);
+            _premiumEconomyCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.PremimumEconomyClass);
+            _businessCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.BusinessClass);
+            _firstCabinTitle.Text = ViewModel.GetCabinTypeTitle(AircraftCabinEnum.FirstClass);
 
         }
 

@@ -7,8 +7,6 @@ using AndroidX.AppCompat.App;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Services.Contracts;
-using Dormevel.Mobile.Core.Decorators.Contracts;
-using Dormevel.Mobile.Core.GlobalConstants;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Fragments.Contracts;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard.Calendar;
@@ -33,6 +31,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
             IOnBackPressedHandler
     {
         private const string Caller = nameof(TripDatesInputFragment);
+        // The calendar's SHOW_OUT_OF_RANGE flag; the binding names only the static ShowOutOfRange(int) test.
+        private const int ShowOutOfRange = 2;
 
         // Views
         private ImageView _backIcon;
@@ -71,7 +71,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
             _notSelectedDateTypeface ?? (_notSelectedDateTypeface = Typeface.Create(Typeface.SansSerif, TypefaceStyle.Normal));
 
         private Color DefaultBlueColor =>
-            _defaultBlueColor ?? (_defaultBlueColor = Color.ParseColor(Core.GlobalConstants.GlobalConstants.Color.Blue))
+            _defaultBlueColor ?? (_defaultBlueColor = Color.ParseColor(Core.GlobalConstants.Color.Blue))
                 .Value;
 
 
@@ -312,7 +312,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
             ApplyRoundTripModeToCalendarView();
 
             _calendar.SetWeekDayLabels(CalendarUtils.GetWeekdayTitleLabels(Activity));
-            _calendar.ShowOtherDates = MaterialCalendarView.ShowOutOfRange;
+            _calendar.ShowOtherDates = ShowOutOfRange;
             _calendar.HorizontalFadingEdgeEnabled = false;
             _calendar.VerticalFadingEdgeEnabled = false;
             _calendar.SetHeaderTextAppearance(Resource.Style.TextAppearance_CustomCalendarDialog_HeaderTextAppearance);

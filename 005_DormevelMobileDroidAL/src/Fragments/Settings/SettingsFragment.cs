@@ -143,7 +143,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Settings
 
 			// Subscribing before Init means a SettingsDataPrepared published during Init still
 			// reaches this fragment.
-			EventHub.Subscribe(this);
+			EventHub.Subscribe<SettingsDataPrepared>(this);
 			ViewModel.ViewCreated();
 
 			SetupActionBar();
@@ -562,7 +562,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Settings
 						(sender, args) =>
 						{
 							ViewModel.SetIsCalendarSync(false);
-							CalendarSyncManager.RemoveAllEvents(isUserInitiatedAction: true);
+							CalendarSyncManager.RemoveAllEvents(isNeedToDeleteFromCalendar: true);
 							App.AnalyticsManager.PushEvent(GlobalConstants.AnalyticsEvents.CalendarDisabled, null);
 						},
 						(sender, args) =>

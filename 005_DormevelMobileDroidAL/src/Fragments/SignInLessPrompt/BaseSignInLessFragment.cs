@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ViewPager.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SignInLessPrompt;
-using Dormevel.Mobile.Core.Providers.Abstract;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;

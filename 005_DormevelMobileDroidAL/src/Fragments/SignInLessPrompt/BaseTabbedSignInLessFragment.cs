@@ -5,7 +5,6 @@ using Android.Widget;
 using AndroidX.ViewPager.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SignInLessPrompt;
-using Dormevel.Mobile.Core.Providers.Abstract;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
@@ -111,7 +110,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SignInLessPrompt
 		{
 			var emptyState = new EmptyStateViewModel(ScreenType.LoginRequired);
 
-			emptyState.Status = EmptyStateStatus.Login;
+			emptyState.Status = EmptyStateStatus.NotLoggedIn;
 			emptyState.BottomButtonTap = AuthButtonClick;
 			emptyState.MiddleButtonTap = SearchButtonClick;
 			emptyState.MiddleButtonText = ViewModel?.SearchButtonText;

@@ -1,6 +1,5 @@
 using Android.OS;
 using Android.Views;
-using Dormevel.Mobile.Core.AL.ViewModels.Base;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SignInLessPrompt;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SubscriberWithEmail;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;

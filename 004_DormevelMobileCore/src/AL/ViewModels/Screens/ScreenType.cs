@@ -23,6 +23,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
         OrderNotes,
 
         [ResourceFileName("ic_empty_star")]
-        Favorites
+        Favorites,
+
+        LoginRequired
     }
 }

@@ -13,6 +13,8 @@ namespace Dormevel.Mobile.Core.BL.Data.Enums
 
         PriceChanged = 1,
 
-        PricePrediction = 2
+        PricePrediction = 2,
+
+        CabinChange = 3
     }
 }

@@ -14,6 +14,8 @@ using SSystem = System;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.Auth.AppleSignIn
 {
+    using WebView = Android.Webkit.WebView;
+
     /// <summary>
     /// WebView client for Apple sign-in. It keeps allowed hosts inside the view, opens any other
     /// host in an external app, and reports each page's JSON content.

@@ -158,5 +158,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth.RestorePassword
                 Loader.Hide();
             }
         }
+
+        private bool IsEmailValid() => TextFieldUtils.IsFieldValid(_boxEmail, _fldEmail, ViewModel.IsValidEmail);
     }
 }

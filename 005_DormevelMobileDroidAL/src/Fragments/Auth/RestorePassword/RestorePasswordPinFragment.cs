@@ -205,5 +205,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth.RestorePassword
             _boxPin.ErrorEnabled = true;
             _boxPin.Error = errorMessage;
         }
+
+        private bool IsPinValid() => TextFieldUtils.IsFieldValid(_boxPin, _fldPin, ViewModel.IsValidPin);
     }
 }

@@ -191,5 +191,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth.RestorePassword
         }
 
         (bool, string) ValidateConfirmPassword(string text) => ViewModel.IsConfirmPassValid(text, _fldPassword.Text);
+
+        private bool IsPasswordsValid() => TextFieldUtils.IsFieldValid(_boxPassword, _fldPassword, ViewModel.IsValidPassword)
+                                           & TextFieldUtils.IsFieldValid(_boxConfirmPassword, _fldConfirmPassword, ValidateConfirmPassword);
     }
 }

@@ -94,8 +94,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.AlternativeDates
 
             BindProperties();
 
-            // Any selection kind other than Single or Disabled is drawn as a normal day.
-            if (viewModel.SelectionKind == SelectionKind.Single)
+            // Any selection kind other than SingleSelection or Disabled is drawn as a normal day.
+            if (viewModel.SelectionKind == SelectionKind.SingleSelection)
                 StylizeAsSingleSelection();
             else if (viewModel.SelectionKind == SelectionKind.Disabled)
                 StylizeAsDisabled();

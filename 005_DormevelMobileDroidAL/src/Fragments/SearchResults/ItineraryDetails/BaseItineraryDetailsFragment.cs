@@ -14,7 +14,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ValueTags;
 using Dormevel.Mobile.Core.BL.EventsHub;
-using Dormevel.Mobile.Core.BL.Utils;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails;
@@ -355,7 +354,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
 
             if (tag is SaleOfferDetailsValueTag offerTag)
             {
-                SetupValueTagLabels(TagType.TwoPrice);
+                SetupValueTagLabels(TagType.Sale);
 
                 string wasPriceText = offerTag.PriceWasLabelTitle + " " + offerTag.PriceWasValueTitle;
                 var spanText = new SpannableStringBuilder(wasPriceText);
@@ -370,12 +369,12 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
             }
             else if (tag is SaveMoneyOfferDetailsValueTag saveMoneyTag)
             {
-                SetupValueTagLabels(TagType.Multiline);
+                SetupValueTagLabels(TagType.Save);
                 TxtValueTagMultiline.Text = saveMoneyTag.TagShortDescription;
             }
             else if (tag is BaseOfferDetailsValueTag)
             {
-                SetupValueTagLabels(TagType.Basic);
+                SetupValueTagLabels(TagType.OnlyTag);
             }
         }
 
@@ -402,11 +401,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
         private void SetupValueTagLabels(TagType tagType)
         {
             // Basic tags show only the title, so the whole label row is hidden.
-            LayoutValueTagLabels.Visibility = (tagType != TagType.Basic).GetVisibilityOrGone();
+            LayoutValueTagLabels.Visibility = (tagType != TagType.OnlyTag).GetVisibilityOrGone();
 
-            TxtValueTagWasPrice.Visibility = (tagType == TagType.TwoPrice).GetVisibilityOrGone();
-            TxtValueTagNewPrice.Visibility = (tagType == TagType.TwoPrice).GetVisibilityOrGone();
-            TxtValueTagMultiline.Visibility = (tagType == TagType.Multiline).GetVisibilityOrGone();
+            TxtValueTagWasPrice.Visibility = (tagType == TagType.Sale).GetVisibilityOrGone();
+            TxtValueTagNewPrice.Visibility = (tagType == TagType.Sale).GetVisibilityOrGone();
+            TxtValueTagMultiline.Visibility = (tagType == TagType.Save).GetVisibilityOrGone();
         }
 
         /// <summary>

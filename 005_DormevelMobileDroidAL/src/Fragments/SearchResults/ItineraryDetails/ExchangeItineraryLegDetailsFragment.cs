@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDetails;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails.Base;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 

@@ -2,7 +2,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDetails;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails.Base;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 

@@ -66,7 +66,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
             if (model == null)
                 return default;
             
-            if (model.RowType == OfferDetailsRowType.ExpandableItineraryLegHeader)
+            if (model.RowType == OfferDetailsRowType.ExpandableFlight)
                 return Resource.Layout.offer_details_leg_pre_leg_header;
             else if (model.RowType == OfferDetailsRowType.CollapsedLeg)
                 return Resource.Layout.itinerary_details_collapsed_leg;

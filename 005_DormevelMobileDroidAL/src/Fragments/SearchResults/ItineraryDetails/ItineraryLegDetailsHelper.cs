@@ -4,8 +4,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Details;
-using Dormevel.Mobile.Core.BL.Factories;
-using Dormevel.Mobile.Core.BL.Factories.AccessibilityAnnouncer;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Animations;

@@ -9,11 +9,11 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Dormevel.Mobile.Core.AL.Models.Entities.SearchResults.Order.Ticket;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.Details;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails;
+using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Layovers;
 using Dormevel.Mobile.Core.AL.ViewModels.Tooltips.Common;
 using Dormevel.Mobile.Droid.AL.CustomUI;
@@ -115,19 +115,19 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
                 case Resource.Layout.entry_rule_banner:
                     return new EntryRulesBannerViewHolder(view);
                 case Resource.Layout.offer_details_leg_widget:
-                    // Leg rows built by this adapter are always created with isOuter set to false.
-                    return new OfferDetailsLegViewHolder(view, isLargeScreen: AdaptForLargeScreens(parent.Context), isOuter: false);
+                    // Leg rows built by this adapter are always created with isExpandableCell set to false.
+                    return new OfferDetailsLegViewHolder(view, largeScreen: AdaptForLargeScreens(parent.Context), isExpandableCell: false);
                 case Resource.Layout.offer_details_sector_widget:
                     // The callbacks get the holder's adapter position. The handlers below resolve
                     // it through GetModel, which removes the banner offset.
                     return new OfferDetailsSectorViewHolder(view,
-                        isLargeScreen: AdaptForLargeScreens(parent.Context),
-                        onHighlightsClicked: OnHighlightsClick,
-                        openFareRulesClicked: OpenFareRules,
-                        openBaggageAllowanceClicked: OpenBaggageAllowance,
-                        expandAmenitiesClick: ExpandAmenitiesClick,
-                        collapseAmenitiesClick: CollapseAmenitiesClick,
-                        showTooltipByView: ShowTooltipByView);
+                        largeScreen: AdaptForLargeScreens(parent.Context),
+                        highlihtsClick: OnHighlightsClick,
+                        openFareRulesClick: OpenFareRules,
+                        openBaggageAllowanceClick: OpenBaggageAllowance,
+                        expandAtion: ExpandAmenitiesClick,
+                        collapseAtion: CollapseAmenitiesClick,
+                        toolTipViewHandler: ShowTooltipByView);
                 case Resource.Layout.offer_change_leg:
                     return new OfferDetailsChangeLegViewHolder(view, AdaptForLargeScreens(parent.Context), OnChangeLegSelected);
                 default:
@@ -369,10 +369,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
                 var resourceId = Resource.Drawable.issue_popup_information;
                 switch (layover.LayoverType)
                 {
-                    case SectorLayover.Change:
+                    case SectorLayover.TightConnection:
                         resourceId = Resource.Drawable.issue_popup_error;
                         break;
-                    case SectorLayover.Airport:
+                    case SectorLayover.AirportChange:
                         resourceId = Resource.Drawable.issue_popup_warning;
                         break;
                     case SectorLayover.Overnight:
@@ -430,15 +430,15 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
             Color color = _grayColor;
             switch (transportType)
             {
-                case Core.BL.Data.Models.Search.Offer.AircraftTransportType.Economy:
+                case Core.BL.Data.Models.Search.Offer.AircraftTransportType.Aircraft:
                     iconRes = Resource.Mipmap.ic_plane04_sectoricon;
                     color = _grayColor;
                     break;
-                case Core.BL.Data.Models.Search.Offer.AircraftTransportType.Business:
+                case Core.BL.Data.Models.Search.Offer.AircraftTransportType.Bus:
                     iconRes = Resource.Drawable.ic_plane02_sectoricon;
                     color = _pinkColor;
                     break;
-                case Core.BL.Data.Models.Search.Offer.AircraftTransportType.First:
+                case Core.BL.Data.Models.Search.Offer.AircraftTransportType.Train:
                     iconRes = Resource.Drawable.ic_plain03_sectoricon;
                     color = _pinkColor;
                     break;

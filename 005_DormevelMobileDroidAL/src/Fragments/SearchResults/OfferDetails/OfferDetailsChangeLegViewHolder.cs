@@ -8,16 +8,12 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using DK.Ostebaronen.Droid.ViewPagerIndicator;
-using Dormevel.Mobile.Core.AL.Models.Core;
-using Dormevel.Mobile.Core.AL.Networking.Models.Common;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails;
 using Dormevel.Mobile.Droid.AL.Listeners;
-using Dormevel.Mobile.Droid.AL.Utils.Fonts;
 using Android.Text;
 using Android.Text.Style;
 using Android.Text.Method;
 using Newtonsoft.Json;
-using Dormevel.Mobile.Core.AL.Utils;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
 {

@@ -11,7 +11,6 @@ using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.LegDetails;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
-using Dormevel.Mobile.Droid.AL.Interfaces;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Animations;
 using Microsoft.AppCenter.Analytics;
@@ -62,7 +61,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
 
 			else
 			{
-				var scroller = new SmoothScroller(Activity);
+				var scroller = new SmoothScroller(Activity, -1);
 				scroller.TargetPosition = ViewModel.LegToHighlight.StartIndex;
 				_layoutManager.StartSmoothScroll(scroller);
 

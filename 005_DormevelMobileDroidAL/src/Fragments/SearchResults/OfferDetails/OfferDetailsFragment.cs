@@ -8,7 +8,6 @@ using AndroidX.Activity.Result;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Droid.AL.Fragments.Utils.InsetAppliers;
-using Dormevel.Mobile.Core.AL.ViewModels.Events;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages.SearchFlights;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
@@ -44,7 +43,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
         {
             _favoritesTutorialLauncher = RegisterForActivityResult(
                 new AndroidX.Activity.Result.Contract.ActivityResultContracts.StartActivityForResult(),
-                new Common.ActivityResultCallback<AndroidX.Activity.Result.ActivityResult>(HandleFavoritesTutorialFinished)
+                new AL.Common.ActivityResultCallback<AndroidX.Activity.Result.ActivityResult>(HandleFavoritesTutorialFinished)
                 );
         }
         

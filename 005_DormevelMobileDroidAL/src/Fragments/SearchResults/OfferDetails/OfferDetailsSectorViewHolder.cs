@@ -11,11 +11,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Newtonsoft.Json;
 using Dormevel.Mobile.Core.AL;
-using Dormevel.Mobile.Core.AL.Models.Offers.Amenities;
-using Dormevel.Mobile.Core.AL.Models.SearchResults;
-using Dormevel.Mobile.Core.AL.Networking.Models.Common;
-using Dormevel.Mobile.Core.AL.Utils;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.BaggageAllowance;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails;
 using Dormevel.Mobile.Droid.AL.Listeners;
 using Android.Widget;
@@ -23,7 +18,6 @@ using AndroidX.ConstraintLayout.Widget;
 using Google.Android.Flexbox;
 using Dormevel.Mobile.Droid.AL.Adapters;
 using Dormevel.Mobile.Droid.AL.Utils;
-using Dormevel.Mobile.Droid.AL.TooltipView;
 using Microsoft.AppCenter.Crashes;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails

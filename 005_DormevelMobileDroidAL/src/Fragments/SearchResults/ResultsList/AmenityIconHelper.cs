@@ -23,7 +23,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
         public static void SetupAmenityImage(this ImageView view, BaggageType amenity)
         {
             view.SetImageResource(_baggageRes);
-            if (amenity == BaggageType.CheckedBaggage || amenity == BaggageType.CarryOnAndChecked)
+            if (amenity == BaggageType.Included || amenity == BaggageType.Partial)
                 view.SetColorFilter(_activeColor);
             else
                 view.SetColorFilter(_inactiveColor);
@@ -32,7 +32,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
         public static void SetupAmenityImage(this ImageView view, MealType amenity)
         {
             view.SetImageResource(_mealRes);
-            if (amenity == MealType.Meal)
+            if (amenity == MealType.Free)
                 view.SetColorFilter(_activeColor);
             else
                 view.SetColorFilter(_inactiveColor);
@@ -41,8 +41,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
         public static void SetupAmenityImage(this ImageView view, LegroomType amenity)
         {
             view.SetImageResource(_legroomRes);
-            // Both Low and High legroom count as available; any other value is shown as inactive.
-            if (amenity == LegroomType.Low || amenity == LegroomType.High)
+            // Both below-average and extra legroom count as available; any other value is shown as inactive.
+            if (amenity == LegroomType.BelowAverage || amenity == LegroomType.ExtraLegroom)
                 view.SetColorFilter(_activeColor);
             else
                 view.SetColorFilter(_inactiveColor);
@@ -51,7 +51,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
         public static void SetupAmenityImage(this ImageView view, InternetType amenity)
         {
             view.SetImageResource(_internetRes);
-            if (amenity == InternetType.InFlightWifi)
+            if (amenity == InternetType.Available)
                 view.SetColorFilter(_activeColor);
             else
                 view.SetColorFilter(_inactiveColor);

@@ -12,7 +12,7 @@ using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.EventMessages;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
-using Dormevel.Mobile.Core.GlobalConstants;
+using AnalyticsEvents = Dormevel.Mobile.Core.GlobalConstants.AnalyticsEvents;
 using Dormevel.Mobile.Droid.AL.ChartBuilder;
 using Dormevel.Mobile.Droid.AL.ChartBuilder.PricePredict;
 using Dormevel.Mobile.Droid.AL.CustomUI;
@@ -476,9 +476,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
 		{
 			_buttonSort.SetImageResource(ViewModel.SortKind switch
 			{
-				Core.BL.Data.Models.Search.Result.SortKind.Cheapest => Resource.Drawable.sort_ic_cheapest,
-				Core.BL.Data.Models.Search.Result.SortKind.Optimal => Resource.Drawable.sort_ic_recomended,
-				Core.BL.Data.Models.Search.Result.SortKind.FastestLinear => Resource.Drawable.sort_ic_fastest,
+				Core.BL.Data.Models.Search.Result.SortKind.LowestPrice => Resource.Drawable.sort_ic_cheapest,
+				Core.BL.Data.Models.Search.Result.SortKind.BestValue => Resource.Drawable.sort_ic_recomended,
+				Core.BL.Data.Models.Search.Result.SortKind.Duration => Resource.Drawable.sort_ic_fastest,
 				Core.BL.Data.Models.Search.Result.SortKind.ChangeToFlight => Resource.Drawable.sort_ic_plane,
 				_ => default,
 			});

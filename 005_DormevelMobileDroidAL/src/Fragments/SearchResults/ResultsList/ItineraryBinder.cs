@@ -221,7 +221,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
             amenityImageView.SetColorFilter(Color.ParseColor(viewModel.ForegroundColor));
         }
 
-        void AddHighlightViews(Google.Android.Flexbox.FlexboxLayout highlightsContainer, System.Collections.Generic.List<Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.HighlightViewModel> highlights)
+        void AddHighlightViews(Google.Android.Flexbox.FlexboxLayout highlightsContainer, System.Collections.Generic.List<Core.AL.ViewModels.Screens.SearchResults.Offer.ExtraDetails.Highlights.HighlightViewModel> highlights)
         {
             // Clears the tags from the previous bind first, so a recycled row never shows old and
             // new tags together.

@@ -9,6 +9,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails
 
         Star = 1,
 
-        Attention = 2
+        Attention = 2,
+
+        Error = 3,
+
+        WiFi = 4
     }
 }

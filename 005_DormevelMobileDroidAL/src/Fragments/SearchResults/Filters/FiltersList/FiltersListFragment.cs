@@ -9,7 +9,6 @@ using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters.FiltersLi
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.Models;
 using Dormevel.Mobile.Droid.AL.Fragments.Common;
-using Dormevel.Mobile.Droid.AL.Fragments.Utils.DrawableResources;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.Filters.FiltersList

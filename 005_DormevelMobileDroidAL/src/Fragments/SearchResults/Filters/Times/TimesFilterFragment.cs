@@ -5,7 +5,6 @@ using AndroidX.RecyclerView.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Filters;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.ViewModels;
-using Dormevel.Mobile.Core.BL.Data.Models.Search.TravelOptions.Consts;
 using Dormevel.Mobile.Droid.AL.CustomUI;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System;
 using AndroidX.Core.Content;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.OfferDetails;
+using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Common;
 using Dormevel.Mobile.Droid.AL.Dialogs;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using Android.OS;
@@ -154,5 +155,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
         }
 
         #endregion
+
+        public override void SetViewModel(BaseDialogViewModel viewModel) => ViewModel = (ErrorOfferAlertViewModel)viewModel;
     }
 }

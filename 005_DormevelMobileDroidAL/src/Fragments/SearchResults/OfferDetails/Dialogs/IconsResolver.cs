@@ -57,7 +57,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
                     return (Resource.Drawable.ic_error_header_rounded);
                 case ErrorIconType.WiFi:
                     return (Resource.Drawable.ic_big_wifi);
-                case ErrorIconType.Warning:
+                case ErrorIconType.Attention:
                     return (Resource.Drawable.ic_error);
                 default:
                     return (Resource.Drawable.ic_error_header_rounded);

@@ -2,6 +2,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer;
+using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Common;
 using Dormevel.Mobile.Droid.AL.Dialogs;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 
@@ -279,5 +280,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
 
             ViewModel.OnOkButtonSelected();
         }
+
+        public override void SetViewModel(BaseDialogViewModel viewModel) => ViewModel = (PriceBreakdownViewModel)viewModel;
     }
 }

@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Dialogs;
+using Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Common;
 using Dormevel.Mobile.Droid.AL.Dialogs;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Android.Graphics;
@@ -118,5 +119,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
             Dismiss();
             ViewModel.Options[1].OptionAction?.Invoke();
         }
+
+        public override void SetViewModel(BaseDialogViewModel viewModel) => ViewModel = (TripChangePenaltyAlertViewModel)viewModel;
     }
 }

@@ -167,5 +167,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
         }
 
         #endregion
+
+        public override void SetViewModel(BaseDialogViewModel viewModel) => ViewModel = (TViewModel)viewModel;
     }
 }

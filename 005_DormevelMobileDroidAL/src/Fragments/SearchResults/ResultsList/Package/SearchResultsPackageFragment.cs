@@ -5,7 +5,6 @@ using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.NavigationParams;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.FullResult;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryList;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.Package
 {

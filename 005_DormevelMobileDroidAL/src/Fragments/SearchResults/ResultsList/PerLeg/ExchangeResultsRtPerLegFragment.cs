@@ -3,7 +3,6 @@ using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Exchanges;
 using Dormevel.Mobile.Droid.AL.CustomUI;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg

@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Common;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg.Widgets;
 using Dormevel.Mobile.Droid.AL.Navigation.Contracts;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;

@@ -6,6 +6,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.EmptyState
     public enum EmptyStateType
     {
         NoSearchResults,
-        NoResultsByFilters
+        NoResultsByFilters,
+        Maintenance
     }
 }

@@ -12,6 +12,14 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
         TrainTransportation,
         BusTransportation,
         MismatchCabins,
-        NonHomogenousCheckedBaggage
+        NonHomogenousCheckedBaggage,
+        InfantOverage,
+        OldAgeOverage,
+        AbortTimeLimit,
+        LimitExchangeOrRefund,
+        RouteCorrection,
+        EnableOfflineSelling,
+        TicketTypeChange,
+        TicketQuantityChange
     }
 }

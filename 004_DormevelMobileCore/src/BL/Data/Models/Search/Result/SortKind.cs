@@ -9,6 +9,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Result
         LowestPrice,
         BestValue,
         Duration,
-		BestTotal
+		BestTotal,
+		ChangeToFlight
     }
 }

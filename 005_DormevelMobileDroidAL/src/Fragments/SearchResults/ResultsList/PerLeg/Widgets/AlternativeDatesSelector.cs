@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.AlternativeDates;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg.Widgets
 {

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Common;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 using Dormevel.Mobile.Droid.AL.Utils;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Common;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg.Widgets

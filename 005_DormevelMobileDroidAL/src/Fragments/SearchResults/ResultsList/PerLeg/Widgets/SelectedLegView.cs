@@ -11,7 +11,6 @@ using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Core.Content;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
 using Top.Defaults.Drawabletoolbox;
 using Color = Android.Graphics.Color;

@@ -9,7 +9,6 @@ using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
-using Dormevel.Mobile.Droid.AL.CustomUIData;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg.Widgets
 {

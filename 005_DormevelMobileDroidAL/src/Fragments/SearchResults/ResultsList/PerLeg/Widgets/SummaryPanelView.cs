@@ -8,10 +8,8 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using DK.Ostebaronen.Droid.ViewPagerIndicator;
-using Dormevel.Mobile.Droid.AL.Services.UI;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults;
 using Dormevel.Mobile.Droid.AL.Utils.Extentions;
-using static Dormevel.Mobile.Droid.AL.AppConstants.IconNames;
 using String = Java.Lang.String;
 
 namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg.Widgets
@@ -96,7 +94,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList.PerLeg.Wi
             _txtTotalPrice.Text = _viewModel.TotalPrice;
 
             // The total price row collapses when the view model gives a null or empty total.
-            _txtTotalPrice.Visibility = !string.IsNullOrEmpty(_txtTotalPrice.Text).GetVisibilityOrGone();
+            _txtTotalPrice.Visibility = (!string.IsNullOrEmpty(_txtTotalPrice.Text)).GetVisibilityOrGone();
             
             // Leg views are rebuilt from scratch on every bind, so repeated binds never stack
             // duplicate rows.
