@@ -10,10 +10,12 @@ namespace Com.Bugfender.Sdk
 		public static readonly Dictionary<string, string> DeviceStrings = new Dictionary<string, string>();
 
 		public static string AppKey { get; private set; }
+		static bool _printToLogcat;
 
 		public static void Init(Context context, string appKey, bool printToLogcat)
 		{
 			AppKey = appKey;
+			_printToLogcat = printToLogcat;
 		}
 
 		public static void D(string tag, string message) => Log("D", tag, message);
@@ -32,6 +34,8 @@ namespace Com.Bugfender.Sdk
 		{
 			lock (Logs)
 				Logs.Add((level, tag, message));
+			if (_printToLogcat)
+				Android.Util.Log.Info(tag, level + " " + message);
 		}
 	}
 }
