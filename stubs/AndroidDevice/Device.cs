@@ -40,6 +40,8 @@ namespace AndroidDevice
         /// <summary>Longest wait for the app to settle after an action, and how long it must stay quiet.</summary>
         public int TimeoutMillis { get; set; } = 15000;
         public int QuietMillis { get; set; } = 300;
+        /// <summary>How long the app must stay quiet after its launch: a launch screen may wait a moment (a timer the device does not see) before it moves on.</summary>
+        public int StartQuietMillis { get; set; } = 1500;
         public string DataDirectory { get; private set; }
         public Application App { get; private set; }
         /// <summary>Exceptions thrown on the UI thread (the app would have crashed there).</summary>
@@ -55,6 +57,10 @@ namespace AndroidDevice
             DataDirectory = dataDir ?? Path.Combine(Path.GetTempPath(), "android-device-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDirectory);
             Application.DataDirectory = DataDirectory;
+            // SpecialFolder.Personal is the app's files folder on Android; on Linux it is the XDG documents folder, so point that there
+            var config = Directory.CreateDirectory(Path.Combine(DataDirectory, ".config")).FullName;
+            File.WriteAllText(Path.Combine(config, "user-dirs.dirs"), "XDG_DOCUMENTS_DIR=\"" + Directory.CreateDirectory(Path.Combine(DataDirectory, "files")).FullName + "\"\n");
+            System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             Application.ResourcesDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
             Assembly app;
             try { app = Assembly.Load(AppAssembly); }
@@ -65,6 +71,7 @@ namespace AndroidDevice
             ui = new Thread(Looper.MainLooper.Loop) { IsBackground = true, Name = "UI" };
             ui.Start();
             Act(() => App = ActivityHost.Launch(app));
+            Settle(StartQuietMillis);
         }
 
         void OnError(Exception e) { lock (errors) errors.Add(e); Console.Error.WriteLine("[app] " + e); }
@@ -338,7 +345,9 @@ namespace AndroidDevice
         }
 
         /// <summary>Waits until the UI queue has nothing due soon, no HTTP request is in flight and no pool work is queued, for QuietMillis on end (at most TimeoutMillis).</summary>
-        public bool Settle()
+        public bool Settle() => Settle(QuietMillis);
+
+        bool Settle(int quietMillis)
         {
             if (Looper.MainLooper.IsCurrentThread) throw new InvalidOperationException("Settle waits for the UI thread; call it from another thread");
             var clock = Stopwatch.StartNew();
@@ -348,7 +357,7 @@ namespace AndroidDevice
                 bool idle = Looper.MainLooper.IsIdle(QuietMillis) && HttpWatch.InFlight == 0 && ThreadPool.PendingWorkItemCount == 0;
                 if (!idle) quietSince = -1;
                 else if (quietSince < 0) quietSince = clock.ElapsedMilliseconds;
-                else if (clock.ElapsedMilliseconds - quietSince >= QuietMillis) return true;
+                else if (clock.ElapsedMilliseconds - quietSince >= quietMillis) return true;
                 Thread.Sleep(10);
             }
             return false;

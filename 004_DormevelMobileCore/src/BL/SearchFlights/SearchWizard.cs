@@ -57,11 +57,11 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights
             ILogger logger,
             ITicketingDateProvider ticketingDateProvider) : base(eventAggregator, logger)
         {
-            ResetModel();
             _depositRepository = depositRepository;
             _alertHelper = alertHelper;
             _navigator = navigator;
             _ticketingDateProvider = ticketingDateProvider;
+            ResetModel();
         }
 
         public void ResetModel()

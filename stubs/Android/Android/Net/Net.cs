@@ -160,7 +160,7 @@ namespace Android.Net
             var old = current;
             current = transport;
             List<(NetworkRequest req, NetworkCallback cb)> cs; lock (callbacks) cs = callbacks.ToList();
-            Looper.MainLooper.Post(() =>
+            OnConnectivityThread(() =>
             {
                 foreach (var (req, cb) in cs)
                 {
@@ -182,7 +182,20 @@ namespace Android.Net
         {
             lock (callbacks) callbacks.Add((request, networkCallback));
             var t = current;
-            if (t != null && Matches(request, t.Value)) Looper.MainLooper.Post(() => networkCallback.OnAvailable(new Network(t.Value)));
+            if (t != null && Matches(request, t.Value)) OnConnectivityThread(() => networkCallback.OnAvailable(new Network(t.Value)));
+        }
+
+        /// <summary>Network callbacks run in order on the system's connectivity thread (not the UI thread), a moment after the change, as the platform sends them.</summary>
+        static System.Threading.Tasks.Task connectivityThread = System.Threading.Tasks.Task.CompletedTask;
+        static void OnConnectivityThread(Action callback)
+        {
+            lock (callbacks)
+                connectivityThread = connectivityThread.ContinueWith(_ =>
+                {
+                    System.Threading.Thread.Sleep(1); // the system's round trip
+                    try { callback(); }
+                    catch (Exception e) { Console.Error.WriteLine("[connectivity] " + e); }
+                });
         }
         public void RegisterDefaultNetworkCallback(NetworkCallback networkCallback) => RegisterNetworkCallback(null, networkCallback);
         public void UnregisterNetworkCallback(NetworkCallback networkCallback) { lock (callbacks) callbacks.RemoveAll(c => c.cb == networkCallback); }
