@@ -73,6 +73,18 @@ namespace Dormevel.Tests.Jobs
                 }
         }
 
+        /// <summary>Back to the main screen as a user gets there: dialogs closed and screens above it left with back.</summary>
+        public string BackToMain()
+        {
+            var screen = Device.Screen();
+            for (var i = 0; i < 10 && !(screen.StartsWith("activity: MainActivity") && !screen.Contains("\ndialog: ")); i++)
+            {
+                Device.Back();
+                screen = Device.Screen();
+            }
+            return screen;
+        }
+
         public void Dispose()
         {
             Device.Quit();
