@@ -106,7 +106,7 @@ namespace AndroidDevice
             e.Text = text;
         });
 
-        /// <summary>Taps item N (from 0) of a RecyclerView/ListView, selects it in a Spinner, tab layout, bottom bar or pager.</summary>
+        /// <summary>Taps item N (from 0) of a RecyclerView/ListView or preference list, selects it in a Spinner, tab layout, bottom bar or pager.</summary>
         public void TapItem(string listId, int n) => Act(() =>
         {
             var v = Find(listId, true);
@@ -124,6 +124,7 @@ namespace AndroidDevice
                 case TabLayout t: Range(t.TabCount); t.GetTabAt(n).Select(); break;
                 case NavigationBarView b: Range(b.Menu.Size()); b.SelectedItemId = b.Menu.GetItem(n).ItemId; break;
                 case ViewPager p: Range(p.Adapter?.Count ?? 0); p.CurrentItem = n; break;
+                case ViewGroup g when g.Id == Android.Resource.Id.List: Range(g.ChildCount); g.GetChildAt(n).PerformClick(); break; // a preference screen's rows
                 default: throw new DeviceException(listId + " is not a list");
             }
         });

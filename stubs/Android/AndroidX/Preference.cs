@@ -34,6 +34,7 @@ namespace AndroidX.Preference
         public bool Selectable { get; set; } = true;
         public bool Persistent { get; set; } = true;
         public int Order { get; set; }
+        public int LayoutResource { get; set; }
         public Intent Intent { get; set; }
         public IOnPreferenceChangeListener OnPreferenceChangeListener { get; set; }
         public IOnPreferenceClickListener OnPreferenceClickListener { get; set; }
@@ -167,6 +168,8 @@ namespace AndroidX.Preference
             p.Key = Get("key");
             p.Title = Get("title");
             p.Summary = Get("summary");
+            var (lk, ln) = ResourceTable.ParseRef((string)e.Attribute(ResourceTable.AndroidNs + "layout"));
+            if (lk != null) p.LayoutResource = ResourceTable.GetId(lk, ln);
             if (Get("enabled") == "false") p.Enabled = false;
             if (Get("isPreferenceVisible") == "false") p.Visible = false;
             if (p is ListPreference lp)
@@ -188,6 +191,7 @@ namespace AndroidX.Preference
             {
                 var row = new LinearLayout(Context) { Orientation = Android.Widget.Orientation.Vertical, Clickable = !(p is PreferenceGroup) };
                 p.Row = row;
+                if (p.LayoutResource != 0) { inflater.Inflate(p.LayoutResource, row, true); list.AddView(row); continue; } // the preference's own layout stands as its row
                 p.TitleView = new TextView(Context) { Id = Android.Resource.Id.Title };
                 p.SummaryView = new TextView(Context) { Id = Android.Resource.Id.Summary };
                 row.AddView(p.TitleView);

@@ -1,0 +1,150 @@
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Net;
+using Android.Provider;
+using BRIRIBEX.Web.ApiMessaging.Messages;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
+using Dormevel.Mobile.Core.BL.Auth.Models;
+using Xunit;
+
+namespace Dormevel.Tests.Jobs
+{
+    /// <summary>Issue #12: settings, calendar sync, support, onboarding, offline, confidence banner.</summary>
+    [Collection("app")]
+    public class SettingsTests
+    {
+        readonly AppFixture _app;
+        public SettingsTests(AppFixture app) => _app = app;
+
+        // rows of the settings' preference list: 2 currency, 4 units, 10 calendar sync
+        const string Prefs = "android:List";
+        const int Currency = 2, Units = 4, CalendarSync = 10;
+
+        static IAuthenticationManager Auth => Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAuthenticationManager>();
+
+        /// <summary>The main screen on its search tab: onboarding skipped, screens shown over the main fragment left with back.</summary>
+        string Main()
+        {
+            var screen = _app.BackToMain();
+            if (screen.Contains("OnboardingTutorialFragment")) _app.Device.Tap("btnSkip");
+            for (var i = 0; i < 5 && !(screen = _app.BackToMain()).Contains("  MainFragment"); i++) _app.Device.Back();
+            _app.Device.TapItem("mainBottomNavigationView", 0);
+            return _app.Device.Screen();
+        }
+
+        void SignIn() => Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, SocialNetwork = AuthenticationSocialNetwork.Undefined, Username = "traveler@example.com", Password = "Trav3ler!pass", SocialToken = string.Empty }).Wait();
+
+        void OpenFromMore(string item)
+        {
+            _app.Device.Tap("toolbarMoreIcon");
+            _app.Device.Answer(item);
+        }
+
+        [Fact]
+        public void Units_and_currency_chosen_in_settings_are_kept_and_read_back_when_settings_open_again()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            try
+            {
+                OpenFromMore("Settings");
+                Assert.Contains("App version: 1.0", d.Screen());
+                d.TapItem(Prefs, Units); d.Answer("Metric");
+                d.TapItem(Prefs, Currency); d.Answer("EUR");
+                d.Back();
+                OpenFromMore("Settings");
+                var screen = d.Screen();
+                Assert.Contains("\"Metric\"", screen);
+                Assert.Contains("\"EUR\"", screen);
+                d.TapItem(Prefs, Units); d.Answer("Imperial");
+                d.TapItem(Prefs, Currency); d.Answer("USD");
+            }
+            finally { Auth.Logout().Wait(); }
+        }
+
+        [Fact]
+        public void Calendar_sync_without_a_device_calendar_is_refused_then_writes_the_trips_flights_into_the_chosen_calendar()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            try
+            {
+                OpenFromMore("Settings");
+                d.TapItem(Prefs, CalendarSync);
+                Assert.Contains("no calendars", d.Screen().ToLowerInvariant());
+                d.Answer("positive");
+
+                var calendar = new ContentValues(); // the phone's own calendar
+                calendar.Put(CalendarContract.Calendars.InterfaceConsts.CalendarDisplayName, "Personal");
+                calendar.Put(CalendarContract.Calendars.InterfaceConsts.CalendarAccessLevel, (int)CalendarAccess.AccessOwner);
+                Application.Context.ContentResolver.Insert(CalendarContract.Calendars.ContentUri, calendar);
+                d.TapItem(Prefs, CalendarSync);
+                Assert.Contains("RadioButton \"Personal\" [x]", d.Screen());
+                d.Answer("OK");
+                var titles = ContentStore.Rows("com.android.calendar/events").Select(r => (string)r["title"]).ToList();
+                Assert.Contains("Flight SK 500: JFK - LHR", titles);
+
+                d.TapItem(Prefs, CalendarSync); // off again, and the events go with it
+                d.Answer("positive");
+                Assert.DoesNotContain(ContentStore.Rows("com.android.calendar/events"), r => (string)r["title"] == "Flight SK 500: JFK - LHR");
+            }
+            finally { Auth.Logout().Wait(); }
+        }
+
+        [Fact]
+        public void Support_shows_the_served_contacts_and_opens_the_faq_and_the_dialer()
+        {
+            Main();
+            var d = _app.Device;
+            OpenFromMore("Support");
+            var screen = d.Screen();
+            Assert.Contains("#btn_phone \"+1 555 0100 200\"", screen);
+            Assert.Contains("\"Mon-Fri 7am-11pm ET\"", screen);
+            d.Tap("btn_check_faq");
+            screen = d.Screen();
+            Assert.Contains("url https://www.dormevel.com/FAQ", screen);
+            Assert.DoesNotContain("error:", screen);
+            d.Back();
+            d.Tap("btn_phone");
+            var dial = (Intent)ActivityHost.ExternalIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal(Intent.ActionDial, dial.Action);
+        }
+
+        [Fact]
+        public void The_onboarding_tutorial_shows_on_the_first_run_only()
+        {
+            Main();
+            OpenFromMore("Support");
+            var screen = Main();
+            Assert.Contains("MainFragment", screen);
+            Assert.DoesNotContain("OnboardingTutorialFragment", screen);
+        }
+
+        [Fact]
+        public void Losing_the_network_shows_the_indicator_and_getting_it_back_says_back_online()
+        {
+            Main();
+            var d = _app.Device;
+            try
+            {
+                ConnectivityManager.SetNetwork(null); d.Settle();
+                Assert.Contains("#messageTextView \"No internet connection\"", d.Screen());
+            }
+            finally { ConnectivityManager.SetNetwork(TransportType.Wifi); d.Settle(); }
+            Assert.Contains("#messageTextView \"Back online\"", d.Screen());
+        }
+
+        [Fact]
+        public void The_confidence_banner_opens_the_notice_page()
+        {
+            Main();
+            _app.Device.Tap("confidence");
+            var screen = _app.Device.Screen();
+            Assert.Contains("coronavirus_general_notice", screen);
+            Assert.DoesNotContain("error:", screen);
+        }
+    }
+}
