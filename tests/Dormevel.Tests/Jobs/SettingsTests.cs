@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
@@ -6,6 +7,8 @@ using Android.Provider;
 using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
+using Dormevel.Mobile.Droid.AL.Device;
+using Firebase.RemoteConfig;
 using Xunit;
 
 namespace Dormevel.Tests.Jobs
@@ -145,6 +148,38 @@ namespace Dormevel.Tests.Jobs
             var screen = _app.Device.Screen();
             Assert.Contains("coronavirus_general_notice", screen);
             Assert.DoesNotContain("error:", screen);
+        }
+    
+        /// <summary>The version list as remote config serves it (the stand-in serves what is set as default).</summary>
+        static void ServeVersions(string json) => FirebaseRemoteConfig.Instance.SetDefaultsAsync(new Dictionary<string, Java.Lang.Object>
+            { [Dormevel.Mobile.Core.GlobalConstants.RemoteConfig.AppVersionCheckerConfigKey] = new Java.Lang.String(json) }).Wait();
+
+        string CheckForUpdate()
+        {
+            Dormevel.Mobile.Core.App.IoCContainer.Resolve<AppVersionCheckerDroid>().CheckForUpdate().Wait();
+            _app.Device.Settle();
+            return _app.Device.Screen();
+        }
+
+        [Fact]
+        public void A_newer_version_in_remote_config_offers_a_soft_or_forced_update_that_opens_the_store()
+        {
+            Main();
+            try
+            {
+                ServeVersions("[{\"Version\":\"99.0\",\"ForceUpdate\":false,\"MinimumOsVersion\":\"1.0\",\"Platform\":\"Android\"}]");
+                var screen = CheckForUpdate();
+                Assert.Contains("Later", screen);
+                _app.Device.Answer("Update");
+                Assert.Contains("market://", _app.Device.Screen());
+
+                ServeVersions("[{\"Version\":\"99.0\",\"ForceUpdate\":true,\"MinimumOsVersion\":\"1.0\",\"Platform\":\"Android\"}]");
+                screen = CheckForUpdate();
+                Assert.Contains("Update", screen);
+                Assert.DoesNotContain("Later", screen);
+                _app.Device.Answer("Update");
+            }
+            finally { ServeVersions("[]"); }
         }
     }
 }
