@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Dormevel.Mobile.Core.AL.Calendar.Managers;
+using Dormevel.Mobile.Core.AL.Calendar.Managers.Contracts;
+using Dormevel.Mobile.Core.AL.InternetReachability.Contracts;
+using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
+using Dormevel.Mobile.Core.AL.Settings.Models;
+using Dormevel.Mobile.Core.BL.Data.Enums;
+using Dormevel.Mobile.Core.BL.Data.Managers;
+using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.Data.Models;
+using Dormevel.Mobile.Core.DAL.Entities;
+using Dormevel.Mobile.Core.DAL.Repositories;
+using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
+using Dormevel.Mobile.Core.DL.Managers;
+using Dormevel.Mobile.Core.Utils.Logger.Contracts;
+using Xunit;
+
+namespace Dormevel.Tests.Core
+{
+    /// <summary>The rules behind the rate-app prompt and the calendar-sync offer, on a store in memory.</summary>
+    public class SettingsRulesTests
+    {
+        /// <summary>An interface whose members answer by name (else their type's default).</summary>
+        public class Fake<T> : DispatchProxy
+        {
+            Func<string, object> _answer;
+            protected override object Invoke(MethodInfo m, object[] args)
+            {
+                var r = _answer?.Invoke(m.Name);
+                return r ?? (m.ReturnType.IsValueType && m.ReturnType != typeof(void) ? Activator.CreateInstance(m.ReturnType) : null);
+            }
+            public static T Of(Func<string, object> answer = null)
+            {
+                var p = Create<T, Fake<T>>();
+                ((Fake<T>)(object)p)._answer = answer;
+                return p;
+            }
+        }
+
+        [Fact]
+        public void Rate_app_asks_after_the_second_search_or_a_landed_leg_while_online_and_never_after_rated()
+        {
+            bool online = false, searchedBefore = false;
+            RecentLandedSectorInfoModel landed = null;
+            RateAppManager Manager(Repository<DepositEntity> store) => new RateAppManager(Fake<ILogger>.Of(), store,
+                Fake<IOrderManager>.Of(n => n == "GetRecentLastLandedSectorInfo" ? landed : null),
+                Fake<IInternetReachability>.Of(n => n == "get_HasInternetConnection" ? online : null),
+                Fake<IOneShotActionManager>.Of(n => n == "GetIsDone" ? searchedBefore : null));
+            var asked = 0;
+            void Ask(RateAppModel m) => asked++;
+
+            var deposits = new Repository<DepositEntity>(new InMemoryDatabaseManager());
+            Assert.False(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.Performed2ndSearch)); // offline
+            online = true;
+            Assert.False(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.Performed2ndSearch)); // first search
+            searchedBefore = true;
+            Assert.True(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.Performed2ndSearch));
+            Assert.Equal(1, asked);
+
+            deposits = new Repository<DepositEntity>(new InMemoryDatabaseManager());
+            Assert.False(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.LegLanded)); // after start, nothing landed
+            landed = new RecentLandedSectorInfoModel { Id = "ORD-1", SectorVirtualId = "S1", ArrivalDateUtc = DateTime.UtcNow.AddHours(1) };
+            Assert.True(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.LegLanded));
+            Assert.False(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.LegLanded)); // same leg again
+            Manager(deposits).SaveRateDialogResult(new RateAppModel { Id = "ORD-1", SectorVirtualId = "S1", RateDialogueResult = RateDialogOptionsEnum.Rate });
+            Assert.False(Manager(deposits).RateAppIfNeeded(Ask, RateDialogTriggerType.ReviewPassed));
+            Assert.Equal(2, asked);
+        }
+
+        [Fact]
+        public void Calendar_sync_offer_shows_while_sync_is_off_once_per_upcoming_trip_and_the_tips_once()
+        {
+            var settings = new AppSettings();
+            var orders = new List<OrderEntity> { new OrderEntity { OrderId = "ORD-1", Order = "{}" } };
+            var deposits = new Repository<DepositEntity>(new InMemoryDatabaseManager());
+            var sync = new CalendarSyncManager(null, Fake<ICalendarManager>.Of(), Fake<IOrderManager>.Of(),
+                Fake<IRepository<OrderEntity>>.Of(n => n == "Where" ? orders : null),
+                Fake<IAppSettingsManager>.Of(n => n == "GetSettings" ? settings : null), Fake<ILogger>.Of(), deposits);
+
+            Assert.True(sync.IsNeedToShowCalendarSyncDialog());
+            sync.MarkSyncDialogAsShowed();
+            Assert.False(sync.IsNeedToShowCalendarSyncDialog()); // shown for this trip
+            orders[0] = new OrderEntity { OrderId = "ORD-2", Order = "{}" };
+            Assert.True(sync.IsNeedToShowCalendarSyncDialog());
+            settings.IsCalendarSyncFlight = true;
+            Assert.False(sync.IsNeedToShowCalendarSyncDialog());
+
+            Assert.False(sync.IsNeedToShowFailedSyncDialog());
+            sync.SetNeedToShowFailedSyncDialog();
+            Assert.True(sync.IsNeedToShowFailedSyncDialog());
+            sync.MarkFailedSyncDialogAsShowed();
+            Assert.False(sync.IsNeedToShowFailedSyncDialog());
+
+            Assert.True(sync.IsNeedToShowTipsScreen());
+            Assert.False(sync.IsNeedToShowTipsScreen());
+        }
+    }
+}
