@@ -106,6 +106,7 @@ namespace Dormevel.Tests.Jobs
             var screen = d.Screen();
             Assert.Contains("#btn_phone \"+1 555 0100 200\"", screen);
             Assert.Contains("\"Mon-Fri 7am-11pm ET\"", screen);
+            Assert.Contains("#manage_trips_container (gone)", screen); // no trips yet
             d.Tap("btn_check_faq");
             screen = d.Screen();
             Assert.Contains("url https://www.dormevel.com/FAQ", screen);
@@ -114,6 +115,16 @@ namespace Dormevel.Tests.Jobs
             d.Tap("btn_phone");
             var dial = (Intent)ActivityHost.ExternalIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
             Assert.Equal(Intent.ActionDial, dial.Action);
+
+            Main();
+            SignIn();
+            try
+            {
+                OpenFromMore("Support"); // with upcoming trips the shortcut leads to them
+                d.Tap("btn_change_trip");
+                Assert.Contains("#pager_content (page 3 of 4)", d.Screen()); // the trips tab
+            }
+            finally { Auth.Logout().Wait(); }
         }
 
         [Fact]
