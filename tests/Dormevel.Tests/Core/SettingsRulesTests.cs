@@ -10,6 +10,8 @@ using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.Data.Models;
+using Dormevel.Mobile.Core.BL.Updater.Common;
+using Dormevel.Mobile.Core.BL.Updater.Enums;
 using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
@@ -95,6 +97,25 @@ namespace Dormevel.Tests.Core
 
             Assert.True(sync.IsNeedToShowTipsScreen());
             Assert.False(sync.IsNeedToShowTipsScreen());
+        }
+    
+        [Fact]
+        public void Offline_more_than_a_day_means_the_last_update_failed_over_a_day_ago()
+        {
+            var deposits = new Repository<DepositEntity>(new InMemoryDatabaseManager());
+            var updates = new UpdatersDepositUtils(deposits, Fake<ILogger>.Of());
+            var day = TimeSpan.FromHours(24);
+            Assert.False(updates.IsOfflineMoreThan(day)); // never updated
+
+            var last = new DepositEntity { Label = Dormevel.Mobile.Core.GlobalConstants.DepositLabel.LastSuccessfulUpdateDateLabel, UpdateDateUtc = DateTime.UtcNow.AddHours(-25), UpdateResult = UpdateResult.Fail };
+            deposits.Insert(last);
+            Assert.True(updates.IsOfflineMoreThan(day));
+            updates.RecordLastUpdateDate(false); // failed again just now
+            Assert.False(updates.IsOfflineMoreThan(day));
+            last.UpdateDateUtc = DateTime.UtcNow.AddHours(-25);
+            last.UpdateResult = UpdateResult.Success;
+            deposits.Update(last);
+            Assert.False(updates.IsOfflineMoreThan(day));
         }
     }
 }
