@@ -131,6 +131,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.MyFeed
             _swipeContainer = View.FindViewById<SwipeRefreshLayout>(Resource.Id.myFeedSwiper);
             _listView = View.FindViewById<RecyclerView>(Resource.Id.myFeedListView);
             _tabTitle = View.FindViewById<TextView>(Resource.Id.TabTitle);
+            _tabTitle.LongClick += TabTitle_LongClick;
         }
 
         /// <summary>

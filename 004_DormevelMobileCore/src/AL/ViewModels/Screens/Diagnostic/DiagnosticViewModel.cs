@@ -95,6 +95,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Diagnostic
 				GetExchangeEligibilityChooser<SynchronizationRequirementOutcome>(x => PrecheckExchangeSynchronizationRequirement = x));
 
 			DiagnosticElements.Add(new DiagnosticButton(ToggleExchangeAvailability) { Title = "Toggle dates/locations mutability for exchanges" });
+			DiagnosticElements.Add(new DiagnosticButton(ExecuteRawSqlPrompt) { Title = "Execute RAW SQL" });
 		}
 
 		private void ToggleExchangeAvailability()
