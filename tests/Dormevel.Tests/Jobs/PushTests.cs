@@ -2,14 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Globalization;
 using Android.App;
+using Android.Content;
+using Android.Net;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
 using BRIRIBEX.Web.ApiMessaging.Messages;
+using Com.Bugfender.Sdk;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
+using Dormevel.Mobile.Core;
+using Dormevel.Mobile.Core.AL.AccountStorage.Contracts;
+using Dormevel.Mobile.Core.BL.Auth;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.Resources;
+using Dormevel.Mobile.Droid.AL.Screens;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
 using SQLite;
@@ -27,6 +36,8 @@ namespace Dormevel.Tests.Jobs
 
         static IAuthenticationManager Auth => CoreApp.IoCContainer.Resolve<IAuthenticationManager>();
 
+        void Main() { if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip"); }
+
         async Task SignIn()
         {
             await Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" });
@@ -41,7 +52,7 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public async Task The_update_job_syncs_the_trips_and_schedules_their_reminders()
         {
-            _app.BackToMain();
+            Main();
             Assert.Contains("job: UpdateJob #1 every 00:10:00", _app.Device.Notifications());
             await SignIn();
             try
@@ -64,7 +75,7 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public async Task A_flight_status_push_refreshes_the_trip_and_its_gate_change_opens_the_flight()
         {
-            _app.BackToMain();
+            Main();
             await SignIn();
             try
             {
@@ -86,7 +97,8 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void A_long_press_on_the_feed_title_opens_the_diagnostic_screen_whose_raw_sql_reports_its_result_or_error()
         {
-            _app.BackToMain();
+            Main();
+            _app.Device.Tap("toolbarSearchIcon");
             _app.Device.Tap("toolbarFeedIcon");
             var title = _app.Device.Find("TabTitle");
             OnUi(() => title.PerformLongClick());
@@ -106,6 +118,63 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("dialog: AlertDialog \"OMG\"", screen);
             Assert.Contains("syntax error", screen);
             _app.Device.Answer("positive");
+        }
+
+        [Fact]
+        public async Task A_price_drop_push_is_shown_logged_as_received_and_opens_the_alerts_tab()
+        {
+            Main();
+            await SignIn();
+            try
+            {
+                new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+                {
+                    ["type"] = "PastSearchPriceDropFeed", ["uniqueIdentifier"] = "push-drop-1",
+                    ["changeAmount"] = "$42", ["dep"] = "JFK", ["arr"] = "LHR", ["price"] = "$512",
+                }));
+                _app.Device.Settle();
+                var screen = _app.Device.Screen();
+                Assert.Contains("dialog: AlertDialog \"Price dropped by $42\"", screen);
+                Assert.Contains("message: JFK - LHR from $512", screen);
+                lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Push with id push-drop-1 was logged")); // the server took the receipt
+                _app.Device.Answer("positive");
+                Assert.Contains("  MyFeedFragment #frame_content_holder\n", _app.Device.Screen());
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public void The_watchers_show_the_connection_state_and_take_the_locale_change()
+        {
+            Main();
+            try
+            {
+                ConnectivityManager.SetNetwork(null);
+                _app.Device.Settle();
+                Assert.Contains("TextView #messageTextView \"No internet connection\"", _app.Device.Screen());
+            }
+            finally { ConnectivityManager.SetNetwork(TransportType.Wifi); _app.Device.Settle(); }
+            Assert.Contains("TextView #messageTextView \"Back online\"", _app.Device.Screen());
+
+            AppStrings.Culture = new CultureInfo("fr");
+            OnUi(() => BroadcastHost.SendSystem(new Intent(Intent.ActionLocaleChanged)));
+            Assert.Equal("en", AppStrings.Culture.Name);
+        }
+
+        [Fact]
+        public void A_dynamic_link_handed_to_the_splash_screen_onboards_the_linked_subscriber()
+        {
+            Main();
+            // a signed-out user's full profile stays on the device (after another test's sign-in): the link then onboards no one
+            var fullProfile = Auth.OnboardingStatus == OnboardingStatus.SubscriberFullProfile;
+            var hash = Guid.NewGuid().ToString();
+            var link = "https://dormevel.page.link/?link=" + System.Uri.EscapeDataString("https://dormevel.example/onboard?hash=" + hash);
+            OnUi(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity))
+                .SetData(Android.Net.Uri.Parse(link)).AddFlags(ActivityFlags.NewTask)));
+            var subscriber = CoreApp.IoCContainer.Resolve<IAccountStorage>().Get<SubscriberModel>(GlobalConstants.Application.SubscriberStorageId);
+            Assert.Equal(!fullProfile, subscriber.IsDeepLinked && subscriber.Cookie.ToString() == hash);
+            Assert.True(Auth.OnboardingStatus.IsSubscriber());
+            Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
         }
     }
 }
