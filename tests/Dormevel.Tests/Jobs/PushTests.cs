@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Globalization;
 using Android.App;
@@ -15,9 +16,14 @@ using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.AL.AccountStorage.Contracts;
+using Dormevel.Mobile.Core.BL.ABTesting.Enums;
 using Dormevel.Mobile.Core.BL.Auth;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.Data.Models.Search;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.Resources;
+using Dormevel.Mobile.Core.SL.Services.Contracts;
+using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Droid.AL.Screens;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
@@ -48,6 +54,23 @@ namespace Dormevel.Tests.Jobs
 
         /// <summary>Does on the UI thread what a user does to a view the device cannot name (no id): here a long press or a tap on a button by its text.</summary>
         void OnUi(Action a) { Looper.MainLooper.Invoke(a); _app.Device.Settle(); }
+
+        /// <summary>The feed tab's title, long pressed, opens the diagnostic screen.</summary>
+        void OpenDiagnostic()
+        {
+            _app.Device.Tap("toolbarSearchIcon");
+            _app.Device.Tap("toolbarFeedIcon");
+            var title = _app.Device.Find("TabTitle");
+            OnUi(() => title.PerformLongClick());
+        }
+
+        /// <summary>Taps the diagnostic button with this text, types the answer into its prompt and confirms.</summary>
+        void Prompt(string button, string answer)
+        {
+            OnUi(() => Views(ActivityHost.Current.Window.DecorView).OfType<Button>().First(b => b.Text == button).PerformClick());
+            OnUi(() => Views(DialogHost.Current.Window.DecorView).OfType<EditText>().First().Text = answer);
+            _app.Device.Answer("positive");
+        }
 
         [Fact]
         public async Task The_update_job_syncs_the_trips_and_schedules_their_reminders()
@@ -98,18 +121,10 @@ namespace Dormevel.Tests.Jobs
         public void A_long_press_on_the_feed_title_opens_the_diagnostic_screen_whose_raw_sql_reports_its_result_or_error()
         {
             Main();
-            _app.Device.Tap("toolbarSearchIcon");
-            _app.Device.Tap("toolbarFeedIcon");
-            var title = _app.Device.Find("TabTitle");
-            OnUi(() => title.PerformLongClick());
+            OpenDiagnostic();
             Assert.Contains("DiagnosticFragment", _app.Device.Screen());
 
-            void RunSql(string sql)
-            {
-                OnUi(() => Views(ActivityHost.Current.Window.DecorView).OfType<Button>().First(b => b.Text == "Execute RAW SQL").PerformClick());
-                OnUi(() => Views(DialogHost.Current.Window.DecorView).OfType<EditText>().First().Text = sql);
-                _app.Device.Answer("positive");
-            }
+            void RunSql(string sql) => Prompt("Execute RAW SQL", sql);
             RunSql("DELETE FROM LocationSuggestionEntity WHERE 0");
             Assert.Contains("message: Rows affected: 0", _app.Device.Screen());
             _app.Device.Answer("positive");
@@ -139,6 +154,36 @@ namespace Dormevel.Tests.Jobs
                 lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Push with id push-drop-1 was logged")); // the server took the receipt
                 _app.Device.Answer("positive");
                 Assert.Contains("  MyFeedFragment #frame_content_holder\n", _app.Device.Screen());
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public async Task The_diagnostic_push_simulation_sends_a_price_change_for_the_chosen_favorite_to_the_server()
+        {
+            Main();
+            await SignIn();
+            try
+            {
+                var search = CoreApp.IoCContainer.Resolve<ISearchService>();
+                var started = await search.StartAirItinerarySearch(new AirItinerarySearchNativeApiRequest
+                {
+                    ClientKey = GlobalConstants.WebSite.SearchClientKey, Cabin = 1, Passengers = new PassengerNativeApiRequest { Adults = 1 },
+                    Legs = new List<LegNativeApiRequest> { new LegNativeApiRequest { DepartureLocID = "C-NYC", ArrivalLocID = "C-LON", DepartureDate = DateTime.UtcNow.Date.AddDays(30) } },
+                }, RequestPriority.UserInitiated, CancellationToken.None);
+                AirItinerarySearchProgressNativeApiResponse progress;
+                do progress = await search.AirItinerarySearchProgress(started.CacheKey, SearchResultsType.Package, RequestPriority.UserInitiated);
+                while (progress.State != AirItinerarySearchState.Completed);
+                var itny = progress.Result.Itineraries[0];
+                var favorites = CoreApp.IoCContainer.Resolve<IItineraryFavoritesManager>();
+                Assert.True(await favorites.MarkAsFavorite(started.CacheKey, itny.Id, itny.ItinerarySignature));
+                await favorites.RetrieveAll(RequestPriority.UserInitiated);
+
+                OpenDiagnostic();
+                Prompt("Favorite itny price change simulation with push", "1");
+                Assert.DoesNotContain("dialog:", _app.Device.Screen()); // a failed send would say so
+                lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Response: 200 - POST " + _app.Host + "/api/v2/Simulator/Notification"));
+                await favorites.MarkAsUnfavorite(itny.ItinerarySignature);
             }
             finally { await Auth.Logout(); }
         }
