@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Globalization;
+using Android.App;
+using Android.Content;
+using Android.Net;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using BRIRIBEX.Web.ApiMessaging.Messages;
+using Com.Bugfender.Sdk;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
+using Dormevel.Mobile.Core.BL.Auth.Models;
+using Dormevel.Mobile.Core;
+using Dormevel.Mobile.Core.AL.AccountStorage.Contracts;
+using Dormevel.Mobile.Core.BL.ABTesting.Enums;
+using Dormevel.Mobile.Core.BL.Auth;
+using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.Data.Models.Search;
+using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
+using Dormevel.Mobile.Core.Resources;
+using Dormevel.Mobile.Core.SL.Services.Contracts;
+using Dormevel.Mobile.Core.Utils.WebClient;
+using Dormevel.Mobile.Droid.AL.Screens;
+using Dormevel.Mobile.Droid.AL.Services.Messaging;
+using Firebase.Messaging;
+using SQLite;
+using Xunit;
+using CoreApp = Dormevel.Mobile.Core.App;
+
+namespace Dormevel.Tests.Jobs
+{
+    /// <summary>Background work: the periodic update job and the local notifications it schedules, pushes, watchers, deep links and the diagnostic screen.</summary>
+    [Collection("app")]
+    public class PushTests
+    {
+        readonly AppFixture _app;
+        public PushTests(AppFixture app) => _app = app;
+
+        static IAuthenticationManager Auth => CoreApp.IoCContainer.Resolve<IAuthenticationManager>();
+
+        void Main() { if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip"); }
+
+        async Task SignIn()
+        {
+            await Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" });
+            _app.Device.Settle();
+        }
+
+        static IEnumerable<View> Views(View v) => new[] { v }.Concat(v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Views(g.GetChildAt(i))) : Enumerable.Empty<View>());
+
+        /// <summary>Does on the UI thread what a user does to a view the device cannot name (no id): here a long press or a tap on a button by its text.</summary>
+        void OnUi(Action a) { Looper.MainLooper.Invoke(a); _app.Device.Settle(); }
+
+        /// <summary>The feed tab's title, long pressed, opens the diagnostic screen.</summary>
+        void OpenDiagnostic()
+        {
+            _app.Device.Tap("toolbarSearchIcon");
+            _app.Device.Tap("toolbarFeedIcon");
+            var title = _app.Device.Find("TabTitle");
+            OnUi(() => title.PerformLongClick());
+        }
+
+        /// <summary>Taps the diagnostic button with this text, types the answer into its prompt and confirms.</summary>
+        void Prompt(string button, string answer)
+        {
+            OnUi(() => Views(ActivityHost.Current.Window.DecorView).OfType<Button>().First(b => b.Text == button).PerformClick());
+            OnUi(() => Views(DialogHost.Current.Window.DecorView).OfType<EditText>().First().Text = answer);
+            _app.Device.Answer("positive");
+        }
+
+        [Fact]
+        public async Task The_update_job_syncs_the_trips_and_schedules_their_reminders()
+        {
+            Main();
+            Assert.Contains("job: UpdateJob #1 every 00:10:00", _app.Device.Notifications());
+            await SignIn();
+            try
+            {
+                var db = CoreApp.IoCContainer.Resolve<SQLiteConnection>();
+                db.Execute("DELETE FROM OrderEntity");
+                db.Execute("DELETE FROM DepositEntity WHERE Label = ?", "Global__OrderListEntity"); // the trips list counts as never synced
+                Assert.True(_app.Device.RunJobs(all: true) >= 1);
+                Assert.NotNull(CoreApp.IoCContainer.Resolve<IOrderManager>().Get("ORD-5001"));
+                Assert.Contains("alarm: NotificationPublisher", _app.Device.Notifications());
+
+                _app.Device.RunJobs(all: true);
+                var tray = NotificationManager.Posted.Select(p => p.Notification.Title).ToList();
+                Assert.Contains("24 hours to departure", tray);
+                Assert.Contains("Share your trip", tray);
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public async Task A_flight_status_push_refreshes_the_trip_and_its_gate_change_opens_the_flight()
+        {
+            Main();
+            await SignIn();
+            try
+            {
+                _app.Device.RunJobs(all: true); // the first update job ends the first launch, before which syncs raise no notifications
+                var orders = CoreApp.IoCContainer.Resolve<IOrderManager>();
+                var order = orders.Get("ORD-5002");
+                order.Air.SectorsBest[0].DepartureGate = "Z9";
+                orders.Update(order);
+                new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-5002" }));
+                _app.Device.Settle();
+                Assert.Contains("dialog: AlertDialog \"Departure gate changed\"", _app.Device.Screen());
+                _app.Device.Answer("Open");
+                Assert.StartsWith("activity: FlightDetailsActivity", _app.Device.Screen());
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public void A_long_press_on_the_feed_title_opens_the_diagnostic_screen_whose_raw_sql_reports_its_result_or_error()
+        {
+            Main();
+            OpenDiagnostic();
+            Assert.Contains("DiagnosticFragment", _app.Device.Screen());
+
+            void RunSql(string sql) => Prompt("Execute RAW SQL", sql);
+            RunSql("DELETE FROM LocationSuggestionEntity WHERE 0");
+            Assert.Contains("message: Rows affected: 0", _app.Device.Screen());
+            _app.Device.Answer("positive");
+            RunSql("DELET FROM LocationSuggestionEntity");
+            var screen = _app.Device.Screen();
+            Assert.Contains("dialog: AlertDialog \"OMG\"", screen);
+            Assert.Contains("syntax error", screen);
+            _app.Device.Answer("positive");
+        }
+
+        [Fact]
+        public async Task A_price_drop_push_is_shown_logged_as_received_and_opens_the_alerts_tab()
+        {
+            Main();
+            await SignIn();
+            try
+            {
+                new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+                {
+                    ["type"] = "PastSearchPriceDropFeed", ["uniqueIdentifier"] = "push-drop-1",
+                    ["changeAmount"] = "$42", ["dep"] = "JFK", ["arr"] = "LHR", ["price"] = "$512",
+                }));
+                _app.Device.Settle();
+                var screen = _app.Device.Screen();
+                Assert.Contains("dialog: AlertDialog \"Price dropped by $42\"", screen);
+                Assert.Contains("message: JFK - LHR from $512", screen);
+                lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Push with id push-drop-1 was logged")); // the server took the receipt
+                _app.Device.Answer("positive");
+                Assert.Contains("  MyFeedFragment #frame_content_holder\n", _app.Device.Screen());
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public async Task The_diagnostic_push_simulation_sends_a_price_change_for_the_chosen_favorite_to_the_server()
+        {
+            Main();
+            await SignIn();
+            try
+            {
+                var search = CoreApp.IoCContainer.Resolve<ISearchService>();
+                var started = await search.StartAirItinerarySearch(new AirItinerarySearchNativeApiRequest
+                {
+                    ClientKey = GlobalConstants.WebSite.SearchClientKey, Cabin = 1, Passengers = new PassengerNativeApiRequest { Adults = 1 },
+                    Legs = new List<LegNativeApiRequest> { new LegNativeApiRequest { DepartureLocID = "C-NYC", ArrivalLocID = "C-LON", DepartureDate = DateTime.UtcNow.Date.AddDays(30) } },
+                }, RequestPriority.UserInitiated, CancellationToken.None);
+                AirItinerarySearchProgressNativeApiResponse progress;
+                do progress = await search.AirItinerarySearchProgress(started.CacheKey, SearchResultsType.Package, RequestPriority.UserInitiated);
+                while (progress.State != AirItinerarySearchState.Completed);
+                var itny = progress.Result.Itineraries[0];
+                var favorites = CoreApp.IoCContainer.Resolve<IItineraryFavoritesManager>();
+                Assert.True(await favorites.MarkAsFavorite(started.CacheKey, itny.Id, itny.ItinerarySignature));
+                await favorites.RetrieveAll(RequestPriority.UserInitiated);
+
+                OpenDiagnostic();
+                Prompt("Favorite itny price change simulation with push", "1");
+                Assert.DoesNotContain("dialog:", _app.Device.Screen()); // a failed send would say so
+                lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Response: 200 - POST " + _app.Host + "/api/v2/Simulator/Notification"));
+                await favorites.MarkAsUnfavorite(itny.ItinerarySignature);
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public void The_watchers_show_the_connection_state_and_take_the_locale_change()
+        {
+            Main();
+            try
+            {
+                ConnectivityManager.SetNetwork(null);
+                _app.Device.Settle();
+                Assert.Contains("TextView #messageTextView \"No internet connection\"", _app.Device.Screen());
+            }
+            finally { ConnectivityManager.SetNetwork(TransportType.Wifi); _app.Device.Settle(); }
+            Assert.Contains("TextView #messageTextView \"Back online\"", _app.Device.Screen());
+
+            AppStrings.Culture = new CultureInfo("fr");
+            OnUi(() => BroadcastHost.SendSystem(new Intent(Intent.ActionLocaleChanged)));
+            Assert.Equal("en", AppStrings.Culture.Name);
+        }
+
+        [Fact]
+        public void A_dynamic_link_handed_to_the_splash_screen_onboards_the_linked_subscriber()
+        {
+            Main();
+            // a signed-out user's full profile stays on the device (after another test's sign-in): the link then onboards no one
+            var fullProfile = Auth.OnboardingStatus == OnboardingStatus.SubscriberFullProfile;
+            var hash = Guid.NewGuid().ToString();
+            var link = "https://dormevel.page.link/?link=" + System.Uri.EscapeDataString("https://dormevel.example/onboard?hash=" + hash);
+            OnUi(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity))
+                .SetData(Android.Net.Uri.Parse(link)).AddFlags(ActivityFlags.NewTask)));
+            var subscriber = CoreApp.IoCContainer.Resolve<IAccountStorage>().Get<SubscriberModel>(GlobalConstants.Application.SubscriberStorageId);
+            Assert.Equal(!fullProfile, subscriber.IsDeepLinked && subscriber.Cookie.ToString() == hash);
+            Assert.True(Auth.OnboardingStatus.IsSubscriber());
+            Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
+        }
+    }
+}
