@@ -247,6 +247,8 @@ namespace Android.Runtime
 				var retClass = m.Return.Length > 2 && m.Return [0] == 'L' ? m.Return.Substring (1, m.Return.Length - 2) : null;
 				if (retClass != null && m.IsStatic && m.Name == "getInstance")
 					return One (ClassObject (retClass), InstanceKey, retClass);
+				if (retClass != null && m.IsStatic && retClass == m.Class && !retClass.StartsWith ("java/") && !retClass.StartsWith ("android/"))
+					return Made (retClass, m.Params, values);
 
 				string key;
 				if (values.Length == 1 && Property (m.Name, "set", out key))
@@ -262,6 +264,22 @@ namespace Android.Runtime
 					return One (target, m.Name + "()", retClass);
 				return null;
 			}
+		}
+
+		// A static factory of a library class (from(Date)) makes a new object that keeps its object
+		// arguments under their parameter types' names, so getDate() returns the Date it was made
+		// from; a Calendar argument also gives its Date.
+		static JavaObject Made (string cls, string [] ps, object [] values)
+		{
+			var made = new JavaObject { Class = cls };
+			for (int n = 0; n < values.Length; n++) {
+				if (!(values [n] is JavaObject a))
+					continue;
+				made.Values [ps [n].Substring (ps [n].LastIndexOf ('/') + 1).TrimEnd (';')] = a;
+				if (a.Peer is Java.Util.Calendar c)
+					made.Values ["Date"] = Get (c.Time.Handle);
+			}
+			return made;
 		}
 
 		static JavaObject One (JavaObject holder, string key, string cls)

@@ -8,7 +8,7 @@ namespace Dormevel.Mobile.Core.BL.SearchFlights
     /// Holds the passenger counts and cabin class while they are edited; Retrieve loads them from
     /// the wizard and Apply writes them back.
     /// </summary>
-    public class SearchWizardHelper : IHelper
+    public class SearchWizardHelper : IHelper, IPassengersContainer, ICabinTypeContainer
     {
         private ISearchWizard _searchWizard;
 

@@ -335,7 +335,8 @@ namespace Android.Content.Res
         public Drawable GetDrawable(int id) => GetDrawable(id, null);
         public Drawable GetDrawable(int id, Theme theme)
         {
-            var name = ResourceTable.GetName("drawable", id) ?? ResourceTable.GetName("mipmap", id);
+            var name = ResourceTable.GetName("drawable", id) ?? ResourceTable.GetName("mipmap", id)
+                ?? (id == Android.Resource.Attribute.SelectableItemBackground || id == Android.Resource.Attribute.SelectableItemBackgroundBorderless ? "android:ripple" : null);
             if (name == null)
             {
                 var c = ResourceTable.GetName("color", id);
@@ -387,7 +388,12 @@ namespace Android.Content.Res
 
         public sealed class Theme : Java.Lang.Object
         {
-            public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs) { outValue.ResourceId = 0; outValue.Data = 0; return false; }
+            // The platform's ripple backgrounds resolve to a drawable of their own id (a blank placeholder); other attributes are not resolved.
+            public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs)
+            {
+                var ripple = resid == Android.Resource.Attribute.SelectableItemBackground || resid == Android.Resource.Attribute.SelectableItemBackgroundBorderless;
+                outValue.ResourceId = ripple ? resid : 0; outValue.Data = 0; return ripple;
+            }
             public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(null, attrs);
             public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(set, attrs);
             public TypedArray ObtainStyledAttributes(int resId, int[] attrs) => new TypedArray(null, attrs);

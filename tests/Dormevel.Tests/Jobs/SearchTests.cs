@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Android.App;
+using Android.OS;
+using AndroidX.Fragment.App;
+using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
+using Dormevel.Mobile.Droid.Utils.Calendar;
+using MaterialCalendarLibrary;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Dormevel.Tests.Jobs
+{
+    /// <summary>Issue #8: search flights from the Search tab, see and refine the results, open an offer and book it.</summary>
+    [Collection("app")]
+    public class SearchTests
+    {
+        readonly AppFixture _app;
+        readonly ITestOutputHelper _out;
+        public SearchTests(AppFixture app, ITestOutputHelper output) { _app = app; _out = output; }
+
+        int _errors;
+
+        void Main()
+        {
+            _errors = _app.Device.Errors.Count;
+            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+        }
+
+        string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
+
+        /// <summary>Types into a location field and waits out the form's typing pause before the suggestions load.</summary>
+        void Pick(string field, string text, int item)
+        {
+            _app.Device.Type(field, text);
+            Thread.Sleep(500);
+            _app.Device.Settle();
+            _app.Device.TapItem("suggestionsLocationsList", item);
+            Thread.Sleep(500);
+            _app.Device.Settle();
+        }
+
+        /// <summary>The calendar reports taps on its days to the fragment as its listener: one day, or the range of a round trip.</summary>
+        void PickDays(params DateTime[] days)
+        {
+            var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
+            Looper.MainLooper.Invoke(() =>
+            {
+                var f = ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single();
+                var picked = days.Select(d => CalendarDay.From(d.GetJavaDate())).ToList();
+                if (picked.Count == 1) f.OnDateSelected(calendar, picked[0], true);
+                else f.OnRangeSelected(calendar, picked);
+            });
+            _app.Device.Settle();
+        }
+
+        /// <summary>From the Search tab through places, calendar and passengers to the results (the spine of the other jobs).</summary>
+        string SearchRoundTrip()
+        {
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "LON", 1);
+            PickDays(DateTime.Today.AddDays(30), DateTime.Today.AddDays(37));
+            _app.Device.Tap("btn_continue");
+            Assert.Contains("#textView_passenger_adults_amount \"1\"", Screen());
+            _app.Device.Tap("button_search_flights");
+            for (var i = 0; i < 20 && !Screen().Contains("#backgroundNotify"); i++) Thread.Sleep(300);
+            _app.Device.Tap("backgroundNotify");
+            return Screen();
+        }
+
+        [Fact]
+        public void Round_trip_search_from_the_form_lists_the_results()
+        {
+            var screen = SearchRoundTrip();
+            Assert.Contains("SearchResultsRtPerLegFragment", screen);
+            Assert.Contains("#txtRoute \"New York - London\"", screen);
+            Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
+            Assert.Contains("#txtDepartureCode \"JFK\"", screen);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+    }
+}
