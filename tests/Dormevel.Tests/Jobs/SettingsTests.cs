@@ -5,6 +5,8 @@ using Android.Content;
 using Android.Net;
 using Android.Provider;
 using BRIRIBEX.Web.ApiMessaging.Messages;
+using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.ABTesting.Enums;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 using Dormevel.Mobile.Droid.AL.Device;
@@ -20,9 +22,9 @@ namespace Dormevel.Tests.Jobs
         readonly AppFixture _app;
         public SettingsTests(AppFixture app) => _app = app;
 
-        // rows of the settings' preference list: 2 currency, 4 units, 10 calendar sync
+        // rows of the settings' preference list
         const string Prefs = "android:List";
-        const int Currency = 2, Units = 4, CalendarSync = 10;
+        const int Currency = 2, Units = 4, Push = 6, Reviews = 8, CalendarSync = 10, ResultsLayout = 12;
 
         static IAuthenticationManager Auth => Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAuthenticationManager>();
 
@@ -56,13 +58,22 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("App version: 1.0", d.Screen());
                 d.TapItem(Prefs, Units); d.Answer("Metric");
                 d.TapItem(Prefs, Currency); d.Answer("EUR");
+                d.TapItem(Prefs, ResultsLayout); d.Answer("Package");
+                d.TapItem(Prefs, Reviews);
+                d.TapItem(Prefs, Push); // push on/off is the system's notification settings
+                Assert.Contains("outside the app: android.settings.APP_NOTIFICATION_SETTINGS", d.Screen());
                 d.Back();
                 OpenFromMore("Settings");
                 var screen = d.Screen();
                 Assert.Contains("\"Metric\"", screen);
                 Assert.Contains("\"EUR\"", screen);
+                Assert.Contains("\"Package\"", screen);
+                var kept = Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAppSettingsManager>().GetSettings(); // what the other screens read
+                Assert.Equal((true, "EUR", SearchResultsType.Package, false), (kept.IsMetricMeasurement, kept.CurrencyId, kept.SearchResultsType, kept.IsReview));
                 d.TapItem(Prefs, Units); d.Answer("Imperial");
                 d.TapItem(Prefs, Currency); d.Answer("USD");
+                d.TapItem(Prefs, ResultsLayout); d.Answer("Per leg");
+                d.TapItem(Prefs, Reviews);
             }
             finally { Auth.Logout().Wait(); }
         }
