@@ -154,6 +154,13 @@ namespace Dormevel.Tests.Jobs
                 lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Push with id push-drop-1 was logged")); // the server took the receipt
                 _app.Device.Answer("positive");
                 Assert.Contains("  MyFeedFragment #frame_content_holder\n", _app.Device.Screen());
+
+                new MessagingService().OnMessageReceived(new RemoteMessage(null, "Trip tips", "Pack light")); // a notification message: shown, opens the app
+                Assert.Contains("dialog: AlertDialog \"Trip tips\"", _app.Device.Screen());
+                _app.Device.Answer("Open");
+                screen = _app.Device.Screen();
+                Assert.StartsWith("activity: MainActivity", screen);
+                Assert.DoesNotContain("error:", screen);
             }
             finally { await Auth.Logout(); }
         }

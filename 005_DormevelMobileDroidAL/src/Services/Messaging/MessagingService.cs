@@ -12,7 +12,8 @@ namespace Dormevel.Mobile.Droid.AL.Services.Messaging
     {
         public override void OnMessageReceived(RemoteMessage message)
         {
-            // Data messages go to the parser; notification-only messages are shown as plain text.
+            // Data messages go to the parser; notification-only messages are shown as plain text
+            // that opens the app, as a tapped notification message does.
             if (message == null)
                 return;
 
@@ -20,7 +21,7 @@ namespace Dormevel.Mobile.Droid.AL.Services.Messaging
                 App.IoCContainer.Resolve<PushParser>().Parse(message.Data);
             else
                 App.IoCContainer.Resolve<INotificationUtils>()
-                .ShowTextNotification(message.GetNotification()?.Title, message.GetNotification()?.Body);
+                .ShowTextNotification(message.GetNotification()?.Title, message.GetNotification()?.Body, intent: new Android.Content.Intent(this, typeof(Screens.SplashActivity)));
         }
 
         public override void OnNewToken(string p0)
