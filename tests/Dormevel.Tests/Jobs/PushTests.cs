@@ -24,7 +24,9 @@ using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
+using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens;
+using Dormevel.Mobile.Droid.AL.Settings.Managers;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
 using SQLite;
@@ -207,6 +209,26 @@ namespace Dormevel.Tests.Jobs
             }
             finally { ConnectivityManager.SetNetwork(TransportType.Wifi); _app.Device.Settle(); }
             Assert.Contains("TextView #messageTextView \"Back online\"", _app.Device.Screen());
+
+            // notifications turned off in the system while the app is away, its data last synced 10 minutes ago:
+            // on return the app's push setting follows, and the data is synced again
+            var settings = CoreApp.IoCContainer.Resolve<IAppSettingsManager>();
+            var db = CoreApp.IoCContainer.Resolve<SQLiteConnection>();
+            int Relaunches() { lock (Bugfender.Logs) return Bugfender.Logs.Count(l => l.Message.Contains("UpdateManager.Update(UserInitiated, True, Login)")); }
+            var relaunches = Relaunches();
+            try
+            {
+                db.Execute("UPDATE DepositEntity SET UpdateDateUtc = ? WHERE Label = ?", DateTime.UtcNow.AddMinutes(-10).Ticks, "Global__LastSuccessfullUpdateDateTime");
+                NotificationManager.Enabled = false;
+                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: (none"); i++) _app.Device.Back(); // leave the app
+                Assert.StartsWith("activity: (none", _app.Device.Screen());
+                OnUi(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity)).AddFlags(ActivityFlags.NewTask)));
+                Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
+                Assert.False(settings.GetSettings().IsPushNotification);
+                Assert.Equal(relaunches + 1, Relaunches());
+            }
+            finally { NotificationManager.Enabled = true; CoreApp.IoCContainer.Resolve<SystemSettingsSyncer>().SyncSettingsToAppSettings(); }
+            Assert.True(settings.GetSettings().IsPushNotification);
 
             AppStrings.Culture = new CultureInfo("fr");
             OnUi(() => BroadcastHost.SendSystem(new Intent(Intent.ActionLocaleChanged)));
