@@ -80,21 +80,26 @@ namespace Dormevel.Tests.Jobs
             Main();
             Assert.Contains("job: UpdateJob #1 every 00:10:00", _app.Device.Notifications());
             await SignIn();
+            var orders = CoreApp.IoCContainer.Resolve<IOrderManager>();
             try
             {
+                Assert.NotNull(orders.Get("ORD-5002")); // the sign-in's own sync
                 var db = CoreApp.IoCContainer.Resolve<SQLiteConnection>();
                 db.Execute("DELETE FROM OrderEntity");
                 db.Execute("DELETE FROM DepositEntity WHERE Label = ?", "Global__OrderListEntity"); // the trips list counts as never synced
                 Assert.True(_app.Device.RunJobs(all: true) >= 1);
-                Assert.NotNull(CoreApp.IoCContainer.Resolve<IOrderManager>().Get("ORD-5001"));
+                Assert.NotNull(orders.Get("ORD-5001"));
                 Assert.Contains("alarm: NotificationPublisher", _app.Device.Notifications());
 
                 _app.Device.RunJobs(all: true);
                 var tray = NotificationManager.Posted.Select(p => p.Notification.Title).ToList();
                 Assert.Contains("24 hours to departure", tray);
                 Assert.Contains("Share your trip", tray);
+                await Auth.Logout();
+                _app.Device.Settle();
+                Assert.Null(orders.Get("ORD-5001")); // signed out: the subscriber's data only
             }
-            finally { await Auth.Logout(); }
+            finally { if (Auth.IsLoggedIn) await Auth.Logout(); }
         }
 
         [Fact]
@@ -109,8 +114,12 @@ namespace Dormevel.Tests.Jobs
                 var order = orders.Get("ORD-5002");
                 order.Air.SectorsBest[0].DepartureGate = "Z9";
                 orders.Update(order);
-                new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
-                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-5002" }));
+                void Push(string userId) => new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = userId, ["orderId"] = "ORD-5002" }));
+                Push("U1002"); // another user's push: nothing refreshed
+                _app.Device.Settle();
+                Assert.Equal("Z9", orders.Get("ORD-5002").Air.SectorsBest[0].DepartureGate);
+                Push(Auth.GetUserId());
                 _app.Device.Settle();
                 Assert.Contains("dialog: AlertDialog \"Departure gate changed\"", _app.Device.Screen());
                 _app.Device.Answer("Open");
