@@ -24,7 +24,9 @@ using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
 using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
+using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Droid.AL.Screens;
+using Dormevel.Mobile.Droid.AL.Settings.Managers;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
 using SQLite;
@@ -78,21 +80,26 @@ namespace Dormevel.Tests.Jobs
             Main();
             Assert.Contains("job: UpdateJob #1 every 00:10:00", _app.Device.Notifications());
             await SignIn();
+            var orders = CoreApp.IoCContainer.Resolve<IOrderManager>();
             try
             {
+                Assert.NotNull(orders.Get("ORD-5002")); // the sign-in's own sync
                 var db = CoreApp.IoCContainer.Resolve<SQLiteConnection>();
                 db.Execute("DELETE FROM OrderEntity");
                 db.Execute("DELETE FROM DepositEntity WHERE Label = ?", "Global__OrderListEntity"); // the trips list counts as never synced
                 Assert.True(_app.Device.RunJobs(all: true) >= 1);
-                Assert.NotNull(CoreApp.IoCContainer.Resolve<IOrderManager>().Get("ORD-5001"));
+                Assert.NotNull(orders.Get("ORD-5001"));
                 Assert.Contains("alarm: NotificationPublisher", _app.Device.Notifications());
 
                 _app.Device.RunJobs(all: true);
                 var tray = NotificationManager.Posted.Select(p => p.Notification.Title).ToList();
                 Assert.Contains("24 hours to departure", tray);
                 Assert.Contains("Share your trip", tray);
+                await Auth.Logout();
+                _app.Device.Settle();
+                Assert.Null(orders.Get("ORD-5001")); // signed out: the subscriber's data only
             }
-            finally { await Auth.Logout(); }
+            finally { if (Auth.IsLoggedIn) await Auth.Logout(); }
         }
 
         [Fact]
@@ -107,8 +114,12 @@ namespace Dormevel.Tests.Jobs
                 var order = orders.Get("ORD-5002");
                 order.Air.SectorsBest[0].DepartureGate = "Z9";
                 orders.Update(order);
-                new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
-                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-5002" }));
+                void Push(string userId) => new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = userId, ["orderId"] = "ORD-5002" }));
+                Push("U1002"); // another user's push: nothing refreshed
+                _app.Device.Settle();
+                Assert.Equal("Z9", orders.Get("ORD-5002").Air.SectorsBest[0].DepartureGate);
+                Push(Auth.GetUserId());
                 _app.Device.Settle();
                 Assert.Contains("dialog: AlertDialog \"Departure gate changed\"", _app.Device.Screen());
                 _app.Device.Answer("Open");
@@ -154,6 +165,13 @@ namespace Dormevel.Tests.Jobs
                 lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Push with id push-drop-1 was logged")); // the server took the receipt
                 _app.Device.Answer("positive");
                 Assert.Contains("  MyFeedFragment #frame_content_holder\n", _app.Device.Screen());
+
+                new MessagingService().OnMessageReceived(new RemoteMessage(null, "Trip tips", "Pack light")); // a notification message: shown, opens the app
+                Assert.Contains("dialog: AlertDialog \"Trip tips\"", _app.Device.Screen());
+                _app.Device.Answer("Open");
+                screen = _app.Device.Screen();
+                Assert.StartsWith("activity: MainActivity", screen);
+                Assert.DoesNotContain("error:", screen);
             }
             finally { await Auth.Logout(); }
         }
@@ -200,6 +218,26 @@ namespace Dormevel.Tests.Jobs
             }
             finally { ConnectivityManager.SetNetwork(TransportType.Wifi); _app.Device.Settle(); }
             Assert.Contains("TextView #messageTextView \"Back online\"", _app.Device.Screen());
+
+            // notifications turned off in the system while the app is away, its data last synced 10 minutes ago:
+            // on return the app's push setting follows, and the data is synced again
+            var settings = CoreApp.IoCContainer.Resolve<IAppSettingsManager>();
+            var db = CoreApp.IoCContainer.Resolve<SQLiteConnection>();
+            int Relaunches() { lock (Bugfender.Logs) return Bugfender.Logs.Count(l => l.Message.Contains("UpdateManager.Update(UserInitiated, True, Login)")); }
+            var relaunches = Relaunches();
+            try
+            {
+                db.Execute("UPDATE DepositEntity SET UpdateDateUtc = ? WHERE Label = ?", DateTime.UtcNow.AddMinutes(-10).Ticks, "Global__LastSuccessfullUpdateDateTime");
+                NotificationManager.Enabled = false;
+                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: (none"); i++) _app.Device.Back(); // leave the app
+                Assert.StartsWith("activity: (none", _app.Device.Screen());
+                OnUi(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity)).AddFlags(ActivityFlags.NewTask)));
+                Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
+                Assert.False(settings.GetSettings().IsPushNotification);
+                Assert.Equal(relaunches + 1, Relaunches());
+            }
+            finally { NotificationManager.Enabled = true; CoreApp.IoCContainer.Resolve<SystemSettingsSyncer>().SyncSettingsToAppSettings(); }
+            Assert.True(settings.GetSettings().IsPushNotification);
 
             AppStrings.Culture = new CultureInfo("fr");
             OnUi(() => BroadcastHost.SendSystem(new Intent(Intent.ActionLocaleChanged)));
