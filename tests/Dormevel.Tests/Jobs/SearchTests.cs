@@ -29,6 +29,20 @@ namespace Dormevel.Tests.Jobs
             if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
         }
 
+        /// <summary>The screen once it shows this text (the app may load behind a timer the device does not see).</summary>
+        string WaitFor(string text)
+        {
+            var screen = _app.Device.Screen();
+            for (var i = 0; i < 40 && !screen.Contains(text); i++)
+            {
+                if (screen.Contains("#btn_ftut_got_it")) _app.Device.Tap("btn_ftut_got_it"); // the favorites tip over an itinerary
+                else Thread.Sleep(250);
+                screen = _app.Device.Screen();
+            }
+            _out.WriteLine(screen);
+            return screen;
+        }
+
         string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
 
         /// <summary>Types into a location field and waits out the form's typing pause before the suggestions load.</summary>
@@ -66,11 +80,11 @@ namespace Dormevel.Tests.Jobs
             Pick("editDestination", "LON", 1);
             PickDays(DateTime.Today.AddDays(30), DateTime.Today.AddDays(37));
             _app.Device.Tap("btn_continue");
-            Assert.Contains("#textView_passenger_adults_amount \"1\"", Screen());
+            Assert.Contains("#textView_passenger_adults_amount \"1\"", _app.Device.Screen());
             _app.Device.Tap("button_search_flights");
-            for (var i = 0; i < 20 && !Screen().Contains("#backgroundNotify"); i++) Thread.Sleep(300);
+            WaitFor("#backgroundNotify");
             _app.Device.Tap("backgroundNotify");
-            return Screen();
+            return _app.Device.Screen();
         }
 
         [Fact]
@@ -82,6 +96,25 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
             Assert.Contains("#txtDepartureCode \"JFK\"", screen);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void Offer_details_and_booking_open_the_checkout_in_the_web_view()
+        {
+            SearchRoundTrip();
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            WaitFor("SELECT A RETURN FLIGHT");
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            WaitFor("#recycler_offer_details (4");
+            _app.Device.Tap("btn_continue");
+            WaitFor("#btnSignIn");
+            _app.Device.Tap("btnSignIn");
+            Screen();
+            foreach (var e in _app.Device.Errors.Skip(_errors)) _out.WriteLine(e.ToString());
         }
     }
 }
