@@ -8,6 +8,8 @@ using AndroidX.Fragment.App;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
 using Dormevel.Mobile.Droid.Utils.Calendar;
 using MaterialCalendarLibrary;
+using Dormevel.Mobile.Core;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -36,6 +38,7 @@ namespace Dormevel.Tests.Jobs
             for (var i = 0; i < 40 && !screen.Contains(text); i++)
             {
                 if (screen.Contains("#btn_ftut_got_it")) _app.Device.Tap("btn_ftut_got_it"); // the favorites tip over an itinerary
+                else if (screen.Contains("#backgroundNotify")) _app.Device.Tap("backgroundNotify"); // the results tip, shown once
                 else Thread.Sleep(250);
                 screen = _app.Device.Screen();
             }
@@ -82,9 +85,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btn_continue");
             Assert.Contains("#textView_passenger_adults_amount \"1\"", _app.Device.Screen());
             _app.Device.Tap("button_search_flights");
-            WaitFor("#backgroundNotify");
-            _app.Device.Tap("backgroundNotify");
-            return _app.Device.Screen();
+            return WaitFor("#txtTitle \"BEST PRICE\"");
         }
 
         [Fact]
@@ -109,12 +110,26 @@ namespace Dormevel.Tests.Jobs
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
-            WaitFor("#recycler_offer_details (4");
+            var offer = WaitFor("#routeText \"London - New York\"");
+            Assert.Contains("OfferDetailsForPerLegFragment", offer);
+            Assert.Contains("#txt_price_per_person \"$986\"", offer);
+            _app.Device.Tap("action_view_breakdown_screen");
+            Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"$986"));
+            _app.Device.Back();
+            WaitFor("OfferDetailsForPerLegFragment");
+
             _app.Device.Tap("btn_continue");
             WaitFor("#btnSignIn");
             _app.Device.Tap("btnSignIn");
-            Screen();
-            foreach (var e in _app.Device.Errors.Skip(_errors)) _out.WriteLine(e.ToString());
+            WaitFor("#fldEmail");
+            _app.Device.Type("fldEmail", "traveler@example.com");
+            _app.Device.Type("fldPassword", "Trav3ler!pass");
+            _app.Device.Tap("btnSignIn");
+            var web = WaitFor("activity: WebActivity");
+            App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
+            Assert.Matches("WebView #browser_view url https://[^ ]+/Checkout/Mobile/R[0-9a-f]+\\?[^ ]*AuthToken=", web);
+            Assert.Contains(Android.Webkit.WebView.LoadedUrls, u => u.Contains("/Checkout/Mobile/"));
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
     }
 }
