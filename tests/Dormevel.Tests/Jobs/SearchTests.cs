@@ -8,6 +8,8 @@ using AndroidX.Fragment.App;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
 using Dormevel.Mobile.Droid.Utils.Calendar;
 using MaterialCalendarLibrary;
+using Dormevel.Mobile.Core;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -27,6 +29,21 @@ namespace Dormevel.Tests.Jobs
         {
             _errors = _app.Device.Errors.Count;
             if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+        }
+
+        /// <summary>The screen once it shows this text (the app may load behind a timer the device does not see).</summary>
+        string WaitFor(string text)
+        {
+            var screen = _app.Device.Screen();
+            for (var i = 0; i < 40 && !screen.Contains(text); i++)
+            {
+                if (screen.Contains("#btn_ftut_got_it")) _app.Device.Tap("btn_ftut_got_it"); // the favorites tip over an itinerary
+                else if (screen.Contains("#backgroundNotify")) _app.Device.Tap("backgroundNotify"); // the results tip, shown once
+                else Thread.Sleep(250);
+                screen = _app.Device.Screen();
+            }
+            _out.WriteLine(screen);
+            return screen;
         }
 
         string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
@@ -66,11 +83,9 @@ namespace Dormevel.Tests.Jobs
             Pick("editDestination", "LON", 1);
             PickDays(DateTime.Today.AddDays(30), DateTime.Today.AddDays(37));
             _app.Device.Tap("btn_continue");
-            Assert.Contains("#textView_passenger_adults_amount \"1\"", Screen());
+            Assert.Contains("#textView_passenger_adults_amount \"1\"", _app.Device.Screen());
             _app.Device.Tap("button_search_flights");
-            for (var i = 0; i < 20 && !Screen().Contains("#backgroundNotify"); i++) Thread.Sleep(300);
-            _app.Device.Tap("backgroundNotify");
-            return Screen();
+            return WaitFor("#txtTitle \"BEST PRICE\"");
         }
 
         [Fact]
@@ -81,6 +96,39 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("#txtRoute \"New York - London\"", screen);
             Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
             Assert.Contains("#txtDepartureCode \"JFK\"", screen);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void Offer_details_and_booking_open_the_checkout_in_the_web_view()
+        {
+            SearchRoundTrip();
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            WaitFor("SELECT A RETURN FLIGHT");
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            var offer = WaitFor("#routeText \"London - New York\"");
+            Assert.Contains("OfferDetailsForPerLegFragment", offer);
+            Assert.Contains("#txt_price_per_person \"$986\"", offer);
+            _app.Device.Tap("action_view_breakdown_screen");
+            Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"$986"));
+            _app.Device.Back();
+            WaitFor("OfferDetailsForPerLegFragment");
+
+            _app.Device.Tap("btn_continue");
+            WaitFor("#btnSignIn");
+            _app.Device.Tap("btnSignIn");
+            WaitFor("#fldEmail");
+            _app.Device.Type("fldEmail", "traveler@example.com");
+            _app.Device.Type("fldPassword", "Trav3ler!pass");
+            _app.Device.Tap("btnSignIn");
+            var web = WaitFor("activity: WebActivity");
+            App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
+            Assert.Matches("WebView #browser_view url https://[^ ]+/Checkout/Mobile/R[0-9a-f]+\\?[^ ]*AuthToken=", web);
+            Assert.Contains(Android.Webkit.WebView.LoadedUrls, u => u.Contains("/Checkout/Mobile/"));
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
     }
