@@ -215,6 +215,7 @@ namespace Dormevel.Backend
             On("POST", "api/v2/Auth/ResetPasswordRequest", ResetPasswordRequest);
             On("POST", "api/v2/Auth/CheckPin", r => { var p = Body<CheckPinRequest>(r); CheckPin("reset:" + p.Email, p.Pin, 400); return true; });
             On("POST", "api/v2/Auth/ResetPassword", ResetPassword);
+            On("POST", "api/v2/Auth/AppleAuthCallback", AppleAuthCallback);
             On("POST", "api/v2/Auth/SubscribeNative", r =>
             {
                 var cookie = string.IsNullOrWhiteSpace(r.Body) ? null : JsonConvert.DeserializeObject<string>(r.Body);
@@ -535,6 +536,7 @@ namespace Dormevel.Backend
             if (q.AuthType == AuthenticationMethodType.Social)
             {
                 if (string.IsNullOrEmpty(q.SocialToken)) throw new HttpError(401, "Social token expired");
+                if (q.SocialNetwork == AuthenticationSocialNetwork.AppleCustom && S.Pins.Remove("apple:" + q.SocialToken, out var apple)) q.Username = apple.Pin;
                 if (!IsEmail(q.Username)) throw new HttpError(406, "No e-mail from the social network");
                 var network = q.SocialNetwork.ToString();
                 var known = S.UserByEmail(q.Username);
@@ -560,6 +562,20 @@ namespace Dormevel.Backend
             if (user.Password == null) throw new HttpError(302, "This account signs in with " + string.Join(", ", user.Social));
             if (user.Password != q.Password) throw new HttpError(203, "Wrong password");
             return Session(user, q.SubscriberCookie);
+        }
+
+        /// <summary>Apple's form post after its sign-in: keeps the code's e-mail (from the id_token) for the app's sign-in and shows the code as a JSON page.</summary>
+        static object AppleAuthCallback(Req r)
+        {
+            var form = (r.Body ?? string.Empty).Split('&', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2))
+                .ToDictionary(p => p[0], p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : string.Empty);
+            var parts = (form.GetValueOrDefault("id_token") ?? string.Empty).Split('.');
+            if (!form.TryGetValue("code", out var code) || parts.Length < 2) throw new HttpError(400, "invalid_request");
+            var payload = parts[1].Replace('-', '+').Replace('_', '/');
+            var claims = JsonConvert.DeserializeObject<Dictionary<string, string>>(Encoding.UTF8.GetString(Convert.FromBase64String(payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '='))));
+            S.Pins["apple:" + code] = new PinRec { Pin = claims.GetValueOrDefault("email"), Created = Now };
+            var user = form.TryGetValue("user", out var u) ? Newtonsoft.Json.Linq.JObject.Parse(u) : null;
+            return new { AuthorizationCode = code, FirstName = (string)user?["name"]?["firstName"], LastName = (string)user?["name"]?["lastName"] };
         }
 
         /// <summary>Checks a mailed PIN: 504 expired, 412 too many attempts, 409 wrong.</summary>

@@ -34,6 +34,7 @@ namespace AndroidX.Preference
         public bool Selectable { get; set; } = true;
         public bool Persistent { get; set; } = true;
         public int Order { get; set; }
+        public int LayoutResource { get; set; }
         public Intent Intent { get; set; }
         public IOnPreferenceChangeListener OnPreferenceChangeListener { get; set; }
         public IOnPreferenceClickListener OnPreferenceClickListener { get; set; }
@@ -169,6 +170,8 @@ namespace AndroidX.Preference
             p.Summary = Get("summary");
             if (Get("enabled") == "false") p.Enabled = false;
             if (Get("isPreferenceVisible") == "false") p.Visible = false;
+            var (lk, ln) = ResourceTable.ParseRef((string)e.Attribute(ResourceTable.AndroidNs + "layout"));
+            if (lk != null) p.LayoutResource = ResourceTable.GetId(lk, ln);
             if (p is ListPreference lp)
             {
                 var (k1, n1) = ResourceTable.ParseRef((string)e.Attribute(ResourceTable.AndroidNs + "entries"));
@@ -188,6 +191,7 @@ namespace AndroidX.Preference
             {
                 var row = new LinearLayout(Context) { Orientation = Android.Widget.Orientation.Vertical, Clickable = !(p is PreferenceGroup) };
                 p.Row = row;
+                if (p.LayoutResource != 0) { row.AddView(inflater.Inflate(p.LayoutResource, row, false)); p.Changed(); list.AddView(row); continue; } // its own layout in place of title and summary
                 p.TitleView = new TextView(Context) { Id = Android.Resource.Id.Title };
                 p.SummaryView = new TextView(Context) { Id = Android.Resource.Id.Summary };
                 row.AddView(p.TitleView);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -22,6 +23,9 @@ namespace Dormevel.Tests.Jobs
         public Device Device { get; } = new Device();
 
         static int _port;
+
+        /// <summary>The lines the server printed, oldest first (it prints the mail it sends, e.g. PINs).</summary>
+        public static readonly List<string> ServerOutput = new List<string>();
 
         /// <summary>
         /// The core reads its API host once per process, so the setting is made before any test touches the core.
@@ -58,7 +62,7 @@ namespace Dormevel.Tests.Jobs
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             });
-            server.OutputDataReceived += (s, e) => { };
+            server.OutputDataReceived += (s, e) => { if (e.Data != null) lock (ServerOutput) ServerOutput.Add(e.Data); };
             server.BeginOutputReadLine();
             using (var http = new HttpClient())
                 for (var tries = 0; ; tries++)

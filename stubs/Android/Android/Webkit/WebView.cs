@@ -38,22 +38,55 @@ namespace Android.Webkit
 
         public virtual void LoadUrl(string url) => Load(url, true);
         public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Load(url, true);
-        public void PostUrl(string url, byte[] postData) => Load(url, true);
+        public void PostUrl(string url, byte[] postData) => Load(url, true, postData);
         public void LoadData(string data, string mimeType, string encoding) { LoadedData = data; Load("data:" + mimeType, true); }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { LoadedData = data; Load(baseUrl ?? "about:blank", true); }
 
-        void Load(string url, bool push)
+        void Load(string url, bool push, byte[] postData = null)
         {
             lock (loaded) loaded.Add(url);
             if (push) { if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1); history.Add(url); index = history.Count - 1; }
             Progress = 0;
-            Looper.MainLooper.Post(() =>
+            document = null;
+            void Events()
             {
                 client.OnPageStarted(this, url, null);
                 client.DoUpdateVisitedHistory(this, url, false);
                 Progress = 100;
                 client.OnPageFinished(this, url);
-            });
+                var post = AppleIdPage.FormPost(url);
+                if (post.HasValue) Load(post.Value.Url, true, post.Value.Form);
+            }
+            // pages of this machine (the app's server) are fetched, so the app can read them; other hosts are only recorded
+            if (System.Uri.TryCreate(url, System.UriKind.Absolute, out var uri) && uri.IsLoopback && uri.Scheme.StartsWith("http"))
+                System.Threading.Tasks.Task.Run(async () =>
+                {
+                    try
+                    {
+                        using var http = new System.Net.Http.HttpClient();
+                        var content = postData == null ? null : new System.Net.Http.ByteArrayContent(postData);
+                        content?.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                        var res = postData == null ? await http.GetAsync(uri) : await http.PostAsync(uri, content);
+                        var text = await res.Content.ReadAsStringAsync();
+                        document = text.TrimStart().StartsWith("<") ? text : "<html><head></head><body><pre>" + text + "</pre></body></html>";
+                    }
+                    catch (System.Net.Http.HttpRequestException) { }
+                    Looper.MainLooper.Post(Events);
+                });
+            else Looper.MainLooper.Post(Events);
+        }
+
+        string document;
+
+        /// <summary>The page's HTML as a script's string value (JSON-quoted, as the platform gives it) for a script that reads outerHTML; null otherwise.</summary>
+        string ScriptValue(string script)
+        {
+            var doc = document;
+            if (doc == null || script?.Contains("outerHTML") != true) return "null";
+            var sb = new System.Text.StringBuilder("\"");
+            foreach (var c in doc)
+                sb.Append(c == '"' ? "\\\"" : c == '\\' ? "\\\\" : c == '\n' ? "\\n" : c == '\r' ? "\\r" : c < ' ' ? "\\u" + ((int)c).ToString("x4") : c.ToString());
+            return sb.Append('"').ToString();
         }
 
         /// <summary>What a tap on a link (or a redirect) does: asks the client, then loads unless it took over.</summary>
@@ -85,7 +118,7 @@ namespace Android.Webkit
         public void OnResume() { }
         public void Destroy() { }
         public WebBackForwardList CopyBackForwardList() => new WebBackForwardList(history.ToList(), index);
-        public void EvaluateJavascript(string script, IValueCallback resultCallback) => Looper.MainLooper.Post(() => resultCallback?.OnReceiveValue(new Java.Lang.String("null")));
+        public void EvaluateJavascript(string script, IValueCallback resultCallback) { var value = ScriptValue(script); Looper.MainLooper.Post(() => resultCallback?.OnReceiveValue(new Java.Lang.String(value))); }
         public void AddJavascriptInterface(Java.Lang.Object @object, string name) { }
         public static void SetWebContentsDebuggingEnabled(bool enabled) { }
 
