@@ -168,10 +168,10 @@ namespace AndroidX.Preference
             p.Key = Get("key");
             p.Title = Get("title");
             p.Summary = Get("summary");
-            var (lk, ln) = ResourceTable.ParseRef((string)e.Attribute(ResourceTable.AndroidNs + "layout"));
-            if (lk != null) p.LayoutResource = ResourceTable.GetId(lk, ln);
             if (Get("enabled") == "false") p.Enabled = false;
             if (Get("isPreferenceVisible") == "false") p.Visible = false;
+            var (lk, ln) = ResourceTable.ParseRef((string)e.Attribute(ResourceTable.AndroidNs + "layout"));
+            if (lk != null) p.LayoutResource = ResourceTable.GetId(lk, ln);
             if (p is ListPreference lp)
             {
                 var (k1, n1) = ResourceTable.ParseRef((string)e.Attribute(ResourceTable.AndroidNs + "entries"));
@@ -191,7 +191,7 @@ namespace AndroidX.Preference
             {
                 var row = new LinearLayout(Context) { Orientation = Android.Widget.Orientation.Vertical, Clickable = !(p is PreferenceGroup) };
                 p.Row = row;
-                if (p.LayoutResource != 0) { inflater.Inflate(p.LayoutResource, row, true); list.AddView(row); continue; } // the preference's own layout stands as its row
+                if (p.LayoutResource != 0) { row.AddView(inflater.Inflate(p.LayoutResource, row, false)); p.Changed(); list.AddView(row); continue; } // its own layout in place of title and summary
                 p.TitleView = new TextView(Context) { Id = Android.Resource.Id.Title };
                 p.SummaryView = new TextView(Context) { Id = Android.Resource.Id.Summary };
                 row.AddView(p.TitleView);
