@@ -197,6 +197,17 @@ namespace Dormevel.Mobile.Droid
 			public const int tag_title_background = 0x7f070056;
 			public const int tripfreechangelayoutdash = 0x7f070057;
 			public const int yellow_background = 0x7f070058;
+			public const int amenities_aircraft = 0x7f070059;
+			public const int ic_train = 0x7f07005a;
+			public const int ic_bus = 0x7f07005b;
+			public const int amenities_wifi = 0x7f07005c;
+			public const int amenities_outlets = 0x7f07005d;
+			public const int amenities_legroom = 0x7f07005e;
+			public const int amenities_meal = 0x7f07005f;
+			public const int amenities_entertainment = 0x7f070060;
+			public const int amenities_big_baggage = 0x7f070061;
+			public const int amenities_baggage = 0x7f070062;
+			public const int ic_fare_rules = 0x7f070063;
 		}
 
 		public partial class Id

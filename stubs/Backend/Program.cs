@@ -1095,7 +1095,7 @@ namespace Dormevel.Backend
                    ?? throw new HttpError(missingStatus, $"Order {id} was not found");
         }
 
-        /// <summary>Asked orders by key, else all orders with past ones, else the upcoming ones.</summary>
+        /// <summary>Asked orders by key, else the past ones (with the upcoming ones when asked too), else the upcoming ones.</summary>
         static object OrderModels(Req r)
         {
             if (Auth(r).User == null) return new List<OrderModel>();
@@ -1104,6 +1104,7 @@ namespace Dormevel.Backend
             IEnumerable<OrderRec> orders = OwnOrders(r);
             if (keys != null && keys.Count > 0) orders = orders.Where(o => keys.Contains(o.Id, StringComparer.OrdinalIgnoreCase));
             else if (q?.IncludePastOrders != true) orders = orders.Where(o => S.IsUpcoming(o, Now));
+            else if (q.IncludeUpcomingOrders != true) orders = orders.Where(o => !S.IsUpcoming(o, Now));
             orders = orders.OrderBy(o => o.FirstDepUtc);
             if (q?.PageSize > 0) orders = orders.Skip(q.PageSize.Value * Math.Max(0, (q.PageNumber ?? 1) - 1)).Take(q.PageSize.Value);
             return orders.Select(o => S.ToModel(o, Now)).ToList();

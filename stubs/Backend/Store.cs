@@ -567,6 +567,7 @@ namespace Dormevel.Backend
                     legSectors.Add(new ItineraryDetailsInnerSectorModel
                     {
                         SectorId = id,
+                        VirtualSectorId = id,
                         MarketingCarrierId = c.Id,
                         MarketingCarrier = c.Name,
                         OperatingCarrierId = c.Id,

@@ -20,10 +20,11 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
 
         /// <summary>
         /// A new root fragment for the tab on every call; null for a tab the resolver does not know.
+        /// The tab's view model type comes from the core's point resolver (the user's status), as for the navigation service.
         /// </summary>
         protected Fragment PageFragmentResolver(MainTab mainTab)
         {
-            return ViewResolver.Resolve(mainTab);
+            return ViewResolver.Resolve((MainTab)App.IoCContainer.Resolve<Dormevel.Mobile.Core.AL.ViewModels.ScreenNavigation.Contracts.IPointResolver>().Resolve(mainTab));
         }
     }
 }

@@ -78,14 +78,21 @@ namespace Google.Android.Material.Tabs
         {
             if (pager != null && pagerListener != null) pager.RemoveOnPageChangeListener(pagerListener);
             if (pagerTabListener != null) RemoveOnTabSelectedListener(pagerTabListener);
+            if (pager != null) pager.AdapterChanged -= OnPagerAdapterChanged;
             pager = viewPager;
             if (viewPager == null) { RemoveAllTabs(); return; }
+            if (autoRefresh) viewPager.AdapterChanged += OnPagerAdapterChanged; // a later adapter rebuilds the tabs too
             pagerListener = new PagerListener(this);
             viewPager.AddOnPageChangeListener(pagerListener);
             pagerTabListener = new ViewPagerOnTabSelectedListener(viewPager);
             AddOnTabSelectedListener(pagerTabListener);
             Populate();
             if (viewPager.Adapter != null) viewPager.Adapter.RegisterDataSetObserver(new Observer(this));
+        }
+        void OnPagerAdapterChanged(object sender, AndroidX.ViewPager.Widget.ViewPager.AdapterChangeEventArgs e)
+        {
+            if (e.NewAdapter != e.OldAdapter) e.NewAdapter?.RegisterDataSetObserver(new Observer(this));
+            Populate();
         }
         void Populate()
         {

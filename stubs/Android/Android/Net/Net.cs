@@ -182,7 +182,10 @@ namespace Android.Net
         {
             lock (callbacks) callbacks.Add((request, networkCallback));
             var t = current;
-            if (t != null && Matches(request, t.Value)) OnConnectivityThread(() => networkCallback.OnAvailable(new Network(t.Value)));
+            if (t == null || !Matches(request, t.Value)) return;
+            Action send = () => OnConnectivityThread(() => networkCallback.OnAvailable(new Network(t.Value)));
+            // the platform answers after a round trip: never before the registering code on the UI thread has run on
+            if (Android.OS.Looper.MainLooper.IsCurrentThread) Android.OS.Looper.MainLooper.Post(send); else send();
         }
 
         /// <summary>Network callbacks run in order on the system's connectivity thread (not the UI thread), a moment after the change, as the platform sends them.</summary>

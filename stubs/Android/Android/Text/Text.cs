@@ -196,7 +196,7 @@ namespace Android.Text
         {
             var b = new SpannableStringBuilder();
             foreach (var t in text) b.Append(t);
-            return b;
+            return text.Any(t => t is ISpanned) ? new SpannedString(b) : new Java.Lang.String(b.ToString()); // as on Android: spanned pieces give a SpannedString
         }
         public static Java.Lang.ICharSequence Ellipsize(Java.Lang.ICharSequence text, TextPaint p, float avail, TruncateAt where)
         {

@@ -299,7 +299,7 @@ namespace Android.Widget
         public int Min { get; set; }
         public int SecondaryProgress { get; set; }
         public bool Indeterminate { get; set; }
-        public Drawable ProgressDrawable { get; set; }
+        public Drawable ProgressDrawable { get; set; } = new ColorDrawable(); // the style gives every bar one
         public Drawable IndeterminateDrawable { get; set; }
         public ColorStateList ProgressTintList { get; set; }
         public ColorStateList IndeterminateTintList { get; set; }

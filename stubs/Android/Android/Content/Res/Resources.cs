@@ -224,7 +224,7 @@ namespace Android.Content.Res
             return ValueText(kind, name, depth + 1) ?? text;
         }
 
-        static string FrameworkValue(string kind, string name) => (kind, name) switch
+        static string FrameworkValue(string kind, string name) => (kind, name.ToLowerInvariant()) switch // the C# constants are PascalCase (Transparent)
         {
             ("color", "white") => "#FFFFFFFF", ("color", "black") => "#FF000000", ("color", "transparent") => "#00000000",
             ("string", "ok") => "OK", ("string", "cancel") => "Cancel", ("string", "yes") => "Yes", ("string", "no") => "No",

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using BRIRIBEX.Web.ApiMessaging.Messages;
+using Dormevel.Mobile.Core;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
+using Dormevel.Mobile.Core.BL.Auth.Models;
+using Google.Android.Material.TextField;
+using Xunit;
+
+namespace Dormevel.Tests.Jobs
+{
+    /// <summary>The trips of the signed-in traveler: lists, trip, flight and passenger details, notes and sharing.</summary>
+    [Collection("app")]
+    public class TripsTests
+    {
+        readonly AppFixture _app;
+        public TripsTests(AppFixture app) => _app = app;
+
+        /// <summary>Signs the traveler in as the app does (its updaters then load the trips) and opens My trips.</summary>
+        string SignInToMyTrips()
+        {
+            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            App.IoCContainer.Resolve<IAuthenticationManager>().Login(new AuthenticationUserModel
+                { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }).Wait();
+            _app.Device.Settle();
+            _app.Device.Tap("toolbarSearchIcon"); // the trips tab appears afresh, as after a sign-in
+            _app.Device.Tap("toolbarMyTripsIcon");
+            _app.Device.TapItem("m_tabLayout", 0);
+            return _app.Device.Screen();
+        }
+
+        void SignOut()
+        {
+            _app.BackToMain();
+            App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
+            _app.Device.Settle();
+        }
+
+        /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
+        static int ItemWith(string screen, string list, string text)
+        {
+            var lines = screen.Substring(screen.IndexOf("#" + list + " ", StringComparison.Ordinal)).Split('\n');
+            int item = -1;
+            foreach (var line in lines.Skip(1))
+            {
+                var m = Regex.Match(line, @"^\s*\[(\d+)\]$");
+                if (m.Success) item = int.Parse(m.Groups[1].Value);
+                else if (line.Contains(text)) return item;
+            }
+            return -1;
+        }
+
+        string OpenTrip(string title)
+        {
+            var screen = _app.Device.Screen();
+            _app.Device.TapItem("orderRecycler", ItemWith(screen, "orderRecycler", title));
+            return _app.Device.Screen();
+        }
+
+        [Fact]
+        public void My_trips_lists_upcoming_shared_past_and_cancelled_trips()
+        {
+            var upcoming = SignInToMyTrips();
+            try
+            {
+                Assert.Contains("MyTripsFragment", upcoming);
+                Assert.Contains("\"New York - London - New York\"", upcoming);
+                Assert.Matches("#txtTabBadge \"1\"", upcoming); // the trip shared with me is new
+                _app.Device.TapItem("m_tabLayout", 1);
+                Assert.Contains("#txtArrivalAirportCode \"LAX\"", _app.Device.Screen()); // friend's ORD-6001 to Los Angeles
+                _app.Device.TapItem("m_tabLayout", 2);
+                Assert.Contains("\"New York - Chicago - New York\"", _app.Device.Screen());
+                _app.Device.TapItem("m_tabLayout", 3);
+                Assert.Contains("\"New York - Miami\"", _app.Device.Screen());
+                Assert.Empty(_app.Device.Errors);
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void Trip_details_show_the_trip_and_open_flight_and_passenger_details()
+        {
+            SignInToMyTrips();
+            try
+            {
+                var trip = OpenTrip("New York - London - New York");
+                Assert.StartsWith("activity: TripDetailsActivity", trip);
+                Assert.Contains("#txtOrderNumberValue \"ORD-5001\"", trip);
+                Assert.Contains("#txtRecordLocatorValue \"QX7P2L\"", trip);
+                Assert.Contains("#txtPassengersName \"Leo Traveler\"", trip);
+                Assert.Contains("#txtFlightTitle \"London (LHR) - New York (JFK)\"", trip);
+                Assert.Contains("#txtBaggage \"Rules (SK)\"", trip);
+
+                _app.Device.Tap("txtFlightTitle");
+                var flight = _app.Device.Screen();
+                Assert.StartsWith("activity: FlightDetailsActivity", flight);
+                Assert.Contains("#txtFlightTitleValue \"SK 500\"", flight);
+                Assert.Contains("#txtOperatedByValue \"Skyline Atlantic\"", flight);
+                Assert.Contains("#amenitiesWifiBlock", flight);
+                _app.Device.Back();
+
+                _app.Device.Tap("txtPassengersName");
+                var passenger = _app.Device.Screen();
+                Assert.StartsWith("activity: PassengerDetailsActivity", passenger);
+                Assert.Contains("#txt_full_name \"Ann Traveler\"", passenger);
+                Assert.Contains("#txt_birthday \"April 12 1986\"", passenger);
+                Assert.Empty(_app.Device.Errors);
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void A_note_with_a_file_attached_is_sent_to_the_agent_and_listed()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "boarding-pass-" + Guid.NewGuid().ToString("N") + ".pdf");
+            File.WriteAllBytes(file, new byte[] { 37, 80, 68, 70, 45, 49 });
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Get assistance");
+                Assert.Contains("\"Seats 23A and 23B are confirmed for both flights.\"", _app.Device.Screen());
+                _app.Device.Tap("OrderNotes_btnAddOrderNote");
+                _app.Device.Tap("addAttachmentButton");
+                _app.Device.Answer("Files");
+                Assert.Contains("outside the app: android.intent.action.CHOOSER", _app.Device.Screen());
+                // the system's document picker returns the chosen file
+                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(file))));
+                _app.Device.Settle();
+                _app.Device.Type("messageEditText", "My boarding pass, please check it.");
+                _app.Device.Tap("sendNoteButton");
+                Assert.Contains("Your note was sent.", _app.Device.Screen());
+                _app.Device.Answer("OK");
+                var notes = _app.Device.Screen();
+                Assert.Contains("#txtContent \"My boarding pass, please check it.\"", notes);
+                Assert.Matches(@"#attachmentIcon\n", notes); // the new note shows its attachment
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void Sharing_a_trip_refuses_a_wrong_email_then_shares_it()
+        {
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Share your trip");
+                _app.Device.Type("fld_emails", "mom-at-example.com");
+                _app.Device.Tap("btn_share");
+                Assert.False(string.IsNullOrEmpty(((TextInputLayout)_app.Device.Find("box_emails")).Error));
+                Assert.DoesNotContain("dialog:", _app.Device.Screen());
+
+                _app.Device.Type("fld_emails", "mom@example.com, dad@example.com");
+                _app.Device.Tap("btn_share");
+                Assert.Contains("The trip has been successfully shared!", _app.Device.Screen());
+                _app.Device.Answer("OK");
+                Assert.StartsWith("activity: TripDetailsActivity", _app.Device.Screen());
+            }
+            finally { SignOut(); }
+        }
+    }
+}
