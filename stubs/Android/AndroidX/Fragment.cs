@@ -386,8 +386,8 @@ namespace AndroidX.Fragment.App
                 case FragmentTransaction.Cmd.Remove: RemoveFragment(f, backStacked); break;
                 case FragmentTransaction.Cmd.Hide: SetHidden(f, true); break;
                 case FragmentTransaction.Cmd.Show: SetHidden(f, false); break;
-                case FragmentTransaction.Cmd.Detach: f.detached = true; added.Remove(f); f.MoveToState(Math.Min(f.state, Fragment.CREATED)); break;
-                case FragmentTransaction.Cmd.Attach: f.detached = false; if (!added.Contains(f)) added.Add(f); break;
+                case FragmentTransaction.Cmd.Detach: f.detached = true; f.added = false; added.Remove(f); f.MoveToState(Math.Min(f.state, Fragment.CREATED)); break;
+                case FragmentTransaction.Cmd.Attach: f.detached = false; f.added = true; if (!added.Contains(f)) added.Add(f); break;
                 case FragmentTransaction.Cmd.MaxLifecycle: f.maxState = op.MaxState; break;
             }
         }
@@ -453,8 +453,8 @@ namespace AndroidX.Fragment.App
                         case FragmentTransaction.Cmd.Remove: AddFragment(f, f.Id, f.Tag, null); break;
                         case FragmentTransaction.Cmd.Hide: SetHidden(f, false); break;
                         case FragmentTransaction.Cmd.Show: SetHidden(f, true); break;
-                        case FragmentTransaction.Cmd.Detach: f.detached = false; if (!added.Contains(f)) added.Add(f); break;
-                        case FragmentTransaction.Cmd.Attach: f.detached = true; added.Remove(f); f.MoveToState(Math.Min(f.state, Fragment.CREATED)); break;
+                        case FragmentTransaction.Cmd.Detach: f.detached = false; f.added = true; if (!added.Contains(f)) added.Add(f); break;
+                        case FragmentTransaction.Cmd.Attach: f.detached = true; f.added = false; added.Remove(f); f.MoveToState(Math.Min(f.state, Fragment.CREATED)); break;
                     }
                 }
             }

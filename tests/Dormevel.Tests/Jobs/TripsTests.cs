@@ -52,10 +52,13 @@ namespace Dormevel.Tests.Jobs
             return -1;
         }
 
-        string OpenTrip(string title)
+        /// <summary>Opens a trip from its card, or, when it is the next trip, from its first flight's widget (full reservation).</summary>
+        string OpenTrip(string title, string firstFlight)
         {
             var screen = _app.Device.Screen();
-            _app.Device.TapItem("orderRecycler", ItemWith(screen, "orderRecycler", title));
+            int card = ItemWith(screen, "orderRecycler", "\"" + title + "\"");
+            _app.Device.TapItem("orderRecycler", card >= 0 ? card : ItemWith(screen, "orderRecycler", "\"" + firstFlight + "\""));
+            if (card < 0) _app.Device.Tap("btnFullReservation");
             return _app.Device.Screen();
         }
 
@@ -66,7 +69,7 @@ namespace Dormevel.Tests.Jobs
             try
             {
                 Assert.Contains("MyTripsFragment", upcoming);
-                Assert.Contains("\"New York - London - New York\"", upcoming);
+                Assert.Contains("\"Miami - Los Angeles - Miami\"", upcoming);
                 Assert.Matches("#txtTabBadge \"1\"", upcoming); // the trip shared with me is new
                 _app.Device.TapItem("m_tabLayout", 1);
                 Assert.Contains("#txtArrivalAirportCode \"LAX\"", _app.Device.Screen()); // friend's ORD-6001 to Los Angeles
@@ -85,7 +88,7 @@ namespace Dormevel.Tests.Jobs
             SignInToMyTrips();
             try
             {
-                var trip = OpenTrip("New York - London - New York");
+                var trip = OpenTrip("New York - London - New York", "SK 500");
                 Assert.StartsWith("activity: TripDetailsActivity", trip);
                 Assert.Contains("#txtOrderNumberValue \"ORD-5001\"", trip);
                 Assert.Contains("#txtRecordLocatorValue \"QX7P2L\"", trip);
@@ -119,7 +122,7 @@ namespace Dormevel.Tests.Jobs
             SignInToMyTrips();
             try
             {
-                OpenTrip("New York - London - New York");
+                OpenTrip("New York - London - New York", "SK 500");
                 _app.Device.Tap("btnManageTrip");
                 _app.Device.Answer("Get assistance");
                 Assert.Contains("\"Seats 23A and 23B are confirmed for both flights.\"", _app.Device.Screen());
@@ -147,7 +150,7 @@ namespace Dormevel.Tests.Jobs
             SignInToMyTrips();
             try
             {
-                OpenTrip("New York - London - New York");
+                OpenTrip("New York - London - New York", "SK 500");
                 _app.Device.Tap("btnManageTrip");
                 _app.Device.Answer("Share your trip");
                 _app.Device.Type("fld_emails", "mom-at-example.com");
@@ -160,6 +163,36 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("The trip has been successfully shared!", _app.Device.Screen());
                 _app.Device.Answer("OK");
                 Assert.StartsWith("activity: TripDetailsActivity", _app.Device.Screen());
+            }
+            finally { SignOut(); }
+        }
+    
+
+        [Fact]
+        public void A_booking_of_today_is_voided_after_the_password_is_entered_again()
+        {
+            SignInToMyTrips();
+            try
+            {
+                Assert.Contains("#txtOrderNumberValue \"ORD-5002\"", OpenTrip("New York - Chicago", "NW 110"));
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                Assert.Contains("#txt_flight_cancellation_message \"Your booking can be voided.\"", _app.Device.Screen());
+                _app.Device.Tap("txt_cancel_trip_link");
+                _app.Device.Type("edit_password", "Trav3ler!wrong");
+                _app.Device.Tap("btn_cancel_trip");
+                Assert.Contains("Password is not valid.", _app.Device.Screen());
+                _app.Device.Answer("OK");
+                _app.Device.Type("edit_password", "Trav3ler!pass");
+                _app.Device.Tap("btn_cancel_trip");
+                Assert.Contains("Your reservation has been successfully voided", _app.Device.Screen());
+                _app.Device.Answer("Ok");
+
+                _app.BackToMain();
+                _app.Device.Tap("toolbarSearchIcon");
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 3);
+                Assert.Contains("\"New York - Chicago\"", _app.Device.Screen());
             }
             finally { SignOut(); }
         }
