@@ -196,5 +196,25 @@ namespace Dormevel.Tests.Jobs
             }
             finally { SignOut(); }
         }
+    
+
+        [Fact]
+        public void Changing_dates_checks_the_trip_shows_its_requirements_and_searches_only_new_dates()
+        {
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("Miami - Los Angeles - Miami", "BF 402");
+                _app.Device.Tap("btnChangeDates");
+                Assert.Contains("#tv_title \"Change Requirements\"", _app.Device.Screen());
+                _app.Device.Tap("btn_continue");
+                var search = _app.Device.Screen();
+                Assert.Contains("#item_flight_search_mc_flight_departure_value \"Miami (MIA)\"", search);
+                _app.Device.Tap("btnSearchFlights");
+                Assert.Contains("The new dates are the same as the booked dates.", _app.Device.Screen());
+                _app.Device.Answer("OK");
+            }
+            finally { SignOut(); }
+        }
     }
 }
