@@ -128,7 +128,19 @@ namespace AndroidDevice
             }
         });
 
-        /// <summary>Answers the open dialog: a button by kind (positive/negative/neutral) or text, a list item or button view by text, or "cancel"; else an item of the open popup menu or the snackbar's action.</summary>
+        /// <summary>Swipes item N (from 0) of a RecyclerView to the left, as a finger does to bring out the actions under the row (answer one by its text).</summary>
+        public void Swipe(string listId, int n) => Act(() =>
+        {
+            var r = Find(listId, true) as RecyclerView ?? throw new DeviceException(listId + " is not a list");
+            if (n < 0 || n >= r.ViewHolders.Count) throw new DeviceException(listId + " has " + r.ViewHolders.Count + " item(s)");
+            if (!TouchHelpers(r).ToList().Any(h => h.Swipe(n, ItemTouchHelper.Left))) throw new DeviceException("item " + n + " of " + listId + " takes no swipe");
+        });
+
+        static IEnumerable<ItemTouchHelper> TouchHelpers(RecyclerView r) => Enumerable.Range(0, r.ItemDecorationCount).Select(r.GetItemDecorationAt).OfType<ItemTouchHelper>();
+
+        static IEnumerable<ItemTouchHelper> SwipedRows() => Views(Roots()).OfType<RecyclerView>().Where(r => r.IsOnScreen).SelectMany(TouchHelpers).Where(h => h.SwipedCanvas != null).ToList();
+
+        /// <summary>Answers the open dialog: a button by kind (positive/negative/neutral) or text, a list item or button view by text, or "cancel"; else an item of the open popup menu, the snackbar's action or an action of a swiped row.</summary>
         public void Answer(string button) => Act(() =>
         {
             bool Is(string s) => string.Equals(s?.Trim(), button.Trim(), StringComparison.OrdinalIgnoreCase);
@@ -150,7 +162,8 @@ namespace AndroidDevice
             if (item != null) { pm.PerformItem(item.ItemId); return; }
             var sb = Snackbar.Current;
             if (sb != null && Is(sb.ActionText)) { sb.PerformAction(); return; }
-            throw new DeviceException("no dialog, popup menu or snackbar action " + button);
+            if (SwipedRows().Any(h => h.TapSwipedAction(button))) return;
+            throw new DeviceException("no dialog, popup menu, snackbar or swiped row action " + button);
         });
 
         /// <summary>The back key: closes the dialog or popup, else the activity's OnBackPressed.</summary>
@@ -246,6 +259,7 @@ namespace AndroidDevice
             if (PopupMenu.Current is PopupMenu pm) sb.Append("popup menu: ").AppendLine(string.Join(", ", Enumerable.Range(0, pm.Menu.Size()).Select(pm.Menu.GetItem).Where(m => m.IsVisible).Select(MenuText)));
             if (PopupWindow.Current?.ContentView is View pv) { sb.AppendLine("popup:"); Tree(sb, pv, 1); }
             if (Snackbar.Current is Snackbar s) sb.Append("snackbar: \"").Append(s.Text).AppendLine(s.ActionText != null ? "\" [" + s.ActionText + "]" : "\"");
+            foreach (var h in SwipedRows()) sb.Append("swiped row actions: ").AppendLine(string.Join(", ", h.SwipedCanvas.Texts.Select(t => "\"" + t.Text + "\"")));
             foreach (var t in Toast.Shown.Skip(toastMark)) sb.Append("toast: ").AppendLine(t);
             foreach (var i in ActivityHost.ExternalIntents.Skip(intentMark)) sb.Append("outside the app: ").Append(i.Action).AppendLine(i.DataString != null ? " " + i.DataString : "");
             foreach (var e in Errors.Skip(errorMark)) sb.Append("error: ").Append(e.GetType().Name).Append(": ").AppendLine(e.Message);

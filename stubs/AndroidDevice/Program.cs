@@ -5,7 +5,7 @@ namespace AndroidDevice
 {
     public static class Program
     {
-        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | answer <button> | back | notifications | open <n> | jobs [all] | quit";
+        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | answer <button> | back | notifications | open <n> | jobs [all] | quit";
 
         /// <summary>AndroidDevice [server base URL, else DORMEVEL_API_HOST] [--data folder]</summary>
         public static int Main(string[] args)
@@ -44,6 +44,11 @@ namespace AndroidDevice
                             var it = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
                             if (it.Length < 2 || !int.TryParse(it[1], out var n)) throw new DeviceException("item <listId> <n>");
                             device.TapItem(it[0], n);
+                            break;
+                        case "swipe":
+                            var sw = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                            if (sw.Length < 2 || !int.TryParse(sw[1], out var m)) throw new DeviceException("swipe <listId> <n>");
+                            device.Swipe(sw[0], m);
                             break;
                         case "answer": device.Answer(rest); break;
                         case "back": device.Back(); break;

@@ -79,12 +79,16 @@ namespace Dormevel.Backend
         public bool Tracked;
     }
 
+    /// <summary>A saved itinerary: its legs' flights by day offset, found by a search of the same legs.</summary>
+    sealed class FavoriteSeed { public List<OrderLegSeed> Legs; public int Cabin, Adults, PostedDaysAgo; }
+
     sealed class UserSeed
     {
         public string Id, Email, Password, FirstName, LastName, Currency;
         public bool Metric;
         public List<OrderSeed> Orders;
         public List<PastSearchSeed> PastSearches;
+        public List<FavoriteSeed> Favorites;
     }
 
     sealed class Seed
@@ -276,6 +280,14 @@ namespace Dormevel.Backend
                     }).ToList();
                     var rec = TrackSearch(user.Data, legs, ps.Cabin, new Pax { A = ps.Adults }, posted);
                     rec.Status = ps.Tracked ? AirSearchSubscriptionStatus.Enabled : AirSearchSubscriptionStatus.Disabled;
+                }
+                foreach (var fs in u.Favorites ?? new List<FavoriteSeed>())
+                {
+                    var legs = fs.Legs.Select(l => new LegOpt { Hops = l.Flights.Select(code => Search.MakeHop(Seed.Flights.First(f => f.Carrier + f.Number == code), now.Date.AddDays(l.DayOffset))).ToArray() }).ToArray();
+                    var it = new Itny { Legs = legs, Cabin = fs.Cabin };
+                    var pax = new Pax { A = fs.Adults };
+                    var asked = legs.Select(l => new LegNativeApiRequest { DepartureLocID = "C-" + l.Hops[0].From.City, ArrivalLocID = "C-" + l.Hops.Last().To.City, DepartureDate = DateTime.SpecifyKind(l.Hops[0].Dep.Date, DateTimeKind.Utc) });
+                    user.Data.Favorites[it.Signature] = new FavRec { Signature = it.Signature, ItnyId = it.Id, Cabin = fs.Cabin, Pax = pax, SearchSignature = SearchSignature(asked, fs.Cabin), DatePosted = now.AddDays(-fs.PostedDaysAgo), Amount = Search.Price(it, pax, now).PerAdult };
                 }
             }
             foreach (var u in Seed.Users)

@@ -56,7 +56,8 @@ namespace AndroidX.AppCompat.App
         public Context ThemedContext => owner;
         public View CustomView { get; private set; }
         public void SetTitle(int resId) => Title = owner.Resources.GetString(resId);
-        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
+        // the up arrow becomes the toolbar's navigation icon (a blank placeholder)
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { DisplayHomeAsUp = showHomeAsUp; if (showHomeAsUp) Toolbar.NavigationIcon ??= new Android.Graphics.Drawables.ResourceDrawable(0, "abc_ic_ab_back_material"); }
         public void SetDisplayShowHomeEnabled(bool showHome) { }
         public void SetDisplayShowTitleEnabled(bool showTitle) => Toolbar.ShowTitle = showTitle;
         public void SetDisplayShowCustomEnabled(bool showCustom) { }
@@ -121,7 +122,7 @@ namespace AndroidX.AppCompat.Widget
         public string Subtitle { get; set; }
         internal bool ShowTitle = true;
         public Drawable NavigationIcon { get; set; }
-        public Drawable OverflowIcon { get; set; }
+        public Drawable OverflowIcon { get; set; } = new Android.Graphics.Drawables.ResourceDrawable(0, "abc_ic_menu_overflow_material"); // the platform's default, a blank placeholder
         public Drawable Logo { get; set; }
         public string NavigationContentDescription { get; set; }
         public int ContentInsetStart { get; set; }

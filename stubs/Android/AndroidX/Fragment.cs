@@ -214,6 +214,7 @@ namespace AndroidX.Fragment.App
                     case VIEW_CREATED:
                         state = ACTIVITY_CREATED;
                         OnActivityCreated(null);
+                        RestorePages();
                         OnViewStateRestored(null);
                         AfterActivityCreated();
                         child?.MoveToHostState();
@@ -243,6 +244,7 @@ namespace AndroidX.Fragment.App
                     case VIEW_CREATED:
                         state = CREATED;
                         child?.MoveToHostState();
+                        SavePages();
                         OnDestroyView();
                         if (view != null) { (view.Parent as ViewGroup)?.RemoveView(view); view = null; }
                         break;
@@ -264,6 +266,17 @@ namespace AndroidX.Fragment.App
                 if (hidden) view.Visibility = ViewStates.Gone;
                 OnViewCreated(view, null);
             }
+        }
+        // The view state the platform keeps for views with ids while the fragment waits on the back stack without its view: a pager's page.
+        Dictionary<int, int> savedPages;
+        static IEnumerable<View> ViewTree(View v) => v is ViewGroup g ? new[] { v }.Concat(g.Children.SelectMany(ViewTree)) : new[] { v };
+        void SavePages() => savedPages = view == null ? null : ViewTree(view).OfType<AndroidX.ViewPager.Widget.ViewPager>().Where(p => p.Id != View.NoId).GroupBy(p => p.Id).ToDictionary(g => g.Key, g => g.First().CurrentItem);
+        void RestorePages()
+        {
+            if (view == null || savedPages == null) return;
+            foreach (var p in ViewTree(view).OfType<AndroidX.ViewPager.Widget.ViewPager>().ToList())
+                if (savedPages.TryGetValue(p.Id, out var page)) p.SetCurrentItem(page, false);
+            savedPages = null;
         }
         internal virtual void AfterActivityCreated() { }
         internal virtual void AfterStart() { }

@@ -103,7 +103,7 @@ namespace AndroidX.RecyclerView.Widget
             Looper.MainLooper.Post(() =>
             {
                 if (layoutPosted || adapter == null) return;
-                for (int i = start; i < start + count && i < holders.Count; i++)
+                for (int i = Math.Max(0, start); i < start + count && i < holders.Count; i++)
                     adapter.OnBindViewHolder(holders[i], i, payload == null ? new List<Java.Lang.Object>() : new List<Java.Lang.Object> { payload });
             });
         }
@@ -124,6 +124,7 @@ namespace AndroidX.RecyclerView.Widget
         public void AddItemDecoration(ItemDecoration decor, int index) => decorations.Insert(index, decor);
         public void RemoveItemDecoration(ItemDecoration decor) => decorations.Remove(decor);
         public int ItemDecorationCount => decorations.Count;
+        public ItemDecoration GetItemDecorationAt(int index) => decorations[index];
         public void AddOnItemTouchListener(IOnItemTouchListener listener) => touchListeners.Add(listener);
         public void RemoveOnItemTouchListener(IOnItemTouchListener listener) => touchListeners.Remove(listener);
 
@@ -357,15 +358,32 @@ namespace AndroidX.RecyclerView.Widget
         readonly Callback callback;
         RecyclerView attached;
         public ItemTouchHelper(Callback callback) { this.callback = callback; }
-        public void AttachToRecyclerView(RecyclerView recyclerView) => attached = recyclerView;
+        public void AttachToRecyclerView(RecyclerView recyclerView) { attached = recyclerView; recyclerView?.AddItemDecoration(this); }
         public void StartSwipe(RecyclerView.ViewHolder viewHolder) { }
         public void StartDrag(RecyclerView.ViewHolder viewHolder) { }
-        /// <summary>A swipe of item N in a direction (Left/Right): the callback's OnSwiped.</summary>
+        /// <summary>What the callback drew under the row while it was swiped (texts of its actions at their points).</summary>
+        public Canvas SwipedCanvas { get; private set; }
+        /// <summary>A swipe of item N in a direction (Left/Right): the row (laid out in 1080x200 px rows when it has no frame) is drawn across its width, then the callback's OnSwiped.</summary>
         public bool Swipe(int position, int direction)
         {
             var h = attached?.FindViewHolderForAdapterPosition(position);
             if (h == null || (callback.GetMovementFlags(attached, h) >> 8 & direction) == 0) return false;
+            var v = h.ItemView;
+            if (v.Width <= 0 || v.Height <= 0) { v.Left = 0; v.Right = 1080; v.Top = position * 200; v.Bottom = v.Top + 200; }
+            SwipedCanvas = new Canvas();
+            callback.OnChildDraw(SwipedCanvas, attached, h, direction == Left || direction == Start ? -v.Width : v.Width, 0, ActionStateSwipe, true);
             callback.OnSwiped(h, direction);
+            return true;
+        }
+        /// <summary>A tap at the point where the swiped row's action with this text was drawn (a touch down and up on the list).</summary>
+        public bool TapSwipedAction(string text)
+        {
+            if (SwipedCanvas == null) return false;
+            var t = SwipedCanvas.Texts.FirstOrDefault(x => string.Equals(x.Text?.Trim(), text?.Trim(), StringComparison.OrdinalIgnoreCase));
+            if (t.Text == null) return false;
+            foreach (var action in new[] { MotionEventActions.Down, MotionEventActions.Up })
+                attached.DispatchTouchEvent(MotionEvent.Obtain(0, 0, action, t.X + 1, t.Y - 1, 0));
+            SwipedCanvas = null;
             return true;
         }
 

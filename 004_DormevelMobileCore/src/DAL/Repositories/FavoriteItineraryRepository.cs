@@ -14,7 +14,7 @@ namespace Dormevel.Mobile.Core.DAL.Repositories
         /// Row shape for the single-column query; its property name must match the selected column
         /// name.
         /// </summary>
-        private struct SignatureContainer
+        private class SignatureContainer
         {
             public string Signature { get; set; }
         }

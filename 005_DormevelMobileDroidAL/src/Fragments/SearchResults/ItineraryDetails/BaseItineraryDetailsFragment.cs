@@ -30,7 +30,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
     /// the abstract properties, and TDataEvent is the hub message that signals the view model's
     /// data is ready to bind.
     /// </summary>
-    public abstract class BaseItineraryDetailsFragment<TViewModel, TConfidenceBanner, TNavParam, TTranslator, TDataEvent> : BaseFragment<TViewModel> where TViewModel : BaseItineraryDetailsViewModel<TConfidenceBanner, TNavParam, TTranslator> where TConfidenceBanner : ConfidenceViewModel where TTranslator : OfferDetailsTranslator where TDataEvent : EventMessage where TNavParam : class
+    public abstract class BaseItineraryDetailsFragment<TViewModel, TConfidenceBanner, TNavParam, TTranslator, TDataEvent> : BaseFragment<TViewModel>, ISubscriber<TDataEvent> where TViewModel : BaseItineraryDetailsViewModel<TConfidenceBanner, TNavParam, TTranslator> where TConfidenceBanner : ConfidenceViewModel where TTranslator : OfferDetailsTranslator where TDataEvent : EventMessage where TNavParam : class
     {
         private int _valueTagBlueClouds => Resource.Drawable.tag_clouds_blue;
         private int _valueTagOrangeClouds => Resource.Drawable.tag_clouds_orange;

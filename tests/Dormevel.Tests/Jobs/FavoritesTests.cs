@@ -1,0 +1,167 @@
+using System.Threading;
+using Dormevel.Mobile.Core;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Dormevel.Tests.Jobs
+{
+    /// <summary>Issue #9: favorites, tracked searches (My Searches) and the fare feed of the signed-in traveler.</summary>
+    [Collection("app")]
+    public class FavoritesTests
+    {
+        readonly AppFixture _app;
+        readonly ITestOutputHelper _out;
+        public FavoritesTests(AppFixture app, ITestOutputHelper output) { _app = app; _out = output; }
+
+        string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
+
+        /// <summary>The screen once it shows this text (some screens load behind a timer the device does not see).</summary>
+        string WaitFor(string text)
+        {
+            var screen = Screen();
+            for (var i = 0; i < 40 && !screen.Contains(text); i++) { Thread.Sleep(250); screen = Screen(); }
+            return screen;
+        }
+
+        /// <summary>Signs in as traveler@example.com through the More menu and opens a bottom tab.</summary>
+        void SignInAndOpen(string tab, int page)
+        {
+            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            BackToTabs();
+            _app.Device.Tap("toolbarMoreIcon");
+            if (Screen().Contains("#mainMoreMenuLoginOption"))
+            {
+                _app.Device.Tap("mainMoreMenuLoginOption");
+                WaitFor("#btnSignIn");
+                _app.Device.Tap("btnSignIn");
+                WaitFor("#fldEmail");
+                _app.Device.Type("fldEmail", "traveler@example.com");
+                _app.Device.Type("fldPassword", "Trav3ler!pass");
+                _app.Device.Tap("btnSignIn");
+            }
+            else
+            {
+                // once signed out, the app remembers the account: More, Account asks for its password
+                _app.Device.Tap("mainMoreMenuAccountOptionUnauthorized");
+                WaitFor("#FieldPassword");
+                _app.Device.Type("FieldPassword", "Trav3ler!pass");
+                _app.Device.Tap("ButtonSignIn");
+            }
+            WaitFor("#mainBottomNavigationView");
+            Tab(tab, page);
+        }
+
+        /// <summary>Opens a bottom tab; when the tabs came back on another page than the one last chosen, through a third tab.</summary>
+        void Tab(string tab, int page)
+        {
+            _app.Device.Tap(tab);
+            if (Screen().Contains("#pager_content (page " + page)) return;
+            _app.Device.Tap("toolbarMyTripsIcon");
+            _app.Device.Tap(tab);
+        }
+
+        /// <summary>Back from a screen over the main tabs (a search form step, a details screen) to the tabs.</summary>
+        void BackToTabs()
+        {
+            for (var i = 0; i < 6 && !Screen().Contains("MainFragment #fragmentContainer"); i++) _app.Device.Back();
+        }
+
+        /// <summary>The position of the first item of a list on screen that shows this text.</summary>
+        static int ItemWith(string screen, string listId, string text)
+        {
+            var items = screen.Substring(screen.IndexOf("#" + listId + " (")).Split('[');
+            for (var i = 1; i < items.Length; i++) if (items[i].Contains(text)) return int.Parse(items[i].Substring(0, items[i].IndexOf(']')));
+            return -1;
+        }
+
+        /// <summary>The app's own sign-out: More, Sign out.</summary>
+        void SignOut()
+        {
+            _app.BackToMain();
+            BackToTabs();
+            _app.Device.Tap("toolbarMoreIcon");
+            _app.Device.Tap("mainMoreMenuExitOption");
+            var auth = App.IoCContainer.Resolve<IAuthenticationManager>();
+            for (var i = 0; i < 40 && auth.IsLoggedIn; i++) Thread.Sleep(250);
+            _app.Device.Settle();
+        }
+
+        [Fact]
+        public void The_feed_shows_the_price_rise_of_the_tracked_search_runs_it_and_deletes_the_item()
+        {
+            SignInAndOpen("toolbarFeedIcon", 1);
+            try
+            {
+                var feed = WaitFor("The price for this search rose.");
+                Assert.Contains("New York (NYC) ⇄ London (LON)", feed);
+
+                // the item opens its search: the results of the tracked search load
+                _app.Device.TapItem("myFeedListView", 0);
+                Assert.Matches("fragments:\\s+SearchResults", Screen());
+                BackToTabs();
+
+                Tab("toolbarFeedIcon", 1);
+                _app.Device.Swipe("myFeedListView", 0);
+                Assert.Contains("swiped row actions: \"Delete\", \"Untrack\"", Screen());
+                _app.Device.Answer("Delete");
+                Assert.Contains("Delete this item?", Screen());
+                _app.Device.Answer("Yes");
+                Assert.Contains("#myFeedListView (0 items)", WaitFor("#myFeedListView (0 items)"));
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void My_searches_untracks_and_tracks_a_search_and_deletes_one()
+        {
+            SignInAndOpen("toolbarFavoritesIcon", 2);
+            try
+            {
+                _app.Device.TapItem("tabLayout", 1);
+                var list = WaitFor("Chicago (CHI) → San Francisco (SFO)");
+                Assert.Matches("Starred searches[\\s\\S]*New York \\(NYC\\)[\\s\\S]*Other searches[\\s\\S]*Chicago", list);
+
+                // the bell of the tracked search untracks it (it joins the other searches), and tracks it again
+                _app.Device.Tap("alert_btn");
+                Assert.DoesNotContain("Starred searches", WaitFor("#list_view (3 items)"));
+                _app.Device.Tap("alert_btn");
+                Assert.Contains("Starred searches", WaitFor("#list_view (4 items)"));
+
+                _app.Device.Swipe("list_view", ItemWith(Screen(), "list_view", "Chicago (CHI)"));
+                _app.Device.Answer("Remove");
+                Assert.Contains("Delete this search?", Screen());
+                _app.Device.Answer("Yes");
+                Assert.DoesNotContain("Chicago (CHI)", WaitFor("#list_view (2 items)"));
+
+                // run again: the search form opens on its dates
+                _app.Device.TapItem("list_view", ItemWith(Screen(), "list_view", "New York (NYC)"));
+                Assert.Contains("#from_code \"NYC\"", WaitFor("TripDatesInputFragment"));
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void Favorites_are_listed_by_search_open_their_details_and_a_group_is_deleted()
+        {
+            SignInAndOpen("toolbarFavoritesIcon", 2);
+            try
+            {
+                var list = WaitFor("#recFavoritesList (3 items)");
+                Assert.Contains("Chicago → San Francisco", list);
+                Assert.Contains("New York ⇄ London", list);
+
+                _app.Device.Tap("btnRemoveGroup");
+                Assert.Contains("Remove all Chicago → San Francisco flights from favorites?", Screen());
+                _app.Device.Answer("Yes");
+                Assert.Contains("#recFavoritesList (2 items)", WaitFor("#recFavoritesList (2 items)"));
+
+                _app.Device.TapItem("recFavoritesList", 1);
+                var details = WaitFor("#routeText");
+                Assert.Contains("#routeText \"New York - London\"", details);
+                Assert.Contains("#FavoritesItnyDetails_proceedButton", details);
+            }
+            finally { SignOut(); }
+        }
+    }
+}
