@@ -653,6 +653,7 @@ namespace Dormevel.Backend
             {
                 State = AirItineraryState.OK,
                 FareRules = rules,
+                PnrExchangeAccountingLines = new[] { new AccountingLineNativeApiModel { ItemTypeId = AccItemTypes.Air_PenaltyChg, Amount = change, Currency = Currency } },
                 Penalties = new[]
                 {
                     new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.Change | PenaltyTypes.PerTicket, Penalties = Amount(change), PenaltyApplicability = Applicability.Journey },

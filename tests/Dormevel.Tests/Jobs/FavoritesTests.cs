@@ -64,7 +64,13 @@ namespace Dormevel.Tests.Jobs
         /// <summary>Back from a screen over the main tabs (a search form step, a details screen) to the tabs.</summary>
         void BackToTabs()
         {
-            for (var i = 0; i < 6 && !Screen().Contains("MainFragment #fragmentContainer"); i++) _app.Device.Back();
+            for (var i = 0; i < 8; i++)
+            {
+                var screen = Screen();
+                if (screen.Contains("Are you sure you want to go back?")) _app.Device.Answer("Yes"); // leaving the checkout
+                else if (screen.StartsWith("activity: MainActivity") && screen.Contains("MainFragment #fragmentContainer") && !screen.Contains("\ndialog: ")) return;
+                else _app.Device.Back();
+            }
         }
 
         /// <summary>The position of the first item of a list on screen that shows this text.</summary>
@@ -78,7 +84,6 @@ namespace Dormevel.Tests.Jobs
         /// <summary>The app's own sign-out: More, Sign out.</summary>
         void SignOut()
         {
-            _app.BackToMain();
             BackToTabs();
             _app.Device.Tap("toolbarMoreIcon");
             _app.Device.Tap("mainMoreMenuExitOption");
@@ -142,7 +147,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Favorites_are_listed_by_search_open_their_details_and_a_group_is_deleted()
+        public void Favorites_are_sorted_a_group_is_deleted_and_one_opens_its_fare_rules_and_checkout()
         {
             SignInAndOpen("toolbarFavoritesIcon", 2);
             try
@@ -150,6 +155,12 @@ namespace Dormevel.Tests.Jobs
                 var list = WaitFor("#recFavoritesList (3 items)");
                 Assert.Contains("Chicago → San Francisco", list);
                 Assert.Contains("New York ⇄ London", list);
+
+                _app.Device.Tap("imBtnSortList");
+                _app.Device.Answer("Departure");
+                _app.Device.Tap("imBtnSortList");
+                Assert.Contains("[1] Departure (checked)", Screen());
+                _app.Device.Answer("Departure");
 
                 _app.Device.Tap("btnRemoveGroup");
                 Assert.Contains("Remove all Chicago → San Francisco flights from favorites?", Screen());
@@ -159,7 +170,14 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.TapItem("recFavoritesList", 1);
                 var details = WaitFor("#routeText");
                 Assert.Contains("#routeText \"New York - London\"", details);
-                Assert.Contains("#FavoritesItnyDetails_proceedButton", details);
+
+                _app.Device.Tap("action_view_fare_rules");
+                Assert.Contains("#txt_panel_title \"Cancellation\"", WaitFor("#txt_panel_title"));
+                _app.Device.Back();
+
+                // continue: the itinerary is priced again and its checkout opens in the app
+                _app.Device.Tap("FavoritesItnyDetails_proceedButton");
+                Assert.Contains("/Checkout/Mobile/", WaitFor("WebActivity"));
             }
             finally { SignOut(); }
         }

@@ -161,7 +161,7 @@ namespace Android.OS
     {
         static readonly long start = System.Environment.TickCount64;
         public static long ElapsedRealtime() => System.Environment.TickCount64;
-        public static long UptimeMillis() => System.Environment.TickCount64; // since the machine started, as the device's uptime since boot (the looper's clock)
+        public static long UptimeMillis() => System.Environment.TickCount64; // since the system booted, as on a phone: never near 0 when the app runs
         public static long CurrentThreadTimeMillis() => System.Environment.TickCount64 - start;
     }
 }
