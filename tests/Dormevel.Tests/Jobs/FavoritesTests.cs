@@ -133,9 +133,15 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("alert_btn");
                 Assert.Contains("Starred searches", WaitFor("#list_view (4 items)"));
 
+                // a remove by mistake: the app asks first, and No keeps the search
                 _app.Device.Swipe("list_view", ItemWith(Screen(), "list_view", "Chicago (CHI)"));
                 _app.Device.Answer("Remove");
                 Assert.Contains("Delete this search?", Screen());
+                _app.Device.Answer("No");
+                Assert.Contains("Chicago (CHI)", WaitFor("#list_view (4 items)"));
+
+                _app.Device.Swipe("list_view", ItemWith(Screen(), "list_view", "Chicago (CHI)"));
+                _app.Device.Answer("Remove");
                 _app.Device.Answer("Yes");
                 Assert.DoesNotContain("Chicago (CHI)", WaitFor("#list_view (2 items)"));
 
