@@ -28,7 +28,10 @@ namespace Dormevel.Tests.Jobs
         void Main()
         {
             _errors = _app.Device.Errors.Count;
-            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            var screen = _app.BackToMain();
+            if (screen.Contains("#btnSkip")) { _app.Device.Tap("btnSkip"); screen = _app.Device.Screen(); }
+            // the search screens are fragments of the main activity: back leads out of them to the Search tab
+            for (var i = 0; i < 8 && !screen.Contains("#searchWidget"); i++) { _app.Device.Back(); screen = _app.Device.Screen(); }
         }
 
         /// <summary>The screen once it shows this text (the app may load behind a timer the device does not see).</summary>
@@ -130,6 +133,40 @@ namespace Dormevel.Tests.Jobs
             Assert.Matches("WebView #browser_view url https://[^ ]+/Checkout/Mobile/R[0-9a-f]+\\?[^ ]*AuthToken=", web);
             Assert.Contains(Android.Webkit.WebView.LoadedUrls, u => u.Contains("/Checkout/Mobile/"));
             Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void One_way_search_lists_its_flights()
+        {
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "LON", 1);
+            _app.Device.Tap("btn_one_way");
+            PickDays(DateTime.Today.AddDays(20));
+            _app.Device.Tap("btn_continue");
+            WaitFor("#button_search_flights");
+            _app.Device.Tap("button_search_flights");
+            var screen = WaitFor("#txtDepartureCode \"JFK\"");
+            Screen();
+            Assert.Contains("#txtRoute \"New York - London\"", screen);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void The_form_refuses_the_same_origin_and_destination()
+        {
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "JFK", 1);
+            var screen = _app.Device.Screen();
+            Assert.Contains("dialog: AlertDialog \"Please check your search\"", screen);
+            Assert.Contains("message: Origin and destination cannot be the same.", screen);
+            _app.Device.Answer("OK");
+            Assert.Contains("LocationInputFragment", _app.Device.Screen());
         }
     }
 }
