@@ -136,7 +136,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void One_way_search_lists_its_flights()
+        public void One_way_search_lists_its_flights_sorted_and_filtered_on_the_device()
         {
             Main();
             _app.Device.Tap("searchWidget");
@@ -149,8 +149,19 @@ namespace Dormevel.Tests.Jobs
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");
             var screen = WaitFor("#txtDepartureCode \"JFK\"");
-            Screen();
             Assert.Contains("#txtRoute \"New York - London\"", screen);
+
+            _app.Device.Tap("buttonSort");
+            Assert.Contains("items: [0] Best price (checked), [1] Best value, [2] Duration", Screen());
+            _app.Device.Answer("Duration");
+            _app.Device.Tap("buttonSort");
+            Assert.Contains("[2] Duration (checked)", Screen());
+            _app.Device.Back();
+            _app.Device.Tap("buttonFilters");
+            var filters = WaitFor("TAILOR YOUR SEARCH");
+            Assert.Contains("#tv_filter_description \"All stop options are shown\"", filters);
+            _app.Device.Tap("btn_done");
+            WaitFor("#buttonFilters");
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
