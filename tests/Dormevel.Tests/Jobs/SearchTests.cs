@@ -103,13 +103,13 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Offer_details_and_booking_open_the_checkout_in_the_web_view()
+        public void Offer_details_and_booking_open_the_checkout_in_the_web_view_and_a_purchase_reminder_resumes_it()
         {
             SearchRoundTrip();
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
-            WaitFor("SELECT A RETURN FLIGHT");
+            WaitFor("#txtPrice \"+ $0\""); // the return flights, priced on top of the outbound
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
@@ -129,9 +129,24 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Type("fldPassword", "Trav3ler!pass");
             _app.Device.Tap("btnSignIn");
             var web = WaitFor("activity: WebActivity");
+            var reservation = System.Text.RegularExpressions.Regex.Match(web, "/Checkout/Mobile/(R[0-9a-f]+)").Groups[1].Value;
+            _app.Device.Back();
+            _app.Device.Answer("Yes"); // leaves the checkout
+            // the booking left unfinished: a purchase reminder push brings its itinerary back
+            Looper.MainLooper.Invoke(() => new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
+            {
+                ["type"] = "PurchaseReminder", ["userId"] = App.IoCContainer.Resolve<IAuthenticationManager>().GetUserId(), ["orderID"] = reservation,
+                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = "$986", ["isMultiPax"] = "false"
+            })));
+            _app.Device.Settle();
+            Assert.Contains("dialog: AlertDialog \"Book early\"", Screen());
+            _app.Device.Answer("positive");
+            var resumed = WaitFor("#routeText \"London - New York\"");
             App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
             Assert.Matches("WebView #browser_view url https://[^ ]+/Checkout/Mobile/R[0-9a-f]+\\?[^ ]*AuthToken=", web);
             Assert.Contains(Android.Webkit.WebView.LoadedUrls, u => u.Contains("/Checkout/Mobile/"));
+            Assert.Contains("ReservationItineraryDetailsFragment", resumed);
+            Assert.Contains("#txt_toolbar_title \"YOUR ITINERARY\"", resumed);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
