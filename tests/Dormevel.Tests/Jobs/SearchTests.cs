@@ -28,7 +28,10 @@ namespace Dormevel.Tests.Jobs
         void Main()
         {
             _errors = _app.Device.Errors.Count;
-            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            var screen = _app.BackToMain();
+            if (screen.Contains("#btnSkip")) { _app.Device.Tap("btnSkip"); screen = _app.Device.Screen(); }
+            // the search screens are fragments of the main activity: back leads out of them to the Search tab
+            for (var i = 0; i < 8 && !screen.Contains("#searchWidget"); i++) { _app.Device.Back(); screen = _app.Device.Screen(); }
         }
 
         /// <summary>The screen once it shows this text (the app may load behind a timer the device does not see).</summary>
@@ -100,13 +103,13 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Offer_details_and_booking_open_the_checkout_in_the_web_view()
+        public void Offer_details_and_booking_open_the_checkout_in_the_web_view_and_a_purchase_reminder_resumes_it()
         {
             SearchRoundTrip();
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
-            WaitFor("SELECT A RETURN FLIGHT");
+            WaitFor("#txtPrice \"+ $0\""); // the return flights, priced on top of the outbound
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
@@ -126,10 +129,70 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Type("fldPassword", "Trav3ler!pass");
             _app.Device.Tap("btnSignIn");
             var web = WaitFor("activity: WebActivity");
+            var reservation = System.Text.RegularExpressions.Regex.Match(web, "/Checkout/Mobile/(R[0-9a-f]+)").Groups[1].Value;
+            _app.Device.Back();
+            _app.Device.Answer("Yes"); // leaves the checkout
+            // the booking left unfinished: a purchase reminder push brings its itinerary back
+            Looper.MainLooper.Invoke(() => new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
+            {
+                ["type"] = "PurchaseReminder", ["userId"] = App.IoCContainer.Resolve<IAuthenticationManager>().GetUserId(), ["orderID"] = reservation,
+                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = "$986", ["isMultiPax"] = "false"
+            })));
+            _app.Device.Settle();
+            Assert.Contains("dialog: AlertDialog \"Book early\"", Screen());
+            _app.Device.Answer("positive");
+            var resumed = WaitFor("#routeText \"London - New York\"");
             App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
             Assert.Matches("WebView #browser_view url https://[^ ]+/Checkout/Mobile/R[0-9a-f]+\\?[^ ]*AuthToken=", web);
             Assert.Contains(Android.Webkit.WebView.LoadedUrls, u => u.Contains("/Checkout/Mobile/"));
+            Assert.Contains("ReservationItineraryDetailsFragment", resumed);
+            Assert.Contains("#txt_toolbar_title \"YOUR ITINERARY\"", resumed);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void One_way_search_lists_its_flights_sorted_and_filtered_on_the_device()
+        {
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "LON", 1);
+            _app.Device.Tap("btn_one_way");
+            PickDays(DateTime.Today.AddDays(20));
+            _app.Device.Tap("btn_continue");
+            WaitFor("#button_search_flights");
+            _app.Device.Tap("button_search_flights");
+            var screen = WaitFor("#txtDepartureCode \"JFK\"");
+            Assert.Contains("#txtRoute \"New York - London\"", screen);
+
+            _app.Device.Tap("buttonSort");
+            Assert.Contains("items: [0] Best price (checked), [1] Best value, [2] Duration", Screen());
+            _app.Device.Answer("Duration");
+            _app.Device.Tap("buttonSort");
+            Assert.Contains("[2] Duration (checked)", Screen());
+            _app.Device.Back();
+            _app.Device.Tap("buttonFilters");
+            var filters = WaitFor("TAILOR YOUR SEARCH");
+            Assert.Contains("#tv_filter_description \"All stop options are shown\"", filters);
+            _app.Device.Tap("btn_done");
+            WaitFor("#buttonFilters");
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void The_form_refuses_the_same_origin_and_destination()
+        {
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "JFK", 1);
+            var screen = _app.Device.Screen();
+            Assert.Contains("dialog: AlertDialog \"Please check your search\"", screen);
+            Assert.Contains("message: Origin and destination cannot be the same.", screen);
+            _app.Device.Answer("OK");
+            Assert.Contains("LocationInputFragment", _app.Device.Screen());
         }
     }
 }
