@@ -63,7 +63,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void My_trips_lists_upcoming_shared_past_and_cancelled_trips()
+        public void My_trips_lists_upcoming_past_and_cancelled_trips()
         {
             var upcoming = SignInToMyTrips();
             try
@@ -71,8 +71,6 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("MyTripsFragment", upcoming);
                 Assert.Contains("\"Miami - Los Angeles - Miami\"", upcoming);
                 Assert.Matches("#txtTabBadge \"1\"", upcoming); // the trip shared with me is new
-                _app.Device.TapItem("m_tabLayout", 1);
-                Assert.Contains("#txtArrivalAirportCode \"LAX\"", _app.Device.Screen()); // friend's ORD-6001 to Los Angeles
                 _app.Device.TapItem("m_tabLayout", 2);
                 Assert.Contains("\"New York - Chicago - New York\"", _app.Device.Screen());
                 _app.Device.TapItem("m_tabLayout", 3);
@@ -213,6 +211,35 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("btnSearchFlights");
                 Assert.Contains("The new dates are the same as the booked dates.", _app.Device.Screen());
                 _app.Device.Answer("OK");
+            }
+            finally { SignOut(); }
+        }
+    
+
+        [Fact]
+        public void A_trip_shared_with_me_is_viewed_muted_and_removed()
+        {
+            SignInToMyTrips();
+            try
+            {
+                _app.Device.TapItem("m_tabLayout", 1);
+                var shared = _app.Device.Screen();
+                Assert.Contains("#txtArrivalAirportCode \"LAX\"", shared); // friend's ORD-6001 to Los Angeles
+                _app.Device.TapItem("orderRecycler", ItemWith(shared, "orderRecycler", "\"NW 200\""));
+                _app.Device.Tap("btnFullReservation");
+                Assert.Contains("#txtOrderNumberValue \"ORD-6001\"", _app.Device.Screen());
+                _app.Device.Tap("imgBtnMenu");
+                _app.Device.Answer("Mute notifications");
+                _app.Device.Tap("imgBtnMenu");
+                Assert.Contains("\"Unmute notifications\"", _app.Device.Screen());
+                _app.Device.Answer("Remove trip");
+                _app.Device.Answer("REMOVE TRIP");
+
+                _app.BackToMain();
+                _app.Device.Tap("toolbarSearchIcon");
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 1);
+                Assert.DoesNotContain("\"LAX\"", _app.Device.Screen());
             }
             finally { SignOut(); }
         }
