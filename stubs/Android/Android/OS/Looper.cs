@@ -161,7 +161,7 @@ namespace Android.OS
     {
         static readonly long start = System.Environment.TickCount64;
         public static long ElapsedRealtime() => System.Environment.TickCount64;
-        public static long UptimeMillis() => System.Environment.TickCount64 - start;
+        public static long UptimeMillis() => System.Environment.TickCount64; // since boot, not since first asked (a first tap is no double tap)
         public static long CurrentThreadTimeMillis() => System.Environment.TickCount64 - start;
     }
 }
