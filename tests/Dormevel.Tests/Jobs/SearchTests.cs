@@ -122,12 +122,23 @@ namespace Dormevel.Tests.Jobs
             WaitFor("OfferDetailsForPerLegFragment");
 
             _app.Device.Tap("btn_continue");
-            WaitFor("#btnSignIn");
-            _app.Device.Tap("btnSignIn");
-            WaitFor("#fldEmail");
-            _app.Device.Type("fldEmail", "traveler@example.com");
-            _app.Device.Type("fldPassword", "Trav3ler!pass");
-            _app.Device.Tap("btnSignIn");
+            var asked = Screen();
+            for (var i = 0; i < 40 && !asked.Contains("#btnSignIn") && !asked.Contains("#FieldPassword"); i++) { Thread.Sleep(250); asked = Screen(); }
+            if (asked.Contains("#FieldPassword"))
+            {
+                // an account that signed in before on this device is asked for its password only
+                _app.Device.Type("FieldPassword", "Trav3ler!pass");
+                _app.Device.Tap("ButtonSignIn");
+            }
+            else
+            {
+                WaitFor("#btnSignIn");
+                _app.Device.Tap("btnSignIn");
+                WaitFor("#fldEmail");
+                _app.Device.Type("fldEmail", "traveler@example.com");
+                _app.Device.Type("fldPassword", "Trav3ler!pass");
+                _app.Device.Tap("btnSignIn");
+            }
             var web = WaitFor("activity: WebActivity");
             var reservation = System.Text.RegularExpressions.Regex.Match(web, "/Checkout/Mobile/(R[0-9a-f]+)").Groups[1].Value;
             _app.Device.Back();
