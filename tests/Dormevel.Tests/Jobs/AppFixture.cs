@@ -6,8 +6,16 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
+using Android.App;
+using Looper = Android.OS.Looper;
 using AndroidDevice;
+using AndroidX.Fragment.App;
+using AndroidX.Lifecycle;
+using Dormevel.Mobile.Core.BL.Auth.Contracts;
+using Dormevel.Mobile.Droid.AL.Fragments.Common;
 using Xunit;
 
 namespace Dormevel.Tests.Jobs
@@ -77,17 +85,36 @@ namespace Dormevel.Tests.Jobs
                 }
         }
 
-        /// <summary>Back to the main screen as a user gets there: dialogs closed and screens above it left with back.</summary>
-        public string BackToMain()
+        /// <summary>
+        /// Back to the main screen as a user gets there: activities, dialogs and popup menus left with back, the first-run
+        /// tutorial skipped, screens over the main fragment and nested screens inside its tabs left with back, the Search tab
+        /// selected; at a test's start (signOut) a user an earlier test left signed in is signed out.
+        /// </summary>
+        public string BackToMain(bool signOut = false)
         {
             var screen = Device.Screen();
-            for (var i = 0; i < 10 && !(screen.StartsWith("activity: MainActivity") && !screen.Contains("\ndialog: ")); i++)
+            for (var i = 0; i < 20; i++)
             {
-                Device.Back();
+                if (!screen.StartsWith("activity: MainActivity") || screen.Contains("\ndialog: ") || screen.Contains("\npopup")) Device.Back();
+                else if (screen.Contains("#btnSkip")) Device.Tap("btnSkip");
+                else if (Regex.Matches(screen, @"^  (\w+) #fragmentContainer", RegexOptions.Multiline).LastOrDefault()?.Groups[1].Value is string top && top != "MainFragment") Device.Back();
+                else if (Looper.MainLooper.Invoke(() => ActivityHost.Current is FragmentActivity a && a.SupportFragmentManager.FindFragmentById(Dormevel.Mobile.Droid.Resource.Id.fragmentContainer) is Fragment m && Nested(m.ChildFragmentManager))) Device.Back();
+                else break;
                 screen = Device.Screen();
             }
-            return screen;
+            if (signOut && Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAuthenticationManager>() is { IsLoggedIn: true } auth)
+            {
+                auth.Logout().Wait();
+                Device.Settle();
+            }
+            if (!Regex.IsMatch(screen, @"^ *SearchTabFragment #frame_content_holder$", RegexOptions.Multiline) && screen.Contains("#mainBottomNavigationView"))
+                Device.TapItem("mainBottomNavigationView", 0);
+            return Device.Screen();
         }
+
+        /// <summary>Whether back pops a nested screen inside a visible tab (as BackStackFragment.HandleBackPressed finds it).</summary>
+        static bool Nested(FragmentManager fm) => fm.Fragments.OfType<BackStackFragment>().Any(f => f.IsVisible
+            && (Nested(f.ChildFragmentManager) || f.Lifecycle.CurrentState.IsAtLeast(Lifecycle.State.Resumed) && f.ChildFragmentManager.BackStackEntryCount > 0));
 
         public void Dispose()
         {

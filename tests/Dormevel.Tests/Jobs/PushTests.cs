@@ -44,7 +44,7 @@ namespace Dormevel.Tests.Jobs
 
         static IAuthenticationManager Auth => CoreApp.IoCContainer.Resolve<IAuthenticationManager>();
 
-        void Main() { if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip"); }
+        void Main() { if (_app.BackToMain(signOut: true).Contains("#btnSkip")) _app.Device.Tap("btnSkip"); }
 
         async Task SignIn()
         {
@@ -111,14 +111,14 @@ namespace Dormevel.Tests.Jobs
             {
                 _app.Device.RunJobs(all: true); // the first update job ends the first launch, before which syncs raise no notifications
                 var orders = CoreApp.IoCContainer.Resolve<IOrderManager>();
-                var order = orders.Get("ORD-5002");
+                var order = orders.Get("ORD-5001");
                 order.Air.SectorsBest[0].DepartureGate = "Z9";
                 orders.Update(order);
                 void Push(string userId) => new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
-                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = userId, ["orderId"] = "ORD-5002" }));
+                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = userId, ["orderId"] = "ORD-5001" }));
                 Push("U1002"); // another user's push: nothing refreshed
                 _app.Device.Settle();
-                Assert.Equal("Z9", orders.Get("ORD-5002").Air.SectorsBest[0].DepartureGate);
+                Assert.Equal("Z9", orders.Get("ORD-5001").Air.SectorsBest[0].DepartureGate);
                 Push(Auth.GetUserId());
                 _app.Device.Settle();
                 Assert.Contains("dialog: AlertDialog \"Departure gate changed\"", _app.Device.Screen());

@@ -28,7 +28,7 @@ namespace Dormevel.Tests.Jobs
         void Main()
         {
             _errors = _app.Device.Errors.Count;
-            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            if (_app.BackToMain(signOut: true).Contains("#btnSkip")) _app.Device.Tap("btnSkip");
         }
 
         /// <summary>The screen once it shows this text (the app may load behind a timer the device does not see).</summary>
@@ -119,6 +119,7 @@ namespace Dormevel.Tests.Jobs
             WaitFor("OfferDetailsForPerLegFragment");
 
             _app.Device.Tap("btn_continue");
+            if (WaitFor("SignIn").Contains("WeakSignInFragment")) _app.Device.Tap("TextChange"); // one who signed in before is offered the weak sign-in first
             WaitFor("#btnSignIn");
             _app.Device.Tap("btnSignIn");
             WaitFor("#fldEmail");

@@ -31,7 +31,7 @@ namespace Dormevel.Tests.Jobs
         /// <summary>The main screen on its search tab: onboarding skipped, screens shown over the main fragment left with back.</summary>
         string Main()
         {
-            var screen = _app.BackToMain();
+            var screen = _app.BackToMain(signOut: true);
             if (screen.Contains("OnboardingTutorialFragment")) _app.Device.Tap("btnSkip");
             for (var i = 0; i < 5 && !(screen = _app.BackToMain()).Contains("  MainFragment"); i++) _app.Device.Back();
             _app.Device.TapItem("mainBottomNavigationView", 0);
