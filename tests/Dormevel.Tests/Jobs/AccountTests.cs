@@ -31,6 +31,7 @@ namespace Dormevel.Tests.Jobs
         /// <summary>More, Sign in (the menu names it by the subscriber's state); one who signed in before is offered the weak sign-in first, where "change" leads to every way in.</summary>
         void SignInScreen()
         {
+            _app.BackToMain(signOut: true);
             More(null);
             _app.Device.Tap(_app.Device.Screen().Contains("#mainMoreMenuLoginOption") ? "mainMoreMenuLoginOption" : "mainMoreMenuAccountOptionUnauthorized");
             if (_app.Device.Screen().Contains("WeakSignInFragment")) _app.Device.Tap("TextChange");
@@ -177,6 +178,7 @@ namespace Dormevel.Tests.Jobs
         public void The_subscriber_is_prompted_on_the_trips_tab_and_one_who_signed_in_before_signs_in_weakly_by_password()
         {
             var d = _app.Device;
+            _app.BackToMain(signOut: true);
             Assert.False(Auth.IsLoggedIn);
             Assert.NotEqual(Guid.Empty, Auth.Subscriber.Cookie);
             // one who signed in with a password before
