@@ -28,7 +28,7 @@ namespace Dormevel.Tests.Jobs
         void Main()
         {
             _errors = _app.Device.Errors.Count;
-            var screen = _app.BackToMain();
+            var screen = _app.BackToMain(signOut: true);
             if (screen.Contains("#btnSkip")) { _app.Device.Tap("btnSkip"); screen = _app.Device.Screen(); }
             // the search screens are fragments of the main activity: back leads out of them to the Search tab
             for (var i = 0; i < 8 && !screen.Contains("#searchWidget"); i++) { _app.Device.Back(); screen = _app.Device.Screen(); }
