@@ -88,7 +88,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btn_continue");
             Assert.Contains("#textView_passenger_adults_amount \"1\"", _app.Device.Screen());
             _app.Device.Tap("button_search_flights");
-            return WaitFor("#txtTitle \"BEST PRICE\"");
+            return WaitFor("#txtDepartureCode \"JFK\"");
         }
 
         [Fact]
