@@ -102,7 +102,7 @@ namespace Dormevel.Tests.Jobs
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
-        [Fact(Skip = "Order-dependent in the combined run: it passes on its own (dotnet test --filter), but an earlier job test leaves the shared app or server store in another state")]
+        [Fact]
         public void Offer_details_and_booking_open_the_checkout_in_the_web_view_and_a_purchase_reminder_resumes_it()
         {
             SearchRoundTrip();
@@ -122,23 +122,16 @@ namespace Dormevel.Tests.Jobs
             WaitFor("OfferDetailsForPerLegFragment");
 
             _app.Device.Tap("btn_continue");
+            // one who signed in before on this device is offered the weak sign-in first (its saved email may be empty): "change" leads to every way in
             var asked = Screen();
-            for (var i = 0; i < 40 && !asked.Contains("#btnSignIn") && !asked.Contains("#FieldPassword"); i++) { Thread.Sleep(250); asked = Screen(); }
-            if (asked.Contains("#FieldPassword"))
-            {
-                // an account that signed in before on this device is asked for its password only
-                _app.Device.Type("FieldPassword", "Trav3ler!pass");
-                _app.Device.Tap("ButtonSignIn");
-            }
-            else
-            {
-                WaitFor("#btnSignIn");
-                _app.Device.Tap("btnSignIn");
-                WaitFor("#fldEmail");
-                _app.Device.Type("fldEmail", "traveler@example.com");
-                _app.Device.Type("fldPassword", "Trav3ler!pass");
-                _app.Device.Tap("btnSignIn");
-            }
+            for (var i = 0; i < 40 && !asked.Contains("#btnSignIn") && !asked.Contains("WeakSignInFragment"); i++) { Thread.Sleep(250); asked = Screen(); }
+            if (asked.Contains("WeakSignInFragment")) _app.Device.Tap("TextChange");
+            WaitFor("#btnSignIn");
+            _app.Device.Tap("btnSignIn");
+            WaitFor("#fldEmail");
+            _app.Device.Type("fldEmail", "traveler@example.com");
+            _app.Device.Type("fldPassword", "Trav3ler!pass");
+            _app.Device.Tap("btnSignIn");
             var web = WaitFor("activity: WebActivity");
             var reservation = System.Text.RegularExpressions.Regex.Match(web, "/Checkout/Mobile/(R[0-9a-f]+)").Groups[1].Value;
             _app.Device.Back();

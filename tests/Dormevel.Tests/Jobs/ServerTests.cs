@@ -32,6 +32,7 @@ namespace Dormevel.Tests.Jobs
             await auth.Login(new AuthenticationUserModel
                 { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" });
             Assert.True(auth.IsLoggedIn);
+            _app.Device.Settle(); // the profile update that follows a sign-in ends before the sign-out (one cut short leaves the saved account without its email)
             await auth.Logout();
 
             var search = App.IoCContainer.Resolve<ISearchService>();
