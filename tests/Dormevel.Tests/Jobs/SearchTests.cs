@@ -5,6 +5,7 @@ using System.Threading;
 using Android.App;
 using Android.OS;
 using AndroidX.Fragment.App;
+using Resource = Dormevel.Mobile.Droid.Resource;
 using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
 using Dormevel.Mobile.Droid.Utils.Calendar;
 using MaterialCalendarLibrary;
@@ -47,6 +48,13 @@ namespace Dormevel.Tests.Jobs
             }
             _out.WriteLine(screen);
             return screen;
+        }
+
+        /// <summary>Taps a view inside item n of a list (the cards of a list share their ids).</summary>
+        void TapIn(string list, int n, int id)
+        {
+            Looper.MainLooper.Invoke(() => ((AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find(list)).FindViewHolderForAdapterPosition(n).ItemView.FindViewById(id).PerformClick());
+            _app.Device.Settle();
         }
 
         string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
@@ -181,6 +189,36 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("#tv_filter_description \"All stop options are shown\"", filters);
             _app.Device.Tap("btn_done");
             WaitFor("#buttonFilters");
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void Multi_city_search_from_the_form_lists_the_flights_of_each_leg_in_turn()
+        {
+            Main();
+            _app.Device.Tap("multicityButton");
+            _app.Device.Tap("item_flight_search_mc_flight_departure_value");
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "LON", 1);
+            PickDays(DateTime.Today.AddDays(25));
+            _app.Device.Tap("btn_continue");
+            TapIn("flightsRecyclerView", 1, Resource.Id.item_flight_search_mc_flight_departure_value); // the second card
+            Pick("editOrigin", "LHR", 0);
+            Pick("editDestination", "PAR", 1);
+            PickDays(DateTime.Today.AddDays(32));
+            _app.Device.Tap("btn_continue");
+            Assert.Contains("#item_flight_search_mc_flight_collapsed_title \"London (LON) - Paris (CDG)\"", Screen());
+            _app.Device.Tap("btnSearchFlights");
+            var first = WaitFor("#txtDepartureCode \"JFK\"");
+            Assert.Contains("SearchResultsMcPerLegFragment", first);
+            Assert.Contains("#txtRoute \"JFK - LHR, LON - CDG\"", first);
+            Assert.Contains("#txt_current_step \"1\"", first);
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            var second = WaitFor("#txtDepartureCode \"LHR\"");
+            Assert.Contains("#txt_current_step \"2\"", second);
+            Assert.Contains("#txtArrivalCode \"CDG\"", second);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
