@@ -106,10 +106,12 @@ namespace AndroidDevice
             e.Text = text;
         });
 
-        /// <summary>Taps item N (from 0) of a RecyclerView/ListView or preference list, selects it in a Spinner, tab layout, bottom bar or pager.</summary>
+        /// <summary>Taps item N (from 0) of a RecyclerView/ListView or preference list, selects it in a Spinner, tab layout, bottom bar or pager; a list made in code without an id is named by the view that holds it.</summary>
         public void TapItem(string listId, int n) => Act(() =>
         {
             var v = Find(listId, true);
+            if (v is ViewGroup h && !(v is RecyclerView || v is AbsListView || v is AbsSpinner || v is TabLayout || v is NavigationBarView || v is ViewPager || v.Id == Android.Resource.Id.List))
+                v = Views(new[] { v }).FirstOrDefault(x => x.IsOnScreen && x != v && (x is RecyclerView || x is AbsListView)) ?? v;
             void Range(int count) { if (n < 0 || n >= count) throw new DeviceException(listId + " has " + count + " item(s)"); }
             switch (v)
             {

@@ -177,6 +177,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("button_search_flights");
             var screen = WaitFor("#txtDepartureCode \"JFK\"");
             Assert.Contains("#txtRoute \"New York - London\"", screen);
+            Assert.Contains("#txtStopsCount \"1 stop\"", screen);
 
             _app.Device.Tap("buttonSort");
             Assert.Contains("items: [0] Best price (checked), [1] Best value, [2] Duration", Screen());
@@ -187,8 +188,14 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("buttonFilters");
             var filters = WaitFor("TAILOR YOUR SEARCH");
             Assert.Contains("#tv_filter_description \"All stop options are shown\"", filters);
+            _app.Device.TapItem("content_view", 2); // STOPS (the filter lists are made in code, without an id)
+            _app.Device.TapItem("content_view", 0); // Non-Stop only
             _app.Device.Tap("btn_done");
-            WaitFor("#buttonFilters");
+            Assert.Contains("#tv_filter_description \"Non-Stop\"", WaitFor("TAILOR YOUR SEARCH"));
+            _app.Device.Tap("btn_done");
+            var filtered = WaitFor("#buttonFilters \"1 FILTER\"");
+            Assert.Contains("#txtStopsCount \"Nonstop\"", filtered);
+            Assert.DoesNotContain("\"1 stop\"", filtered);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
