@@ -50,10 +50,11 @@ namespace Dormevel.Tests.Jobs
             return screen;
         }
 
-        /// <summary>Taps a view inside item n of a list (the cards of a list share their ids).</summary>
+        /// <summary>Taps a view inside item n of a list or child n of a container (their items share their ids).</summary>
         void TapIn(string list, int n, int id)
         {
-            Looper.MainLooper.Invoke(() => ((AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find(list)).FindViewHolderForAdapterPosition(n).ItemView.FindViewById(id).PerformClick());
+            Looper.MainLooper.Invoke(() => (_app.Device.Find(list) is AndroidX.RecyclerView.Widget.RecyclerView r ? r.FindViewHolderForAdapterPosition(n).ItemView
+                : ((Android.Views.ViewGroup)_app.Device.Find(list)).GetChildAt(n)).FindViewById(id).PerformClick());
             _app.Device.Settle();
         }
 
@@ -107,6 +108,15 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("#txtRoute \"New York - London\"", screen);
             Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
             Assert.Contains("#txtDepartureCode \"JFK\"", screen);
+            // the outbound chosen, back from the return flights to choose again
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            WaitFor("#txtDepartureCode \"LHR\"");
+            _app.Device.Back();
+            Screen();
+            _app.Device.Back();
+            Assert.Contains("#txt_title_selected_leg \"SELECT AN OUTBOUND FLIGHT\"", WaitFor("#txtDepartureCode \"JFK\""));
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
@@ -162,20 +172,26 @@ namespace Dormevel.Tests.Jobs
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
-        [Fact]
-        public void One_way_search_lists_its_flights_sorted_and_filtered_on_the_device()
+        /// <summary>A one-way search from New York to the city typed, the given days from today, to its results.</summary>
+        string SearchOneWay(string to, int days)
         {
             Main();
             _app.Device.Tap("searchWidget");
             Thread.Sleep(500);
             Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", "LON", 1);
+            Pick("editDestination", to, 1);
             _app.Device.Tap("btn_one_way");
-            PickDays(DateTime.Today.AddDays(20));
+            PickDays(DateTime.Today.AddDays(days));
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");
-            var screen = WaitFor("#txtDepartureCode \"JFK\"");
+            return WaitFor("#txtDepartureCode \"JFK\"");
+        }
+
+        [Fact]
+        public void One_way_search_lists_its_flights_sorted_and_filtered_on_the_device()
+        {
+            var screen = SearchOneWay("LON", 20);
             Assert.Contains("#txtRoute \"New York - London\"", screen);
             Assert.Contains("#txtStopsCount \"1 stop\"", screen);
 
@@ -226,6 +242,42 @@ namespace Dormevel.Tests.Jobs
             var second = WaitFor("#txtDepartureCode \"LHR\"");
             Assert.Contains("#txt_current_step \"2\"", second);
             Assert.Contains("#txtArrivalCode \"CDG\"", second);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void The_alternative_dates_calendar_shows_the_prices_around_the_date_and_searches_the_day_chosen()
+        {
+            SearchOneWay("LON", 20);
+            _app.Device.Tap("btnBottom"); // "View More" of the alternative-date card
+            var calendar = WaitFor("#labelPriceValue");
+            Assert.Contains("#txtTitle \"Alternative dates\"", calendar);
+            Assert.Equal(7, System.Text.RegularExpressions.Regex.Matches(calendar, "#labelPriceValue \"\\$[0-9,]+\"").Count);
+            var day = DateTime.Today.AddDays(22); // the week runs from three days before the date to three after
+            TapIn("flexWeekContainer", 5, Resource.Id.root);
+            _app.Device.Tap("btnDone");
+            var results = WaitFor("#txtDates \"" + day.ToString("MMM d, yyyy", System.Globalization.CultureInfo.InvariantCulture) + "\"");
+            Assert.Contains("#txtDepartureAlt \"" + day.ToString("ddd, MMM d", System.Globalization.CultureInfo.InvariantCulture) + "\"", results);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        [Fact]
+        public void An_offer_opens_its_fare_rules_and_the_standard_baggage_rules_of_a_carrier_without_its_own_page()
+        {
+            SearchOneWay("MIA", 20);
+            _app.Device.TapItem("recycler_results", 0);
+            var offer = WaitFor("#txt_fare_basis"); // the booking details come with the repriced itinerary
+            Assert.Contains("#txt_flight_number \"BF401\"", offer);
+            _app.Device.Tap("action_view_fare_rules");
+            var rules = WaitFor("#txt_panel_value \"$200\"");
+            Assert.Contains("#txt_item_airline_name \"Bluefin Air\"", rules);
+            _app.Device.Back();
+            WaitFor("#img_expand");
+            _app.Device.Tap("img_expand");
+            _app.Device.Tap("chevronButton"); // the checked baggage's rules
+            var baggage = WaitFor("BaggageRulesFragment");
+            Assert.Contains("#txt_pageTitle \"Standard Baggage Rules\"", baggage);
+            Assert.Contains("WebView #web_page_html_content url file:///android_asset/baggage-rules.html", baggage);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 

@@ -14,7 +14,7 @@ namespace Android.Views
     /// Builds views from Resources/layout/*.xml. A tag names a view class: a loaded type whose full name equals it
     /// (case-insensitively, also without a leading "com.", or a [Register] name); a bare tag is looked up in
     /// Android.Widget, Android.Views, Android.Webkit. Unknown tags fall back by suffix (…TextView, …Button, …Layout…).
-    /// Kept attributes: id, text, hint, visibility, checked, enabled, layout_width/height.
+    /// Kept attributes: id, text, hint, visibility, checked, enabled, background (a drawable or colour resource), layout_width/height.
     /// </summary>
     public static class LayoutBuilder
     {
@@ -126,6 +126,8 @@ namespace Android.Views
             }
             else if (hint != null && v is Google.Android.Material.TextField.TextInputLayout til) til.Hint = ResourceTable.Resolve(hint);
             if (chk != null && v is Android.Widget.ICheckable c) c.Checked = ResourceTable.Resolve(chk) == "true";
+            var (bgKind, bgName) = ResourceTable.ParseRef(Get("background"));
+            if (bgKind is "drawable" or "color" or "mipmap" && ResourceTable.GetId(bgKind, bgName) is int bg && bg != 0) v.Background = Resources.Instance.GetDrawable(bg);
         }
 
         static View Construct(Type t, Context context, IAttributeSet attrs)
