@@ -34,8 +34,16 @@ namespace Dormevel.Tests.Jobs
             _app.BackToMain(signOut: true);
             More(null);
             _app.Device.Tap(_app.Device.Screen().Contains("#mainMoreMenuLoginOption") ? "mainMoreMenuLoginOption" : "mainMoreMenuAccountOptionUnauthorized");
-            if (_app.Device.Screen().Contains("WeakSignInFragment")) _app.Device.Tap("TextChange");
-            Assert.Contains("AuthFragment", _app.Device.Screen());
+            if (Until("Fragment #fragmentContainer").Contains("WeakSignInFragment")) _app.Device.Tap("TextChange");
+            Assert.Contains("AuthFragment", Until("AuthFragment"));
+        }
+
+        /// <summary>The screen once it shows this text (or after 10 s).</summary>
+        string Until(string text)
+        {
+            var screen = _app.Device.Screen();
+            for (var i = 0; i < 40 && !screen.Contains(text); i++) { System.Threading.Thread.Sleep(250); screen = _app.Device.Screen(); }
+            return screen;
         }
 
         /// <summary>The PIN of the last mail the server sent to this address.</summary>
@@ -109,7 +117,7 @@ namespace Dormevel.Tests.Jobs
             Assert.StartsWith("activity: MainActivity", d.Screen());
         }
 
-        [Fact(Skip = "Order-dependent in the combined run: it passes on its own (dotnet test --filter), but an earlier job test leaves the shared app or server store in another state")]
+        [Fact]
         public void Facebook_Google_and_Apple_sign_in_reach_the_signed_in_state()
         {
             try
@@ -151,7 +159,7 @@ namespace Dormevel.Tests.Jobs
             Auth.Logout().Wait();
         }
 
-        [Fact(Skip = "Order-dependent in the combined run: it passes on its own (dotnet test --filter), but an earlier job test leaves the shared app or server store in another state")]
+        [Fact]
         public void A_social_sign_in_meeting_an_email_account_links_it_by_the_mailed_pin()
         {
             var d = _app.Device;
@@ -181,22 +189,24 @@ namespace Dormevel.Tests.Jobs
             _app.BackToMain(signOut: true);
             Assert.False(Auth.IsLoggedIn);
             Assert.NotEqual(Guid.Empty, Auth.Subscriber.Cookie);
-            // one who signed in with a password before
+            // one who signed in with a password before, signed out at once (the profile that follows a sign-in may not have come yet)
             Auth.Login(new Mobile.Core.BL.Auth.Models.AuthenticationUserModel { AuthType = BRIRIBEX.Web.ApiMessaging.Messages.AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }).Wait();
-            d.Settle(); // the profile comes with the updates that follow a sign-in
-            Assert.NotNull(Auth.User.UserProfile);
-            Auth.Logout().Wait();
-            More(null);
-            d.Back();
-            d.TapItem("mainBottomNavigationView", 3);
-            Assert.Contains("Sign in to see your trips.", d.Screen());
-            d.Tap("btn_bottom");
-            var screen = d.Screen();
-            Assert.Contains("WeakSignInFragment", screen);
-            d.Type("FieldPassword", "Trav3ler!pass");
-            d.Tap("ButtonSignIn");
-            SignedInAs("traveler@example.com");
-            Auth.Logout().Wait();
+            try
+            {
+                Auth.Logout().Wait();
+                d.Settle();
+                More(null);
+                d.Back();
+                d.TapItem("mainBottomNavigationView", 3);
+                Assert.Contains("Sign in to see your trips.", d.Screen());
+                d.Tap("btn_bottom");
+                var screen = Until("WeakSignInFragment");
+                Assert.Contains("#FieldEmail \"traveler@example.com\"", screen);
+                d.Type("FieldPassword", "Trav3ler!pass");
+                d.Tap("ButtonSignIn");
+                SignedInAs("traveler@example.com");
+            }
+            finally { if (Auth.IsLoggedIn) Auth.Logout().Wait(); }
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Threading;
+using Android.OS;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Xunit;
@@ -20,19 +22,32 @@ namespace Dormevel.Tests.Jobs
         string WaitFor(string text)
         {
             var screen = Screen();
-            for (var i = 0; i < 40 && !screen.Contains(text); i++) { Thread.Sleep(250); screen = Screen(); }
+            for (var i = 0; i < 40 && !screen.Contains(text); i++)
+            {
+                if (screen.Contains("#backgroundNotify")) _app.Device.Tap("backgroundNotify"); // the results tip, shown once
+                else Thread.Sleep(250);
+                screen = Screen();
+            }
             return screen;
         }
 
         /// <summary>Signs in as traveler@example.com through the More menu and opens a bottom tab.</summary>
         void SignInAndOpen(string tab, int page)
         {
-            if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            if (_app.BackToMain(signOut: true).Contains("#btnSkip")) _app.Device.Tap("btnSkip");
             BackToTabs();
             _app.Device.Tap("toolbarMoreIcon");
-            if (Screen().Contains("#mainMoreMenuLoginOption"))
+            _app.Device.Tap(Screen().Contains("#mainMoreMenuLoginOption") ? "mainMoreMenuLoginOption" : "mainMoreMenuAccountOptionUnauthorized");
+            var screen = Until(s => s.Contains("WeakSignInFragment") || s.Contains("#btnSignIn"));
+            if (screen.Contains("#FieldEmail \"traveler@example.com\""))
             {
-                _app.Device.Tap("mainMoreMenuLoginOption");
+                // once signed out, the app remembers the account: it asks for its password only
+                _app.Device.Type("FieldPassword", "Trav3ler!pass");
+                _app.Device.Tap("ButtonSignIn");
+            }
+            else
+            {
+                if (screen.Contains("WeakSignInFragment")) _app.Device.Tap("TextChange"); // another account is remembered
                 WaitFor("#btnSignIn");
                 _app.Device.Tap("btnSignIn");
                 WaitFor("#fldEmail");
@@ -40,16 +55,16 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Type("fldPassword", "Trav3ler!pass");
                 _app.Device.Tap("btnSignIn");
             }
-            else
-            {
-                // once signed out, the app remembers the account: More, Account asks for its password
-                _app.Device.Tap("mainMoreMenuAccountOptionUnauthorized");
-                WaitFor("#FieldPassword");
-                _app.Device.Type("FieldPassword", "Trav3ler!pass");
-                _app.Device.Tap("ButtonSignIn");
-            }
             WaitFor("#mainBottomNavigationView");
             Tab(tab, page);
+        }
+
+        /// <summary>The screen once it meets the condition (or after 10 s).</summary>
+        string Until(Func<string, bool> ok)
+        {
+            var screen = Screen();
+            for (var i = 0; i < 40 && !ok(screen); i++) { Thread.Sleep(250); screen = Screen(); }
+            return screen;
         }
 
         /// <summary>Opens a bottom tab; when the tabs came back on another page than the one last chosen, through a third tab.</summary>
@@ -68,6 +83,7 @@ namespace Dormevel.Tests.Jobs
             {
                 var screen = Screen();
                 if (screen.Contains("Are you sure you want to go back?")) _app.Device.Answer("Yes"); // leaving the checkout
+                else if (screen.Contains("#backgroundNotify") || screen.Contains("#btn_ftut_close")) _app.Device.Tap(screen.Contains("#backgroundNotify") ? "backgroundNotify" : "btn_ftut_close"); // a tip takes no back
                 else if (screen.StartsWith("activity: MainActivity") && screen.Contains("MainFragment #fragmentContainer") && !screen.Contains("\ndialog: ")) return;
                 else _app.Device.Back();
             }
@@ -79,6 +95,27 @@ namespace Dormevel.Tests.Jobs
             var items = screen.Substring(screen.IndexOf("#" + listId + " (")).Split('[');
             for (var i = 1; i < items.Length; i++) if (items[i].Contains(text)) return int.Parse(items[i].Substring(0, items[i].IndexOf(']')));
             return -1;
+        }
+
+        /// <summary>How many items a list on screen holds.</summary>
+        static int Count(string screen, string listId) => int.Parse(System.Text.RegularExpressions.Regex.Match(screen, "#" + listId + " \\((\\d+) item").Groups[1].Value);
+
+        /// <summary>Taps a view inside item N of a list (a button of that row).</summary>
+        void TapIn(string listId, int n, int viewId)
+        {
+            var list = (AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find(listId);
+            Looper.MainLooper.Invoke(() => list.FindViewHolderForAdapterPosition(n).ItemView.FindViewById(viewId).PerformClick());
+            _app.Device.Settle();
+        }
+
+        const string NycLon = "New York (NYC) ⇄ London (LON)";
+
+        /// <summary>Whether My Searches lists the search with this route among the starred (tracked) ones, before the other searches.</summary>
+        static bool Starred(string screen, string route)
+        {
+            var list = screen.Substring(screen.IndexOf("#list_view ("));
+            int at = list.IndexOf(route), other = list.IndexOf("\"Other searches\"");
+            return at >= 0 && list.Contains("\"Starred searches\"") && (other < 0 || at < other);
         }
 
         /// <summary>The app's own sign-out: More, Sign out.</summary>
@@ -99,25 +136,28 @@ namespace Dormevel.Tests.Jobs
             try
             {
                 var feed = WaitFor("The price for this search rose.");
-                Assert.Contains("New York (NYC) ⇄ London (LON)", feed);
+                var items = Count(feed, "myFeedListView");
+                var item = ItemWith(feed, "myFeedListView", NycLon);
+                Assert.Contains("The price for this search rose.", feed.Substring(feed.IndexOf(NycLon)));
 
                 // the item opens its search: the results of the tracked search load
-                _app.Device.TapItem("myFeedListView", 0);
+                _app.Device.TapItem("myFeedListView", item);
                 Assert.Matches("fragments:\\s+SearchResults", Screen());
                 BackToTabs();
 
                 Tab("toolbarFeedIcon", 1);
-                _app.Device.Swipe("myFeedListView", 0);
+                item = ItemWith(WaitFor(NycLon), "myFeedListView", NycLon);
+                _app.Device.Swipe("myFeedListView", item);
                 Assert.Contains("swiped row actions: \"Delete\", \"Untrack\"", Screen());
                 _app.Device.Answer("Delete");
                 Assert.Contains("Delete this item?", Screen());
                 _app.Device.Answer("Yes");
-                Assert.Contains("#myFeedListView (0 items)", WaitFor("#myFeedListView (0 items)"));
+                Assert.Contains("#myFeedListView (" + (items - 1) + " item", WaitFor("#myFeedListView (" + (items - 1) + " item"));
             }
             finally { SignOut(); }
         }
 
-        [Fact(Skip = "Order-dependent in the combined run: it passes on its own (dotnet test --filter), but an earlier job test leaves the shared app or server store in another state")]
+        [Fact]
         public void My_searches_untracks_and_tracks_a_search_and_deletes_one()
         {
             SignInAndOpen("toolbarFavoritesIcon", 2);
@@ -125,28 +165,32 @@ namespace Dormevel.Tests.Jobs
             {
                 _app.Device.TapItem("tabLayout", 1);
                 var list = WaitFor("Chicago (CHI) → San Francisco (SFO)");
-                Assert.Matches("Starred searches[\\s\\S]*New York \\(NYC\\)[\\s\\S]*Other searches[\\s\\S]*Chicago", list);
+                Assert.True(Starred(list, NycLon));
+                Assert.False(Starred(list, "Chicago (CHI)"));
 
                 // the bell of the tracked search untracks it (it joins the other searches), and tracks it again
-                _app.Device.Tap("alert_btn");
-                Assert.DoesNotContain("Starred searches", WaitFor("#list_view (3 items)"));
-                _app.Device.Tap("alert_btn");
-                Assert.Contains("Starred searches", WaitFor("#list_view (4 items)"));
+                TapIn("list_view", ItemWith(list, "list_view", NycLon), Dormevel.Mobile.Droid.Resource.Id.alert_btn);
+                list = Until(s => !Starred(s, NycLon));
+                Assert.False(Starred(list, NycLon));
+                TapIn("list_view", ItemWith(list, "list_view", NycLon), Dormevel.Mobile.Droid.Resource.Id.alert_btn);
+                list = Until(s => Starred(s, NycLon));
+                Assert.True(Starred(list, NycLon));
 
                 // a remove by mistake: the app asks first, and No keeps the search
-                _app.Device.Swipe("list_view", ItemWith(Screen(), "list_view", "Chicago (CHI)"));
+                var items = Count(list, "list_view");
+                _app.Device.Swipe("list_view", ItemWith(list, "list_view", "Chicago (CHI)"));
                 _app.Device.Answer("Remove");
                 Assert.Contains("Delete this search?", Screen());
                 _app.Device.Answer("No");
-                Assert.Contains("Chicago (CHI)", WaitFor("#list_view (4 items)"));
+                Assert.Contains("Chicago (CHI)", WaitFor("#list_view (" + items + " items)"));
 
                 _app.Device.Swipe("list_view", ItemWith(Screen(), "list_view", "Chicago (CHI)"));
                 _app.Device.Answer("Remove");
                 _app.Device.Answer("Yes");
-                Assert.DoesNotContain("Chicago (CHI)", WaitFor("#list_view (2 items)"));
+                Assert.DoesNotContain("Chicago (CHI)", Until(s => !s.Contains("Chicago (CHI)")));
 
                 // run again: the search form opens on its dates
-                _app.Device.TapItem("list_view", ItemWith(Screen(), "list_view", "New York (NYC)"));
+                _app.Device.TapItem("list_view", ItemWith(Screen(), "list_view", NycLon));
                 Assert.Contains("#from_code \"NYC\"", WaitFor("TripDatesInputFragment"));
             }
             finally { SignOut(); }
@@ -158,8 +202,8 @@ namespace Dormevel.Tests.Jobs
             SignInAndOpen("toolbarFavoritesIcon", 2);
             try
             {
-                var list = WaitFor("#recFavoritesList (3 items)");
-                Assert.Contains("Chicago → San Francisco", list);
+                var list = WaitFor("Chicago → San Francisco");
+                var items = Count(list, "recFavoritesList");
                 Assert.Contains("New York ⇄ London", list);
 
                 _app.Device.Tap("imBtnSortList");
@@ -171,7 +215,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("btnRemoveGroup");
                 Assert.Contains("Remove all Chicago → San Francisco flights from favorites?", Screen());
                 _app.Device.Answer("Yes");
-                Assert.Contains("#recFavoritesList (2 items)", WaitFor("#recFavoritesList (2 items)"));
+                Assert.DoesNotContain("Chicago → San Francisco", WaitFor("#recFavoritesList (" + (items - 1) + " items)"));
 
                 _app.Device.TapItem("recFavoritesList", 1);
                 var details = WaitFor("#routeText");

@@ -637,7 +637,8 @@ namespace Dormevel.Mobile.Core.BL.Auth
                 subscriber.WeakSignInModel = subscriberWeakSignIn;
             }
 
-            subscriberWeakSignIn.Email = user.UserProfile?.UserInfo?.UserName;
+            // The profile comes with the updates that follow a sign-in; one signed out before it came still has the username it signed in with.
+            subscriberWeakSignIn.Email = user.UserProfile?.UserInfo?.UserName ?? user.Username;
             subscriberWeakSignIn.Name = user.UserProfile?.UserInfo?.FirstName;
 
 
