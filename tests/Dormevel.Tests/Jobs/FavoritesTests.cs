@@ -1,6 +1,14 @@
 using System;
+using System.Linq;
 using System.Threading;
+using Android.App;
 using Android.OS;
+using AndroidX.Fragment.App;
+using Dormevel.Mobile.Core.BL.Data.Enums;
+using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
+using Dormevel.Mobile.Droid.Utils.Calendar;
+using MaterialCalendarLibrary;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Xunit;
@@ -194,6 +202,70 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("#from_code \"NYC\"", WaitFor("TripDatesInputFragment"));
             }
             finally { SignOut(); }
+        }
+
+        /// <summary>From the Search tab: a one-way search through places, calendar and passengers to its results (as SearchTests does it).</summary>
+        string SearchOneWay(string from, string to, DateTime day)
+        {
+            void Pick(string field, string text)
+            {
+                _app.Device.Type(field, text);
+                Thread.Sleep(500); // the form's typing pause before the suggestions load
+                _app.Device.Settle();
+                _app.Device.TapItem("suggestionsLocationsList", 1);
+                Thread.Sleep(500);
+                _app.Device.Settle();
+            }
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", from);
+            Pick("editDestination", to);
+            _app.Device.Tap("btn_one_way");
+            var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
+            Looper.MainLooper.Invoke(() => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single()
+                .OnDateSelected(calendar, CalendarDay.From(day.GetJavaDate()), true));
+            _app.Device.Settle();
+            _app.Device.Tap("btn_continue");
+            WaitFor("#button_search_flights");
+            _app.Device.Tap("button_search_flights");
+            var screen = WaitFor("#txtTitle \"BEST PRICE\"");
+            if (screen.Contains("Please rate it.")) { _app.Device.Answer("Later"); screen = Screen(); }
+            return screen;
+        }
+
+        /// <summary>Opens the offer of the best price from the results; the favorites tip may open over it.</summary>
+        string OpenBestOffer(string results)
+        {
+            _app.Device.TapItem("recycler_results", ItemWith(results, "recycler_results", "BEST PRICE"));
+            Until(s => s.StartsWith("activity: FavoritesTutorialActivity") || s.Contains("#txt_price_per_person \"$"));
+            _app.Device.Settle();
+            return Screen();
+        }
+
+        [Fact]
+        public void The_heart_of_an_offer_saves_it_to_favorites_and_removes_it_and_the_favorites_tip_shows_once()
+        {
+            if (_app.BackToMain(signOut: true).Contains("#btnSkip")) _app.Device.Tap("btnSkip");
+            var favorites = App.IoCContainer.Resolve<IItineraryFavoritesManager>();
+            int Saved() => favorites.GetAll(FavoritesSortingKind.Departure).Count;
+            int SavedWhen(int n) { for (var i = 0; i < 40 && Saved() != n; i++) Thread.Sleep(250); return Saved(); }
+            var before = Saved();
+            var tipDone = App.IoCContainer.Resolve<IOneShotActionManager>().GetIsDone(OneShotActionType.OfferDetailsFavoritesTutorial) || favorites.TutorialShownAndSkipped;
+
+            var results = SearchOneWay("JFK", "LON", DateTime.Today.AddDays(33));
+            var offer = OpenBestOffer(results);
+            // the tip shows over the first offer until it is answered; its heart saves the itinerary as the toolbar's does
+            Assert.Equal(!tipDone, offer.StartsWith("activity: FavoritesTutorialActivity"));
+            _app.Device.Tap(tipDone ? "favourite" : "btn_ftut_favorite");
+            Assert.Contains("OfferDetailsForPackageFragment", Screen());
+            Assert.Equal(before + 1, SavedWhen(before + 1));
+
+            // the offer again: no tip, and the heart removes the itinerary
+            _app.Device.Back();
+            Assert.DoesNotContain("FavoritesTutorialActivity", OpenBestOffer(WaitFor("#recycler_results")));
+            _app.Device.Tap("favourite");
+            Assert.Equal(before, SavedWhen(before));
+            BackToTabs();
         }
 
         [Fact]
