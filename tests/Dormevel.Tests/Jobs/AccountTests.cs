@@ -34,15 +34,15 @@ namespace Dormevel.Tests.Jobs
             _app.BackToMain(signOut: true);
             More(null);
             _app.Device.Tap(_app.Device.Screen().Contains("#mainMoreMenuLoginOption") ? "mainMoreMenuLoginOption" : "mainMoreMenuAccountOptionUnauthorized");
-            if (Until("Fragment #fragmentContainer").Contains("WeakSignInFragment")) _app.Device.Tap("TextChange");
-            Assert.Contains("AuthFragment", Until("AuthFragment"));
+            if (Until("WeakSignInFragment #", "AuthFragment #").Contains("WeakSignInFragment")) _app.Device.Tap("TextChange");
+            Assert.Contains("AuthFragment", Until("AuthFragment #"));
         }
 
-        /// <summary>The screen once it shows this text (or after 10 s).</summary>
-        string Until(string text)
+        /// <summary>The screen once it shows one of these texts (or after 10 s).</summary>
+        string Until(params string[] texts)
         {
             var screen = _app.Device.Screen();
-            for (var i = 0; i < 40 && !screen.Contains(text); i++) { System.Threading.Thread.Sleep(250); screen = _app.Device.Screen(); }
+            for (var i = 0; i < 40 && !System.Array.Exists(texts, screen.Contains); i++) { System.Threading.Thread.Sleep(250); screen = _app.Device.Screen(); }
             return screen;
         }
 

@@ -71,6 +71,25 @@ namespace Dormevel.Mobile.Droid.BL.Auth.Providers
 
             var currentAccessToken = AccessToken.CurrentAccessToken;
 
+            // The handler is set before the login window opens or LoadUserData starts, so a response
+            // that arrives at once still finds its subscriber.
+            _loginResultHandler = (model, cancelled) =>
+            {
+                // Unsubscribing and clearing the field lets the next Login call pass the
+                // in-progress check.
+                OnLoggedIn -= _loginResultHandler;
+                _loginResultHandler = null;
+
+                // Only an explicit true cancels; OnError passes false, so an SDK error completes
+                // the task with a null model instead of faulting it.
+                if (cancelled.HasValue && cancelled.Value)
+                    tsc.SetException(new DormevelSocialAuthCanceledException());
+                else
+                    tsc.SetResult(model);
+            };
+
+            OnLoggedIn += _loginResultHandler;
+
             // With no cached token the native login UI is shown; otherwise the cached token is
             // reused and only the e-mail is fetched.
             if (currentAccessToken == null)
@@ -90,25 +109,6 @@ namespace Dormevel.Mobile.Droid.BL.Auth.Providers
                 _currentUserModel.SocialToken = currentAccessToken.Token; // как расшифровать строку: https://developers.facebook.com/support/search/?query=token
                 LoadUserData(); // load additional data
             }
-
-            // The handler is set after LoadUserData is started, so a Graph response that arrives
-            // before this line finds no subscriber and the task stays pending.
-            _loginResultHandler = (model, cancelled) =>
-            {
-                // Unsubscribing and clearing the field lets the next Login call pass the
-                // in-progress check.
-                OnLoggedIn -= _loginResultHandler;
-                _loginResultHandler = null;
-
-                // Only an explicit true cancels; OnError passes false, so an SDK error completes
-                // the task with a null model instead of faulting it.
-                if (cancelled.HasValue && cancelled.Value)
-                    tsc.SetException(new DormevelSocialAuthCanceledException());
-                else
-                    tsc.SetResult(model);
-            };
-
-            OnLoggedIn += _loginResultHandler;
 
             return tsc.Task;
         }

@@ -64,19 +64,18 @@ namespace Dormevel.Mobile.Droid.BL.Auth.Providers
             // any handler is stored.
             if (_fragmentStackManager.GetCurrentTopFragment() is IAuthIntentLauncher authStarter)
             {
+                // Assigned before the intent is launched: Login runs off the UI thread, so the result
+                // may reach OnActivityResult before the launch call returns here.
+                _loginResultHandler = (IAuthenticationUserModel userModel) =>
+                {
+                    _loginResultHandler = null;
+                    taskSrc.SetResult(userModel);
+                    _logger.Debug(_caller, "Login completed");
+                };
                 authStarter.LaunchAuthIntent(intent);
             }
             else
                 throw new System.NotSupportedException($"Current top fragment does not implement {nameof(IAuthIntentLauncher)}");
-
-            // Assigned after the intent is launched; it relies on the result arriving later,
-            // through OnActivityResult.
-            _loginResultHandler = (IAuthenticationUserModel userModel) =>
-            {
-                _loginResultHandler = null;
-                taskSrc.SetResult(userModel);
-                _logger.Debug(_caller, "Login completed");
-            };
 
             return await taskSrc.Task;
         }
