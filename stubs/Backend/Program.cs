@@ -355,7 +355,9 @@ namespace Dormevel.Backend
             {
                 var q = Body<AcknowledgeSectorScheduleChangeRequest>(r);
                 var o = OwnOrder(r, q.OrderId, 400);
-                if (!o.ScheduleChanges.Remove(q.FlightSectorId ?? string.Empty)) throw new HttpError(400, "No schedule change to acknowledge for this flight");
+                // An empty sector id acknowledges every schedule change of the order.
+                if (string.IsNullOrEmpty(q.FlightSectorId) && o.ScheduleChanges.Count > 0) o.ScheduleChanges.Clear();
+                else if (!o.ScheduleChanges.Remove(q.FlightSectorId ?? string.Empty)) throw new HttpError(400, "No schedule change to acknowledge for this flight");
                 return true;
             });
             On("POST", "api/v2/Orders/HandleScheduleChangeRebookingRequest/{}", r =>

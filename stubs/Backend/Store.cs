@@ -678,7 +678,8 @@ namespace Dormevel.Backend
                 IsCanModify = upcoming && o.FirstDepUtc > now,
                 ShouldDisplayBookWithConfidenceBanner = upcoming && waiver,
                 ShouldDisplayCoronavirusWaiverOptionsInfo = upcoming && waiver,
-                ShouldDisplayScheduleChangeRebookingRequiredDialog = false,
+                // A flight moved by four hours or more upsets the trip: the traveler is asked how to handle it until they answer.
+                ShouldDisplayScheduleChangeRebookingRequiredDialog = upcoming && o.Rebooking == null && o.ScheduleChanges.Values.Any(m => Math.Abs(m) >= 240),
                 AirItinerary = new ItineraryDetailsInnerModel
                 {
                     ItineraryId = itny.Id,

@@ -974,6 +974,8 @@ namespace Dormevel.Mobile.Droid.AL.Screens
             {
                 // Posted to the UI thread because the awaited calls may resume elsewhere.
                 RunOnUiThread(() => _progressBar.Visibility = ViewStates.Invisible);
+                // The loader the reachability check left shown (DoNotHide) is hidden here.
+                Loader.Hide();
             }
         }
 

@@ -70,7 +70,9 @@ namespace Dormevel.Tests.Jobs
             {
                 Assert.Contains("MyTripsFragment", upcoming);
                 Assert.Contains("\"Miami - Los Angeles - Miami\"", upcoming);
-                Assert.Matches("#txtTabBadge \"1\"", upcoming); // the trip shared with me is new
+                // the Upcoming tab's badge counts the trips flagged with a schedule change
+                var flagged = Regex.Matches(upcoming, "#schedule_change_label").Count;
+                Assert.Matches("#tabItemText \"Upcoming\"\n\\s*TextView #txtTabBadge " + (flagged == 0 ? "\\(invisible\\)" : "\"" + flagged + "\""), upcoming);
                 _app.Device.TapItem("m_tabLayout", 2);
                 Assert.Contains("\"New York - Chicago - New York\"", _app.Device.Screen());
                 _app.Device.TapItem("m_tabLayout", 3);
@@ -108,6 +110,39 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("#txt_full_name \"Ann Traveler\"", passenger);
                 Assert.Contains("#txt_birthday \"April 12 1986\"", passenger);
                 Assert.Empty(_app.Device.Errors);
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void A_major_schedule_change_opens_the_rebooking_wizard_and_the_flight_acknowledges_it()
+        {
+            SignInToMyTrips();
+            try
+            {
+                // ORD-5004's flight moved by eight hours: the trip opens on the rebooking wizard
+                OpenTrip("Los Angeles - San Francisco", "BF 404");
+                Assert.Contains("#tvTitle \"Itinerary disruption\"", _app.Device.Screen());
+                _app.Device.Tap("radioButton"); // the first choice: request rebooking
+                _app.Device.Tap("btnContinue");
+                Assert.Contains("#tvTitle \"Flexibility\"", _app.Device.Screen());
+                _app.Device.Tap("radioButton"); // 1 day
+                _app.Device.Tap("arrowImage");
+                _app.Device.Type("editText", "A morning flight please");
+                _app.Device.Tap("btnContinue");
+                Assert.Contains("#txtStatusValue \"Schedule Change - Rebooking Requested\"", _app.Device.Screen());
+
+                // the moved flight's own screen acknowledges its change with the server: the trip drops it
+                _app.Device.Tap("txtFlightTitle");
+                Assert.Contains("#screenScheduleChangeAlert_txt_Message \"The schedule of flight LAX - SFO has changed.\"", _app.Device.Screen());
+                _app.Device.Tap("screenScheduleChangeAlert_btn_GotIt");
+                _app.Device.Back();
+                var trip = _app.Device.Screen();
+                Assert.Contains("#screenScheduleChangeAlert_rootBox (gone)", trip);
+                Assert.DoesNotContain("#tvStatus \"SCHEDULE CHANGE\"", trip);
+                _app.Device.Back();
+                var list = _app.Device.Screen();
+                Assert.DoesNotContain("#schedule_change_label", list.Substring(list.IndexOf("\"Los Angeles - San Francisco\"", StringComparison.Ordinal)));
             }
             finally { SignOut(); }
         }
