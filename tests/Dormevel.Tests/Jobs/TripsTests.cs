@@ -178,6 +178,39 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void A_photo_from_the_library_goes_with_a_note_and_opens_from_it()
+        {
+            var photo = Path.Combine(Path.GetTempPath(), "bag-tag-" + Guid.NewGuid().ToString("N") + ".png");
+            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC"));
+            var text = "My bag tag " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Get assistance");
+                _app.Device.Tap("OrderNotes_btnAddOrderNote");
+                _app.Device.Tap("addAttachmentButton");
+                _app.Device.Answer("Photo library");
+                Assert.Contains("outside the app: android.intent.action.CHOOSER", _app.Device.Screen());
+                // the system's photo picker returns the chosen photo
+                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(photo))));
+                _app.Device.Settle();
+                _app.Device.Type("messageEditText", text);
+                _app.Device.Tap("sendNoteButton");
+                _app.Device.Answer("OK");
+                var notes = _app.Device.Screen();
+                _app.Device.TapItem("OrderNotes_recyclerView", ItemWith(notes, "OrderNotes_recyclerView", text));
+                Assert.Contains("\"" + Path.GetFileName(photo) + "\"", _app.Device.Screen());
+                _app.Device.Tap("previewImage");
+                _app.Device.Answer("Open");
+                Assert.StartsWith("activity: ImageViewerActivity", _app.Device.Screen());
+                Assert.Contains("#photoImage", _app.Device.Screen());
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
         public void Sharing_a_trip_refuses_a_wrong_email_then_shares_it()
         {
             SignInToMyTrips();
