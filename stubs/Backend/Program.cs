@@ -1140,6 +1140,8 @@ namespace Dormevel.Backend
             if (o.IsCancelled) throw new HttpError(400, "This trip is already cancelled");
             if (o.FirstDepUtc <= Now) throw new HttpError(400, "This trip has already started");
             if (isVoid && !VoidEligible(o)) throw new HttpError(412, "The 24-hour free cancellation period has passed");
+            // A non-refundable fare is not cancelled online: the answer is false and the app mails support.
+            if (!isVoid && !S.ItnyOf(o).Legs.All(l => S.Seed.Carrier(l.Carrier).Refundable)) return false;
             o.Status = isVoid ? ReservationStatusEnum.CancelledByCustomer_RequestedVoid : ReservationStatusEnum.Cancelled;
             S.Mail(user.Email, "Trip cancelled", $"Order {o.Id} ({o.Locator}) is cancelled.");
             return isVoid ? new VoidPNRResponse { CancelSucceeded = true, IsTicketlessCxr = false } : (object)true;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
@@ -263,6 +264,36 @@ namespace Dormevel.Tests.Jobs
             finally { SignOut(); }
         }
     
+
+        static int SupportMails(string about) { lock (AppFixture.ServerOutput) return AppFixture.ServerOutput.Count(l => l.StartsWith("mail to support:") && l.Contains(about)); }
+
+        [Fact]
+        public void Cancelling_opens_the_waiver_page_of_a_waived_trip_and_mails_support_when_a_fare_cannot_be_cancelled()
+        {
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                Assert.Matches(@"#browser_view url \S+/Profile/Trip/ORD-5001/Cancel", _app.Device.Screen()); // the waiver page
+                _app.BackToMain();
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 0);
+
+                var mails = SupportMails("OrderCancellationFailAlert for ORD-5003");
+                OpenTrip("Miami - Los Angeles - Miami", "BF 402");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                _app.Device.Tap("txt_cancel_trip_link");
+                _app.Device.Type("edit_password", "Trav3ler!pass");
+                _app.Device.Tap("btn_cancel_trip");
+                Assert.Contains("message: Something went wrong. Please try again.", _app.Device.Screen());
+                _app.Device.Answer("Ok");
+                Assert.True(SpinWait.SpinUntil(() => SupportMails("OrderCancellationFailAlert for ORD-5003") > mails, 5000)); // the non-refundable fare stays booked
+            }
+            finally { SignOut(); }
+        }
 
         [Fact]
         public void Changing_dates_checks_the_trip_shows_its_requirements_and_searches_only_new_dates()
