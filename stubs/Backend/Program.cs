@@ -355,7 +355,9 @@ namespace Dormevel.Backend
             {
                 var q = Body<AcknowledgeSectorScheduleChangeRequest>(r);
                 var o = OwnOrder(r, q.OrderId, 400);
-                if (!o.ScheduleChanges.Remove(q.FlightSectorId ?? string.Empty)) throw new HttpError(400, "No schedule change to acknowledge for this flight");
+                // An empty sector id acknowledges every schedule change of the order.
+                if (string.IsNullOrEmpty(q.FlightSectorId) && o.ScheduleChanges.Count > 0) o.ScheduleChanges.Clear();
+                else if (!o.ScheduleChanges.Remove(q.FlightSectorId ?? string.Empty)) throw new HttpError(400, "No schedule change to acknowledge for this flight");
                 return true;
             });
             On("POST", "api/v2/Orders/HandleScheduleChangeRebookingRequest/{}", r =>
@@ -1138,6 +1140,8 @@ namespace Dormevel.Backend
             if (o.IsCancelled) throw new HttpError(400, "This trip is already cancelled");
             if (o.FirstDepUtc <= Now) throw new HttpError(400, "This trip has already started");
             if (isVoid && !VoidEligible(o)) throw new HttpError(412, "The 24-hour free cancellation period has passed");
+            // A non-refundable fare is not cancelled online: the answer is false and the app mails support.
+            if (!isVoid && !S.ItnyOf(o).Legs.All(l => S.Seed.Carrier(l.Carrier).Refundable)) return false;
             o.Status = isVoid ? ReservationStatusEnum.CancelledByCustomer_RequestedVoid : ReservationStatusEnum.Cancelled;
             S.Mail(user.Email, "Trip cancelled", $"Order {o.Id} ({o.Locator}) is cancelled.");
             return isVoid ? new VoidPNRResponse { CancelSucceeded = true, IsTicketlessCxr = false } : (object)true;

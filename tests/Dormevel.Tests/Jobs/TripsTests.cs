@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
@@ -70,7 +71,9 @@ namespace Dormevel.Tests.Jobs
             {
                 Assert.Contains("MyTripsFragment", upcoming);
                 Assert.Contains("\"Miami - Los Angeles - Miami\"", upcoming);
-                Assert.Matches("#txtTabBadge \"1\"", upcoming); // the trip shared with me is new
+                // the Upcoming tab's badge counts the trips flagged with a schedule change
+                var flagged = Regex.Matches(upcoming, "#schedule_change_label").Count;
+                Assert.Matches("#tabItemText \"Upcoming\"\n\\s*TextView #txtTabBadge " + (flagged == 0 ? "\\(invisible\\)" : "\"" + flagged + "\""), upcoming);
                 _app.Device.TapItem("m_tabLayout", 2);
                 Assert.Contains("\"New York - Chicago - New York\"", _app.Device.Screen());
                 _app.Device.TapItem("m_tabLayout", 3);
@@ -113,6 +116,39 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void A_major_schedule_change_opens_the_rebooking_wizard_and_the_flight_acknowledges_it()
+        {
+            SignInToMyTrips();
+            try
+            {
+                // ORD-5004's flight moved by eight hours: the trip opens on the rebooking wizard
+                OpenTrip("Los Angeles - San Francisco", "BF 404");
+                Assert.Contains("#tvTitle \"Itinerary disruption\"", _app.Device.Screen());
+                _app.Device.Tap("radioButton"); // the first choice: request rebooking
+                _app.Device.Tap("btnContinue");
+                Assert.Contains("#tvTitle \"Flexibility\"", _app.Device.Screen());
+                _app.Device.Tap("radioButton"); // 1 day
+                _app.Device.Tap("arrowImage");
+                _app.Device.Type("editText", "A morning flight please");
+                _app.Device.Tap("btnContinue");
+                Assert.Contains("#txtStatusValue \"Schedule Change - Rebooking Requested\"", _app.Device.Screen());
+
+                // the moved flight's own screen acknowledges its change with the server: the trip drops it
+                _app.Device.Tap("txtFlightTitle");
+                Assert.Contains("#screenScheduleChangeAlert_txt_Message \"The schedule of flight LAX - SFO has changed.\"", _app.Device.Screen());
+                _app.Device.Tap("screenScheduleChangeAlert_btn_GotIt");
+                _app.Device.Back();
+                var trip = _app.Device.Screen();
+                Assert.Contains("#screenScheduleChangeAlert_rootBox (gone)", trip);
+                Assert.DoesNotContain("#tvStatus \"SCHEDULE CHANGE\"", trip);
+                _app.Device.Back();
+                var list = _app.Device.Screen();
+                Assert.DoesNotContain("#schedule_change_label", list.Substring(list.IndexOf("\"Los Angeles - San Francisco\"", StringComparison.Ordinal)));
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
         public void A_note_with_a_file_attached_is_sent_to_the_agent_and_listed()
         {
             var file = Path.Combine(Path.GetTempPath(), "boarding-pass-" + Guid.NewGuid().ToString("N") + ".pdf");
@@ -138,6 +174,39 @@ namespace Dormevel.Tests.Jobs
                 var notes = _app.Device.Screen();
                 Assert.Contains("#txtContent \"My boarding pass, please check it.\"", notes);
                 Assert.Matches(@"#attachmentIcon\n", notes); // the new note shows its attachment
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void A_photo_from_the_library_goes_with_a_note_and_opens_from_it()
+        {
+            var photo = Path.Combine(Path.GetTempPath(), "bag-tag-" + Guid.NewGuid().ToString("N") + ".png");
+            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC"));
+            var text = "My bag tag " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Get assistance");
+                _app.Device.Tap("OrderNotes_btnAddOrderNote");
+                _app.Device.Tap("addAttachmentButton");
+                _app.Device.Answer("Photo library");
+                Assert.Contains("outside the app: android.intent.action.CHOOSER", _app.Device.Screen());
+                // the system's photo picker returns the chosen photo
+                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(photo))));
+                _app.Device.Settle();
+                _app.Device.Type("messageEditText", text);
+                _app.Device.Tap("sendNoteButton");
+                _app.Device.Answer("OK");
+                var notes = _app.Device.Screen();
+                _app.Device.TapItem("OrderNotes_recyclerView", ItemWith(notes, "OrderNotes_recyclerView", text));
+                Assert.Contains("\"" + Path.GetFileName(photo) + "\"", _app.Device.Screen());
+                _app.Device.Tap("previewImage");
+                _app.Device.Answer("Open");
+                Assert.StartsWith("activity: ImageViewerActivity", _app.Device.Screen());
+                Assert.Contains("#photoImage", _app.Device.Screen());
             }
             finally { SignOut(); }
         }
@@ -195,6 +264,36 @@ namespace Dormevel.Tests.Jobs
             finally { SignOut(); }
         }
     
+
+        static int SupportMails(string about) { lock (AppFixture.ServerOutput) return AppFixture.ServerOutput.Count(l => l.StartsWith("mail to support:") && l.Contains(about)); }
+
+        [Fact]
+        public void Cancelling_opens_the_waiver_page_of_a_waived_trip_and_mails_support_when_a_fare_cannot_be_cancelled()
+        {
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                Assert.Matches(@"#browser_view url \S+/Profile/Trip/ORD-5001/Cancel", _app.Device.Screen()); // the waiver page
+                _app.BackToMain();
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 0);
+
+                var mails = SupportMails("OrderCancellationFailAlert for ORD-5003");
+                OpenTrip("Miami - Los Angeles - Miami", "BF 402");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                _app.Device.Tap("txt_cancel_trip_link");
+                _app.Device.Type("edit_password", "Trav3ler!pass");
+                _app.Device.Tap("btn_cancel_trip");
+                Assert.Contains("message: Something went wrong. Please try again.", _app.Device.Screen());
+                _app.Device.Answer("Ok");
+                Assert.True(SpinWait.SpinUntil(() => SupportMails("OrderCancellationFailAlert for ORD-5003") > mails, 5000)); // the non-refundable fare stays booked
+            }
+            finally { SignOut(); }
+        }
 
         [Fact]
         public void Changing_dates_checks_the_trip_shows_its_requirements_and_searches_only_new_dates()
