@@ -1230,7 +1230,7 @@ namespace Dormevel.Backend
             {
                 Key = s.Key,
                 OrderId = o.Id,
-                Order = model,
+                Order = s.LegNumber.HasValue ? null : model, // a shared flight carries its sector only
                 Sector = s.LegNumber.HasValue && s.LegNumber.Value >= 0 && s.LegNumber.Value < model.AirItinerary.Legs.Length
                     ? model.AirItinerary.Legs[s.LegNumber.Value].Sectors[0] : null,
                 ContactInfo = new[]

@@ -48,6 +48,8 @@ namespace Dormevel.Backend
         public string Carrier, Number, From, To, Dep, Days, Aircraft;
         public int Minutes;
         public decimal Fare;
+        /// <summary>The airline asks for a review of this flight (its sectors are marked for review reminders).</summary>
+        public bool ReviewNotify;
     }
 
     sealed class FaqSeed { public string Key, Language, Title, Html; }
@@ -68,6 +70,8 @@ namespace Dormevel.Backend
         public List<OrderLegSeed> Legs;
         public List<NoteSeed> Notes;
         public List<string> SharedWith;
+        /// <summary>Set: only this leg's flight is shared (a shared flight), else the whole trip.</summary>
+        public int? SharedLeg;
     }
 
     sealed class PastLegSeed { public string From, To; public int DayOffset; }
@@ -522,7 +526,7 @@ namespace Dormevel.Backend
                 rec.Notes.Add(new NoteRec { Id = NewId("N"), OrderId = rec.Id, AuthorId = n.FromAgent ? null : owner.Id, Text = n.Text, Date = now.AddHours(-n.HoursAgo) });
             Orders.Add(rec);
             if (o.SharedWith != null && o.SharedWith.Count > 0)
-                Shares.Add(new ShareRec { Key = NewId("SH"), OrderId = rec.Id, OwnerId = owner.Id, Emails = o.SharedWith.ToList() });
+                Shares.Add(new ShareRec { Key = NewId("SH"), OrderId = rec.Id, OwnerId = owner.Id, Emails = o.SharedWith.ToList(), LegNumber = o.SharedLeg });
         }
 
         public Itny ItnyOf(OrderRec o) => new Itny { Cabin = o.Cabin, Legs = o.Legs.Select(l => new LegOpt { Hops = l.ToArray() }).ToArray() };
@@ -618,6 +622,7 @@ namespace Dormevel.Backend
                         Status = o.IsCancelled ? "XX" : "HK",
                         SectorStatus = o.IsCancelled ? SectorStatusTypeEnum.X : SectorStatusTypeEnum.OK,
                         IsScheduleChange = o.ScheduleChanges.ContainsKey(id),
+                        IsReviewNotify = hop.F.ReviewNotify,
                         Seats = string.Join(",", o.Passengers.Select((p, n) => Seat(id, n)))
                     });
                 }

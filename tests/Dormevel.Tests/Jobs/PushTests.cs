@@ -103,6 +103,31 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public async Task A_flight_shared_with_me_and_my_flight_to_review_get_their_landing_and_review_reminders()
+        {
+            Main();
+            var settings = CoreApp.IoCContainer.Resolve<IAppSettingsManager>();
+            var before = settings.GetSettings().Clone(); // the friend's profile brings its own currency and units
+            await Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, Username = "friend@example.com", Password = "Fr1end!pass" });
+            _app.Device.Settle();
+            try
+            {
+                _app.Device.RunJobs(all: true);
+                var tray = _app.Device.Notifications();
+                Assert.Contains("\"Shared flight landing soon\" Flight NW 110 lands at O'Hare International in 120 minutes.", tray);
+                Assert.Contains("\"Your flight departs soon\"", tray); // the review invitation of the friend's NW 200
+                Assert.Contains("\"Share photos from flight NW 200\"", tray);
+                Assert.Contains("\"How was your flight?\"", tray);
+            }
+            finally
+            {
+                await Auth.Logout();
+                _app.Device.Settle();
+                settings.UpdateSettings(before);
+            }
+        }
+
+        [Fact]
         public async Task A_flight_status_push_refreshes_the_trip_and_its_gate_change_opens_the_flight()
         {
             Main();

@@ -84,7 +84,7 @@ namespace Dormevel.Mobile.Core.AL.Notifications.Managers
             Logger.Info(Caller, $"Start - {nameof(CheckParticularAirInfo)}()");
 
             // Only notifications whose OrderId is in orderIds are cancelled, and only those orders
-            // and shared trips are rebuilt. Notifications for other orders stay as they are.
+            // and shared trips (by key) are rebuilt. Notifications for other orders stay as they are.
             CancelScheduledNotifications(o => orderIds.Contains(o.OrderId));
 
             if (!IsNotificationsEnabled)
@@ -95,7 +95,7 @@ namespace Dormevel.Mobile.Core.AL.Notifications.Managers
             // shared-trip outdated warning below.
             bool isAnySecotorInProgress = CheckOrdersAirInfo(allOrders);
 
-            var sharedTrips = GetSharedTripsForProcessing().Where(t => orderIds.Contains(t.OrderId)).ToArray();
+            var sharedTrips = GetSharedTripsForProcessing().Where(t => orderIds.Contains(t.Key)).ToArray();
             CheckSharedTripsAirInfo(sharedTrips, isAnySecotorInProgress);
 
             Logger.Info(Caller, $"End - {nameof(CheckParticularAirInfo)}()");
