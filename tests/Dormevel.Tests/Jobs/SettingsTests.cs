@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.Net;
@@ -11,6 +13,7 @@ using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 using Dormevel.Mobile.Droid.AL.Device;
 using Firebase.RemoteConfig;
+using SQLite;
 using Xunit;
 
 namespace Dormevel.Tests.Jobs
@@ -172,6 +175,74 @@ namespace Dormevel.Tests.Jobs
             Assert.DoesNotContain("error:", screen);
         }
     
+        /// <summary>The screen once it shows this text, or after tries quarter seconds; the tips over the results are closed on the way.</summary>
+        string WaitFor(string text, int tries = 40)
+        {
+            var screen = _app.Device.Screen();
+            for (var i = 0; i < tries && !screen.Contains(text); i++)
+            {
+                if (screen.Contains("#btnClose")) _app.Device.Tap("btnClose"); // the notify-me tip over the first results
+                else if (screen.Contains("#btn_ftut_got_it")) _app.Device.Tap("btn_ftut_got_it"); // the favorites tip
+                else Thread.Sleep(250);
+                screen = _app.Device.Screen();
+            }
+            return screen;
+        }
+
+        /// <summary>Runs the first search listed on the Search tab again, through its dates and passengers, to its results.</summary>
+        string SearchAgain()
+        {
+            for (var i = 0; i < 5 && !_app.BackToMain().Contains("#rv_actual_search"); i++) _app.Device.Back();
+            _app.Device.TapItem("rv_actual_search", 0);
+            _app.Device.Tap("btn_continue");
+            _app.Device.Tap("button_search_flights");
+            return WaitFor("#txtDepartureCode");
+        }
+
+        /// <summary>Main resumed again, on return from the settings (the rate prompt is decided on the main screen's resume).</summary>
+        string Resume()
+        {
+            _app.BackToMain();
+            OpenFromMore("Settings");
+            _app.Device.Back();
+            return WaitFor("\ndialog: ", 8);
+        }
+
+        [Fact]
+        public void The_rate_prompt_shows_on_start_after_a_flight_landed_since_it_was_last_asked_and_after_the_second_search()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
+            const string label = "Global__RateAppInfoLabel";
+            var kept = db.Query<Dormevel.Mobile.Core.DAL.Entities.DepositEntity>("SELECT * FROM DepositEntity WHERE Label = ?", label).Single();
+            try
+            {
+                // the app was first asked (the user said "Later") before the traveler's last trip landed
+                db.Execute("UPDATE DepositEntity SET Data = ?, CreateDateUtc = ?, UpdateDateUtc = 0 WHERE Label = ?",
+                    "{\"RateDialogueResult\":0,\"Id\":\"\",\"SectorVirtualId\":\"\"}", DateTime.UtcNow.AddDays(-60).Ticks, label);
+                var screen = Resume();
+                Assert.Contains("message: Do you like the app? Please rate it.", screen);
+                Assert.Contains("buttons: positive \"Rate now\", neutral \"Later\", negative \"Never\"", screen);
+                d.Answer("Later");
+                Assert.DoesNotContain("\ndialog: ", Resume()); // no flight landed since
+
+                db.Execute("UPDATE DepositEntity SET UpdateDateUtc = ? WHERE Label = ?", DateTime.UtcNow.AddDays(-8).Ticks, label); // asked a week ago
+                SearchAgain();
+                screen = SearchAgain();
+                screen = WaitFor("\ndialog: ");
+                Assert.Contains("message: Do you like the app? Please rate it.", screen);
+                d.Answer("Never");
+                Assert.DoesNotContain("\ndialog: ", Resume());
+            }
+            finally
+            {
+                db.Update(kept);
+                Auth.Logout().Wait();
+            }
+        }
+
         /// <summary>The version list as remote config serves it (the stand-in serves what is set as default).</summary>
         static void ServeVersions(string json) => FirebaseRemoteConfig.Instance.SetDefaultsAsync(new Dictionary<string, Java.Lang.Object>
             { [Dormevel.Mobile.Core.GlobalConstants.RemoteConfig.AppVersionCheckerConfigKey] = new Java.Lang.String(json) }).Wait();
