@@ -176,6 +176,12 @@ namespace AndroidDevice
             else ActivityHost.Current?.OnBackPressed();
         });
 
+        /// <summary>The home key: the app goes to the background (its activities are stopped, not finished).</summary>
+        public void Home() => Act(ActivityHost.Home);
+
+        /// <summary>Back to the app from the launcher or recent apps: its top activity is started and resumed again.</summary>
+        public void ReturnToApp() => Act(ActivityHost.ReturnToApp);
+
         /// <summary>Runs the scheduled jobs and alarms that are due (all of them when all is true); returns how many ran.</summary>
         public int RunJobs(bool all = false) { int n = 0; Act(() => n = JobScheduler.RunDue(all) + AlarmManager.RunDue(all)); return n; }
 

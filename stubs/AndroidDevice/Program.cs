@@ -5,7 +5,7 @@ namespace AndroidDevice
 {
     public static class Program
     {
-        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | answer <button> | back | notifications | open <n> | jobs [all] | quit";
+        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | answer <button> | back | home | return | notifications | open <n> | jobs [all] | quit";
 
         /// <summary>AndroidDevice [server base URL, else DORMEVEL_API_HOST] [--data folder]</summary>
         public static int Main(string[] args)
@@ -52,6 +52,8 @@ namespace AndroidDevice
                             break;
                         case "answer": device.Answer(rest); break;
                         case "back": device.Back(); break;
+                        case "home": device.Home(); break;
+                        case "return": device.ReturnToApp(); break;
                         case "notifications": Console.WriteLine(device.Notifications()); continue;
                         case "open":
                             if (!int.TryParse(rest, out var k)) throw new DeviceException("open <n>");

@@ -221,6 +221,7 @@ namespace Xamarin.Android.Net
         /// <summary>Failures come as the platform's Java exceptions: an unknown host as UnknownHostException, others as IOException.</summary>
         protected override async System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
         {
+            if (!global::Android.Net.ConnectivityManager.ReachesHosts) throw new Java.Net.UnknownHostException("Unable to resolve host \"" + request.RequestUri?.Host + "\"");
             try { return await base.SendAsync(request, cancellationToken); }
             catch (System.Net.Http.HttpRequestException e) when (e.InnerException is System.Net.Sockets.SocketException se && se.SocketErrorCode == System.Net.Sockets.SocketError.HostNotFound)
             { throw new Java.Net.UnknownHostException(e.Message); }

@@ -112,9 +112,17 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Settle();
             try
             {
+                _app.Device.RunJobs(all: true); // the reminders the sign-in's sync scheduled
+                Assert.Contains("\"Shared flight landing soon\" Flight NW 110 lands at O'Hare International in 120 minutes.", _app.Device.Notifications());
+
+                // review alerts switched off and on again: the reminders are scheduled anew, with the surveys the sync brought
+                _app.Device.Tap("toolbarMoreIcon");
+                _app.Device.Answer("Settings");
+                _app.Device.TapItem("android:List", 8);
+                _app.Device.TapItem("android:List", 8);
+                _app.Device.Back();
                 _app.Device.RunJobs(all: true);
                 var tray = _app.Device.Notifications();
-                Assert.Contains("\"Shared flight landing soon\" Flight NW 110 lands at O'Hare International in 120 minutes.", tray);
                 Assert.Contains("\"Your flight departs soon\"", tray); // the review invitation of the friend's NW 200
                 Assert.Contains("\"Share photos from flight NW 200\"", tray);
                 Assert.Contains("\"How was your flight?\"", tray);

@@ -166,6 +166,37 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void Back_in_the_app_with_the_server_out_of_reach_for_more_than_a_day_the_user_is_told_so()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
+            string Away(int hoursSinceTheLastFailedSync)
+            {
+                d.Home();
+                db.Execute("UPDATE DepositEntity SET UpdateResult = ?, UpdateDateUtc = ? WHERE Label = ?",
+                    (int)Dormevel.Mobile.Core.BL.Updater.Enums.UpdateResult.Fail, DateTime.UtcNow.AddHours(-hoursSinceTheLastFailedSync).Ticks, "Global__LastSuccessfullUpdateDateTime");
+                d.ReturnToApp();
+                return d.Screen();
+            }
+            try
+            {
+                ConnectivityManager.SetInternet(false); // the phone's Wi-Fi no longer reaches the internet
+                Assert.DoesNotContain("\ndialog: ", Away(23));
+                var screen = Away(25);
+                Assert.Contains("message: You are offline. Please check your internet connection.", screen);
+                d.Answer("positive");
+            }
+            finally
+            {
+                ConnectivityManager.SetInternet(true);
+                Auth.Logout().Wait();
+                d.Settle();
+            }
+        }
+
+        [Fact]
         public void The_confidence_banner_opens_the_notice_page()
         {
             Main();
@@ -217,6 +248,9 @@ namespace Dormevel.Tests.Jobs
             var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
             const string label = "Global__RateAppInfoLabel";
             var kept = db.Query<Dormevel.Mobile.Core.DAL.Entities.DepositEntity>("SELECT * FROM DepositEntity WHERE Label = ?", label).Single();
+            // the traveler's past trips (a sign-in after an earlier one in this run does not sync them again)
+            Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Updater.Common.Contracts.IUpdateManager>()
+                .ForceUpdate(Dormevel.Mobile.Core.BL.Updater.Enums.UpdateType.PastOrdersOnly, Dormevel.Mobile.Core.Utils.WebClient.RequestPriority.UserInitiated, false).Wait();
             try
             {
                 // the app was first asked (the user said "Later") before the traveler's last trip landed

@@ -347,6 +347,26 @@ namespace Android.App
             });
         }
 
+        /// <summary>The home key (on the UI thread): the top activity is paused and stopped; the app's activities stay, behind the launcher.</summary>
+        public static void Home()
+        {
+            var a = Current;
+            if (a == null) return;
+            if (a.state == Activity.State.Resumed) a.PerformPause();
+            if (a.state == Activity.State.Paused) a.PerformStop();
+            Changed?.Invoke();
+        }
+
+        /// <summary>Back to the app from the launcher or recent apps (on the UI thread): its top activity is started again and resumed.</summary>
+        public static void ReturnToApp()
+        {
+            var a = Current;
+            if (a == null) return;
+            if (a.state == Activity.State.Stopped) a.PerformStart(true);
+            if (a.state != Activity.State.Resumed) a.PerformResume();
+            Changed?.Invoke();
+        }
+
         /// <summary>Forgets everything the stand-in device recorded or runs (activities, dialogs, toasts, snackbars, popups, notifications,
         /// alarms, jobs, receivers, services, content, cached preferences, network, web views, the application), for a fresh start in the same process.</summary>
         public static void Reset()

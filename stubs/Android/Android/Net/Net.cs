@@ -152,7 +152,13 @@ namespace Android.Net
         public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
         static TransportType? current = TransportType.Wifi;
         static readonly List<(NetworkRequest req, NetworkCallback cb)> callbacks = new List<(NetworkRequest, NetworkCallback)>();
-        internal static void ResetState() { current = TransportType.Wifi; lock (callbacks) callbacks.Clear(); }
+        static bool internet = true;
+        internal static void ResetState() { current = TransportType.Wifi; internet = true; lock (callbacks) callbacks.Clear(); }
+
+        /// <summary>Whether hosts answer: there is a network and it reaches the internet.</summary>
+        public static bool ReachesHosts => current != null && internet;
+        /// <summary>Whether the network reaches the internet; one that does not (a Wi-Fi without internet) still looks connected, so nothing is told.</summary>
+        public static void SetInternet(bool reaches) => internet = reaches;
 
         /// <summary>Sets the network (null: offline) and tells callbacks and CONNECTIVITY_CHANGE receivers.</summary>
         public static void SetNetwork(TransportType? transport)

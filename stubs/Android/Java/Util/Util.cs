@@ -248,6 +248,7 @@ namespace Java.Net
         public override void Connect()
         {
             if (code >= 0) return;
+            if (!Android.Net.ConnectivityManager.ReachesHosts) throw new UnknownHostException("Unable to resolve host \"" + uri.Host + "\"");
             using var handler = new System.Net.Http.HttpClientHandler { AllowAutoRedirect = InstanceFollowRedirects };
             using var client = new System.Net.Http.HttpClient(handler) { Timeout = ConnectTimeout > 0 ? TimeSpan.FromMilliseconds(ConnectTimeout) : TimeSpan.FromSeconds(100) };
             try
