@@ -197,8 +197,9 @@ namespace Dormevel.Tests.Jobs
                 d.Settle();
                 More(null);
                 d.Back();
+                d.TapItem("mainBottomNavigationView", 0); // the pager may have come back on another page than the tab last chosen
                 d.TapItem("mainBottomNavigationView", 3);
-                Assert.Contains("Sign in to see your trips.", d.Screen());
+                Assert.Contains("Sign in to see your trips.", Until("Sign in to see your trips."));
                 d.Tap("btn_bottom");
                 var screen = Until("WeakSignInFragment");
                 Assert.Contains("#FieldEmail \"traveler@example.com\"", screen);

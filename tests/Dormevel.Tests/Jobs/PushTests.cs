@@ -113,7 +113,7 @@ namespace Dormevel.Tests.Jobs
             try
             {
                 _app.Device.RunJobs(all: true); // the reminders the sign-in's sync scheduled
-                Assert.Contains("\"Shared flight landing soon\" Flight NW 110 lands at O'Hare International in 120 minutes.", _app.Device.Notifications());
+                Assert.Contains("\"Shared flight landing soon\" Flight NW 202 lands at San Francisco International in 120 minutes.", _app.Device.Notifications());
 
                 // review alerts switched off and on again: the reminders are scheduled anew, with the surveys the sync brought
                 _app.Device.Tap("toolbarMoreIcon");

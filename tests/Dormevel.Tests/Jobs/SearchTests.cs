@@ -193,7 +193,7 @@ namespace Dormevel.Tests.Jobs
         {
             var screen = SearchOneWay("LON", 20);
             Assert.Contains("#txtRoute \"New York - London\"", screen);
-            Assert.Contains("#txtStopsCount \"1 stop\"", screen);
+            Assert.Contains("#txtStopsCount \"1 stop\"", WaitFor("#txtStopsCount \"1 stop\"")); // the legs of each card are bound as it lays out
 
             _app.Device.Tap("buttonSort");
             Assert.Contains("items: [0] Best price (checked), [1] Best value, [2] Duration", Screen());
