@@ -26,6 +26,7 @@ namespace Dormevel.Tests.Jobs
             App.IoCContainer.Resolve<IAuthenticationManager>().Login(new AuthenticationUserModel
                 { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }).Wait();
             _app.Device.Settle();
+            _app.BackToMain(); // a prompt the sign-in's sync brought (rate the app after a landed flight) is left with back
             _app.Device.Tap("toolbarSearchIcon"); // the trips tab appears afresh, as after a sign-in
             _app.Device.Tap("toolbarMyTripsIcon");
             _app.Device.TapItem("m_tabLayout", 0);
