@@ -808,7 +808,8 @@ namespace Dormevel.Backend
             {
                 State = done ? AirItinerarySearchState.Completed : AirItinerarySearchState.InProgress,
                 Progress = done ? 100 : 50,
-                Result = S.Search.Result(shown, s.Pax, Now, s.PaidPerAdult)
+                Result = S.Search.Result(shown, s.Pax, Now, s.PaidPerAdult),
+                PricePrediction = done && s.PaidPerAdult == null ? S.Search.Predict(s.Itineraries, s.Pax, Now) : null
             };
             if (done && Search.IsFlexible(s.Legs))
             {

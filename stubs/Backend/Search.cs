@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using BRIRIBEX.Web.Models.Amenities;
 using BRIRIBEX.Web.Models.Enums;
+using Core.BL.Data.Models.PricePredict.DTO;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Dormevel.Mobile.Core.BL.Data.Models.Search.Offer;
@@ -660,6 +661,80 @@ namespace Dormevel.Backend
                     refundable
                         ? new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.Cancellation | PenaltyTypes.PerTicket, Penalties = Amount(cancel), PenaltyApplicability = Applicability.Journey }
                         : new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.NonRefundable, Penalties = Amount(0), PenaltyApplicability = Applicability.Journey }
+                }
+            };
+        }
+
+        // ---------- price prediction ----------
+
+        /// <summary>
+        /// The price prediction of a search: its cheapest itinerary priced by this store as if bought
+        /// on each day around today (a week back and ahead for the short series, a month back and two
+        /// ahead for the long one, never past the day before departure); the advice is to wait when a
+        /// forecast day is cheaper than today by more than a negligible change, else to buy now.
+        /// </summary>
+        public PricePredictionNativeApiResponse Predict(List<Itny> itnies, Pax pax, DateTime now)
+        {
+            var found = itnies.Where(i => !i.IsAlt).ToList();
+            if (found.Count == 0) return null;
+            var today = now.Date;
+            int ahead = Math.Max(0, (found.Min(i => i.Legs[0].Hops[0].Dep.Date) - today).Days - 1);
+            DayAmount Day(int k) => new DayAmount(today.AddDays(k), today, found.Min(i => Price(i, pax, k == 0 ? now : today.AddDays(k).AddHours(12)).PerAdult))
+                { Confidence = (byte)(k > 0 ? Math.Max(50, 95 - k) : 0) };
+            DayAmount[] Days(int back, int forward) => Enumerable.Range(-back, back + 1 + Math.Min(forward, ahead)).Select(Day).ToArray();
+            var shortSeries = Days(7, 7);
+            var longSeries = Days(30, 60);
+            var now0 = shortSeries.First(d => d.IsToday).Amount;
+            var nextWeek = shortSeries.Last().Amount;
+            decimal negligibleUsd = 5m, negligibleRate = 0.02m, negligible = Math.Max(negligibleUsd, Math.Round(now0 * negligibleRate, 2));
+            RiseEffects Effect(decimal later) => later > now0 + negligible ? RiseEffects.Rise : later < now0 - negligible ? RiseEffects.Drop : RiseEffects.Remains;
+            var low = longSeries.Where(d => d.IsForecast).OrderBy(d => d.Amount).FirstOrDefault();
+            bool wait = low != null && low.Amount < now0 - negligible;
+            string Money(decimal v) => "$" + v.ToString("N0", CultureInfo.InvariantCulture);
+            var depart = found[0].Legs[0].Hops[0].Dep.Date;
+            DateTime? back = found[0].Legs.Length == 2 ? found[0].Legs[1].Hops[0].Dep.Date : null;
+            return new PricePredictionNativeApiResponse
+            {
+                FlightDatePair = new FlightDatePair
+                {
+                    CurrencyId = Currency,
+                    DepartDate = depart,
+                    ReturnDate = back,
+                    Status = Statuses.Complete,
+                    TravelDates = depart.ToString("MMM d", CultureInfo.InvariantCulture) + (back == null ? "" : " - " + back.Value.ToString("MMM d", CultureInfo.InvariantCulture)),
+                    RiseEffect = Effect(nextWeek),
+                    Period = shortSeries.Count(d => d.IsForecast),
+                    RiseByAmount = nextWeek - now0,
+                    NextWeekAmount = nextWeek,
+                    AdviceBasedOn = GraphTypes.UseInterval,
+                    Short = new ShortPrediction { Amounts = shortSeries, RiseEffect = Effect(nextWeek), RiseByAmount = nextWeek - now0, Confidence = shortSeries.Last().Confidence },
+                    Long = new LongPrediction
+                    {
+                        CurrentSeries = longSeries.Where(d => !d.IsForecast).ToArray(),
+                        Forecast = longSeries.Where(d => d.IsForecast).ToArray(),
+                        RiseEffect = Effect(longSeries.Last().Amount),
+                        Confidence = low?.Confidence ?? 0
+                    }
+                },
+                Config = new PredictionConfigNativeApiModel
+                {
+                    NegligibleFareChangeAmountUSD = negligibleUsd,
+                    NegligibleFareChangeRate = negligibleRate,
+                    Confidence = new PredictionConfidenceConfigNativeApiModel
+                    {
+                        Short = new PredictionConfienceCategoriesNativeApiModel { High = 80, Moderate = 65, Fair = 50 },
+                        Long = new PredictionConfienceCategoriesNativeApiModel { High = 80, Moderate = 65, Fair = 50 }
+                    }
+                },
+                Advices = new PredictionAdviceNativeApiResponse
+                {
+                    FareAdvice = wait ? "Wait" : "Buy now",
+                    FareAdviceType = (int)(wait ? PricePredictFareAdviceType.Wait : PricePredictFareAdviceType.BuyNow),
+                    FareDescription = wait
+                        ? $"The price is expected to drop to {Money(low.Amount)} by {low.Day.ToString("MMMM d", CultureInfo.InvariantCulture)}."
+                        : $"The price of {Money(now0)} is not expected to drop before departure.",
+                    LongTermOutlook = Effect(longSeries.Last().Amount).ToString(),
+                    ConfidenceNotes = new Dictionary<int, string> { [0] = "Fair confidence in this forecast: {{confidence}}", [65] = "Moderate confidence in this forecast: {{confidence}}", [80] = "High confidence in this forecast: {{confidence}}" }
                 }
             };
         }

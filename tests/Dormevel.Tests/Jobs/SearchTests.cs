@@ -101,13 +101,24 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Round_trip_search_from_the_form_lists_the_results()
+        public void Round_trip_search_from_the_form_lists_the_results_under_the_price_prediction()
         {
             var screen = SearchRoundTrip();
             Assert.Contains("SearchResultsRtPerLegFragment", screen);
             Assert.Contains("#txtRoute \"New York - London\"", screen);
             Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
             Assert.Contains("#txtDepartureCode \"JFK\"", screen);
+            // the price prediction the server made from its fares over the days around today, drawn by the chart builder
+            screen = WaitFor("#txtPredictMinPrice \"$");
+            Assert.Matches("#txtPredictAdvice \"(BUY NOW|WAIT)\"", screen);
+            var chart = ((OxyPlot.Xamarin.Android.PlotView)_app.Device.Find("results_chart_view_brief")).Model.Series.OfType<OxyPlot.Series.LineSeries>().ToList();
+            var today = OxyPlot.Axes.DateTimeAxis.ToDouble(DateTime.Today);
+            Assert.Equal(8, chart[0].Points.Count); // the week before, up to today
+            Assert.Equal(today, chart[0].Points.Last().X);
+            Assert.Equal(8, chart[1].Points.Count); // from today, the week ahead
+            Assert.Equal(today, chart[1].Points.First().X);
+            var low = chart.SelectMany(c => c.Points).Min(p => p.Y);
+            Assert.Contains("#txtPredictMinPrice \"$" + low.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", screen);
             // the outbound chosen, back from the return flights to choose again
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
