@@ -134,7 +134,7 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void Offer_details_and_booking_open_the_checkout_in_the_web_view_and_a_purchase_reminder_resumes_it()
         {
-            SearchRoundTrip();
+            var price = System.Text.RegularExpressions.Regex.Match(SearchRoundTrip(), "#txtPrice \"(\\$[0-9,]+)\"").Groups[1].Value; // the best price, the store's fares of the day
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
@@ -144,9 +144,9 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btn_booking");
             var offer = WaitFor("#routeText \"London - New York\"");
             Assert.Contains("OfferDetailsForPerLegFragment", offer);
-            Assert.Contains("#txt_price_per_person \"$986\"", offer);
+            Assert.Contains("#txt_price_per_person \"" + price + "\"", offer);
             _app.Device.Tap("action_view_breakdown_screen");
-            Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"$986"));
+            Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"" + price));
             _app.Device.Back();
             WaitFor("OfferDetailsForPerLegFragment");
 
@@ -169,7 +169,7 @@ namespace Dormevel.Tests.Jobs
             Looper.MainLooper.Invoke(() => new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
             {
                 ["type"] = "PurchaseReminder", ["userId"] = App.IoCContainer.Resolve<IAuthenticationManager>().GetUserId(), ["orderID"] = reservation,
-                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = "$986", ["isMultiPax"] = "false"
+                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = price, ["isMultiPax"] = "false"
             })));
             _app.Device.Settle();
             Assert.Contains("dialog: AlertDialog \"Book early\"", Screen());
