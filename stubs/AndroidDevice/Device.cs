@@ -110,7 +110,7 @@ namespace AndroidDevice
         public void TapItem(string listId, int n) => Act(() =>
         {
             var v = Find(listId, true);
-            if (v is ViewGroup h && !(v is RecyclerView || v is AbsListView || v is AbsSpinner || v is TabLayout || v is NavigationBarView || v is ViewPager || v.Id == Android.Resource.Id.List))
+            if (v is ViewGroup && !(v is RecyclerView || v is AbsListView || v is AbsSpinner || v is TabLayout || v is NavigationBarView || v is ViewPager || v.Id == Android.Resource.Id.List))
                 v = Views(new[] { v }).FirstOrDefault(x => x.IsOnScreen && x != v && (x is RecyclerView || x is AbsListView)) ?? v;
             void Range(int count) { if (n < 0 || n >= count) throw new DeviceException(listId + " has " + count + " item(s)"); }
             switch (v)
