@@ -101,13 +101,24 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Round_trip_search_from_the_form_lists_the_results()
+        public void Round_trip_search_from_the_form_lists_the_results_under_the_price_prediction()
         {
             var screen = SearchRoundTrip();
             Assert.Contains("SearchResultsRtPerLegFragment", screen);
             Assert.Contains("#txtRoute \"New York - London\"", screen);
             Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
             Assert.Contains("#txtDepartureCode \"JFK\"", screen);
+            // the price prediction the server made from its fares over the days around today, drawn by the chart builder
+            screen = WaitFor("#txtPredictMinPrice \"$");
+            Assert.Matches("#txtPredictAdvice \"(BUY NOW|WAIT)\"", screen);
+            var chart = ((OxyPlot.Xamarin.Android.PlotView)_app.Device.Find("results_chart_view_brief")).Model.Series.OfType<OxyPlot.Series.LineSeries>().ToList();
+            var today = OxyPlot.Axes.DateTimeAxis.ToDouble(DateTime.Today);
+            Assert.Equal(8, chart[0].Points.Count); // the week before, up to today
+            Assert.Equal(today, chart[0].Points.Last().X);
+            Assert.Equal(8, chart[1].Points.Count); // from today, the week ahead
+            Assert.Equal(today, chart[1].Points.First().X);
+            var low = chart.SelectMany(c => c.Points).Min(p => p.Y);
+            Assert.Contains("#txtPredictMinPrice \"$" + low.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", screen);
             // the outbound chosen, back from the return flights to choose again
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
@@ -123,7 +134,7 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void Offer_details_and_booking_open_the_checkout_in_the_web_view_and_a_purchase_reminder_resumes_it()
         {
-            SearchRoundTrip();
+            var price = System.Text.RegularExpressions.Regex.Match(SearchRoundTrip(), "#txtPrice \"(\\$[0-9,]+)\"").Groups[1].Value; // the best price, the store's fares of the day
             _app.Device.TapItem("recycler_results", 0);
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
@@ -133,9 +144,9 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btn_booking");
             var offer = WaitFor("#routeText \"London - New York\"");
             Assert.Contains("OfferDetailsForPerLegFragment", offer);
-            Assert.Contains("#txt_price_per_person \"$986\"", offer);
+            Assert.Contains("#txt_price_per_person \"" + price + "\"", offer);
             _app.Device.Tap("action_view_breakdown_screen");
-            Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"$986"));
+            Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"" + price));
             _app.Device.Back();
             WaitFor("OfferDetailsForPerLegFragment");
 
@@ -158,7 +169,7 @@ namespace Dormevel.Tests.Jobs
             Looper.MainLooper.Invoke(() => new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
             {
                 ["type"] = "PurchaseReminder", ["userId"] = App.IoCContainer.Resolve<IAuthenticationManager>().GetUserId(), ["orderID"] = reservation,
-                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = "$986", ["isMultiPax"] = "false"
+                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = price, ["isMultiPax"] = "false"
             })));
             _app.Device.Settle();
             Assert.Contains("dialog: AlertDialog \"Book early\"", Screen());
