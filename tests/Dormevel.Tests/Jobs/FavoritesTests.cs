@@ -150,7 +150,7 @@ namespace Dormevel.Tests.Jobs
 
                 // the item opens its search: the results of the tracked search load
                 _app.Device.TapItem("myFeedListView", item);
-                Assert.Matches("fragments:\\s+SearchResults", Screen());
+                Assert.Contains("fragments:\n  SearchResults", WaitFor("fragments:\n  SearchResults"));
                 BackToTabs();
 
                 Tab("toolbarFeedIcon", 1);

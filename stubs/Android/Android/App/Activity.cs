@@ -340,7 +340,7 @@ namespace Android.App
                     if (below.state == Activity.State.Stopped) below.PerformStart(true);
                     if (below.state != Activity.State.Resumed) below.PerformResume();
                 }
-                if (a.state == Activity.State.Paused || a.state == Activity.State.Started || a.state == Activity.State.Created) a.PerformStop();
+                if (a.state == Activity.State.Paused || a.state == Activity.State.Started) a.PerformStop(); // one finished in OnCreate was never started: no stop
                 if (a.state != Activity.State.None) a.PerformDestroy();
                 a.state = Activity.State.Destroyed;
                 Changed?.Invoke();
