@@ -7,6 +7,12 @@ using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
+using Android.App;
+using Android.OS;
+using AndroidX.Fragment.App;
+using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
+using Dormevel.Mobile.Droid.Utils.Calendar;
+using MaterialCalendarLibrary;
 using Google.Android.Material.TextField;
 using Xunit;
 
@@ -37,6 +43,14 @@ namespace Dormevel.Tests.Jobs
             _app.BackToMain();
             App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
             _app.Device.Settle();
+        }
+
+        /// <summary>The screen once it shows the text (the app loads some screens in steps).</summary>
+        string WaitFor(string text)
+        {
+            string screen = null;
+            SpinWait.SpinUntil(() => (screen = _app.Device.Screen()).Contains(text), 15000);
+            return screen;
         }
 
         /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
@@ -296,7 +310,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Changing_dates_checks_the_trip_shows_its_requirements_and_searches_only_new_dates()
+        public void Changing_dates_shows_the_fare_rules_refuses_the_booked_dates_and_checks_out_new_flights()
         {
             SignInToMyTrips();
             try
@@ -304,12 +318,37 @@ namespace Dormevel.Tests.Jobs
                 OpenTrip("Miami - Los Angeles - Miami", "BF 402");
                 _app.Device.Tap("btnChangeDates");
                 Assert.Contains("#tv_title \"Change Requirements\"", _app.Device.Screen());
+                _app.Device.Tap("ib_more"); // the order's fare rules
+                _app.Device.Answer("Rules");
+                Assert.Contains("#txt_item_airline_name \"Bluefin Air\"", _app.Device.Screen());
+                _app.Device.Back();
                 _app.Device.Tap("btn_continue");
                 var search = _app.Device.Screen();
                 Assert.Contains("#item_flight_search_mc_flight_departure_value \"Miami (MIA)\"", search);
                 _app.Device.Tap("btnSearchFlights");
                 Assert.Contains("The new dates are the same as the booked dates.", _app.Device.Screen());
                 _app.Device.Answer("OK");
+
+                _app.Device.Tap("item_flight_search_mc_flight_date_return_value");
+                var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
+                var days = new[] { DateTime.Today.AddDays(31), DateTime.Today.AddDays(38) };
+                Looper.MainLooper.Invoke(() => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single()
+                    .OnRangeSelected(calendar, days.Select(d => CalendarDay.From(d.GetJavaDate())).ToList()));
+                _app.Device.Settle();
+                _app.Device.Tap("btn_continue");
+                _app.Device.Tap("btnSearchFlights");
+                Assert.Contains("#txt_title_selected_leg \"SELECT AN OUTBOUND FLIGHT\"", WaitFor("ExchangeResultsRtPerLegFragment"));
+                _app.Device.TapItem("recycler_results", 0);
+                Assert.Contains("#txt_flight_number \"BF402\"", _app.Device.Screen());
+                _app.Device.Tap("btn_booking"); // continue with the outbound flight to the return flights
+                _app.Device.TapItem("recycler_results", 0);
+                var offer = WaitFor("ExchangeItineraryOfferDetailsFragment");
+                Assert.Contains("#txt_selected_steps \"2 of 2 flights selected\"", offer);
+                Assert.Contains("#txt_flight_source_day \"" + days[1].ToString("MMM d", System.Globalization.CultureInfo.InvariantCulture) + "\"", offer);
+                _app.Device.Tap("btn_continue");
+                Assert.Matches(@"#browser_view url \S+/Checkout/Mobile/", _app.Device.Screen()); // the exchange is paid on the web checkout
+                _app.Device.Back();
+                _app.Device.Answer("Yes"); // leave the checkout
             }
             finally { SignOut(); }
         }
