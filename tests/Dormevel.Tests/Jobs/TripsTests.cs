@@ -130,6 +130,29 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void A_pulled_list_reloads_the_trips_and_trip_details_open_the_entry_rules_and_the_airline_baggage_rules()
+        {
+            SignInToMyTrips();
+            try
+            {
+                int Loads() { lock (AppFixture.ServerOutput) return AppFixture.ServerOutput.Count(l => l.StartsWith("POST /api/v2.4/Orders ")); }
+                var loads = Loads();
+                var pulled = (AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout)_app.Device.Find("orderSwipeContainer");
+                Looper.MainLooper.Invoke(pulled.Pull);
+                _app.Device.Settle();
+                Assert.True(SpinWait.SpinUntil(() => Loads() > loads && !Looper.MainLooper.Invoke(() => pulled.Refreshing), 10000));
+
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("learnMoreTextView");
+                Assert.Matches(@"#browser_view url \S+/OrderTravelRestrictionsAuth/ORD-5001/", _app.Device.Screen());
+                _app.Device.Back();
+                _app.Device.Tap("txtBaggage");
+                Assert.Contains("#browser_view url https://skyline-atlantic.example:443/bags", _app.Device.Screen());
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
         public void A_major_schedule_change_opens_the_rebooking_wizard_and_the_flight_acknowledges_it()
         {
             SignInToMyTrips();
