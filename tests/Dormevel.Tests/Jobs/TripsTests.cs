@@ -310,14 +310,6 @@ namespace Dormevel.Tests.Jobs
             SignInToMyTrips();
             try
             {
-                OpenTrip("New York - London - New York", "SK 500");
-                _app.Device.Tap("btnManageTrip");
-                _app.Device.Answer("Reservation Are Cancelled!");
-                Assert.Matches(@"#browser_view url \S+/Profile/Trip/ORD-5001/Cancel", _app.Device.Screen()); // the waiver page
-                _app.BackToMain();
-                _app.Device.Tap("toolbarMyTripsIcon");
-                _app.Device.TapItem("m_tabLayout", 0);
-
                 var mails = SupportMails("OrderCancellationFailAlert for ORD-5003");
                 OpenTrip("Miami - Los Angeles - Miami", "BF 402");
                 _app.Device.Tap("btnManageTrip");
@@ -328,6 +320,12 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("message: Something went wrong. Please try again.", _app.Device.Screen());
                 _app.Device.Answer("Ok");
                 Assert.True(SpinWait.SpinUntil(() => SupportMails("OrderCancellationFailAlert for ORD-5003") > mails, 5000)); // the non-refundable fare stays booked
+                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: MainActivity"); i++) _app.Device.Back();
+
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                Assert.Matches(@"#browser_view url \S+/Profile/Trip/ORD-5001/Cancel", _app.Device.Screen()); // the waiver page
             }
             finally { SignOut(); }
         }
