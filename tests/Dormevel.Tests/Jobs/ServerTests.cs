@@ -32,6 +32,7 @@ namespace Dormevel.Tests.Jobs
             await auth.Login(new AuthenticationUserModel
                 { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" });
             Assert.True(auth.IsLoggedIn);
+            _app.Device.Settle(); // the sign-in's updates (profile) end before the sign-out, else later sign-ins skip the profile
             await auth.Logout();
 
             var search = App.IoCContainer.Resolve<ISearchService>();
