@@ -7,6 +7,12 @@ using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
+using Android.App;
+using Android.OS;
+using AndroidX.Fragment.App;
+using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
+using Dormevel.Mobile.Droid.Utils.Calendar;
+using MaterialCalendarLibrary;
 using Google.Android.Material.TextField;
 using Xunit;
 
@@ -38,6 +44,14 @@ namespace Dormevel.Tests.Jobs
             _app.BackToMain();
             App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
             _app.Device.Settle();
+        }
+
+        /// <summary>The screen once it shows the text (the app loads some screens in steps).</summary>
+        string WaitFor(string text)
+        {
+            string screen = null;
+            SpinWait.SpinUntil(() => (screen = _app.Device.Screen()).Contains(text), 15000);
+            return screen;
         }
 
         /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
@@ -112,6 +126,29 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("#txt_full_name \"Ann Traveler\"", passenger);
                 Assert.Contains("#txt_birthday \"April 12 1986\"", passenger);
                 Assert.Empty(_app.Device.Errors);
+            }
+            finally { SignOut(); }
+        }
+
+        [Fact]
+        public void A_pulled_list_reloads_the_trips_and_trip_details_open_the_entry_rules_and_the_airline_baggage_rules()
+        {
+            SignInToMyTrips();
+            try
+            {
+                int Loads() { lock (AppFixture.ServerOutput) return AppFixture.ServerOutput.Count(l => l.StartsWith("POST /api/v2.4/Orders ")); }
+                var loads = Loads();
+                var pulled = (AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout)_app.Device.Find("orderSwipeContainer");
+                Looper.MainLooper.Invoke(pulled.Pull);
+                _app.Device.Settle();
+                Assert.True(SpinWait.SpinUntil(() => Loads() > loads && !Looper.MainLooper.Invoke(() => pulled.Refreshing), 10000));
+
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("learnMoreTextView");
+                Assert.Matches(@"#browser_view url \S+/OrderTravelRestrictionsAuth/ORD-5001/", _app.Device.Screen());
+                _app.Device.Back();
+                _app.Device.Tap("txtBaggage");
+                Assert.Contains("#browser_view url https://skyline-atlantic.example:443/bags", _app.Device.Screen());
             }
             finally { SignOut(); }
         }
@@ -274,14 +311,6 @@ namespace Dormevel.Tests.Jobs
             SignInToMyTrips();
             try
             {
-                OpenTrip("New York - London - New York", "SK 500");
-                _app.Device.Tap("btnManageTrip");
-                _app.Device.Answer("Reservation Are Cancelled!");
-                Assert.Matches(@"#browser_view url \S+/Profile/Trip/ORD-5001/Cancel", _app.Device.Screen()); // the waiver page
-                _app.BackToMain();
-                _app.Device.Tap("toolbarMyTripsIcon");
-                _app.Device.TapItem("m_tabLayout", 0);
-
                 var mails = SupportMails("OrderCancellationFailAlert for ORD-5003");
                 OpenTrip("Miami - Los Angeles - Miami", "BF 402");
                 _app.Device.Tap("btnManageTrip");
@@ -292,12 +321,18 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("message: Something went wrong. Please try again.", _app.Device.Screen());
                 _app.Device.Answer("Ok");
                 Assert.True(SpinWait.SpinUntil(() => SupportMails("OrderCancellationFailAlert for ORD-5003") > mails, 5000)); // the non-refundable fare stays booked
+                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: MainActivity"); i++) _app.Device.Back();
+
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("btnManageTrip");
+                _app.Device.Answer("Reservation Are Cancelled!");
+                Assert.Matches(@"#browser_view url \S+/Profile/Trip/ORD-5001/Cancel", _app.Device.Screen()); // the waiver page
             }
             finally { SignOut(); }
         }
 
         [Fact]
-        public void Changing_dates_checks_the_trip_shows_its_requirements_and_searches_only_new_dates()
+        public void Changing_dates_shows_the_fare_rules_refuses_the_booked_dates_and_checks_out_new_flights()
         {
             SignInToMyTrips();
             try
@@ -305,12 +340,37 @@ namespace Dormevel.Tests.Jobs
                 OpenTrip("Miami - Los Angeles - Miami", "BF 402");
                 _app.Device.Tap("btnChangeDates");
                 Assert.Contains("#tv_title \"Change Requirements\"", _app.Device.Screen());
+                _app.Device.Tap("ib_more"); // the order's fare rules
+                _app.Device.Answer("Rules");
+                Assert.Contains("#txt_item_airline_name \"Bluefin Air\"", _app.Device.Screen());
+                _app.Device.Back();
                 _app.Device.Tap("btn_continue");
                 var search = _app.Device.Screen();
                 Assert.Contains("#item_flight_search_mc_flight_departure_value \"Miami (MIA)\"", search);
                 _app.Device.Tap("btnSearchFlights");
                 Assert.Contains("The new dates are the same as the booked dates.", _app.Device.Screen());
                 _app.Device.Answer("OK");
+
+                _app.Device.Tap("item_flight_search_mc_flight_date_return_value");
+                var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
+                var days = new[] { DateTime.Today.AddDays(31), DateTime.Today.AddDays(38) };
+                Looper.MainLooper.Invoke(() => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single()
+                    .OnRangeSelected(calendar, days.Select(d => CalendarDay.From(d.GetJavaDate())).ToList()));
+                _app.Device.Settle();
+                _app.Device.Tap("btn_continue");
+                _app.Device.Tap("btnSearchFlights");
+                Assert.Contains("#txt_title_selected_leg \"SELECT AN OUTBOUND FLIGHT\"", WaitFor("ExchangeResultsRtPerLegFragment"));
+                _app.Device.TapItem("recycler_results", 0);
+                Assert.Contains("#txt_flight_number \"BF402\"", _app.Device.Screen());
+                _app.Device.Tap("btn_booking"); // continue with the outbound flight to the return flights
+                _app.Device.TapItem("recycler_results", 0);
+                var offer = WaitFor("ExchangeItineraryOfferDetailsFragment");
+                Assert.Contains("#txt_selected_steps \"2 of 2 flights selected\"", offer);
+                Assert.Contains("#txt_flight_source_day \"" + days[1].ToString("MMM d", System.Globalization.CultureInfo.InvariantCulture) + "\"", offer);
+                _app.Device.Tap("btn_continue");
+                Assert.Matches(@"#browser_view url \S+/Checkout/Mobile/", _app.Device.Screen()); // the exchange is paid on the web checkout
+                _app.Device.Back();
+                _app.Device.Answer("Yes"); // leave the checkout
             }
             finally { SignOut(); }
         }
