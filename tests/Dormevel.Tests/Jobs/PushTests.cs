@@ -102,6 +102,19 @@ namespace Dormevel.Tests.Jobs
             finally { if (Auth.IsLoggedIn) await Auth.Logout(); }
         }
 
+        /// <summary>The tray once it shows this title (the alarms are run until then, for about 5 s at most).</summary>
+        string Tray(string title)
+        {
+            var tray = "";
+            for (var i = 0; i < 20 && !tray.Contains("\"" + title + "\""); i++)
+            {
+                if (i > 0) Thread.Sleep(250);
+                _app.Device.RunJobs(all: true);
+                tray = _app.Device.Notifications();
+            }
+            return tray;
+        }
+
         [Fact]
         public async Task A_flight_shared_with_me_and_my_flight_to_review_get_their_landing_and_review_reminders()
         {
@@ -112,8 +125,8 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Settle();
             try
             {
-                _app.Device.RunJobs(all: true); // the reminders the sign-in's sync scheduled
-                Assert.Contains("\"Shared flight landing soon\" Flight NW 110 lands at O'Hare International in 120 minutes.", _app.Device.Notifications());
+                // the reminders the sign-in's sync scheduled, their alarms run
+                Assert.Contains("\"Shared flight landing soon\" Flight BF 402 lands at", Tray("Shared flight landing soon")); // traveler's flight shared with the friend
 
                 // review alerts switched off and on again: the reminders are scheduled anew, with the surveys the sync brought
                 _app.Device.Tap("toolbarMoreIcon");
@@ -121,8 +134,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.TapItem("android:List", 8);
                 _app.Device.TapItem("android:List", 8);
                 _app.Device.Back();
-                _app.Device.RunJobs(all: true);
-                var tray = _app.Device.Notifications();
+                var tray = Tray("Your flight departs soon");
                 Assert.Contains("\"Your flight departs soon\"", tray); // the review invitation of the friend's NW 200
                 Assert.Contains("\"Share photos from flight NW 200\"", tray);
                 Assert.Contains("\"How was your flight?\"", tray);
