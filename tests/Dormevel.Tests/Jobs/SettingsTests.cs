@@ -197,6 +197,37 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void A_trip_with_an_airline_that_waives_change_fees_opens_its_waiver_and_its_entry_rules_pages()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            try
+            {
+                d.Settle();
+                d.Tap("toolbarMyTripsIcon");
+                d.TapItem("m_tabLayout", 0);
+                // the card of the trip on Skyline Atlantic (its waiver), or the widget of its first flight when it is the next trip
+                var items = System.Text.RegularExpressions.Regex.Split(d.Screen(), @"\n\s*\[(?=\d+\]\n)").Skip(1).ToList();
+                d.TapItem("orderRecycler", int.Parse(items.First(i => i.Contains("\"New York - London - New York\"") || i.Contains("\"SK 500\"")).Split(']')[0]));
+                if (!d.Screen().StartsWith("activity: TripDetailsActivity")) d.Tap("btnFullReservation");
+                Assert.Contains("#txtOrderNumberValue \"ORD-5001\"", d.Screen());
+
+                d.Tap("FreeChange");
+                var page = (Android.Webkit.WebView)d.Find("browser_view");
+                Assert.Contains("Skyline Atlantic waive change fees", page.LoadedData);
+                d.Back();
+                d.Tap("entryRulesBanner");
+                Assert.Contains("url https://www.dormevel.com/OrderTravelRestrictionsAuth/ORD-5001/False?AuthToken=", d.Screen());
+            }
+            finally
+            {
+                _app.BackToMain();
+                Auth.Logout().Wait();
+            }
+        }
+
+        [Fact]
         public void The_confidence_banner_opens_the_notice_page()
         {
             Main();
