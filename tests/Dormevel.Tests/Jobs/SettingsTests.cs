@@ -228,6 +228,38 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void The_notify_me_tip_over_the_first_results_tracks_the_search_and_shows_once()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
+            List<string> Sent() { lock (Com.Bugfender.Sdk.Bugfender.Logs) return Com.Bugfender.Sdk.Bugfender.Logs.Select(l => l.Message).Where(m => m.Contains(" - POST ") && m.Contains("/api/v2/Search/PastSearch/")).ToList(); }
+            var rate = db.Query<Dormevel.Mobile.Core.DAL.Entities.DepositEntity>("SELECT * FROM DepositEntity WHERE Label = ?", "Global__RateAppInfoLabel").Single();
+            try
+            {
+                d.Settle();
+                db.Execute("UPDATE DepositEntity SET Data = ? WHERE Label = ?", "{\"RateDialogueResult\":2}", rate.Label); // the rate prompt answered "Never": it stays away from the results
+                db.Execute("DELETE FROM OneShotActionEntity WHERE Type = ?", (int)Dormevel.Mobile.Core.BL.Data.Enums.OneShotActionType.SearchResultsWasShownOnce); // no results shown yet on this phone
+                var sent = Sent().Count;
+                Assert.Contains("#btnTutorialNotify", SearchAgain("#btnTutorialNotify", closeTips: false));
+                d.Tap("btnTutorialNotify"); // the search's price alerts turned on (or off, when it was tracked)
+                WaitFor("#buttonNotifyMe");
+                d.Tap("buttonNotifyMe"); // and back as they were, with the results' own button
+                var toggles = Sent().Skip(sent).Select(m => m.Contains("/PastSearch/Enable") ? "on" : "off").ToList();
+                Assert.True(toggles.SequenceEqual(new[] { "on", "off" }) || toggles.SequenceEqual(new[] { "off", "on" }), string.Join(",", toggles));
+
+                Assert.DoesNotContain("#btnTutorialNotify", SearchAgain(closeTips: false)); // shown once
+            }
+            finally
+            {
+                db.Update(rate);
+                _app.BackToMain();
+                Auth.Logout().Wait();
+            }
+        }
+
+        [Fact]
         public void The_confidence_banner_opens_the_notice_page()
         {
             Main();
@@ -237,28 +269,28 @@ namespace Dormevel.Tests.Jobs
             Assert.DoesNotContain("error:", screen);
         }
     
-        /// <summary>The screen once it shows this text, or after tries quarter seconds; the tips over the results are closed on the way.</summary>
-        string WaitFor(string text, int tries = 40)
+        /// <summary>The screen once it shows this text, or after tries quarter seconds; the tips over the results are closed on the way (unless told not to).</summary>
+        string WaitFor(string text, int tries = 40, bool closeTips = true)
         {
             var screen = _app.Device.Screen();
             for (var i = 0; i < tries && !screen.Contains(text); i++)
             {
-                if (screen.Contains("#btnClose")) _app.Device.Tap("btnClose"); // the notify-me tip over the first results
-                else if (screen.Contains("#btn_ftut_got_it")) _app.Device.Tap("btn_ftut_got_it"); // the favorites tip
+                if (closeTips && screen.Contains("#btnClose")) _app.Device.Tap("btnClose"); // the notify-me tip over the first results
+                else if (closeTips && screen.Contains("#btn_ftut_got_it")) _app.Device.Tap("btn_ftut_got_it"); // the favorites tip
                 else Thread.Sleep(250);
                 screen = _app.Device.Screen();
             }
             return screen;
         }
 
-        /// <summary>Runs the first search listed on the Search tab again, through its dates and passengers, to its results.</summary>
-        string SearchAgain()
+        /// <summary>Runs the first search listed on the Search tab again, through its dates and passengers, to its results (or until the screen shows that text).</summary>
+        string SearchAgain(string until = "#txtDepartureCode", bool closeTips = true)
         {
             for (var i = 0; i < 5 && !_app.BackToMain().Contains("#rv_actual_search"); i++) _app.Device.Back();
             _app.Device.TapItem("rv_actual_search", 0);
             _app.Device.Tap("btn_continue");
             _app.Device.Tap("button_search_flights");
-            return WaitFor("#txtDepartureCode");
+            return WaitFor(until, closeTips: closeTips);
         }
 
         /// <summary>Main resumed again, on return from the settings (the rate prompt is decided on the main screen's resume).</summary>
