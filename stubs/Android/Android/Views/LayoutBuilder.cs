@@ -114,8 +114,6 @@ namespace Android.Views
             if (id != null) v.Id = ResourceTable.ViewId(id);
             var vis = Get("visibility");
             if (vis != null) v.Visibility = Visibility(vis);
-            var bg = Get("background");
-            if (bg != null && bg.StartsWith("@drawable/")) v.SetBackgroundResource(ResourceTable.GetId("drawable", bg.Substring(10)));
             var en = Get("enabled");
             if (en != null) v.Enabled = ResourceTable.Resolve(en) != "false";
             var text = Get("text");
