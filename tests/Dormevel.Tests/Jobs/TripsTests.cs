@@ -359,7 +359,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Settle();
                 _app.Device.Tap("btn_continue");
                 _app.Device.Tap("btnSearchFlights");
-                Assert.Contains("#txt_title_selected_leg \"SELECT AN OUTBOUND FLIGHT\"", WaitFor("ExchangeResultsRtPerLegFragment"));
+                Assert.Contains("ExchangeResultsRtPerLegFragment", WaitFor("#txt_title_selected_leg \"SELECT AN OUTBOUND FLIGHT\""));
                 _app.Device.TapItem("recycler_results", 0);
                 Assert.Contains("#txt_flight_number \"BF402\"", _app.Device.Screen());
                 _app.Device.Tap("btn_booking"); // continue with the outbound flight to the return flights
