@@ -93,13 +93,16 @@ namespace Dormevel.Tests.Jobs
         public string BackToMain(bool signOut = false)
         {
             var screen = Device.Screen();
+            string last = null;
             for (var i = 0; i < 20; i++)
             {
-                if (!screen.StartsWith("activity: MainActivity") || screen.Contains("\ndialog: ") || screen.Contains("\npopup")) Device.Back();
+                if (screen.Contains("\ndialog: ") && i > 0 && screen == last) Device.Answer("positive"); // a dialog that back does not close
+                else if (!screen.StartsWith("activity: MainActivity") || screen.Contains("\ndialog: ") || screen.Contains("\npopup")) Device.Back();
                 else if (screen.Contains("#btnSkip")) Device.Tap("btnSkip");
                 else if (Regex.Matches(screen, @"^  (\w+) #fragmentContainer", RegexOptions.Multiline).LastOrDefault()?.Groups[1].Value is string top && top != "MainFragment") Device.Back();
                 else if (Looper.MainLooper.Invoke(() => ActivityHost.Current is FragmentActivity a && a.SupportFragmentManager.FindFragmentById(Dormevel.Mobile.Droid.Resource.Id.fragmentContainer) is Fragment m && Nested(m.ChildFragmentManager))) Device.Back();
                 else break;
+                last = screen;
                 screen = Device.Screen();
             }
             if (signOut && Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAuthenticationManager>() is { IsLoggedIn: true } auth)

@@ -237,6 +237,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Settle();
                 _app.Device.Type("messageEditText", text);
                 _app.Device.Tap("sendNoteButton");
+                WaitFor("Your note was sent.");
                 _app.Device.Answer("OK");
                 var notes = _app.Device.Screen();
                 _app.Device.TapItem("OrderNotes_recyclerView", ItemWith(notes, "OrderNotes_recyclerView", text));
