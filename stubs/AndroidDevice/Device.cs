@@ -153,6 +153,9 @@ namespace AndroidDevice
                 if (b.Value != null) { d.PerformButton(b.Key); return; }
                 int i = d.Items?.ToList().FindIndex(Is) ?? -1;
                 if (i >= 0) { d.PerformItem(i); return; }
+                foreach (var l in Views(new[] { d.Window.DecorView }).OfType<AbsListView>().Where(x => x.IsOnScreen).ToList()) // a list view of its own
+                    for (var n = 0; n < l.ChildCount; n++)
+                        if (Views(new[] { l.GetChildAt(n) }).OfType<TextView>().Any(t => Is(t.Text)) && l.TapItem(n)) return;
                 var tv = Views(new[] { d.Window.DecorView }).OfType<TextView>().FirstOrDefault(t => t.IsOnScreen && t.Enabled && Is(t.Text) && (t.HasOnClickListeners || t is Button));
                 if (tv != null) { tv.PerformClick(); return; }
                 if (Is("cancel")) { d.Cancel(); return; }

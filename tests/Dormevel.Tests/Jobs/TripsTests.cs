@@ -376,6 +376,41 @@ namespace Dormevel.Tests.Jobs
     
 
         [Fact]
+        public void A_flight_ahead_reminds_of_its_review_and_a_flown_ones_review_takes_a_camera_photo_to_its_photo_list()
+        {
+            SignInToMyTrips();
+            try
+            {
+                OpenTrip("New York - London - New York", "SK 500");
+                _app.Device.Tap("txtFlightTitle");
+                _app.Device.Tap("btnChangeReview");
+                Assert.Matches("dialog: AlertDialog \"Dormevel\"\n  message: .+", _app.Device.Screen()); // the review reminder
+                _app.BackToMain();
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 2);
+                _app.Device.TapItem("orderRecycler", ItemWith(_app.Device.Screen(), "orderRecycler", "\"New York - Chicago - New York\""));
+                _app.Device.Tap("txtFlightTitle");
+                _app.Device.Tap("btnChangeReview");
+                if (_app.Device.Screen().Contains("#btnIllHelp")) _app.Device.Tap("btnIllHelp");
+                _app.Device.Tap("UploadBtn");
+                for (var i = 0; i < 3 && _app.Device.Screen().Contains("#txtNextGotIt"); i++) _app.Device.Tap("txtNextGotIt"); // the photo tips
+                _app.Device.Answer("Take with camera");
+                // the camera app writes its photo where the app asked
+                var shot = (Android.Net.Uri)Android.App.ActivityHost.ExternalIntents.Last().GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput);
+                using (var o = Android.App.Application.Context.ContentResolver.OpenOutputStream(shot)) o.Write(Photo);
+                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok);
+                _app.Device.Settle();
+                var photos = _app.Device.Screen();
+                Assert.StartsWith("activity: AirlineReviewPhotosListActivity", photos);
+                Assert.Contains("#rv_photos (1 items)", photos);
+                Assert.Contains("#txt_category \"No category\"", photos);
+            }
+            finally { SignOut(); }
+        }
+
+        static readonly byte[] Photo = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
+
+        [Fact]
         public void A_trip_shared_with_me_is_viewed_muted_and_removed()
         {
             SignInToMyTrips();

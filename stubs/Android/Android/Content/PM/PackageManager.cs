@@ -33,8 +33,9 @@ namespace Android.Content.PM
         }
         public PackageInfo GetPackageInfo(string packageName, int flags) => GetPackageInfo(packageName, (PackageInfoFlags)flags);
         public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, flags).ApplicationInfo;
-        /// <summary>Activities of other apps able to take an intent: none on the stand-in.</summary>
-        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => intent?.ComponentType != null ? new List<ResolveInfo> { new ResolveInfo() } : new List<ResolveInfo>();
+        /// <summary>Activities of other apps able to take an intent: the device's camera takes a photo capture (answered as an outside intent); none else on the stand-in.</summary>
+        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => intent?.ComponentType != null ? new List<ResolveInfo> { new ResolveInfo() }
+            : intent?.Action == Android.Provider.MediaStore.ActionImageCapture ? new List<ResolveInfo> { new ResolveInfo { ActivityInfo = new ActivityInfo { PackageName = "com.android.camera" } } } : new List<ResolveInfo>();
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, int flags) => QueryIntentActivities(intent, (PackageInfoFlags)flags);
         public Intent GetLaunchIntentForPackage(string packageName) => null;
         public bool HasSystemFeature(string name) => false;
