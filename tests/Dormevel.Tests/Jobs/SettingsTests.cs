@@ -196,6 +196,49 @@ namespace Dormevel.Tests.Jobs
             }
         }
 
+        /// <summary>Taps the trip's card in the trips list, or the widget of its first flight when it is the next trip.</summary>
+        void TapTrip(params string[] texts)
+        {
+            var items = System.Text.RegularExpressions.Regex.Split(_app.Device.Screen(), @"\n\s*\[(?=\d+\]\n)").Skip(1).ToList();
+            _app.Device.TapItem("orderRecycler", int.Parse(items.First(i => texts.Any(i.Contains)).Split(']')[0]));
+        }
+
+        [Fact]
+        public void The_photo_tutorial_the_server_serves_shows_its_pages_from_the_review_of_a_past_flight()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            try
+            {
+                d.Settle();
+                // the traveler's past trips (a sign-in after an earlier one in this run does not sync them again)
+                Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Updater.Common.Contracts.IUpdateManager>()
+                    .ForceUpdate(Dormevel.Mobile.Core.BL.Updater.Enums.UpdateType.PastOrdersOnly, Dormevel.Mobile.Core.Utils.WebClient.RequestPriority.UserInitiated, false).Wait();
+                d.Tap("toolbarMyTripsIcon");
+                d.TapItem("m_tabLayout", 2);
+                TapTrip("\"New York - Chicago - New York\"");
+                d.Tap("txtFlightTitle");
+                d.Tap("btnChangeReview");
+                if (d.Screen().Contains("#btnIllHelp")) d.Tap("btnIllHelp"); // the review's intro, shown once
+                Assert.StartsWith("activity: AirlineReviewUploadPhotoInviteActivity", d.Screen());
+                d.Tap("TutorialOption");
+                var screen = d.Screen();
+                Assert.Contains("#vpTutorialPager (page 0 of 2)", screen);
+                Assert.Contains("#txt_good_example \"SEAT\"", screen);
+                Assert.Contains("Show others how much legroom you had.", ((Android.Webkit.WebView)d.Find("web_page_content")).LoadedData); // the served page
+                d.Tap("txtNextGotIt");
+                Assert.Contains("#txt_good_example \"MEAL\"", d.Screen());
+                d.Tap("txtNextGotIt");
+                Assert.StartsWith("activity: AirlineReviewUploadPhotoInviteActivity", d.Screen());
+            }
+            finally
+            {
+                _app.BackToMain();
+                Auth.Logout().Wait();
+            }
+        }
+
         [Fact]
         public void A_trip_with_an_airline_that_waives_change_fees_opens_its_waiver_and_its_entry_rules_pages()
         {
@@ -207,9 +250,7 @@ namespace Dormevel.Tests.Jobs
                 d.Settle();
                 d.Tap("toolbarMyTripsIcon");
                 d.TapItem("m_tabLayout", 0);
-                // the card of the trip on Skyline Atlantic (its waiver), or the widget of its first flight when it is the next trip
-                var items = System.Text.RegularExpressions.Regex.Split(d.Screen(), @"\n\s*\[(?=\d+\]\n)").Skip(1).ToList();
-                d.TapItem("orderRecycler", int.Parse(items.First(i => i.Contains("\"New York - London - New York\"") || i.Contains("\"SK 500\"")).Split(']')[0]));
+                TapTrip("\"New York - London - New York\"", "\"SK 500\""); // the trip on Skyline Atlantic (its waiver)
                 if (!d.Screen().StartsWith("activity: TripDetailsActivity")) d.Tap("btnFullReservation");
                 Assert.Contains("#txtOrderNumberValue \"ORD-5001\"", d.Screen());
 
