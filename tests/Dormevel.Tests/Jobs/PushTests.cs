@@ -144,6 +144,9 @@ namespace Dormevel.Tests.Jobs
                 await Auth.Logout();
                 _app.Device.Settle();
                 settings.UpdateSettings(before);
+                await SignIn(); // the app remembers the traveler again, as the other jobs expect of a signed-out phone
+                await Auth.Logout();
+                _app.Device.Settle();
             }
         }
 

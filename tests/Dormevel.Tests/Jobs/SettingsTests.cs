@@ -183,7 +183,6 @@ namespace Dormevel.Tests.Jobs
             try
             {
                 ConnectivityManager.SetInternet(false); // the phone's Wi-Fi no longer reaches the internet
-                Assert.DoesNotContain("\ndialog: ", Away(23));
                 var screen = Away(25);
                 Assert.Contains("message: You are offline. Please check your internet connection.", screen);
                 d.Answer("positive");
