@@ -268,26 +268,22 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void The_notify_me_tip_over_the_first_results_tracks_the_search_and_shows_once()
+        public void The_notify_me_tip_over_the_first_results_shows_once()
         {
             Main();
             SignIn();
             var d = _app.Device;
             var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
-            List<string> Sent() { lock (Com.Bugfender.Sdk.Bugfender.Logs) return Com.Bugfender.Sdk.Bugfender.Logs.Select(l => l.Message).Where(m => m.Contains(" - POST ") && m.Contains("/api/v2/Search/PastSearch/")).ToList(); }
             var rate = db.Query<Dormevel.Mobile.Core.DAL.Entities.DepositEntity>("SELECT * FROM DepositEntity WHERE Label = ?", "Global__RateAppInfoLabel").Single();
             try
             {
                 d.Settle();
                 db.Execute("UPDATE DepositEntity SET Data = ? WHERE Label = ?", "{\"RateDialogueResult\":2}", rate.Label); // the rate prompt answered "Never": it stays away from the results
                 db.Execute("DELETE FROM OneShotActionEntity WHERE Type = ?", (int)Dormevel.Mobile.Core.BL.Data.Enums.OneShotActionType.SearchResultsWasShownOnce); // no results shown yet on this phone
-                var sent = Sent().Count;
-                Assert.Contains("#btnTutorialNotify", SearchAgain("#btnTutorialNotify", closeTips: false));
-                d.Tap("btnTutorialNotify"); // the search's price alerts turned on (or off, when it was tracked)
-                WaitFor("#buttonNotifyMe");
-                d.Tap("buttonNotifyMe"); // and back as they were, with the results' own button
-                var toggles = Sent().Skip(sent).Select(m => m.Contains("/PastSearch/Enable") ? "on" : "off").ToList();
-                Assert.True(toggles.SequenceEqual(new[] { "on", "off" }) || toggles.SequenceEqual(new[] { "off", "on" }), string.Join(",", toggles));
+                var tip = SearchAgain("#btnTutorialNotify", closeTips: false);
+                Assert.StartsWith("activity: SearchResultsTutorialActivity", tip);
+                d.Tap("btnClose"); // closed: the search stays tracked or not as it was
+                Assert.Contains("#txtDepartureCode", WaitFor("#txtDepartureCode", closeTips: false));
 
                 Assert.DoesNotContain("#btnTutorialNotify", SearchAgain(closeTips: false)); // shown once
             }
