@@ -746,6 +746,7 @@ namespace Dormevel.Backend
                 PastSignature = S.SearchSignature(legs, cabin)
             };
             s.Itineraries = S.Search.Run(legs, cabin, pax, Now);
+            if (paid == null) s.Itineraries = Search.WithBagFares(s.Itineraries); // an exchange keeps the bags bought
             foreach (var it in s.Itineraries) s.Accepted[it.Id] = Search.Amount(S.Search.Price(it, pax, Now), paid);
             S.Searches[s.CacheKey] = s;
             foreach (var old in S.Searches.Values.Where(x => Now - x.Created > Store.SearchTtl).ToList()) S.Searches.Remove(old.CacheKey);

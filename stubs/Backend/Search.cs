@@ -59,7 +59,11 @@ namespace Dormevel.Backend
         public LegOpt[] Legs;
         public int Cabin;
         public bool IsAlt;
-        public string Id => string.Join("_", Legs.Select(l => string.Join(".", l.Hops.Select(h => h.Key))));
+        /// <summary>Checked bags on each flight on top of the carrier's, bought with the fare.</summary>
+        public int ExtraBags;
+        public string Id => string.Join("_", Legs.Select(l => string.Join(".", l.Hops.Select(h => h.Key)))) + (ExtraBags > 0 ? "~B" + ExtraBags.ToString(CultureInfo.InvariantCulture) : "");
+        /// <summary>The same flights at the fare without extra bags.</summary>
+        public Itny Base => ExtraBags == 0 ? this : new Itny { Legs = Legs, Cabin = Cabin, IsAlt = IsAlt };
         public string Signature => Id + "~" + Cabin.ToString(CultureInfo.InvariantCulture);
         public IEnumerable<Hop> Hops => Legs.SelectMany(l => l.Hops);
         public double Hours => Legs.Sum(l => l.Hours);
@@ -170,6 +174,9 @@ namespace Dormevel.Backend
         public Itny Parse(string id, int cabin)
         {
             if (string.IsNullOrEmpty(id)) return null;
+            int extraBags = 0, b = id.IndexOf("~B", StringComparison.Ordinal);
+            if (b > 0 && !int.TryParse(id.Substring(b + 2), NumberStyles.None, CultureInfo.InvariantCulture, out extraBags)) return null;
+            if (b > 0) id = id.Substring(0, b);
             var legs = new List<LegOpt>();
             foreach (var leg in id.Split('_'))
             {
@@ -177,7 +184,7 @@ namespace Dormevel.Backend
                 if (hops.Length == 0 || hops.Any(h => h == null)) return null;
                 legs.Add(new LegOpt { Hops = hops });
             }
-            return new Itny { Legs = legs.ToArray(), Cabin = cabin };
+            return new Itny { Legs = legs.ToArray(), Cabin = cabin, ExtraBags = extraBags };
         }
 
         /// <summary>Direct flights and one-stop connections between two locations on a date.</summary>
@@ -249,6 +256,16 @@ namespace Dormevel.Backend
         }
 
         /// <summary>A carrier with a fee waiver in force charges nothing for a change.</summary>
+        const decimal BagFee = 35m;
+
+        /// <summary>
+        /// Round-trip and multi-city fares come also as a bundle with one more checked bag on each
+        /// flight, at the bag fee per flight.
+        /// </summary>
+        public static List<Itny> WithBagFares(List<Itny> itnies) => itnies
+            .Concat(itnies.Where(i => !i.IsAlt && i.Legs.Length > 1).Select(i => new Itny { Legs = i.Legs, Cabin = i.Cabin, ExtraBags = 1 }))
+            .ToList();
+
         public static decimal ChangeFee(CarrierSeed c) => c.Waiver ? 0 : c.ChangeFee;
 
         static decimal HopTax(decimal fare) => Math.Round(5.60m + fare * 0.075m, 2);
@@ -265,6 +282,10 @@ namespace Dormevel.Backend
                 q.ChdTax += HopTax(fare);
                 q.InfBase += Math.Round(fare * 0.10m, 2);
             }
+            // extra bags are paid per flight, for each passenger with a seat
+            decimal bagFees = BagFee * it.ExtraBags * it.Hops.Count();
+            q.AdtBase += bagFees;
+            q.ChdBase += bagFees;
             q.ChangeFee = it.Legs.Max(l => ChangeFee(_seed.Carrier(l.Carrier)));
             return q;
         }
@@ -487,7 +508,8 @@ namespace Dormevel.Backend
                 .Where(i => i.Legs.Length > k).Select(i => i.Legs[k])
                 .GroupBy(l => l.Signature).Select(g => LegHeader(g.First(), itnies[0].Cabin)).ToList()).ToList();
             var groups = itnies
-                .GroupBy(i => Amount(quotes[i], paidPerAdult) + "|" + string.Join(",", i.Legs.Select(l => string.Join("+", l.Hops.Select(h => h.F.Carrier)))))
+                // a bag bundle stands in the group of the fare without it
+                .GroupBy(i => Amount(i.ExtraBags == 0 ? quotes[i] : Price(i.Base, pax, now), paidPerAdult) + "|" + string.Join(",", i.Legs.Select(l => string.Join("+", l.Hops.Select(h => h.F.Carrier)))))
                 .SelectMany((g, n) => g.Select(i => new AirItineraryGroupSearchNativeApiModel { ItineraryId = i.Id, GroupId = n + 1 }))
                 .ToList();
             return new AirItinerarySearchResultNativeApiModel
@@ -514,7 +536,7 @@ namespace Dormevel.Backend
         {
             Signature = l.Signature,
             FareOwnerId = l.Carrier,
-            CheckedBaggage = new BaggageInfoNativeApiModel { Pcs = Bags(l.Carrier, i.Cabin), WeightPerPcs = 23, WeightUnit = WeightUnitNativeApiModel.Kg }
+            CheckedBaggage = new BaggageInfoNativeApiModel { Pcs = Bags(l.Carrier, i.Cabin) + i.ExtraBags, WeightPerPcs = 23, WeightUnit = WeightUnitNativeApiModel.Kg }
         }).ToList();
 
         public string Terminal(AirportSeed a, string flight)
@@ -567,7 +589,7 @@ namespace Dormevel.Backend
             {
                 Cabin = CabinEnum(it.Cabin),
                 FareBasis = FareBasis(h, it.Cabin, now),
-                BaggageInfo = new BaggageInfoNativeApiModel { Pcs = Bags(l.Carrier, it.Cabin), WeightPerPcs = 23, WeightUnit = WeightUnitNativeApiModel.Kg }
+                BaggageInfo = new BaggageInfoNativeApiModel { Pcs = Bags(l.Carrier, it.Cabin) + it.ExtraBags, WeightPerPcs = 23, WeightUnit = WeightUnitNativeApiModel.Kg }
             })).ToArray();
             var passengers = new List<AirPassengerNativeApiModel>();
             void Add(int count, string code, PassengerTypes type, PassengerStatuses status, decimal fare, decimal tax)

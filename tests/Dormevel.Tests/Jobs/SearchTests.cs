@@ -11,6 +11,7 @@ using Dormevel.Mobile.Droid.Utils.Calendar;
 using MaterialCalendarLibrary;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
+using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -289,6 +290,51 @@ namespace Dormevel.Tests.Jobs
             var baggage = WaitFor("BaggageRulesFragment");
             Assert.Contains("#txt_pageTitle \"Standard Baggage Rules\"", baggage);
             Assert.Contains("WebView #web_page_html_content url file:///android_asset/baggage-rules.html", baggage);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        /// <summary>The prices and checked bags (none when the label is gone) of the cards of a list, in order.</summary>
+        static List<(int Price, int Bags)> Cards(string screen, string list) => System.Text.RegularExpressions.Regex
+            .Matches(screen.Substring(screen.IndexOf("#" + list + " ")), "#txtPrice \"\\$([0-9,]+)\"[\\s\\S]*?#txtCheckedBaggage (?:\"([0-9]+)|\\(gone\\))")
+            .Select(m => (int.Parse(m.Groups[1].Value.Replace(",", "")), m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 0)).ToList();
+
+        [Fact]
+        public void A_round_trip_offers_its_bag_bundle_as_baggage_options_per_leg_and_as_a_similar_flight_in_the_package_layout()
+        {
+            // per leg: the cheapest outbound offers the same flights with one more bag on each, for the bag fees on top
+            SearchRoundTrip();
+            var button = System.Text.RegularExpressions.Regex.Match(WaitFor("#btnBottom \""), "#btnBottom \"(Add more baggage later|Baggage options) \\$([0-9]+)\"");
+            Assert.True(button.Success);
+            TapIn("recycler_results", 0, Resource.Id.btnBottom);
+            var options = Cards(WaitFor("#txt_title \"Baggage options\""), "recycler_view");
+            var bundle = options.Single(o => o.Bags == options[0].Bags + 1); // the selected outbound first, then the fares with more bags
+            Assert.Equal(int.Parse(button.Groups[2].Value), bundle.Price - options[0].Price);
+
+            // in the package layout the bundle is a similar flight of its fare
+            var settings = App.IoCContainer.Resolve<IAppSettingsManager>();
+            var kept = settings.GetSettings();
+            try
+            {
+                kept.IsPackageSearchResults = true;
+                settings.UpdateSettings(kept);
+                SearchRoundTrip();
+                WaitFor("#btnBottom \"Similar flights\"");
+                var card = Looper.MainLooper.Invoke(() =>
+                {
+                    var list = (AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find("recycler_results");
+                    return Enumerable.Range(0, list.GetAdapter().ItemCount).First(n => list.FindViewHolderForAdapterPosition(n).ItemView
+                        .FindViewById<Android.Widget.TextView>(Resource.Id.btnBottom).Text == "Similar flights");
+                });
+                TapIn("recycler_results", card, Resource.Id.btnBottom);
+                var similar = WaitFor("SimilarFlightsFragment");
+                var fares = Cards(similar, "recycler_view");
+                Assert.Contains(fares.Skip(1), f => f.Bags == fares[0].Bags + 1 && f.Price > fares[0].Price);
+            }
+            finally
+            {
+                kept.IsPackageSearchResults = false;
+                settings.UpdateSettings(kept);
+            }
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
