@@ -156,6 +156,7 @@ namespace AndroidX.AppCompat.Widget
         {
             var item = Menu.FindItem(id);
             if (item == null || !item.IsEnabled || !item.IsVisible) return false;
+            if (item.ActionView != null) return item.ActionView.PerformClick(); // an item shown as its own view takes the tap there
             if (Menu == ownMenu) return ownMenu.PerformIdentifierAction(id);
             return OwnerActivity.PerformOptionsItemSelected(item);
         }

@@ -378,7 +378,7 @@ namespace Dormevel.Tests.Jobs
     
 
         [Fact]
-        public void A_flight_ahead_reminds_of_its_review_and_a_flown_ones_review_takes_a_camera_photo_to_its_photo_list()
+        public void A_flight_ahead_reminds_of_its_review_and_a_flown_ones_review_takes_camera_and_gallery_photos_and_edits_one()
         {
             SignInToMyTrips();
             try
@@ -394,7 +394,8 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("txtFlightTitle");
                 _app.Device.Tap("btnChangeReview");
                 if (_app.Device.Screen().Contains("#btnIllHelp")) _app.Device.Tap("btnIllHelp");
-                _app.Device.Tap("UploadBtn");
+                _app.Device.Tap("lblLater"); // the questions first: they make the review the photo editor reads
+                _app.Device.Tap("AirlineReviewExperienceActivity_Menu_AddPhoto");
                 for (var i = 0; i < 3 && _app.Device.Screen().Contains("#txtNextGotIt"); i++) _app.Device.Tap("txtNextGotIt"); // the photo tips
                 _app.Device.Answer("Take with camera");
                 // the camera app writes its photo where the app asked
@@ -406,6 +407,19 @@ namespace Dormevel.Tests.Jobs
                 Assert.StartsWith("activity: AirlineReviewPhotosListActivity", photos);
                 Assert.Contains("#rv_photos (1 items)", photos);
                 Assert.Contains("#txt_category \"No category\"", photos);
+
+                _app.Device.Tap("box_root"); // the photo's card opens its editor
+                _app.Device.Type("editComment", "Roomy seat");
+                _app.Device.Tap("btnDone");
+                Assert.Contains("#txt_comment \"Roomy seat\"", _app.Device.Screen());
+
+                var file = Path.Combine(Path.GetTempPath(), "review-" + Guid.NewGuid().ToString("N") + ".png");
+                File.WriteAllBytes(file, Photo);
+                _app.Device.Tap("btn_upload_from_gallery");
+                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(file))));
+                Assert.StartsWith("activity: AirlineReviewEditPhotoActivity", WaitFor("#editComment")); // one picked photo opens in the editor
+                _app.Device.Tap("btnDone");
+                Assert.Contains("#rv_photos (2 items)", WaitFor("#rv_photos (2"));
             }
             finally { SignOut(); }
         }
