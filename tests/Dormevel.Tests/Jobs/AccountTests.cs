@@ -189,10 +189,11 @@ namespace Dormevel.Tests.Jobs
             _app.BackToMain(signOut: true);
             Assert.False(Auth.IsLoggedIn);
             Assert.NotEqual(Guid.Empty, Auth.Subscriber.Cookie);
-            // one who signed in with a password before, signed out at once (the profile that follows a sign-in may not have come yet)
+            // one who signed in with a password before (the sign-in's updates end before the sign-out, else its trips may land after it)
             Auth.Login(new Mobile.Core.BL.Auth.Models.AuthenticationUserModel { AuthType = BRIRIBEX.Web.ApiMessaging.Messages.AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }).Wait();
             try
             {
+                d.Settle();
                 Auth.Logout().Wait();
                 d.Settle();
                 More(null);
