@@ -96,7 +96,7 @@ namespace Dormevel.Tests.Jobs
             string last = null;
             for (var i = 0; i < 20; i++)
             {
-                if (screen.Contains("\ndialog: ") && i > 0 && screen == last) Device.Answer("positive"); // a dialog that back does not close
+                if (i > 0 && screen == last && Regex.IsMatch(screen, @"^\s*buttons: .*positive", RegexOptions.Multiline)) Device.Answer("positive"); // a dialog that back does not close
                 else if (!screen.StartsWith("activity: MainActivity") || screen.Contains("\ndialog: ") || screen.Contains("\npopup")) Device.Back();
                 else if (screen.Contains("#btnSkip")) Device.Tap("btnSkip");
                 else if (Regex.Matches(screen, @"^  (\w+) #fragmentContainer", RegexOptions.Multiline).LastOrDefault()?.Groups[1].Value is string top && top != "MainFragment") Device.Back();
