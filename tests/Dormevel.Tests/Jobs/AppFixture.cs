@@ -115,6 +115,28 @@ namespace Dormevel.Tests.Jobs
             return Device.Screen();
         }
 
+        /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
+        public static int ItemWith(string screen, string list, string text)
+        {
+            var lines = screen.Substring(screen.IndexOf("#" + list + " ", StringComparison.Ordinal)).Split('\n');
+            int item = -1;
+            foreach (var line in lines.Skip(1))
+            {
+                var m = Regex.Match(line, @"^\s*\[(\d+)\]$");
+                if (m.Success) item = int.Parse(m.Groups[1].Value);
+                else if (line.Contains(text)) return item;
+            }
+            return -1;
+        }
+
+        /// <summary>Taps a view inside item n of a list (a button of that row), or of a layout's n-th child.</summary>
+        public void TapIn(string list, int n, int id)
+        {
+            Looper.MainLooper.Invoke(() => (Device.Find(list) is AndroidX.RecyclerView.Widget.RecyclerView r ? r.FindViewHolderForAdapterPosition(n).ItemView
+                : ((Android.Views.ViewGroup)Device.Find(list)).GetChildAt(n)).FindViewById(id).PerformClick());
+            Device.Settle();
+        }
+
         /// <summary>Whether back pops a nested screen inside a visible tab (as BackStackFragment.HandleBackPressed finds it).</summary>
         static bool Nested(FragmentManager fm) => fm.Fragments.OfType<BackStackFragment>().Any(f => f.IsVisible
             && (Nested(f.ChildFragmentManager) || f.Lifecycle.CurrentState.IsAtLeast(Lifecycle.State.Resumed) && f.ChildFragmentManager.BackStackEntryCount > 0));

@@ -97,24 +97,8 @@ namespace Dormevel.Tests.Jobs
             }
         }
 
-        /// <summary>The position of the first item of a list on screen that shows this text.</summary>
-        static int ItemWith(string screen, string listId, string text)
-        {
-            var items = screen.Substring(screen.IndexOf("#" + listId + " (")).Split('[');
-            for (var i = 1; i < items.Length; i++) if (items[i].Contains(text)) return int.Parse(items[i].Substring(0, items[i].IndexOf(']')));
-            return -1;
-        }
-
         /// <summary>How many items a list on screen holds.</summary>
         static int Count(string screen, string listId) => int.Parse(System.Text.RegularExpressions.Regex.Match(screen, "#" + listId + " \\((\\d+) item").Groups[1].Value);
-
-        /// <summary>Taps a view inside item N of a list (a button of that row).</summary>
-        void TapIn(string listId, int n, int viewId)
-        {
-            var list = (AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find(listId);
-            Looper.MainLooper.Invoke(() => list.FindViewHolderForAdapterPosition(n).ItemView.FindViewById(viewId).PerformClick());
-            _app.Device.Settle();
-        }
 
         const string NycLon = "New York (NYC) ⇄ London (LON)";
 
@@ -145,7 +129,7 @@ namespace Dormevel.Tests.Jobs
             {
                 var feed = WaitFor("The price for this search rose.");
                 var items = Count(feed, "myFeedListView");
-                var item = ItemWith(feed, "myFeedListView", NycLon);
+                var item = AppFixture.ItemWith(feed, "myFeedListView", NycLon);
                 Assert.Contains("The price for this search rose.", feed.Substring(feed.IndexOf(NycLon)));
 
                 // the item opens its search: the results of the tracked search load
@@ -154,7 +138,7 @@ namespace Dormevel.Tests.Jobs
                 BackToTabs();
 
                 Tab("toolbarFeedIcon", 1);
-                item = ItemWith(WaitFor(NycLon), "myFeedListView", NycLon);
+                item = AppFixture.ItemWith(WaitFor(NycLon), "myFeedListView", NycLon);
                 _app.Device.Swipe("myFeedListView", item);
                 Assert.Contains("swiped row actions: \"Delete\", \"Untrack\"", Screen());
                 _app.Device.Answer("Delete");
@@ -177,28 +161,28 @@ namespace Dormevel.Tests.Jobs
                 Assert.False(Starred(list, "Chicago (CHI)"));
 
                 // the bell of the tracked search untracks it (it joins the other searches), and tracks it again
-                TapIn("list_view", ItemWith(list, "list_view", NycLon), Dormevel.Mobile.Droid.Resource.Id.alert_btn);
+                _app.TapIn("list_view", AppFixture.ItemWith(list, "list_view", NycLon), Dormevel.Mobile.Droid.Resource.Id.alert_btn);
                 list = Until(s => !Starred(s, NycLon));
                 Assert.False(Starred(list, NycLon));
-                TapIn("list_view", ItemWith(list, "list_view", NycLon), Dormevel.Mobile.Droid.Resource.Id.alert_btn);
+                _app.TapIn("list_view", AppFixture.ItemWith(list, "list_view", NycLon), Dormevel.Mobile.Droid.Resource.Id.alert_btn);
                 list = Until(s => Starred(s, NycLon));
                 Assert.True(Starred(list, NycLon));
 
                 // a remove by mistake: the app asks first, and No keeps the search
                 var items = Count(list, "list_view");
-                _app.Device.Swipe("list_view", ItemWith(list, "list_view", "Chicago (CHI)"));
+                _app.Device.Swipe("list_view", AppFixture.ItemWith(list, "list_view", "Chicago (CHI)"));
                 _app.Device.Answer("Remove");
                 Assert.Contains("Delete this search?", Screen());
                 _app.Device.Answer("No");
                 Assert.Contains("Chicago (CHI)", WaitFor("#list_view (" + items + " items)"));
 
-                _app.Device.Swipe("list_view", ItemWith(Screen(), "list_view", "Chicago (CHI)"));
+                _app.Device.Swipe("list_view", AppFixture.ItemWith(Screen(), "list_view", "Chicago (CHI)"));
                 _app.Device.Answer("Remove");
                 _app.Device.Answer("Yes");
                 Assert.DoesNotContain("Chicago (CHI)", Until(s => !s.Contains("Chicago (CHI)")));
 
                 // run again: the search form opens on its dates
-                _app.Device.TapItem("list_view", ItemWith(Screen(), "list_view", NycLon));
+                _app.Device.TapItem("list_view", AppFixture.ItemWith(Screen(), "list_view", NycLon));
                 Assert.Contains("#from_code \"NYC\"", WaitFor("TripDatesInputFragment"));
             }
             finally { SignOut(); }
@@ -236,7 +220,7 @@ namespace Dormevel.Tests.Jobs
         /// <summary>Opens the offer of the best price from the results; the favorites tip may open over it.</summary>
         string OpenBestOffer(string results)
         {
-            _app.Device.TapItem("recycler_results", ItemWith(results, "recycler_results", "BEST PRICE"));
+            _app.Device.TapItem("recycler_results", AppFixture.ItemWith(results, "recycler_results", "BEST PRICE"));
             Until(s => s.StartsWith("activity: FavoritesTutorialActivity") || s.Contains("#txt_price_per_person \"$"));
             _app.Device.Settle();
             return Screen();

@@ -51,14 +51,6 @@ namespace Dormevel.Tests.Jobs
             return screen;
         }
 
-        /// <summary>Taps a view inside item n of a list or child n of a container (their items share their ids).</summary>
-        void TapIn(string list, int n, int id)
-        {
-            Looper.MainLooper.Invoke(() => (_app.Device.Find(list) is AndroidX.RecyclerView.Widget.RecyclerView r ? r.FindViewHolderForAdapterPosition(n).ItemView
-                : ((Android.Views.ViewGroup)_app.Device.Find(list)).GetChildAt(n)).FindViewById(id).PerformClick());
-            _app.Device.Settle();
-        }
-
         string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
 
         /// <summary>Types into a location field and waits out the form's typing pause before the suggestions load.</summary>
@@ -237,7 +229,7 @@ namespace Dormevel.Tests.Jobs
             Pick("editDestination", "LON", 1);
             PickDays(DateTime.Today.AddDays(25));
             _app.Device.Tap("btn_continue");
-            TapIn("flightsRecyclerView", 1, Resource.Id.item_flight_search_mc_flight_departure_value); // the second card
+            _app.TapIn("flightsRecyclerView", 1, Resource.Id.item_flight_search_mc_flight_departure_value); // the second card
             Pick("editOrigin", "LHR", 0);
             Pick("editDestination", "PAR", 1);
             PickDays(DateTime.Today.AddDays(32));
@@ -266,7 +258,7 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("#txtTitle \"Alternative dates\"", calendar);
             Assert.Equal(7, System.Text.RegularExpressions.Regex.Matches(calendar, "#labelPriceValue \"\\$[0-9,]+\"").Count);
             var day = DateTime.Today.AddDays(22); // the week runs from three days before the date to three after
-            TapIn("flexWeekContainer", 5, Resource.Id.root);
+            _app.TapIn("flexWeekContainer", 5, Resource.Id.root);
             _app.Device.Tap("btnDone");
             var results = WaitFor("#txtDates \"" + day.ToString("MMM d, yyyy", System.Globalization.CultureInfo.InvariantCulture) + "\"");
             Assert.Contains("#txtDepartureAlt \"" + day.ToString("ddd, MMM d", System.Globalization.CultureInfo.InvariantCulture) + "\"", results);
@@ -305,7 +297,7 @@ namespace Dormevel.Tests.Jobs
             SearchRoundTrip();
             var button = System.Text.RegularExpressions.Regex.Match(WaitFor("#btnBottom \""), "#btnBottom \"(Add more baggage later|Baggage options) \\$([0-9]+)\"");
             Assert.True(button.Success);
-            TapIn("recycler_results", 0, Resource.Id.btnBottom);
+            _app.TapIn("recycler_results", 0, Resource.Id.btnBottom);
             var options = Cards(WaitFor("#txt_title \"Baggage options\""), "recycler_view");
             var bundle = options.Single(o => o.Bags == options[0].Bags + 1); // the selected outbound first, then the fares with more bags
             Assert.Equal(int.Parse(button.Groups[2].Value), bundle.Price - options[0].Price);
@@ -325,7 +317,7 @@ namespace Dormevel.Tests.Jobs
                     return Enumerable.Range(0, list.GetAdapter().ItemCount).First(n => list.FindViewHolderForAdapterPosition(n).ItemView
                         .FindViewById<Android.Widget.TextView>(Resource.Id.btnBottom).Text == "Similar flights");
                 });
-                TapIn("recycler_results", card, Resource.Id.btnBottom);
+                _app.TapIn("recycler_results", card, Resource.Id.btnBottom);
                 var similar = WaitFor("SimilarFlightsFragment");
                 var fares = Cards(similar, "recycler_view");
                 Assert.Contains(fares.Skip(1), f => f.Bags == fares[0].Bags + 1 && f.Price > fares[0].Price);

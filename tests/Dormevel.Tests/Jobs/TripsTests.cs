@@ -54,26 +54,12 @@ namespace Dormevel.Tests.Jobs
             return screen;
         }
 
-        /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
-        static int ItemWith(string screen, string list, string text)
-        {
-            var lines = screen.Substring(screen.IndexOf("#" + list + " ", StringComparison.Ordinal)).Split('\n');
-            int item = -1;
-            foreach (var line in lines.Skip(1))
-            {
-                var m = Regex.Match(line, @"^\s*\[(\d+)\]$");
-                if (m.Success) item = int.Parse(m.Groups[1].Value);
-                else if (line.Contains(text)) return item;
-            }
-            return -1;
-        }
-
         /// <summary>Opens a trip from its card, or, when it is the next trip, from its first flight's widget (full reservation).</summary>
         string OpenTrip(string title, string firstFlight)
         {
             var screen = _app.Device.Screen();
-            int card = ItemWith(screen, "orderRecycler", "\"" + title + "\"");
-            _app.Device.TapItem("orderRecycler", card >= 0 ? card : ItemWith(screen, "orderRecycler", "\"" + firstFlight + "\""));
+            int card = AppFixture.ItemWith(screen, "orderRecycler", "\"" + title + "\"");
+            _app.Device.TapItem("orderRecycler", card >= 0 ? card : AppFixture.ItemWith(screen, "orderRecycler", "\"" + firstFlight + "\""));
             if (card < 0) _app.Device.Tap("btnFullReservation");
             return _app.Device.Screen();
         }
@@ -240,7 +226,7 @@ namespace Dormevel.Tests.Jobs
                 WaitFor("Your note was sent.");
                 _app.Device.Answer("OK");
                 var notes = _app.Device.Screen();
-                _app.Device.TapItem("OrderNotes_recyclerView", ItemWith(notes, "OrderNotes_recyclerView", text));
+                _app.Device.TapItem("OrderNotes_recyclerView", AppFixture.ItemWith(notes, "OrderNotes_recyclerView", text));
                 Assert.Contains("\"" + Path.GetFileName(photo) + "\"", _app.Device.Screen());
                 _app.Device.Tap("previewImage");
                 _app.Device.Answer("Open");
@@ -390,7 +376,7 @@ namespace Dormevel.Tests.Jobs
                 _app.BackToMain();
                 _app.Device.Tap("toolbarMyTripsIcon");
                 _app.Device.TapItem("m_tabLayout", 2);
-                _app.Device.TapItem("orderRecycler", ItemWith(_app.Device.Screen(), "orderRecycler", "\"New York - Chicago - New York\""));
+                _app.Device.TapItem("orderRecycler", AppFixture.ItemWith(_app.Device.Screen(), "orderRecycler", "\"New York - Chicago - New York\""));
                 _app.Device.Tap("txtFlightTitle");
                 _app.Device.Tap("btnChangeReview");
                 if (_app.Device.Screen().Contains("#btnIllHelp")) _app.Device.Tap("btnIllHelp");
@@ -435,7 +421,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.TapItem("m_tabLayout", 1);
                 var shared = _app.Device.Screen();
                 Assert.Contains("#txtArrivalAirportCode \"LAX\"", shared); // friend's ORD-6001 to Los Angeles
-                _app.Device.TapItem("orderRecycler", ItemWith(shared, "orderRecycler", "\"NW 200\""));
+                _app.Device.TapItem("orderRecycler", AppFixture.ItemWith(shared, "orderRecycler", "\"NW 200\""));
                 _app.Device.Tap("btnFullReservation");
                 Assert.Contains("#txtOrderNumberValue \"ORD-6001\"", _app.Device.Screen());
                 _app.Device.Tap("imgBtnMenu");
