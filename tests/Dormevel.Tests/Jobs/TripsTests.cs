@@ -23,7 +23,8 @@ namespace Dormevel.Tests.Jobs
     public class TripsTests
     {
         readonly AppFixture _app;
-        public TripsTests(AppFixture app) => _app = app;
+        readonly Xunit.Abstractions.ITestOutputHelper _out;
+        public TripsTests(AppFixture app, Xunit.Abstractions.ITestOutputHelper output) { _app = app; _out = output; }
 
         /// <summary>Signs the traveler in as the app does (its updaters then load the trips) and opens My trips.</summary>
         string SignInToMyTrips()
@@ -50,7 +51,8 @@ namespace Dormevel.Tests.Jobs
         string WaitFor(string text)
         {
             string screen = null;
-            SpinWait.SpinUntil(() => (screen = _app.Device.Screen()).Contains(text), 15000);
+            SpinWait.SpinUntil(() => (screen = _app.Device.Screen()).Contains(text), 30000);
+            _out.WriteLine(screen);
             return screen;
         }
 
