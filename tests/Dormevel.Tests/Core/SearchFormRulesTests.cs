@@ -40,6 +40,25 @@ namespace Dormevel.Tests.Core
         }
 
         [Fact]
+        public void Passenger_counts_need_an_adult_per_infant_and_per_two_children_and_at_most_nine_seats()
+        {
+            var validator = new SearchModelValidator(new TicketingDateProvider());
+            SearchModelValidationResult Check(byte adults, byte children, byte infants)
+            {
+                var model = RoundTrip(Place("JFK", "NYC"), Place("LHR", "LON"));
+                model.SetPassengers(adults, children, infants);
+                return validator.ValidatePassengers(model);
+            }
+
+            Assert.Equal(SearchModelValidationResult.Success, Check(2, 4, 2));
+            Assert.Equal(SearchModelValidationResult.OneInfantPerOneAdult, Check(1, 0, 2));
+            Assert.Equal(SearchModelValidationResult.TwoChildrenPerOneAdult, Check(1, 3, 0));
+            Assert.Equal(SearchModelValidationResult.OneAdultPerOneChild, Check(0, 1, 0));
+            Assert.Equal(SearchModelValidationResult.TooManyPassengersPerOneItinerary, Check(6, 4, 0));
+            Assert.True(Check(0, 0, 0).HasFlag(SearchModelValidationResult.PassengersNotSelected));
+        }
+
+        [Fact]
         public void Units_follow_the_metric_setting_and_format_with_their_labels()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;

@@ -12,6 +12,11 @@ using MaterialCalendarLibrary;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.ABTesting.Enums;
+using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
+using Dormevel.Mobile.Core.BL.Data.Models.Search;
+using Dormevel.Mobile.Core.SL.Services.Contracts;
+using Dormevel.Mobile.Core.Utils.WebClient;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -79,7 +84,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         /// <summary>From the Search tab through places, calendar and passengers to the results (the spine of the other jobs).</summary>
-        string SearchRoundTrip()
+        string SearchRoundTrip(Action loading = null)
         {
             Main();
             _app.Device.Tap("searchWidget");
@@ -90,6 +95,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btn_continue");
             Assert.Contains("#textView_passenger_adults_amount \"1\"", _app.Device.Screen());
             _app.Device.Tap("button_search_flights");
+            loading?.Invoke(); // the loading screen, until the server completes the search on its second poll
             return WaitFor("#txtDepartureCode \"JFK\"");
         }
 
@@ -343,6 +349,35 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("message: Origin and destination cannot be the same.", screen);
             _app.Device.Answer("OK");
             Assert.Contains("LocationInputFragment", _app.Device.Screen());
+        }
+
+        [Fact]
+        public void Passengers_edited_on_the_loading_screen_rerun_the_search_for_them()
+        {
+            string progress = null, cancelled = null, saved = null;
+            // the server completes a search two seconds after its first poll: the editor is driven at once, on the UI thread
+            SearchRoundTrip(() => Looper.MainLooper.Invoke(() =>
+            {
+                string Text(string id) => ((Android.Widget.TextView)_app.Device.Find(id)).Text;
+                string Tap(params string[] ids)
+                {
+                    foreach (var id in ids) _app.Device.Find(id).PerformClick();
+                    return Text("txtPassengersSummary") + " " + Text("txtPassengers");
+                }
+                progress = Text("txtProgress");
+                cancelled = Tap("btnPassengersEdit", "btnPassengersAdultsAdd", "btnPassengersCancel");
+                saved = Tap("btnPassengersEdit", "btnPassengersAdultsAdd", "btnPassengersChange");
+            }));
+            Assert.Equal("50%", progress); // the first poll's
+            Assert.Equal("1 adults, 0 children, 0 infants x 1", cancelled);
+            Assert.Equal("2 adults, 0 children, 0 infants x 2", saved);
+            Assert.Contains("#txtPassengers \"x 2\"", WaitFor("SearchResultsRtPerLegFragment"));
+            // the search the results come from was made on the server for two
+            var key = App.IoCContainer.Resolve<ISearchResultsManager>().CacheKey;
+            var prices = App.IoCContainer.Resolve<ISearchService>().AirItinerarySearchProgress(key, SearchResultsType.PerLeg, RequestPriority.UserInitiated).Result.Result.Itineraries[0].Prices;
+            decimal Price(PriceApplicabilityNativeApiModel a) => prices.Single(p => p.Applicability == a).Amount;
+            Assert.Equal(2 * Price(PriceApplicabilityNativeApiModel.PerFirstADTPax), Price(PriceApplicabilityNativeApiModel.TotalAllPax));
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
     }
 }
