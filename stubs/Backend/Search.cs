@@ -278,7 +278,7 @@ namespace Dormevel.Backend
                 var fare = HopFare(h, it.Cabin, now);
                 q.AdtBase += fare;
                 q.AdtTax += HopTax(fare);
-                q.ChdBase += Math.Round(fare * 0.75m, 2);
+                q.ChdBase += Math.Round(fare * h.F.ChildFarePercent / 100m, 2);
                 q.ChdTax += HopTax(fare);
                 q.InfBase += Math.Round(fare * 0.10m, 2);
             }

@@ -50,6 +50,8 @@ namespace Dormevel.Backend
         public decimal Fare;
         /// <summary>The airline asks for a review of this flight (its sectors are marked for review reminders).</summary>
         public bool ReviewNotify;
+        /// <summary>A child's fare on this flight, in percent of the adult fare.</summary>
+        public decimal ChildFarePercent = 75;
     }
 
     sealed class FaqSeed { public string Key, Language, Title, Html; }

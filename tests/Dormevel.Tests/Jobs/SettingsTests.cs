@@ -296,6 +296,51 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public void The_sort_by_total_tip_shows_once_over_results_with_a_cheaper_total_that_the_best_total_sort_puts_first()
+        {
+            var d = _app.Device;
+            Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>().Execute("DELETE FROM OneShotActionEntity WHERE Type = ?",
+                (int)Dormevel.Mobile.Core.BL.Data.Enums.OneShotActionType.SearchResultsSortTutorialShown); // the tip not shown yet on this phone
+            Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Data.Managers.Contracts.IOneShotActionManager>()
+                .SetActionAsDone(Dormevel.Mobile.Core.BL.Data.Enums.OneShotActionType.SearchResultsWasShownOnce); // results seen before: no notify-me tip over them
+            void Pick(string field, string text)
+            {
+                d.Type(field, text);
+                Thread.Sleep(500); d.Settle();
+                d.TapItem("suggestionsLocationsList", 0); // the city
+                Thread.Sleep(500); d.Settle();
+            }
+            string Search() // one way from New York to London with a child
+            {
+                Main();
+                d.Tap("searchWidget");
+                Thread.Sleep(500);
+                Pick("editOrigin", "New York");
+                Pick("editDestination", "London");
+                d.Tap("btn_one_way");
+                Android.OS.Looper.MainLooper.Invoke(() => ((AndroidX.Fragment.App.FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments
+                    .OfType<Dormevel.Mobile.Droid.AL.Fragments.SearchWizard.TripDatesInputFragment>().Single()
+                    .OnDateSelected((MaterialCalendarLibrary.MaterialCalendarView)d.Find("cv_trip_dates"), MaterialCalendarLibrary.CalendarDay.From(Dormevel.Mobile.Droid.Utils.Calendar.CalendarUtils.GetJavaDate(DateTime.Today.AddDays(40))), true));
+                d.Tap("btn_continue");
+                if (WaitFor("#button_search_flights").Contains("#textView_passenger_children_amount \"0\"")) d.Tap("button_add_child"); // a child's fare differs by flight
+                d.Tap("button_search_flights");
+                return WaitFor("#txtPriceTotal");
+            }
+            var screen = Search();
+            Assert.Contains("#txt_new \"New: Sort by fare trip total\"", screen);
+
+            d.Tap("buttonSort");
+            Assert.Contains("[3] Best total", d.Screen());
+            d.Answer("Best total");
+            var cards = System.Text.RegularExpressions.Regex.Matches(WaitFor("#txtPriceTotal"), "#txtTitle \"([^\"]*)\"[\\s\\S]*?#txtPriceTotal \"\\$([0-9,]+)\\\\n(\\w+)")
+                .Where(m => m.Groups[1].Value != "ALTERNATIVE DATE").ToList(); // the card of another date stays on top
+            Assert.Equal("Best", cards[0].Groups[3].Value); // "Best total"
+            var totals = cards.Select(m => int.Parse(m.Groups[2].Value.Replace(",", ""))).ToList();
+            Assert.Equal(totals.OrderBy(t => t), totals); // the lowest total first
+            Assert.DoesNotContain("#txt_new", Search()); // leaving the results marked the tip shown
+        }
+
+        [Fact]
         public void The_confidence_banner_opens_the_notice_page()
         {
             Main();
