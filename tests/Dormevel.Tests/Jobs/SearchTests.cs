@@ -344,5 +344,30 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Answer("OK");
             Assert.Contains("LocationInputFragment", _app.Device.Screen());
         }
+
+        [Fact]
+        public void An_offer_shows_the_tooltips_of_its_overnight_layover_and_of_its_departure_airport()
+        {
+            // the evening flight to Chicago connects to Los Angeles the next morning
+            SearchOneWay("LAX", 20);
+            WaitFor("#imgOvernight\n");
+            _app.Device.TapItem("recycler_results", Looper.MainLooper.Invoke(() =>
+            {
+                var list = (AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find("recycler_results");
+                return Enumerable.Range(0, list.GetAdapter().ItemCount).First(n => list.FindViewHolderForAdapterPosition(n).ItemView
+                    .FindViewById(Resource.Id.imgOvernight).Visibility == Android.Views.ViewStates.Visible);
+            }));
+            var layover = System.Text.RegularExpressions.Regex.Match(WaitFor("#txtLayoverDesc"), "#txtLayoverDesc \"(.+)\"\\s+TextView #txtLayoverLocation \"(.+)\"");
+            Assert.EndsWith("overnight layover", layover.Groups[1].Value);
+            _app.Device.Tap("txtLayoverDesc");
+            var tip = Screen();
+            Assert.Contains("popup:\n  TextView #headerText \"" + layover.Groups[1].Value + " " + layover.Groups[2].Value + "\"\n  TextView #contentText \"This layover is overnight.\"", tip);
+            _app.Device.Back();
+            Assert.DoesNotContain("popup:", Screen());
+            _app.Device.Tap("txt_location_flight_source"); // the first flight's departure
+            Assert.Contains("popup:\n  TextView #headerText \"John F. Kennedy International (JFK)\"\n  TextView #contentText \"New York, NY, United States", Screen());
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+            Main();
+        }
     }
 }

@@ -643,11 +643,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
             TextLinesToolTipViewModel model = null;
             // The dates and the airport codes of one end share a single tooltip. Other senders, or
             // a missing model, show nothing.
-            if (sender.Id == Resource.Id.txtDepDate || sender.Id == Resource.Id.txtDepAirpCode)
+            if (sender.Id == Resource.Id.txt_flight_source_day || sender.Id == Resource.Id.txt_location_flight_source)
                 model = castedSectorModel.DepartureLocationInfo;
-            else if (sender.Id == Resource.Id.txtArrDate || sender.Id == Resource.Id.txtArrAirpCode)
+            else if (sender.Id == Resource.Id.txt_flight_target_day || sender.Id == Resource.Id.txt_location_flight_target)
                 model = castedSectorModel.ArrivalLocationInfo;
-            else if (sender.Id == Resource.Id.sectorListStops)
+            else if (sender.Id == Resource.Id.btn_stops)
                 model = castedSectorModel.Stops?.Tooltip;
 
             if (model == null)
