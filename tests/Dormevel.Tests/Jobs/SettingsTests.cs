@@ -41,7 +41,7 @@ namespace Dormevel.Tests.Jobs
             return _app.Device.Screen();
         }
 
-        void SignIn() => Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, SocialNetwork = AuthenticationSocialNetwork.Undefined, Username = "traveler@example.com", Password = "Trav3ler!pass", SocialToken = string.Empty }).Wait();
+        void SignIn(string user = "traveler@example.com", string password = "Trav3ler!pass") => Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, SocialNetwork = AuthenticationSocialNetwork.Undefined, Username = user, Password = password, SocialToken = string.Empty }).Wait();
 
         void OpenFromMore(string item)
         {
@@ -73,12 +73,46 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("\"Package\"", screen);
                 var kept = Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAppSettingsManager>().GetSettings(); // what the other screens read
                 Assert.Equal((true, "EUR", SearchResultsType.Package, false), (kept.IsMetricMeasurement, kept.CurrencyId, kept.SearchResultsType, kept.IsReview));
+                d.Back(); // the screens read them: fares in euros at the served rate, times on 24 hours, distances in km
+                var results = SearchAgain();
+                Assert.Matches("#txtPrice \"€[0-9,]+\"", results);
+                Assert.DoesNotMatch("AmPm \"[AP]M\"", results);
+                if (results.Contains("Please rate it.")) d.Answer("Later");
+                d.TapItem("recycler_results", AppFixture.ItemWith(results, "recycler_results", "BEST PRICE"));
+                Assert.Matches("#txt_flight_total_miles \"[0-9,]+ km\"", WaitFor("#txt_price_per_person \"€")); // the offer's flight length
+                _app.BackToMain();
+                OpenFromMore("Settings");
                 d.TapItem(Prefs, Units); d.Answer("Imperial");
                 d.TapItem(Prefs, Currency); d.Answer("USD");
                 d.TapItem(Prefs, ResultsLayout); d.Answer("Per leg");
                 d.TapItem(Prefs, Reviews);
+
+                Main(); // the friend (metric by his profile) chooses imperial: his next flight, in 5 days, shows 12 h times and its weather in °F and mph
+                SignIn("friend@example.com", "Fr1end!pass");
+                d.Settle();
+                OpenFromMore("Settings");
+                d.TapItem(Prefs, Units); d.Answer("Imperial");
+                d.Back();
+                d.Tap("toolbarMyTripsIcon");
+                d.TapItem("m_tabLayout", 0);
+                d.TapItem("orderRecycler", 0);
+                var flight = WaitFor("#txtWindSpeed");
+                Assert.Matches("#txtTakeoffTimeValue \"\\d\\d:\\d\\d [AP]M\"", flight);
+                Assert.Matches("#txtTemperatureMax \"-?\\d+ F\"", flight);
+                Assert.Matches("#txtWindSpeed \"\\d+ mph\"", flight);
+                _app.BackToMain();
+                OpenFromMore("Settings");
+                d.TapItem(Prefs, Units); d.Answer("Metric"); // his profile as it was
             }
-            finally { Auth.Logout().Wait(); }
+            finally { Auth.Logout().Wait(); UsUnits(); }
+        }
+
+        /// <summary>US units and dollars again, as the other tests expect, should a test stop half way.</summary>
+        static void UsUnits()
+        {
+            var settings = Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAppSettingsManager>();
+            var s = settings.GetSettings();
+            if (s.IsMetricMeasurement || s.CurrencyId != "USD") { s.IsMetricMeasurement = false; s.CurrencyId = "USD"; settings.UpdateSettings(s); }
         }
 
         [Fact]
@@ -112,7 +146,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Support_shows_the_served_contacts_and_opens_the_faq_and_the_dialer()
+        public void Support_shows_the_served_contacts_opens_the_faq_the_help_form_the_dialer_and_the_mail_and_leads_to_the_trips()
         {
             Main();
             var d = _app.Device;
@@ -129,6 +163,12 @@ namespace Dormevel.Tests.Jobs
             d.Tap("btn_phone");
             var dial = (Intent)ActivityHost.ExternalIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
             Assert.Equal(Intent.ActionDial, dial.Action);
+            d.Tap("btn_quick_help_form");
+            Assert.Contains("url https://www.dormevel.com/FAQ/QuickHelp", d.Screen());
+            d.Back();
+            d.Tap("btn_email_contact");
+            var mail = (Intent)ActivityHost.ExternalIntents.Last().GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal((Intent.ActionSendto, "mailto:support@travel-help.example"), (mail.Action, mail.DataString)); // the served address
 
             Main();
             SignIn();
@@ -137,8 +177,15 @@ namespace Dormevel.Tests.Jobs
                 OpenFromMore("Support"); // with upcoming trips the shortcut leads to them
                 d.Tap("btn_change_trip");
                 Assert.Contains("#pager_content (page 3 of 4)", d.Screen()); // the trips tab
+
+                Main(); // the friend has one trip of his own: the shortcut opens it
+                SignIn("friend@example.com", "Fr1end!pass");
+                d.Settle();
+                OpenFromMore("Support");
+                d.Tap("btn_change_trip");
+                Assert.Contains("#txtOrderNumberValue \"ORD-6001\"", WaitFor("#txtOrderNumberValue"));
             }
-            finally { Auth.Logout().Wait(); }
+            finally { _app.BackToMain(); Auth.Logout().Wait(); UsUnits(); }
         }
 
         [Fact]
