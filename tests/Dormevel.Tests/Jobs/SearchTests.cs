@@ -183,7 +183,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         /// <summary>A one-way search from New York to the city typed, the given days from today, to its results.</summary>
-        string SearchOneWay(string to, int days)
+        string SearchOneWay(string to, int days, string cabin = null)
         {
             Main();
             _app.Device.Tap("searchWidget");
@@ -194,6 +194,7 @@ namespace Dormevel.Tests.Jobs
             PickDays(DateTime.Today.AddDays(days));
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
+            if (cabin != null) _app.Device.Tap(cabin);
             _app.Device.Tap("button_search_flights");
             return WaitFor("#txtDepartureCode \"JFK\"");
         }
@@ -244,6 +245,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btnSearchFlights");
             var first = WaitFor("#txtDepartureCode \"JFK\"");
             Assert.Contains("SearchResultsMcPerLegFragment", first);
+            var price = System.Text.RegularExpressions.Regex.Match(first, "#txtPrice \"(\\$[0-9,]+)\"").Groups[1].Value;
             Assert.Contains("#txtRoute \"JFK - LHR, LON - CDG\"", first);
             Assert.Contains("#txt_current_step \"1\"", first);
             _app.Device.TapItem("recycler_results", 0);
@@ -252,6 +254,13 @@ namespace Dormevel.Tests.Jobs
             var second = WaitFor("#txtDepartureCode \"LHR\"");
             Assert.Contains("#txt_current_step \"2\"", second);
             Assert.Contains("#txtArrivalCode \"CDG\"", second);
+            _app.Device.TapItem("recycler_results", 0);
+            WaitFor("#btn_booking");
+            _app.Device.Tap("btn_booking");
+            var offer = WaitFor("#routeText \"London - Paris\"");
+            Assert.Contains("ItineraryOfferDetailsFragment", offer);
+            Assert.Contains("#txt_selected_steps \"2 of 2 flights selected\"", offer);
+            Assert.Contains("#txt_price_per_person \"" + price + "\"", offer);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
@@ -401,6 +410,41 @@ namespace Dormevel.Tests.Jobs
             Assert.DoesNotContain("popup:", Screen());
             _app.Device.Tap("txt_location_flight_source"); // the first flight's departure
             Assert.Contains("popup:\n  TextView #headerText \"John F. Kennedy International (JFK)\"\n  TextView #contentText \"New York, NY, United States", Screen());
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+            Main();
+        }
+
+        [Fact]
+        public void A_business_offer_on_another_date_shows_its_highlights_and_amenities_and_warns_of_the_date_before_it_goes_on()
+        {
+            var results = SearchOneWay("LON", 20, "checkbox_business"); // the server gives more legroom in business and first
+            var alt = AppFixture.ItemWith(results, "recycler_results", "\"ALTERNATIVE DATE\"");
+            _app.Device.TapItem("recycler_results", alt);
+            var offer = WaitFor("#txt_fare_basis");
+            Assert.Contains("#txt_toolbar_title \"ALTERNATIVE DATE\"", offer);
+            Assert.Matches("#hightLightsContainer\\s+TextView \"LEGSPACE\"", offer);
+            _app.Device.Tap("hightLightsContainer");
+            var highlights = Screen();
+            Assert.Contains("HighlightsInfoFragment", highlights);
+            Assert.Contains("#txtHeaderTitle \"Legspace\"", highlights);
+            _app.Device.Tap("buttonOk");
+            _app.Device.Tap("img_expand");
+            var amenities = Screen();
+            Assert.DoesNotContain("HighlightsInfoFragment", amenities);
+            Assert.Matches("#expandedAmenityTitle \"Checked baggage\"\\s+WrapWidthTextView #expandedAmenityLabel \"Included for one passenger.\"", amenities);
+            Assert.Matches("#expandedAmenityTitle \"Seats\"\\s+WrapWidthTextView #expandedAmenityLabel \"Seat type is undefined \\(60″\\)", amenities); // the business pitch
+            // the itinerary is on other dates than searched: a warning first, whose cancel leads back to the results
+            _app.Device.Tap("btn_continue");
+            Assert.Contains("#txtHeaderTitle \"Different dates\"", Screen());
+            _app.Device.Tap("buttonLeft");
+            _app.Device.TapItem("recycler_results", AppFixture.ItemWith(WaitFor("SearchResultsPackageFragment"), "recycler_results", "\"ALTERNATIVE DATE\""));
+            WaitFor("#txt_fare_basis");
+            _app.Device.Tap("btn_continue");
+            Assert.Contains("#txtHeaderTitle \"Different dates\"", Screen());
+            _app.Device.Tap("buttonRight");
+            var asked = Screen();
+            for (var i = 0; i < 40 && !asked.Contains("#btnSignIn") && !asked.Contains("WeakSignInFragment"); i++) { Thread.Sleep(250); asked = Screen(); }
+            Assert.Matches("#btnSignIn|WeakSignInFragment", asked); // booking asks to sign in
             Assert.Empty(_app.Device.Errors.Skip(_errors));
             Main();
         }
