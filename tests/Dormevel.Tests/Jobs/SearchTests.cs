@@ -261,6 +261,9 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("ItineraryOfferDetailsFragment", offer);
             Assert.Contains("#txt_selected_steps \"2 of 2 flights selected\"", offer);
             Assert.Contains("#txt_price_per_person \"" + price + "\"", offer);
+            // the leg chosen last flashes: its rows end on the cell colour
+            Assert.True(SpinWait.SpinUntil(() => Looper.MainLooper.Invoke(() => ((AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find("recycler_view"))
+                .FindViewHolderForAdapterPosition(3).ItemView.FindViewById(Resource.Id.backgroundContainer).Background is Android.Graphics.Drawables.ColorDrawable), 5000));
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
