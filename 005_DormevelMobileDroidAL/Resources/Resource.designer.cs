@@ -208,8 +208,8 @@ namespace Dormevel.Mobile.Droid
 			public const int amenities_big_baggage = 0x7f070061;
 			public const int amenities_baggage = 0x7f070062;
 			public const int ic_fare_rules = 0x7f070063;
-			public const int ic_check_green = 0x7f081000;
-			public const int ic_attention = 0x7f081001;
+			public const int ic_check_green = 0x7f07020a;
+			public const int ic_attention = 0x7f07020b;
 		}
 
 		public partial class Id

@@ -26,14 +26,13 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
             if (!viewModel.ShouldHighlightLeg)
                 return;
 
-            var leg = viewModel.LegToHighlight; // the view model gives no leg once marked highlighted
             viewModel.SetLegHighlighted();
 
             // Only the Handler wrapper is disposed; the posted callback still runs on the main
             // looper after about 400 ms, giving the list time to lay out.
             using (var h = new Handler(Looper.MainLooper))
             {
-                h.PostDelayed(() => HighlightLeg(leg, recyclerView, context, shift), 400);
+                h.PostDelayed(() => HighlightLeg(viewModel, recyclerView, context, shift), 400);
             }
         }
 
@@ -41,7 +40,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
         /// Scrolls to the row before the leg, then flashes each row of the leg in lemon once
         /// scrolling stops.
         /// </summary>
-        private static void HighlightLeg(HighlightItineraryLegModel leg, RecyclerView recyclerView, Context context, int shift = 0)
+        private static void HighlightLeg(ILegHighlighter viewModel, RecyclerView recyclerView, Context context, int shift = 0)
         {
             try
             {
@@ -49,7 +48,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
 
                 // When the list is at the top and the leg begins at index 1 no scroll happens, so
                 // no idle event would come; the flash runs at once instead.
-                if (recyclerView.ScrollY == 0 && leg.StartIndex == 1)
+                if (recyclerView.ScrollY == 0 && viewModel.LegToHighlight.StartIndex == 1)
                 {
                     HighlightLegLocation();
                     return;
@@ -57,17 +56,17 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
 
                 var smoothScroller = new SmoothScroller(context, -1)
                 {
-                    TargetPosition = leg.StartIndex - 1
+                    TargetPosition = viewModel.LegToHighlight.StartIndex - 1
                 };
 
                 layoutManager.StartSmoothScroll(smoothScroller);
 
                 void HighlightLegLocation()
                 {
-                    for (var t = 0; t < leg.Length; t++)
+                    for (var t = 0; t < viewModel.LegToHighlight.Length; t++)
                     {
                         // Rows not currently laid out are skipped and are not flashed.
-                        var view = layoutManager.FindViewByPosition(leg.StartIndex + t + shift);
+                        var view = layoutManager.FindViewByPosition(viewModel.LegToHighlight.StartIndex + t + shift);
 
                         var viewToAnimate = view?.FindViewById(Resource.Id.backgroundContainer);
                         if (viewToAnimate == null)

@@ -20,6 +20,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
 	{
 		private IMulticityAnalytics _multicityAnalytics;
 		private bool _legHighlighted;
+		private HighlightItineraryLegModel _legToHighlight; // kept once highlighted: the list flashes it later
 
 		protected IMulticityAnalytics MulticityAnalytics => _multicityAnalytics ?? (_multicityAnalytics = IoCContainer.Resolve<IMulticityAnalytics>());
 
@@ -35,7 +36,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
 
 		public bool ShouldHighlightLeg => !_legHighlighted && NavigationParameter?.LegToHighlight != null && LegDetails != null;
 
-		public HighlightItineraryLegModel LegToHighlight => ShouldHighlightLeg ? this.CalculateItemsToHighlight(NavigationParameter.LegToHighlight.Value) : null;
+		public HighlightItineraryLegModel LegToHighlight => _legToHighlight ?? (ShouldHighlightLeg ? this.CalculateItemsToHighlight(NavigationParameter.LegToHighlight.Value) : null);
 
 		private int SelectedLegsCount => NavigationParameter?.SelectedLegIds?.Count ?? 0;
 
@@ -46,6 +47,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
 
 		public void SetLegHighlighted()
 		{
+			_legToHighlight = LegToHighlight;
 			_legHighlighted = true;
 		}
 

@@ -18,6 +18,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
 	public class ItineraryOfferDetailsViewModel : OfferDetailsViewModel<OfferDetailsForPerLegNavigationParamter>, IItineraryDetailsViewModel
 	{
 		private bool _legHighlighted;
+		private HighlightItineraryLegModel _legToHighlight; // kept once highlighted: the list flashes it later
 
 		protected IMulticityAnalytics MulticityAnalytics { get; }
 
@@ -29,7 +30,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
 
 		public bool ShouldHighlightLeg => !_legHighlighted && NavigationParameter?.LegToHighlight != null && OfferDetails != null;
 
-		public HighlightItineraryLegModel LegToHighlight => ShouldHighlightLeg ? this.CalculateItemsToHighlight(NavigationParameter.LegToHighlight.Value) : null;
+		public HighlightItineraryLegModel LegToHighlight => _legToHighlight ?? (ShouldHighlightLeg ? this.CalculateItemsToHighlight(NavigationParameter.LegToHighlight.Value) : null);
 
 		private int SelectedLegsCount => NavigationParameter?.SelectedLegIds?.Count ?? 0;
 
@@ -45,6 +46,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.ItineraryDeta
 
 		public void SetLegHighlighted()
 		{
+			_legToHighlight = LegToHighlight;
 			_legHighlighted = true;
 		}
 
