@@ -404,5 +404,111 @@ namespace Dormevel.Tests.Jobs
             Assert.Empty(_app.Device.Errors.Skip(_errors));
             Main();
         }
+
+        /// <summary>The itinerary cards of the results (not the alternative date's): departure, airline, overnight; price; minutes.</summary>
+        static List<(string Card, int Price, int Minutes)> Flights(string screen) => System.Text.RegularExpressions.Regex.Matches(screen.Substring(screen.IndexOf("#recycler_results")),
+            "#txtTitle \"([^\"]*)\"[\\s\\S]*?#txtPrice \"\\$([0-9,]+)\"[\\s\\S]*?#txtDepartureCode \"(\\w+)\"[\\s\\S]*?#txtDepartureTime \"([^\"]+)\"\\s+\\S+ #txtDepartureAmPm \"(\\w+)\"" +
+            "[\\s\\S]*?#txtFlightDuration \"(\\d+)h(?: (\\d+)m)?\"[\\s\\S]*?#txtAirlineCode \"(\\w+)\"[\\s\\S]*?#imgOvernight( \\(gone\\))?\n")
+            .Where(m => m.Groups[1].Value != "ALTERNATIVE DATE")
+            .Select(m => ($"{m.Groups[3]} {m.Groups[4]} {m.Groups[5]} {m.Groups[8]}" + (m.Groups[9].Success ? "" : " overnight"),
+                int.Parse(m.Groups[2].Value.Replace(",", "")), int.Parse(m.Groups[6].Value) * 60 + (m.Groups[7].Success ? int.Parse(m.Groups[7].Value) : 0))).ToList();
+
+        /// <summary>The filters list from the results, and the screen of one filter kind from it.</summary>
+        string OpenFilter(int kind = -1)
+        {
+            _app.Device.Tap("buttonFilters");
+            var screen = WaitFor("TAILOR YOUR SEARCH");
+            if (kind < 0) return screen;
+            _app.Device.TapItem("content_view", kind);
+            return Screen();
+        }
+
+        /// <summary>A row of a filter kind checked (its list, made in code, reached through its holder), done to the list, done to the results.</summary>
+        (string List, List<string> Cards) Filter(int kind, string row)
+        {
+            var screen = OpenFilter(kind);
+            _app.Device.TapItem("content_view", AppFixture.ItemWith(screen, "content_view\n", "#tv_title \"" + row + "\""));
+            Assert.Contains("ImageView #iv_check\n", Screen());
+            _app.Device.Tap("btn_done");
+            var list = WaitFor("TAILOR YOUR SEARCH");
+            _app.Device.Tap("btn_done");
+            return (list, Shown("1 FILTER"));
+        }
+
+        /// <summary>The cards once the filters button shows the text.</summary>
+        List<string> Shown(string filters) => Flights(WaitFor("#buttonFilters \"" + filters + "\"")).Select(f => f.Card).ToList();
+
+        [Fact]
+        public void Each_filter_kind_leaves_the_cards_it_keeps_and_the_sort_orders_them()
+        {
+            // New York (all airports) to Los Angeles: three carriers, two departure airports, stopovers, overnight connections
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "NYC", 0);
+            Pick("editDestination", "LAX", 0);
+            _app.Device.Tap("btn_one_way");
+            PickDays(DateTime.Today.AddDays(20));
+            _app.Device.Tap("btn_continue");
+            WaitFor("#button_search_flights");
+            _app.Device.Tap("button_search_flights");
+            WaitFor("#txtAirlineCode \"SK\"");
+            _app.Device.Tap("buttonSort");
+            _app.Device.Answer("Duration");
+            var fastest = Flights(Screen());
+            Assert.Equal(fastest.OrderBy(f => f.Minutes), fastest);
+            _app.Device.Tap("buttonSort");
+            _app.Device.Answer("Best price");
+            var flights = Flights(Screen());
+            Assert.Equal(flights.OrderBy(f => f.Price), flights);
+            Assert.NotEqual(fastest, flights);
+            var all = flights.Select(f => f.Card).ToList();
+            Assert.Equal(5, all.Count);
+
+            // an airline checked keeps its cards only; the cross of its row in the list clears it
+            var (list, cards) = Filter(0, "Bluefin Air");
+            Assert.Contains("#tv_filter_description \"Bluefin Air\"", list);
+            Assert.Equal(all.Where(c => c.Contains(" BF")), cards);
+            OpenFilter();
+            _app.TapIn("content_view", 0, Resource.Id.cell_model_details_close_btn);
+            Assert.Contains("#tv_filter_description \"All airlines are shown\"", Screen());
+            _app.Device.Tap("btn_done");
+            Assert.Equal(all, Shown("FILTERS"));
+
+            // a departure airport; the reset of the airports screen
+            (list, cards) = Filter(1, "New York (EWR)");
+            Assert.Contains("#tv_filter_description \"EWR\"", list);
+            Assert.Equal(all.Where(c => c.StartsWith("EWR")), cards);
+            OpenFilter(1);
+            _app.Device.Tap("btn_reset");
+            Assert.DoesNotContain("ImageView #iv_check\n", Screen());
+            _app.Device.Tap("btn_done");
+            Assert.Contains("#tv_filter_description \"All airports are shown\"", WaitFor("TAILOR YOUR SEARCH"));
+            _app.Device.Tap("btn_done");
+            Assert.Equal(all, Shown("FILTERS"));
+
+            // overnights left out; the clear button of the results
+            (list, cards) = Filter(3, "Overnights");
+            Assert.Contains("#tv_filter_description \"Overnights\"", list);
+            Assert.Equal(all.Where(c => !c.EndsWith(" overnight")), cards);
+            _app.Device.Tap("buttonClearFilters");
+            Assert.Equal(all, Shown("FILTERS"));
+
+            // a stopover; "Reset all" of the filters list
+            (list, cards) = Filter(4, "Chicago (ORD)");
+            Assert.Contains("#tv_filter_description \"ORD\"", list);
+            Assert.Equal(new[] { "JFK 05:30 PM NW overnight", "JFK 07:00 AM NW" }, cards.OrderBy(c => c)); // the fares of the day order them
+            OpenFilter();
+            _app.Device.Tap("btn_reset");
+            Assert.Contains("#tv_filter_description \"All connections are shown\"", Screen());
+            _app.Device.Tap("btn_done");
+            Assert.Equal(all, Shown("FILTERS"));
+
+            // the morning's departures
+            (list, cards) = Filter(5, "Morning");
+            Assert.Contains("#tv_filter_description \"Takeoff: Morning\"", list);
+            Assert.Equal(all.Where(c => c.Contains(" AM ")), cards);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
     }
 }
