@@ -404,5 +404,88 @@ namespace Dormevel.Tests.Jobs
             Assert.Empty(_app.Device.Errors.Skip(_errors));
             Main();
         }
+
+        [Fact]
+        public void Cabin_passengers_and_flexible_dates_reach_the_results_header_and_the_server_and_the_form_then_offers_the_recent_places()
+        {
+            Main();
+            _app.Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "LON", 1);
+            _app.Device.Tap("btn_one_way");
+            PickDays(DateTime.Today.AddDays(30));
+            _app.Device.Tap("switch_flexible_dates");
+            Assert.Matches("#departure_date \"[A-Z][a-z]+, [A-Z][a-z]+ [0-9]+ ±3\"", Screen());
+            _app.Device.Tap("btn_continue");
+            foreach (var id in new[] { "button_add_adult", "button_add_child", "checkbox_business", "button_search_flights" }) _app.Device.Tap(id);
+            var results = WaitFor("#txtDepartureCode \"JFK\"");
+            Assert.Contains("#txtCabin \"Business class\"", results);
+            Assert.Contains("#txtPassengers \"x 3\"", results);
+            Assert.Matches("#txtDates \"[A-Z][a-z]+ [0-9]+ \\| ±3(, [0-9]{4})?\"", results); // the day of the cheapest fare within the days around
+            // the search as the server keeps it (synced after the results) is offered in the form with the places picked for it
+            var form = "";
+            for (var i = 0; i < 20 && !form.Contains("#cabinLabel \"Business class\""); i++)
+            {
+                Main();
+                _app.Device.Tap("searchWidget");
+                Thread.Sleep(500);
+                _app.Device.Settle();
+                form = Screen();
+            }
+            Assert.Matches("±3(, [0-9]{4})?\"\\s+TextView #cabinLabel \"Business class\"\\s+TextView #passangersCountLabel \"x3\"", form);
+            Assert.Contains("#textLocationSuggestionsHeader \"Recent locations\"", form);
+            _app.Device.TapItem("suggestionsLocationsList", AppFixture.ItemWith(form, "suggestionsLocationsList", "Heathrow (LHR)"));
+            Thread.Sleep(500);
+            _app.Device.Settle();
+            Assert.Contains("#editOrigin \"London (LHR)\"", Screen());
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        /// <summary>A day, from ten days on, whose one-way fares from New York to San Francisco the server tags with a best value besides the best price (its fares swing every six hours).</summary>
+        static int BestValueDay()
+        {
+            var service = App.IoCContainer.Resolve<ISearchService>();
+            for (var day = 10; day < 60; day++)
+            {
+                var key = service.StartAirItinerarySearch(new AirItinerarySearchNativeApiRequest
+                {
+                    Cabin = 1, Passengers = new PassengerNativeApiRequest { Adults = 1 },
+                    Legs = new List<LegNativeApiRequest> { new LegNativeApiRequest { DepartureLocID = "JFK", ArrivalLocID = "SFO", DepartureDate = DateTime.Today.AddDays(day) } }
+                }, RequestPriority.UserInitiated, CancellationToken.None).Result.CacheKey;
+                service.AirItinerarySearchProgress(key, SearchResultsType.Package, RequestPriority.UserInitiated).Wait(); // done on the second poll
+                var result = service.AirItinerarySearchProgress(key, SearchResultsType.Package, RequestPriority.UserInitiated).Result.Result;
+                if (result.Itineraries.Any(i => i.Tags?.Any(t => t.OrigKey == ItineraryTagKeyNativeApiModel.GoodValue) == true)) return day;
+            }
+            Assert.Fail("The server tagged no best value in 50 days");
+            return 0;
+        }
+
+        [Fact]
+        public void Multi_city_with_empty_flights_is_refused_or_searched_without_them_and_its_results_tag_the_best_value()
+        {
+            var day = BestValueDay();
+            Main();
+            _app.Device.Tap("multicityButton");
+            _app.Device.Tap("btnSearchFlights");
+            Assert.Contains("dialog: AlertDialog \"Empty flight\"\n  message: All flights are empty.", Screen());
+            _app.Device.Answer("OK");
+            _app.Device.Tap("item_flight_search_mc_flight_departure_value");
+            Pick("editOrigin", "JFK", 1);
+            Pick("editDestination", "SFO", 1);
+            PickDays(DateTime.Today.AddDays(day));
+            _app.Device.Tap("btn_continue");
+            _app.Device.Tap("btnSearchFlights");
+            Assert.Contains("message: One of the flights is empty.\n  buttons: neutral \"I'll fix it\", positive \"Start search\"", Screen());
+            _app.Device.Answer("I'll fix it");
+            Assert.DoesNotContain("\ndialog: ", Screen());
+            _app.Device.Tap("btnSearchFlights");
+            _app.Device.Answer("Start search"); // without the empty flight: a one-way search
+            var results = WaitFor("#txtTitle \"BEST VALUE\"");
+            Assert.Contains("SearchResultsPackageFragment", results);
+            Assert.Contains("#txtRoute \"New York - San Francisco\"", results);
+            Assert.Contains("#txtTitle \"BEST VALUE\"", results);
+            Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
     }
 }
