@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using BRIRIBEX.Web.Models.Flights;
 using Dormevel.Mobile.Core.AL.Calendar.Managers;
 using Dormevel.Mobile.Core.AL.Calendar.Managers.Contracts;
+using Dormevel.Mobile.Core.AL.Device;
+using Dormevel.Mobile.Core.AL.Device.Contracts;
 using Dormevel.Mobile.Core.AL.InternetReachability.Contracts;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Core.AL.Settings.Models;
+using Dormevel.Mobile.Core.AL.ViewModels.Entities.Order;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
@@ -16,6 +20,7 @@ using Dormevel.Mobile.Core.DAL.Entities;
 using Dormevel.Mobile.Core.DAL.Repositories;
 using Dormevel.Mobile.Core.DAL.Repositories.Contracts;
 using Dormevel.Mobile.Core.DL.Managers;
+using Dormevel.Mobile.Core.Utils.Dialogs.Contracts;
 using Dormevel.Mobile.Core.Utils.Logger.Contracts;
 using Xunit;
 
@@ -116,6 +121,55 @@ namespace Dormevel.Tests.Core
             last.UpdateResult = UpdateResult.Success;
             deposits.Update(last);
             Assert.False(updates.IsOfflineMoreThan(day));
+        }
+
+        sealed class VersionChecker : AppVersionChecker
+        {
+            public VersionChecker(IAlertHelper alerts, IConnectionCheckUtil connection, IDeviceInfoService device, IRemoteConfigManager config, SQLite.SQLiteConnection db)
+                : base(Fake<ILogger>.Of(), alerts, connection, device, config, db) { }
+            protected override void OpenStore() { }
+        }
+
+        [Fact]
+        public void The_update_prompt_is_skipped_offline_within_a_day_of_a_flight_or_en_route_on_a_too_old_os_and_for_no_newer_version_of_this_platform()
+        {
+            var online = true;
+            var db = new SQLite.SQLiteConnection(":memory:");
+            db.CreateTable<OrderEntity>();
+            bool Offered(string versions) // a fresh check of the running Android 1.0 on OS 10 against these versions
+            {
+                var asked = 0;
+                new VersionChecker(Fake<IAlertHelper>.Of(n => n == "ShowOptionsDialog" ? asked++ : (object)null),
+                    Fake<IConnectionCheckUtil>.Of(n => n == "CheckIsDeviceConnected" ? online : null),
+                    Fake<IDeviceInfoService>.Of(n => n switch { "GetAppVersionShort" => "1.0", "GetDeviceType" => "Android", "GetOSVersionShort" => "10", _ => null }),
+                    Fake<IRemoteConfigManager>.Of(n => n == "GetString" ? versions : null), db).CheckForUpdate().Wait();
+                return asked == 1;
+            }
+            void Flight(double departsInHours, double arrivesInHours) // the only trip: one flight
+            {
+                db.DeleteAll<OrderEntity>();
+                var now = DateTime.UtcNow;
+                var order = new OrderViewModel { Air = new OrderAirViewModel { AirItinerary = new OrderAirItineraryViewModel { Legs = new[] { new OrderAirItineraryLegViewModel { Sectors = new[] {
+                    new OrderAirItinerarySectorViewModel { Status = "HK", OperationalTimes = new OperationalTimesModel { ScheduledDepartureUtc = now.AddHours(departsInHours), ScheduledArrivalUtc = now.AddHours(arrivesInHours) } } } } } } } };
+                db.Insert(new OrderEntity { OrderId = "O1", Order = Newtonsoft.Json.JsonConvert.SerializeObject(order), ArrivalDateBestUtc = now.AddHours(arrivesInHours) });
+            }
+            const string newer = "[{\"Version\":\"1.1\",\"ForceUpdate\":false,\"MinimumOsVersion\":\"8.0\",\"Platform\":\"Android\"}]";
+            Assert.True(Offered(newer));
+            Assert.False(Offered(newer.Replace("Android", "iOS")));
+            Assert.False(Offered(newer.Replace("1.1", "1.0")));
+            Assert.False(Offered(newer.Replace("8.0", "11.0")));
+            Assert.False(Offered("[]"));
+            online = false;
+            Assert.False(Offered(newer));
+            online = true;
+            Flight(5, 13); // departs in 5 hours
+            Assert.False(Offered(newer));
+            Flight(-2, 6); // en route
+            Assert.False(Offered(newer));
+            Flight(-11, -3); // landed 3 hours ago
+            Assert.False(Offered(newer));
+            Flight(48, 56); // two days away
+            Assert.True(Offered(newer));
         }
     }
 }

@@ -144,11 +144,30 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void The_onboarding_tutorial_shows_on_the_first_run_only()
         {
-            Main();
-            OpenFromMore("Support");
-            var screen = Main();
-            Assert.Contains("MainFragment", screen);
-            Assert.DoesNotContain("OnboardingTutorialFragment", screen);
+            var data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dormevel-tests-" + Guid.NewGuid().ToString("N"));
+            string Start() // a second phone with this data folder, started against the same server: its first screen
+            {
+                var device = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet")
+                {
+                    ArgumentList = { System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidDevice.dll"), _app.Host, "--data", data },
+                    RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+                });
+                device.ErrorDataReceived += (s, e) => { };
+                device.BeginErrorReadLine();
+                device.StandardInput.WriteLine("screen");
+                device.StandardInput.WriteLine("quit");
+                var output = device.StandardOutput.ReadToEnd();
+                device.WaitForExit();
+                return output;
+            }
+            try
+            {
+                Assert.Contains("  OnboardingTutorialFragment #fragmentContainer", Start()); // a fresh data folder
+                var again = Start();
+                Assert.Contains("  MainFragment #fragmentContainer", again);
+                Assert.DoesNotContain("OnboardingTutorialFragment", again);
+            }
+            finally { System.IO.Directory.Delete(data, true); }
         }
 
         [Fact]
