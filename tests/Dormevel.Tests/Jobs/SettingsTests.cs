@@ -440,6 +440,53 @@ namespace Dormevel.Tests.Jobs
             }
         }
 
+        [Fact]
+        public void Opening_the_landed_notification_of_a_flight_shows_the_rate_prompt_over_that_flight_a_few_seconds_later()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
+            const string label = "Global__RateAppInfoLabel";
+            var kept = db.Query<Dormevel.Mobile.Core.DAL.Entities.DepositEntity>("SELECT * FROM DepositEntity WHERE Label = ?", label).Single();
+            var orders = Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Data.Managers.Contracts.IOrderManager>();
+            try
+            {
+                d.RunJobs(all: true); // the first update job ends the first launch, before which syncs raise no notifications
+                Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Updater.Common.Contracts.IUpdateManager>()
+                    .ForceUpdate(Dormevel.Mobile.Core.BL.Updater.Enums.UpdateType.PastOrdersOnly, Dormevel.Mobile.Core.Utils.WebClient.RequestPriority.UserInitiated, false).Wait();
+                db.Execute("UPDATE DepositEntity SET Data = ?, CreateDateUtc = ?, UpdateDateUtc = 0 WHERE Label = ?", // last asked before the trip
+                    "{\"RateDialogueResult\":0,\"Id\":\"\",\"SectorVirtualId\":\"\"}", DateTime.UtcNow.AddDays(-60).Ticks, label);
+                var order = orders.Get("ORD-4001");
+                var times = order.Air.SectorsBest.Last().OperationalTimes; // NW 103 home, as the phone last saw it: not landed yet
+                var landed = times.ActualArrivalUtc.Value;
+                times.ActualArrival = times.ActualArrivalUtc = null;
+                orders.Update(order);
+                Dormevel.Mobile.Core.Utils.SystemTime.Set(landed.AddHours(1)); // an hour after it landed the server tells so
+                try
+                {
+                    new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
+                        { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-4001" }));
+                    Assert.Contains("Flight NW 103", WaitFor("\ndialog: ", 40)); // the landed notification, in the app: a dialog
+                }
+                finally { Dormevel.Mobile.Core.Utils.SystemTime.Reset(); }
+                d.Answer("positive");
+                var screen = d.Screen();
+                Assert.StartsWith("activity: FlightDetailsActivity", screen);
+                Assert.DoesNotContain("\ndialog: ", screen); // not at once
+                screen = WaitFor("\ndialog: ", 40);
+                Assert.StartsWith("activity: FlightDetailsActivity", screen);
+                Assert.Contains("message: Do you like the app? Please rate it.", screen);
+                d.Answer("Later");
+            }
+            finally
+            {
+                db.Update(kept);
+                _app.BackToMain();
+                Auth.Logout().Wait();
+            }
+        }
+
         /// <summary>The version list as remote config serves it (the stand-in serves what is set as default).</summary>
         static void ServeVersions(string json) => FirebaseRemoteConfig.Instance.SetDefaultsAsync(new Dictionary<string, Java.Lang.Object>
             { [Dormevel.Mobile.Core.GlobalConstants.RemoteConfig.AppVersionCheckerConfigKey] = new Java.Lang.String(json) }).Wait();

@@ -173,6 +173,7 @@ namespace Android.App
     public static class ActivityHost
     {
         static readonly List<Activity> stack = new List<Activity>();
+        static int queuedStarts; // starts posted and not yet run
         static readonly List<Intent> external = new List<Intent>();
         static readonly List<(Activity from, object requester, int code, Intent intent)> externalForResult = new List<(Activity, object, int, Intent)>();
 
@@ -255,7 +256,8 @@ namespace Android.App
             }
             if (!typeof(Activity).IsAssignableFrom(type)) throw new ActivityNotFoundException("Unable to find explicit activity class " + type.FullName);
             var copy = new Intent(intent);
-            Looper.MainLooper.Post(() => DoStart(caller, copy, type, requestCode, requester));
+            System.Threading.Interlocked.Increment(ref queuedStarts);
+            Looper.MainLooper.Post(() => { System.Threading.Interlocked.Decrement(ref queuedStarts); DoStart(caller, copy, type, requestCode, requester); });
         }
 
         static void DoStart(Activity caller, Intent intent, Type type, int requestCode, object requester)
@@ -307,9 +309,10 @@ namespace Android.App
         static void BringBack(Activity existing, Intent intent)
         {
             foreach (var a in Stack.SkipWhile(a => a != existing).Skip(1).Reverse()) { if (a.state == Activity.State.Resumed) a.PerformPause(); }
-            if (existing.state == Activity.State.Stopped) existing.PerformStart(true);
+            bool top = queuedStarts == 0; // a start queued behind this one takes the top: as on Android, only the top comes back to the screen
+            if (top && existing.state == Activity.State.Stopped) existing.PerformStart(true);
             existing.DeliverNewIntent(intent);
-            if (existing.state != Activity.State.Resumed) existing.PerformResume();
+            if (top && existing.state != Activity.State.Resumed) existing.PerformResume();
             foreach (var a in Stack.Where(a => a.IsFinishing).Reverse()) Destroy(a);
             Changed?.Invoke();
         }
