@@ -191,11 +191,30 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void The_onboarding_tutorial_shows_on_the_first_run_only()
         {
-            Main();
-            OpenFromMore("Support");
-            var screen = Main();
-            Assert.Contains("MainFragment", screen);
-            Assert.DoesNotContain("OnboardingTutorialFragment", screen);
+            var data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dormevel-tests-" + Guid.NewGuid().ToString("N"));
+            string Start() // a second phone with this data folder, started against the same server: its first screen
+            {
+                var device = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet")
+                {
+                    ArgumentList = { System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidDevice.dll"), _app.Host, "--data", data },
+                    RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+                });
+                device.ErrorDataReceived += (s, e) => { };
+                device.BeginErrorReadLine();
+                device.StandardInput.WriteLine("screen");
+                device.StandardInput.WriteLine("quit");
+                var output = device.StandardOutput.ReadToEnd();
+                device.WaitForExit();
+                return output;
+            }
+            try
+            {
+                Assert.Contains("  OnboardingTutorialFragment #fragmentContainer", Start()); // a fresh data folder
+                var again = Start();
+                Assert.Contains("  MainFragment #fragmentContainer", again);
+                Assert.DoesNotContain("OnboardingTutorialFragment", again);
+            }
+            finally { System.IO.Directory.Delete(data, true); }
         }
 
         [Fact]
@@ -464,6 +483,53 @@ namespace Dormevel.Tests.Jobs
             finally
             {
                 db.Update(kept);
+                Auth.Logout().Wait();
+            }
+        }
+
+        [Fact]
+        public void Opening_the_landed_notification_of_a_flight_shows_the_rate_prompt_over_that_flight_a_few_seconds_later()
+        {
+            Main();
+            SignIn();
+            var d = _app.Device;
+            var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
+            const string label = "Global__RateAppInfoLabel";
+            var kept = db.Query<Dormevel.Mobile.Core.DAL.Entities.DepositEntity>("SELECT * FROM DepositEntity WHERE Label = ?", label).Single();
+            var orders = Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Data.Managers.Contracts.IOrderManager>();
+            try
+            {
+                d.RunJobs(all: true); // the first update job ends the first launch, before which syncs raise no notifications
+                Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Updater.Common.Contracts.IUpdateManager>()
+                    .ForceUpdate(Dormevel.Mobile.Core.BL.Updater.Enums.UpdateType.PastOrdersOnly, Dormevel.Mobile.Core.Utils.WebClient.RequestPriority.UserInitiated, false).Wait();
+                db.Execute("UPDATE DepositEntity SET Data = ?, CreateDateUtc = ?, UpdateDateUtc = 0 WHERE Label = ?", // last asked before the trip
+                    "{\"RateDialogueResult\":0,\"Id\":\"\",\"SectorVirtualId\":\"\"}", DateTime.UtcNow.AddDays(-60).Ticks, label);
+                var order = orders.Get("ORD-4001");
+                var times = order.Air.SectorsBest.Last().OperationalTimes; // NW 103 home, as the phone last saw it: not landed yet
+                var landed = times.ActualArrivalUtc.Value;
+                times.ActualArrival = times.ActualArrivalUtc = null;
+                orders.Update(order);
+                Dormevel.Mobile.Core.Utils.SystemTime.Set(landed.AddHours(1)); // an hour after it landed the server tells so
+                try
+                {
+                    new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
+                        { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-4001" }));
+                    Assert.Contains("Flight NW 103", WaitFor("\ndialog: ", 40)); // the landed notification, in the app: a dialog
+                }
+                finally { Dormevel.Mobile.Core.Utils.SystemTime.Reset(); }
+                d.Answer("positive");
+                var screen = d.Screen();
+                Assert.StartsWith("activity: FlightDetailsActivity", screen);
+                Assert.DoesNotContain("\ndialog: ", screen); // not at once
+                screen = WaitFor("\ndialog: ", 40);
+                Assert.StartsWith("activity: FlightDetailsActivity", screen);
+                Assert.Contains("message: Do you like the app? Please rate it.", screen);
+                d.Answer("Later");
+            }
+            finally
+            {
+                db.Update(kept);
+                _app.BackToMain();
                 Auth.Logout().Wait();
             }
         }
