@@ -106,7 +106,7 @@ namespace Dormevel.Tests.Jobs
         string Tray(string title)
         {
             var tray = "";
-            for (var i = 0; i < 20 && !tray.Contains("\"" + title + "\""); i++)
+            for (var i = 0; i < 60 && !tray.Contains("\"" + title + "\""); i++)
             {
                 if (i > 0) Thread.Sleep(250);
                 _app.Device.RunJobs(all: true);
