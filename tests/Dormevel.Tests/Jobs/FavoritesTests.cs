@@ -122,15 +122,15 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void The_feed_shows_the_price_rise_of_the_tracked_search_runs_it_and_deletes_the_item()
+        public void The_feed_shows_the_price_change_of_the_tracked_search_runs_it_and_deletes_the_item()
         {
             SignInAndOpen("toolbarFeedIcon", 1);
             try
             {
-                var feed = WaitFor("The price for this search rose.");
+                var feed = WaitFor("The price for this search ");
                 var items = Count(feed, "myFeedListView");
                 var item = AppFixture.ItemWith(feed, "myFeedListView", NycLon);
-                Assert.Contains("The price for this search rose.", feed.Substring(feed.IndexOf(NycLon)));
+                Assert.Matches("^[^\\[]*The price for this search (rose|dropped)\\.", feed.Substring(feed.IndexOf(NycLon))); // as the server's fares moved since it was tracked
 
                 // the item opens its search: the results of the tracked search load
                 _app.Device.TapItem("myFeedListView", item);
