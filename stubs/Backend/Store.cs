@@ -40,7 +40,7 @@ namespace Dormevel.Backend
         public string Id, Name, Meal, Entertainment, BaggageUrl, CheckInUrl;
         public decimal ChangeFee, CancelFee;
         public bool Refundable, Wifi, Power, Waiver;
-        public int CheckedBags;
+        public int CheckedBags, BagKg; // BagKg: a checked bag's allowance by weight (kg each), where the carrier gives it so
     }
 
     sealed class FlightSeed
@@ -618,8 +618,9 @@ namespace Dormevel.Backend
                         AircraftType = hop.F.Aircraft,
                         TransportType = Dormevel.Mobile.Core.BL.Data.Models.Search.Offer.AircraftTransportType.Aircraft,
                         AllowedBaggageKnown = true,
-                        BaggageAllowType = "PC",
-                        BaggageAllowUnits = c.CheckedBags + (o.Cabin == 2 || o.Cabin == 4 ? 1 : 0),
+                        BaggageAllowType = c.BagKg > 0 ? "K" : "PC",
+                        BaggageAllowUnits = (c.CheckedBags + (o.Cabin == 2 || o.Cabin == 4 ? 1 : 0)) * (c.BagKg > 0 ? c.BagKg : 1),
+                        BaggageAllowTypeValue = c.BagKg > 0 ? Dormevel.Mobile.Core.BL.Data.Models.FlightAmenities.BaggageAllowanceType.Weight : Dormevel.Mobile.Core.BL.Data.Models.FlightAmenities.BaggageAllowanceType.Unit,
                         FareBasis = Search.FareBasis(hop, o.Cabin, o.BookedUtc),
                         Status = o.IsCancelled ? "XX" : "HK",
                         SectorStatus = o.IsCancelled ? SectorStatusTypeEnum.X : SectorStatusTypeEnum.OK,

@@ -100,9 +100,15 @@ namespace Dormevel.Tests.Jobs
                 Assert.Matches("#txtTakeoffTimeValue \"\\d\\d:\\d\\d [AP]M\"", flight);
                 Assert.Matches("#txtTemperatureMax \"-?\\d+ F\"", flight);
                 Assert.Matches("#txtWindSpeed \"\\d+ mph\"", flight);
+                Assert.Contains("#btnBaggageInfo \"51 Lb.\"", flight); // NW gives its bag by weight: 23 kg
                 _app.BackToMain();
                 OpenFromMore("Settings");
                 d.TapItem(Prefs, Units); d.Answer("Metric"); // his profile as it was
+                d.Back();
+                d.Tap("toolbarMyTripsIcon");
+                d.TapItem("m_tabLayout", 0);
+                d.TapItem("orderRecycler", 0);
+                Assert.Contains("#btnBaggageInfo \"23 Kg.\"", WaitFor("#btnBaggageInfo \"23"));
             }
             finally { Auth.Logout().Wait(); UsUnits(); }
         }
