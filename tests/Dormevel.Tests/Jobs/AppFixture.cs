@@ -137,6 +137,64 @@ namespace Dormevel.Tests.Jobs
             Device.Settle();
         }
 
+        /// <summary>A second phone (the device program) started with these arguments: the screen it shows first, after which it quits.</summary>
+        public static string FirstScreenOfAnotherDevice(params string[] args)
+        {
+            var info = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidDevice.dll"));
+            foreach (var a in args) info.ArgumentList.Add(a);
+            var device = Process.Start(info);
+            device.ErrorDataReceived += (s, e) => { };
+            device.BeginErrorReadLine();
+            device.StandardInput.WriteLine("screen");
+            device.StandardInput.WriteLine("quit");
+            var output = device.StandardOutput.ReadToEnd();
+            device.WaitForExit();
+            return output;
+        }
+
+        /// <summary>Types into a location field of the search form, waits out its typing pause before the suggestions load and picks suggestion item.</summary>
+        public void PickPlace(string field, string text, int item)
+        {
+            Device.Type(field, text);
+            Thread.Sleep(500);
+            Device.Settle();
+            Device.TapItem("suggestionsLocationsList", item);
+            Thread.Sleep(500);
+            Device.Settle();
+        }
+
+        /// <summary>The calendar reports taps on its days to the fragment as its listener: one day, or the range of a round trip.</summary>
+        public void PickDays(params DateTime[] days)
+        {
+            var calendar = (MaterialCalendarLibrary.MaterialCalendarView)Device.Find("cv_trip_dates");
+            Looper.MainLooper.Invoke(() =>
+            {
+                var f = ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<Dormevel.Mobile.Droid.AL.Fragments.SearchWizard.TripDatesInputFragment>().Single();
+                var picked = days.Select(d => MaterialCalendarLibrary.CalendarDay.From(Dormevel.Mobile.Droid.Utils.Calendar.CalendarUtils.GetJavaDate(d))).ToList();
+                if (picked.Count == 1) f.OnDateSelected(calendar, picked[0], true);
+                else f.OnRangeSelected(calendar, picked);
+            });
+            Device.Settle();
+        }
+
+        /// <summary>From the Search tab, the one-way form: its places (the suggestion items given) and its day, left on the calendar.</summary>
+        public void OneWayForm(string from, int fromItem, string to, int toItem, DateTime day)
+        {
+            Device.Tap("searchWidget");
+            Thread.Sleep(500);
+            PickPlace("editOrigin", from, fromItem);
+            PickPlace("editDestination", to, toItem);
+            Device.Tap("btn_one_way");
+            PickDays(day);
+        }
+
         /// <summary>Whether back pops a nested screen inside a visible tab (as BackStackFragment.HandleBackPressed finds it).</summary>
         static bool Nested(FragmentManager fm) => fm.Fragments.OfType<BackStackFragment>().Any(f => f.IsVisible
             && (Nested(f.ChildFragmentManager) || f.Lifecycle.CurrentState.IsAtLeast(Lifecycle.State.Resumed) && f.ChildFragmentManager.BackStackEntryCount > 0));

@@ -1,14 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Android.App;
-using Android.OS;
-using AndroidX.Fragment.App;
 using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Managers.Contracts;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
-using Dormevel.Mobile.Droid.Utils.Calendar;
-using MaterialCalendarLibrary;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Xunit;
@@ -191,24 +185,7 @@ namespace Dormevel.Tests.Jobs
         /// <summary>From the Search tab: a one-way search through places, calendar and passengers to its results (as SearchTests does it).</summary>
         string SearchOneWay(string from, string to, DateTime day)
         {
-            void Pick(string field, string text)
-            {
-                _app.Device.Type(field, text);
-                Thread.Sleep(500); // the form's typing pause before the suggestions load
-                _app.Device.Settle();
-                _app.Device.TapItem("suggestionsLocationsList", 1);
-                Thread.Sleep(500);
-                _app.Device.Settle();
-            }
-            _app.Device.Tap("searchWidget");
-            Thread.Sleep(500);
-            Pick("editOrigin", from);
-            Pick("editDestination", to);
-            _app.Device.Tap("btn_one_way");
-            var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
-            Looper.MainLooper.Invoke(() => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single()
-                .OnDateSelected(calendar, CalendarDay.From(day.GetJavaDate()), true));
-            _app.Device.Settle();
+            _app.OneWayForm(from, 1, to, 1, day);
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");

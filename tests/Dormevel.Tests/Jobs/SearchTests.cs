@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Android.App;
 using Android.OS;
-using AndroidX.Fragment.App;
 using Resource = Dormevel.Mobile.Droid.Resource;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
-using Dormevel.Mobile.Droid.Utils.Calendar;
-using MaterialCalendarLibrary;
 using Dormevel.Mobile.Core;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
@@ -58,40 +53,15 @@ namespace Dormevel.Tests.Jobs
 
         string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
 
-        /// <summary>Types into a location field and waits out the form's typing pause before the suggestions load.</summary>
-        void Pick(string field, string text, int item)
-        {
-            _app.Device.Type(field, text);
-            Thread.Sleep(500);
-            _app.Device.Settle();
-            _app.Device.TapItem("suggestionsLocationsList", item);
-            Thread.Sleep(500);
-            _app.Device.Settle();
-        }
-
-        /// <summary>The calendar reports taps on its days to the fragment as its listener: one day, or the range of a round trip.</summary>
-        void PickDays(params DateTime[] days)
-        {
-            var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
-            Looper.MainLooper.Invoke(() =>
-            {
-                var f = ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single();
-                var picked = days.Select(d => CalendarDay.From(d.GetJavaDate())).ToList();
-                if (picked.Count == 1) f.OnDateSelected(calendar, picked[0], true);
-                else f.OnRangeSelected(calendar, picked);
-            });
-            _app.Device.Settle();
-        }
-
         /// <summary>From the Search tab through places, calendar and passengers to the results (the spine of the other jobs).</summary>
         string SearchRoundTrip(Action loading = null)
         {
             Main();
             _app.Device.Tap("searchWidget");
             Thread.Sleep(500);
-            Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", "LON", 1);
-            PickDays(DateTime.Today.AddDays(30), DateTime.Today.AddDays(37));
+            _app.PickPlace("editOrigin", "JFK", 1);
+            _app.PickPlace("editDestination", "LON", 1);
+            _app.PickDays(DateTime.Today.AddDays(30), DateTime.Today.AddDays(37));
             _app.Device.Tap("btn_continue");
             Assert.Contains("#textView_passenger_adults_amount \"1\"", _app.Device.Screen());
             _app.Device.Tap("button_search_flights");
@@ -186,12 +156,7 @@ namespace Dormevel.Tests.Jobs
         string SearchOneWay(string to, int days, string cabin = null)
         {
             Main();
-            _app.Device.Tap("searchWidget");
-            Thread.Sleep(500);
-            Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", to, 1);
-            _app.Device.Tap("btn_one_way");
-            PickDays(DateTime.Today.AddDays(days));
+            _app.OneWayForm("JFK", 1, to, 1, DateTime.Today.AddDays(days));
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             if (cabin != null) _app.Device.Tap(cabin);
@@ -232,14 +197,14 @@ namespace Dormevel.Tests.Jobs
             Main();
             _app.Device.Tap("multicityButton");
             _app.Device.Tap("item_flight_search_mc_flight_departure_value");
-            Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", "LON", 1);
-            PickDays(DateTime.Today.AddDays(25));
+            _app.PickPlace("editOrigin", "JFK", 1);
+            _app.PickPlace("editDestination", "LON", 1);
+            _app.PickDays(DateTime.Today.AddDays(25));
             _app.Device.Tap("btn_continue");
             _app.TapIn("flightsRecyclerView", 1, Resource.Id.item_flight_search_mc_flight_departure_value); // the second card
-            Pick("editOrigin", "LHR", 0);
-            Pick("editDestination", "PAR", 1);
-            PickDays(DateTime.Today.AddDays(32));
+            _app.PickPlace("editOrigin", "LHR", 0);
+            _app.PickPlace("editDestination", "PAR", 1);
+            _app.PickDays(DateTime.Today.AddDays(32));
             _app.Device.Tap("btn_continue");
             Assert.Contains("#item_flight_search_mc_flight_collapsed_title \"London (LON) - Paris (CDG)\"", Screen());
             _app.Device.Tap("btnSearchFlights");
@@ -354,8 +319,8 @@ namespace Dormevel.Tests.Jobs
             Main();
             _app.Device.Tap("searchWidget");
             Thread.Sleep(500);
-            Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", "JFK", 1);
+            _app.PickPlace("editOrigin", "JFK", 1);
+            _app.PickPlace("editDestination", "JFK", 1);
             var screen = _app.Device.Screen();
             Assert.Contains("dialog: AlertDialog \"Please check your search\"", screen);
             Assert.Contains("message: Origin and destination cannot be the same.", screen);
@@ -490,12 +455,7 @@ namespace Dormevel.Tests.Jobs
         {
             // New York (all airports) to Los Angeles: three carriers, two departure airports, stopovers, overnight connections
             Main();
-            _app.Device.Tap("searchWidget");
-            Thread.Sleep(500);
-            Pick("editOrigin", "NYC", 0);
-            Pick("editDestination", "LAX", 0);
-            _app.Device.Tap("btn_one_way");
-            PickDays(DateTime.Today.AddDays(20));
+            _app.OneWayForm("NYC", 0, "LAX", 0, DateTime.Today.AddDays(20));
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");
@@ -562,12 +522,7 @@ namespace Dormevel.Tests.Jobs
         public void Cabin_passengers_and_flexible_dates_reach_the_results_header_and_the_server_and_the_form_then_offers_the_recent_places()
         {
             Main();
-            _app.Device.Tap("searchWidget");
-            Thread.Sleep(500);
-            Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", "LON", 1);
-            _app.Device.Tap("btn_one_way");
-            PickDays(DateTime.Today.AddDays(30));
+            _app.OneWayForm("JFK", 1, "LON", 1, DateTime.Today.AddDays(30));
             _app.Device.Tap("switch_flexible_dates");
             Assert.Matches("#departure_date \"[A-Z][a-z]+, [A-Z][a-z]+ [0-9]+ ±3\"", Screen());
             _app.Device.Tap("btn_continue");
@@ -624,9 +579,9 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("dialog: AlertDialog \"Empty flight\"\n  message: All flights are empty.", Screen());
             _app.Device.Answer("OK");
             _app.Device.Tap("item_flight_search_mc_flight_departure_value");
-            Pick("editOrigin", "JFK", 1);
-            Pick("editDestination", "SFO", 1);
-            PickDays(DateTime.Today.AddDays(day));
+            _app.PickPlace("editOrigin", "JFK", 1);
+            _app.PickPlace("editDestination", "SFO", 1);
+            _app.PickDays(DateTime.Today.AddDays(day));
             _app.Device.Tap("btn_continue");
             _app.Device.Tap("btnSearchFlights");
             Assert.Contains("message: One of the flights is empty.\n  buttons: neutral \"I'll fix it\", positive \"Start search\"", Screen());

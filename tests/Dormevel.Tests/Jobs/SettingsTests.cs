@@ -198,21 +198,7 @@ namespace Dormevel.Tests.Jobs
         public void The_onboarding_tutorial_shows_on_the_first_run_only()
         {
             var data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dormevel-tests-" + Guid.NewGuid().ToString("N"));
-            string Start() // a second phone with this data folder, started against the same server: its first screen
-            {
-                var device = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet")
-                {
-                    ArgumentList = { System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidDevice.dll"), _app.Host, "--data", data },
-                    RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
-                });
-                device.ErrorDataReceived += (s, e) => { };
-                device.BeginErrorReadLine();
-                device.StandardInput.WriteLine("screen");
-                device.StandardInput.WriteLine("quit");
-                var output = device.StandardOutput.ReadToEnd();
-                device.WaitForExit();
-                return output;
-            }
+            string Start() => AppFixture.FirstScreenOfAnotherDevice(_app.Host, "--data", data); // a second phone with this data folder, started against the same server: its first screen
             try
             {
                 Assert.Contains("  OnboardingTutorialFragment #fragmentContainer", Start()); // a fresh data folder
@@ -375,24 +361,10 @@ namespace Dormevel.Tests.Jobs
                 (int)Dormevel.Mobile.Core.BL.Data.Enums.OneShotActionType.SearchResultsSortTutorialShown); // the tip not shown yet on this phone
             Dormevel.Mobile.Core.App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Data.Managers.Contracts.IOneShotActionManager>()
                 .SetActionAsDone(Dormevel.Mobile.Core.BL.Data.Enums.OneShotActionType.SearchResultsWasShownOnce); // results seen before: no notify-me tip over them
-            void Pick(string field, string text)
-            {
-                d.Type(field, text);
-                Thread.Sleep(500); d.Settle();
-                d.TapItem("suggestionsLocationsList", 0); // the city
-                Thread.Sleep(500); d.Settle();
-            }
-            string Search() // one way from New York to London with a child
+            string Search() // one way from New York to London (the cities) with a child
             {
                 Main();
-                d.Tap("searchWidget");
-                Thread.Sleep(500);
-                Pick("editOrigin", "New York");
-                Pick("editDestination", "London");
-                d.Tap("btn_one_way");
-                Android.OS.Looper.MainLooper.Invoke(() => ((AndroidX.Fragment.App.FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments
-                    .OfType<Dormevel.Mobile.Droid.AL.Fragments.SearchWizard.TripDatesInputFragment>().Single()
-                    .OnDateSelected((MaterialCalendarLibrary.MaterialCalendarView)d.Find("cv_trip_dates"), MaterialCalendarLibrary.CalendarDay.From(Dormevel.Mobile.Droid.Utils.Calendar.CalendarUtils.GetJavaDate(DateTime.Today.AddDays(40))), true));
+                _app.OneWayForm("New York", 0, "London", 0, DateTime.Today.AddDays(40));
                 d.Tap("btn_continue");
                 if (WaitFor("#button_search_flights").Contains("#textView_passenger_children_amount \"0\"")) d.Tap("button_add_child"); // a child's fare differs by flight
                 d.Tap("button_search_flights");

@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.IO;
 using Xunit;
 
 namespace Dormevel.Tests.Jobs
@@ -23,20 +21,7 @@ namespace Dormevel.Tests.Jobs
         public void Without_the_server_the_typed_screen_command_shows_the_offline_screen()
         {
             var closedPort = AppFixture.FreePort();
-            var device = Process.Start(new ProcessStartInfo("dotnet")
-            {
-                ArgumentList = { Path.Combine(System.AppContext.BaseDirectory, "AndroidDevice.dll"), "http://127.0.0.1:" + closedPort },
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                UseShellExecute = false,
-            });
-            device.ErrorDataReceived += (s, e) => { };
-            device.BeginErrorReadLine();
-            device.StandardInput.WriteLine("screen");
-            device.StandardInput.WriteLine("quit");
-            var output = device.StandardOutput.ReadToEnd();
-            device.WaitForExit();
+            var output = AppFixture.FirstScreenOfAnotherDevice("http://127.0.0.1:" + closedPort);
             Assert.Contains("activity: OfflineActivity", output);
         }
     }

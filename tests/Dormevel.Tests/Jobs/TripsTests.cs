@@ -9,10 +9,6 @@ using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 using Android.App;
 using Android.OS;
-using AndroidX.Fragment.App;
-using Dormevel.Mobile.Droid.AL.Fragments.SearchWizard;
-using Dormevel.Mobile.Droid.Utils.Calendar;
-using MaterialCalendarLibrary;
 using Google.Android.Material.TextField;
 using Xunit;
 
@@ -341,11 +337,8 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Answer("OK");
 
                 _app.Device.Tap("item_flight_search_mc_flight_date_return_value");
-                var calendar = (MaterialCalendarView)_app.Device.Find("cv_trip_dates");
                 var days = new[] { DateTime.Today.AddDays(31), DateTime.Today.AddDays(38) };
-                Looper.MainLooper.Invoke(() => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<TripDatesInputFragment>().Single()
-                    .OnRangeSelected(calendar, days.Select(d => CalendarDay.From(d.GetJavaDate())).ToList()));
-                _app.Device.Settle();
+                _app.PickDays(days);
                 _app.Device.Tap("btn_continue");
                 _app.Device.Tap("btnSearchFlights");
                 Assert.Contains("ExchangeResultsRtPerLegFragment", WaitFor("#txt_title_selected_leg \"SELECT AN OUTBOUND FLIGHT\""));
