@@ -29,7 +29,7 @@ using WebView = Android.Webkit.WebView;
 namespace AndroidDevice
 {
     /// <summary>One phone running the app (one per process: the host stand-in is static). Each action runs on the UI thread and returns once the app has settled.</summary>
-    public class Device
+    public partial class Device
     {
         public const string AppAssembly = "Dormevel.Mobile.Droid", ApiHostVariable = "DORMEVEL_API_HOST";
         readonly List<Exception> errors = new List<Exception>();

@@ -5,7 +5,7 @@ namespace AndroidDevice
 {
     public static class Program
     {
-        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | answer <button> | back | home | return | notifications | open <n> | jobs [all] | quit";
+        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | answer <button> | back | home | return | notifications | open <n> | jobs [all] | quit | " + Device.PhoneHelp;
 
         /// <summary>AndroidDevice [server base URL, else DORMEVEL_API_HOST] [--data folder]</summary>
         public static int Main(string[] args)
@@ -60,6 +60,10 @@ namespace AndroidDevice
                             device.OpenNotification(k);
                             break;
                         case "jobs": Console.WriteLine("ran " + device.RunJobs(rest == "all") + " job(s)/alarm(s)"); break;
+                        case "network": case "system": case "link": case "launch": case "config": case "clock": // the phone's own (Phone.cs)
+                            var told = device.PhoneCommand(w[0].ToLowerInvariant(), rest);
+                            if (told != null) Console.WriteLine(told);
+                            break;
                         case "quit": case "exit": device.Quit(); return 0;
                         default: Console.WriteLine(Help); continue;
                     }

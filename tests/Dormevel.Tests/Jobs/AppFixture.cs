@@ -138,7 +138,10 @@ namespace Dormevel.Tests.Jobs
         }
 
         /// <summary>A second phone (the device program) started with these arguments: the screen it shows first, after which it quits.</summary>
-        public static string FirstScreenOfAnotherDevice(params string[] args)
+        public static string FirstScreenOfAnotherDevice(params string[] args) => AnotherDevice(args, "screen");
+
+        /// <summary>A second phone (the device program) started with these arguments and given these typed commands, then quit: all it printed.</summary>
+        public static string AnotherDevice(string[] args, params string[] commands)
         {
             var info = new ProcessStartInfo("dotnet")
             {
@@ -152,7 +155,7 @@ namespace Dormevel.Tests.Jobs
             var device = Process.Start(info);
             device.ErrorDataReceived += (s, e) => { };
             device.BeginErrorReadLine();
-            device.StandardInput.WriteLine("screen");
+            foreach (var c in commands) device.StandardInput.WriteLine(c);
             device.StandardInput.WriteLine("quit");
             var output = device.StandardOutput.ReadToEnd();
             device.WaitForExit();

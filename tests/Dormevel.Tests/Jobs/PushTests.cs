@@ -5,8 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Globalization;
 using Android.App;
-using Android.Content;
-using Android.Net;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -25,8 +23,6 @@ using Dormevel.Mobile.Core.Resources;
 using Dormevel.Mobile.Core.SL.Services.Contracts;
 using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
-using Dormevel.Mobile.Droid.AL.Screens;
-using Dormevel.Mobile.Droid.AL.Settings.Managers;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
 using SQLite;
@@ -255,53 +251,49 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void The_watchers_show_the_connection_state_and_take_the_locale_change()
+        public void The_watchers_take_the_system_notification_switch_and_the_locale_change()
         {
             Main();
-            try
-            {
-                ConnectivityManager.SetNetwork(null);
-                _app.Device.Settle();
-                Assert.Contains("TextView #messageTextView \"No internet connection\"", _app.Device.Screen());
-            }
-            finally { ConnectivityManager.SetNetwork(TransportType.Wifi); _app.Device.Settle(); }
-            Assert.Contains("TextView #messageTextView \"Back online\"", _app.Device.Screen());
-
-            // notifications turned off in the system while the app is away, its data last synced 10 minutes ago:
-            // on return the app's push setting follows, and the data is synced again
+            // the app's notifications turned off in the system while it is closed, its data synced 6 minutes before (the update job not due yet):
+            // launched again, the app's push setting follows and the data is synced again
             var settings = CoreApp.IoCContainer.Resolve<IAppSettingsManager>();
-            var db = CoreApp.IoCContainer.Resolve<SQLiteConnection>();
             int Relaunches() { lock (Bugfender.Logs) return Bugfender.Logs.Count(l => l.Message.Contains("UpdateManager.Update(UserInitiated, True, Login)")); }
-            var relaunches = Relaunches();
+            var d = _app.Device;
             try
             {
-                db.Execute("UPDATE DepositEntity SET UpdateDateUtc = ? WHERE Label = ?", DateTime.UtcNow.AddMinutes(-10).Ticks, "Global__LastSuccessfullUpdateDateTime");
-                NotificationManager.Enabled = false;
-                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: (none"); i++) _app.Device.Back(); // leave the app
-                Assert.StartsWith("activity: (none", _app.Device.Screen());
-                OnUi(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity)).AddFlags(ActivityFlags.NewTask)));
-                Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
+                d.RunJobs(all: true);
+                var relaunches = Relaunches();
+                for (var i = 0; i < 5 && !d.Screen().StartsWith("activity: (none"); i++) d.Back(); // leave the app
+                Assert.StartsWith("activity: (none", d.Screen());
+                d.PassTime(TimeSpan.FromMinutes(6));
+                d.AllowNotifications(false);
+                d.Launch();
+                Assert.StartsWith("activity: MainActivity", d.Screen());
                 Assert.False(settings.GetSettings().IsPushNotification);
                 Assert.Equal(relaunches + 1, Relaunches());
             }
-            finally { NotificationManager.Enabled = true; CoreApp.IoCContainer.Resolve<SystemSettingsSyncer>().SyncSettingsToAppSettings(); }
-            Assert.True(settings.GetSettings().IsPushNotification);
+            finally { d.SetClock(null); d.AllowNotifications(true); }
+            Assert.True(settings.GetSettings().IsPushNotification); // switched on with the app on screen: it follows at once
 
-            AppStrings.Culture = new CultureInfo("fr");
-            OnUi(() => BroadcastHost.SendSystem(new Intent(Intent.ActionLocaleChanged)));
-            Assert.Equal("en", AppStrings.Culture.Name);
+            try
+            {
+                d.SetLocale("fr-FR"); // the phone's language changed: the app's receiver keeps its own English
+                Assert.Equal("fr", Java.Util.Locale.Default.Language);
+                Assert.Equal("en", Looper.MainLooper.Invoke(() => CultureInfo.CurrentCulture.Name));
+                Assert.Equal("en", AppStrings.Culture.Name);
+            }
+            finally { d.SetLocale("en-US"); }
         }
 
         [Fact]
-        public void A_dynamic_link_handed_to_the_splash_screen_onboards_the_linked_subscriber()
+        public void A_dynamic_link_tapped_outside_the_app_onboards_the_linked_subscriber()
         {
             Main();
             // a signed-out user's full profile stays on the device (after another test's sign-in): the link then onboards no one
             var fullProfile = Auth.OnboardingStatus == OnboardingStatus.SubscriberFullProfile;
             var hash = Guid.NewGuid().ToString();
             var link = "https://dormevel.page.link/?link=" + System.Uri.EscapeDataString("https://dormevel.example/onboard?hash=" + hash);
-            OnUi(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity))
-                .SetData(Android.Net.Uri.Parse(link)).AddFlags(ActivityFlags.NewTask)));
+            _app.Device.OpenLink(link); // tapped in a mail: the app's intent filter takes it
             var subscriber = CoreApp.IoCContainer.Resolve<IAccountStorage>().Get<SubscriberModel>(GlobalConstants.Application.SubscriberStorageId);
             Assert.Equal(!fullProfile, subscriber.IsDeepLinked && subscriber.Cookie.ToString() == hash);
             Assert.True(Auth.OnboardingStatus.IsSubscriber());

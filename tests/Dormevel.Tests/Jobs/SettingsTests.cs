@@ -4,15 +4,11 @@ using System.Linq;
 using System.Threading;
 using Android.App;
 using Android.Content;
-using Android.Net;
-using Android.Provider;
 using BRIRIBEX.Web.ApiMessaging.Messages;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Core.BL.ABTesting.Enums;
 using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
-using Dormevel.Mobile.Droid.AL.Device;
-using Firebase.RemoteConfig;
 using SQLite;
 using Xunit;
 
@@ -59,12 +55,15 @@ namespace Dormevel.Tests.Jobs
             {
                 OpenFromMore("Settings");
                 Assert.Contains("App version: 1.0", d.Screen());
+                d.TapItem(Prefs, Push); // push on/off is the system's notification settings
+                Assert.Contains("outside the app: android.settings.APP_NOTIFICATION_SETTINGS", d.Screen());
+                d.AllowNotifications(false); // switched off there: back in the settings, the app's push setting follows
+                Assert.False(Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAppSettingsManager>().GetSettings().IsPushNotification);
+                d.AllowNotifications(true);
                 d.TapItem(Prefs, Units); d.Answer("Metric");
                 d.TapItem(Prefs, Currency); d.Answer("EUR");
                 d.TapItem(Prefs, ResultsLayout); d.Answer("Package");
                 d.TapItem(Prefs, Reviews);
-                d.TapItem(Prefs, Push); // push on/off is the system's notification settings
-                Assert.Contains("outside the app: android.settings.APP_NOTIFICATION_SETTINGS", d.Screen());
                 d.Back();
                 OpenFromMore("Settings");
                 var screen = d.Screen();
@@ -110,7 +109,7 @@ namespace Dormevel.Tests.Jobs
                 d.TapItem("orderRecycler", 0);
                 Assert.Contains("#btnBaggageInfo \"23 Kg.\"", WaitFor("#btnBaggageInfo \"23"));
             }
-            finally { Auth.Logout().Wait(); UsUnits(); }
+            finally { d.AllowNotifications(true); Auth.Logout().Wait(); UsUnits(); }
         }
 
         /// <summary>US units and dollars again, as the other tests expect, should a test stop half way.</summary>
@@ -122,7 +121,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void Calendar_sync_without_a_device_calendar_is_refused_then_writes_the_trips_flights_into_the_chosen_calendar()
+        public void Calendar_sync_writes_the_trips_flights_into_the_chosen_calendar_of_the_phone()
         {
             Main();
             SignIn();
@@ -131,15 +130,7 @@ namespace Dormevel.Tests.Jobs
             {
                 OpenFromMore("Settings");
                 d.TapItem(Prefs, CalendarSync);
-                Assert.Contains("no calendars", d.Screen().ToLowerInvariant());
-                d.Answer("positive");
-
-                var calendar = new ContentValues(); // the phone's own calendar
-                calendar.Put(CalendarContract.Calendars.InterfaceConsts.CalendarDisplayName, "Personal");
-                calendar.Put(CalendarContract.Calendars.InterfaceConsts.CalendarAccessLevel, (int)CalendarAccess.AccessOwner);
-                Application.Context.ContentResolver.Insert(CalendarContract.Calendars.ContentUri, calendar);
-                d.TapItem(Prefs, CalendarSync);
-                Assert.Contains("RadioButton \"Personal\" [x]", d.Screen());
+                Assert.Contains("RadioButton \"My calendar\" [x]", d.Screen()); // the phone's own calendar
                 d.Answer("OK");
                 var titles = ContentStore.Rows("com.android.calendar/events").Select(r => (string)r["title"]).ToList();
                 Assert.Contains("Flight SK 500: JFK - LHR", titles);
@@ -216,38 +207,37 @@ namespace Dormevel.Tests.Jobs
             var d = _app.Device;
             try
             {
-                ConnectivityManager.SetNetwork(null); d.Settle();
+                d.SetNetwork("off");
                 Assert.Contains("#messageTextView \"No internet connection\"", d.Screen());
             }
-            finally { ConnectivityManager.SetNetwork(TransportType.Wifi); d.Settle(); }
+            finally { d.SetNetwork("on"); }
             Assert.Contains("#messageTextView \"Back online\"", d.Screen());
         }
 
         [Fact]
-        public void Back_in_the_app_with_the_server_out_of_reach_for_more_than_a_day_the_user_is_told_so()
+        public void Back_in_the_app_a_day_after_a_sync_failed_on_a_wifi_without_internet_the_user_is_told_so()
         {
             Main();
             SignIn();
             var d = _app.Device;
-            var db = Dormevel.Mobile.Core.App.IoCContainer.Resolve<SQLiteConnection>();
-            string Away(int hoursSinceTheLastFailedSync)
-            {
-                d.Home();
-                db.Execute("UPDATE DepositEntity SET UpdateResult = ?, UpdateDateUtc = ? WHERE Label = ?",
-                    (int)Dormevel.Mobile.Core.BL.Updater.Enums.UpdateResult.Fail, DateTime.UtcNow.AddHours(-hoursSinceTheLastFailedSync).Ticks, "Global__LastSuccessfullUpdateDateTime");
-                d.ReturnToApp();
-                return d.Screen();
-            }
             try
             {
-                ConnectivityManager.SetInternet(false); // the phone's Wi-Fi no longer reaches the internet
-                var screen = Away(25);
-                Assert.Contains("message: You are offline. Please check your internet connection.", screen);
+                d.SetNetwork("nointernet"); // the phone's Wi-Fi no longer reaches the internet
+                d.Tap("toolbarMyTripsIcon");
+                var trips = (AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout)d.Find("orderSwipeContainer");
+                Android.OS.Looper.MainLooper.Invoke(trips.Pull); // the trips pulled to refresh: their sync fails
+                d.Settle();
+                d.Home();
+                d.PassTime(TimeSpan.FromHours(25));
+                d.ReturnToApp();
+                Assert.Contains("message: You are offline. Please check your internet connection.", d.Screen());
                 d.Answer("positive");
             }
             finally
             {
-                ConnectivityManager.SetInternet(true);
+                d.SetNetwork("on");
+                d.SetClock(null);
+                _app.BackToMain();
                 Auth.Logout().Wait();
                 d.Settle();
             }
@@ -487,14 +477,14 @@ namespace Dormevel.Tests.Jobs
                 var landed = times.ActualArrivalUtc.Value;
                 times.ActualArrival = times.ActualArrivalUtc = null;
                 orders.Update(order);
-                Dormevel.Mobile.Core.Utils.SystemTime.Set(landed.AddHours(1)); // an hour after it landed the server tells so
+                d.SetClock(landed.AddHours(1)); // the phone's clock at an hour after it landed, when the server tells so
                 try
                 {
                     new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
                         { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-4001" }));
                     Assert.Contains("Flight NW 103", WaitFor("\ndialog: ", 40)); // the landed notification, in the app: a dialog
                 }
-                finally { Dormevel.Mobile.Core.Utils.SystemTime.Reset(); }
+                finally { d.SetClock(null); }
                 d.Answer("positive");
                 var screen = d.Screen();
                 Assert.StartsWith("activity: FlightDetailsActivity", screen);
@@ -512,36 +502,23 @@ namespace Dormevel.Tests.Jobs
             }
         }
 
-        /// <summary>The version list as remote config serves it (the stand-in serves what is set as default).</summary>
-        static void ServeVersions(string json) => FirebaseRemoteConfig.Instance.SetDefaultsAsync(new Dictionary<string, Java.Lang.Object>
-            { [Dormevel.Mobile.Core.GlobalConstants.RemoteConfig.AppVersionCheckerConfigKey] = new Java.Lang.String(json) }).Wait();
-
-        string CheckForUpdate()
-        {
-            Dormevel.Mobile.Core.App.IoCContainer.Resolve<AppVersionCheckerDroid>().CheckForUpdate().Wait();
-            _app.Device.Settle();
-            return _app.Device.Screen();
-        }
-
         [Fact]
-        public void A_newer_version_in_remote_config_offers_a_soft_or_forced_update_that_opens_the_store()
+        public void A_newer_version_published_in_remote_config_offers_a_soft_or_forced_update_that_opens_the_store_and_a_published_banner_shows()
         {
-            Main();
+            var data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dormevel-tests-" + Guid.NewGuid().ToString("N"));
+            string Start(params string[] commands) => AppFixture.AnotherDevice(new[] { _app.Host, "--data", data }, commands); // a second phone with this data folder: all it printed
+            string Versions(bool forced) => "config AppVersionCheckerConfigKey [{\"Version\":\"99.0\",\"ForceUpdate\":" + (forced ? "true" : "false") + ",\"MinimumOsVersion\":\"1.0\",\"Platform\":\"Android\"}]";
             try
             {
-                ServeVersions("[{\"Version\":\"99.0\",\"ForceUpdate\":false,\"MinimumOsVersion\":\"1.0\",\"Platform\":\"Android\"}]");
-                var screen = CheckForUpdate();
-                Assert.Contains("Later", screen);
-                _app.Device.Answer("Update");
-                Assert.Contains("market://", _app.Device.Screen());
-
-                ServeVersions("[{\"Version\":\"99.0\",\"ForceUpdate\":true,\"MinimumOsVersion\":\"1.0\",\"Platform\":\"Android\"}]");
-                screen = CheckForUpdate();
-                Assert.Contains("Update", screen);
-                Assert.DoesNotContain("Later", screen);
-                _app.Device.Answer("Update");
+                // published while the app runs: it gets the values at its next start
+                Start(Versions(false), "config ConfidenceBookingBannerModelKey {\"Title\":\"FLEXIBLE FARES\",\"Visible\":true,\"Enabled\":true}");
+                var screen = Start("answer Update", Versions(true));
+                Assert.Contains("buttons: neutral \"Later\", positive \"Update\"\n", screen);
+                Assert.Contains("#title \"FLEXIBLE FARES\"", screen);
+                Assert.Contains("outside the app: android.intent.action.VIEW market://", screen);
+                Assert.Contains("buttons: positive \"Update\"\n", Start()); // forced: no "Later"
             }
-            finally { ServeVersions("[]"); }
+            finally { System.IO.Directory.Delete(data, true); }
         }
     }
 }

@@ -197,10 +197,12 @@ namespace Android.App
         public AlarmType Type { get; }
         public long TriggerAt { get; }
         public PendingIntent Operation { get; }
-        public DateTime TriggerTimeUtc => Type == AlarmType.Rtc || Type == AlarmType.RtcWakeup
+        bool Wall => Type == AlarmType.Rtc || Type == AlarmType.RtcWakeup;
+        public DateTime TriggerTimeUtc => Wall
             ? DateTimeOffset.FromUnixTimeMilliseconds(TriggerAt).UtcDateTime
-            : DateTime.UtcNow.AddMilliseconds(TriggerAt - SystemClock.ElapsedRealtime());
-        public bool IsDue => TriggerTimeUtc <= DateTime.UtcNow;
+            : SystemClock.UtcNow.AddMilliseconds(TriggerAt - SystemClock.ElapsedRealtime());
+        /// <summary>Due by the phone's clocks: a wall-clock alarm by its date and time, an elapsed-time one by the time since boot.</summary>
+        public bool IsDue => Wall ? TriggerTimeUtc <= SystemClock.UtcNow : TriggerAt <= SystemClock.ElapsedRealtime();
     }
 
     public class AlarmManager : Java.Lang.Object
@@ -351,15 +353,18 @@ namespace Android.App.Job
         public int JobId { get; }
     }
 
-    /// <summary>A scheduled job and when it is next due.</summary>
+    /// <summary>A scheduled job and when it is next due (by the phone's time since boot, as the platform keeps it).</summary>
     public sealed class ScheduledJob
     {
-        internal ScheduledJob(JobInfo info) { Info = info; NextRunUtc = DateTime.UtcNow.AddMilliseconds(info.MinLatencyMillis); }
+        internal ScheduledJob(JobInfo info) { Info = info; NextRunAt = SystemClock.ElapsedRealtime() + info.MinLatencyMillis; }
         public JobInfo Info { get; }
-        public DateTime NextRunUtc { get; internal set; }
+        internal long NextRunAt;
+        public DateTime NextRunUtc => SystemClock.UtcNow.AddMilliseconds(NextRunAt - SystemClock.ElapsedRealtime());
         public int Runs { get; internal set; }
         public bool Running { get; internal set; }
-        public bool IsDue => !Running && NextRunUtc <= DateTime.UtcNow;
+        public bool IsDue => !Running && NextRunAt <= SystemClock.ElapsedRealtime();
+        /// <summary>Whether the phone's network meets the job's: a job that needs one waits for a network that reaches the internet.</summary>
+        public bool NetworkMet => Info.NetworkType == NetworkType.None || Android.Net.ConnectivityManager.ReachesHosts;
     }
 
     public class JobScheduler : Java.Lang.Object
@@ -380,11 +385,11 @@ namespace Android.App.Job
         public IList<JobInfo> AllPendingJobs { get { lock (jobs) return jobs.Select(j => j.Info).ToList(); } }
         public JobInfo GetPendingJob(int jobId) { lock (jobs) return jobs.FirstOrDefault(j => j.Info.Id == jobId)?.Info; }
 
-        /// <summary>Runs the jobs that are due (or all, when all is true) on the UI thread: the job service's OnStartJob. Periodic jobs come due again after their interval.</summary>
+        /// <summary>Runs the jobs that are due and whose network is there (or all, when all is true) on the UI thread: the job service's OnStartJob. Periodic jobs come due again after their interval.</summary>
         public static int RunDue(bool all = false)
         {
             List<ScheduledJob> due;
-            lock (jobs) due = jobs.Where(j => !j.Running && (all || j.IsDue)).ToList();
+            lock (jobs) due = jobs.Where(j => !j.Running && (all || j.IsDue && j.NetworkMet)).ToList();
             foreach (var j in due)
             {
                 j.Running = true;
@@ -406,8 +411,8 @@ namespace Android.App.Job
             j.Running = false;
             lock (jobs)
             {
-                if (j.Info.IsPeriodic) j.NextRunUtc = DateTime.UtcNow.AddMilliseconds(j.Info.IntervalMillis);
-                else if (reschedule) j.NextRunUtc = DateTime.UtcNow.AddSeconds(30);
+                if (j.Info.IsPeriodic) j.NextRunAt = SystemClock.ElapsedRealtime() + j.Info.IntervalMillis;
+                else if (reschedule) j.NextRunAt = SystemClock.ElapsedRealtime() + 30000;
                 else jobs.Remove(j);
             }
         }

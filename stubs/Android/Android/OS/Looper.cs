@@ -157,10 +157,26 @@ namespace Android.OS
         public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(this, null);
     }
 
+    /// <summary>The phone's clocks: time since boot, and its wall clock (this machine's, moved on as time passes on the phone or as set by hand).</summary>
     public static class SystemClock
     {
         static readonly long start = System.Environment.TickCount64;
-        public static long ElapsedRealtime() => System.Environment.TickCount64;
+        static long passedMillis, wallOffsetTicks;
+        public static long ElapsedRealtime() => System.Environment.TickCount64 + Interlocked.Read(ref passedMillis);
+        /// <summary>The phone's date and time (UTC).</summary>
+        public static DateTime UtcNow => DateTime.UtcNow.AddTicks(Interlocked.Read(ref wallOffsetTicks));
+        /// <summary>How far the phone's wall clock is from this machine's.</summary>
+        public static TimeSpan WallOffset => TimeSpan.FromTicks(Interlocked.Read(ref wallOffsetTicks));
+        /// <summary>Time passes on the phone: its elapsed time and its wall clock move on.</summary>
+        public static void Pass(TimeSpan span)
+        {
+            if (span < TimeSpan.Zero) throw new ArgumentOutOfRangeException(nameof(span), "time does not go back");
+            Interlocked.Add(ref passedMillis, (long)span.TotalMilliseconds);
+            Interlocked.Add(ref wallOffsetTicks, span.Ticks);
+        }
+        /// <summary>The phone's date and time set by hand (a time not marked local counts as UTC; null: the network's time again, this machine's); the time since boot stays.</summary>
+        public static void SetTime(DateTime? utc) => Interlocked.Exchange(ref wallOffsetTicks, utc == null ? 0
+            : ((utc.Value.Kind == DateTimeKind.Local ? utc.Value.ToUniversalTime() : utc.Value) - DateTime.UtcNow).Ticks);
         public static long UptimeMillis() => System.Environment.TickCount64; // since the system booted, as on a phone: never near 0 when the app runs
         public static long CurrentThreadTimeMillis() => System.Environment.TickCount64 - start;
     }

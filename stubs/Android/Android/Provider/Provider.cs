@@ -1,4 +1,4 @@
-// Stand-in of the Android host (providers: the device calendar kept in memory, media store, settings, resource ids of the framework) for running the app without a device.
+// Stand-in of the Android host (providers: the device calendar kept in the data folder, media store, settings, resource ids of the framework) for running the app without a device.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -104,13 +104,49 @@ namespace Android.Content
         public static Android.Net.Uri.Builder AppendId(Android.Net.Uri.Builder builder, long id) => builder.AppendEncodedPath(id.ToString(CultureInfo.InvariantCulture));
     }
 
-    /// <summary>In-memory tables behind content:// URIs (content://AUTHORITY/TABLE[/ID]); the device calendar lives here.</summary>
+    /// <summary>Tables behind content:// URIs (content://AUTHORITY/TABLE[/ID]), kept in content.json of the data folder; the device calendar lives here.
+    /// A new phone (no such file yet) has its own calendar, "My calendar".</summary>
     public static class ContentStore
     {
         static readonly Dictionary<string, List<Dictionary<string, object>>> tables = new Dictionary<string, List<Dictionary<string, object>>>();
         static long nextId = 1;
         static readonly object gate = new object();
-        internal static void ResetState() { lock (gate) tables.Clear(); }
+        static string loadedFrom;
+        internal static void ResetState() { lock (gate) { tables.Clear(); loadedFrom = null; } }
+
+        /// <summary>The tables of the data folder's content.json (under the gate), read once per folder.</summary>
+        static void Load()
+        {
+            var file = System.IO.Path.Combine(Android.App.Application.DataDirectory, "content.json");
+            if (loadedFrom == file) return;
+            loadedFrom = file;
+            tables.Clear();
+            nextId = 1;
+            if (!System.IO.File.Exists(file))
+            {
+                tables["com.android.calendar/calendars"] = new List<Dictionary<string, object>> { new Dictionary<string, object>
+                {
+                    ["_id"] = nextId++, ["account_name"] = "Phone", ["account_type"] = Android.Provider.CalendarContract.AccountTypeLocal, ["ownerAccount"] = "Phone",
+                    ["name"] = "My calendar", ["calendar_displayName"] = "My calendar", ["calendar_color"] = (long)unchecked((int)0xFF3F51B5),
+                    ["calendar_access_level"] = (long)Android.Provider.CalendarAccess.AccessOwner, ["visible"] = 1L, ["sync_events"] = 1L,
+                } };
+                Save();
+                return;
+            }
+            using var doc = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(file));
+            foreach (var t in doc.RootElement.EnumerateObject())
+                tables[t.Name] = t.Value.EnumerateArray().Select(r => r.EnumerateObject().ToDictionary(c => c.Name, c => Cell(c.Value))).ToList();
+            nextId = tables.Values.SelectMany(t => t).Select(r => Convert.ToInt64(r["_id"], CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1;
+        }
+
+        static object Cell(System.Text.Json.JsonElement e) => e.ValueKind switch
+        {
+            System.Text.Json.JsonValueKind.String => e.GetString(),
+            System.Text.Json.JsonValueKind.Number => e.TryGetInt64(out var l) ? l : e.GetDouble(),
+            _ => null
+        };
+
+        static void Save() => System.IO.File.WriteAllText(loadedFrom, System.Text.Json.JsonSerializer.Serialize(tables));
 
         static (string table, long? id) Target(Android.Net.Uri uri)
         {
@@ -121,7 +157,7 @@ namespace Android.Content
         }
 
         /// <summary>Rows of a table, e.g. Rows("com.android.calendar/events") (copies).</summary>
-        public static IReadOnlyList<IReadOnlyDictionary<string, object>> Rows(string table) { lock (gate) return tables.TryGetValue(table, out var t) ? t.Select(r => (IReadOnlyDictionary<string, object>)new Dictionary<string, object>(r)).ToList() : new List<IReadOnlyDictionary<string, object>>(); }
+        public static IReadOnlyList<IReadOnlyDictionary<string, object>> Rows(string table) { lock (gate) { Load(); return tables.TryGetValue(table, out var t) ? t.Select(r => (IReadOnlyDictionary<string, object>)new Dictionary<string, object>(r)).ToList() : new List<IReadOnlyDictionary<string, object>>(); } }
 
         internal static Android.Net.Uri Insert(Android.Net.Uri uri, ContentValues values)
         {
@@ -129,11 +165,13 @@ namespace Android.Content
             if (table == null) return null;
             lock (gate)
             {
+                Load();
                 if (!tables.TryGetValue(table, out var t)) tables[table] = t = new List<Dictionary<string, object>>();
                 var row = new Dictionary<string, object>(values?.Values ?? new Dictionary<string, object>());
                 var id = nextId++;
                 row["_id"] = id;
                 t.Add(row);
+                Save();
                 return ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://" + table), id);
             }
         }
@@ -150,8 +188,10 @@ namespace Android.Content
         {
             lock (gate)
             {
+                Load();
                 var rows = Select(uri, selection, args).ToList();
                 foreach (var r in rows) foreach (var kv in values.Values) r[kv.Key] = kv.Value;
+                Save();
                 return rows.Count;
             }
         }
@@ -160,9 +200,11 @@ namespace Android.Content
         {
             lock (gate)
             {
+                Load();
                 var (table, _) = Target(uri);
                 var rows = Select(uri, selection, args).ToList();
                 if (table != null && tables.TryGetValue(table, out var t)) foreach (var r in rows) t.Remove(r);
+                Save();
                 return rows.Count;
             }
         }
@@ -171,6 +213,7 @@ namespace Android.Content
         {
             lock (gate)
             {
+                Load();
                 var rows = Select(uri, selection, args).Select(r => new Dictionary<string, object>(r)).ToList();
                 if (!string.IsNullOrEmpty(sortOrder))
                 {

@@ -123,9 +123,12 @@ namespace Java.Util
         public string Country { get; }
         public string DisplayLanguage => CultureInfo.GetCultureInfo(Language).EnglishName;
         public string ToLanguageTag() => Country.Length > 0 ? Language + "-" + Country : Language;
+        static Locale set;
+        /// <summary>The phone's language (the device sets it), else the one of the calling thread's culture.</summary>
+        public static void SetDefault(Locale locale) => set = locale;
         public static Locale Default
         {
-            get { var c = CultureInfo.CurrentUICulture; var parts = c.Name.Split('-'); return new Locale(parts[0].Length > 0 ? parts[0] : "en", parts.Length > 1 ? parts[^1] : (c.Name.Length == 0 ? "US" : "")); }
+            get { if (set != null) return set; var c = CultureInfo.CurrentUICulture; var parts = c.Name.Split('-'); return new Locale(parts[0].Length > 0 ? parts[0] : "en", parts.Length > 1 ? parts[^1] : (c.Name.Length == 0 ? "US" : "")); }
         }
         public static Locale English => new Locale("en");
         public static Locale Us => new Locale("en", "US");
