@@ -714,7 +714,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers {
                                                                                                     })
                                    .Where(a => !a.lastSector.IsCancelled
                                                && !a.lastSector.IsNotLastSector
-                                               && !(a.lastSector.ArrivalDateBestUtc > SystemTime.UtcNow))
+                                               && !(a.lastSector.ArrivalDateBestUtc > DateTime.UtcNow))
                                    .Select(a => new RecentLandedSectorInfoModel {
                                         SectorVirtualId = a.lastSector.SectorVirtualId,
                                         Id = a.orderViewModel.OrderId,
