@@ -156,6 +156,7 @@ namespace Dormevel.Backend
             using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                 req.Body = reader.ReadToEnd();
             var segments = path.Split('/');
+            if (segments[0] == "fcm") return Push.Serve(req); // the push service: outside the store's lock, as it waits
             foreach (var route in Routes)
             {
                 if (!route.Verb.Equals(req.Method, StringComparison.OrdinalIgnoreCase) || route.Pattern.Length != segments.Length) continue;
@@ -500,13 +501,7 @@ namespace Dormevel.Backend
                 return S.Seed.Surveys.Where(s => s.SurveyType == type && (!activeOnly || s.IsActive)).ToList();
             });
 
-            On("POST", "api/v2/Simulator/Notification", r =>
-            {
-                var q = Body<TestPushModel>(r);
-                var user = S.UserById(q.UserId) ?? throw new HttpError(404, "Unknown user");
-                user.Data.Pushes.Add(q);
-                return new { Sent = true, user.Data.Pushes.Count };
-            });
+            On("POST", "api/v2/Simulator/Notification", r => Push.Simulate(S, Body<TestPushModel>(r)));
         }
 
         // ---------- accounts ----------
@@ -916,7 +911,10 @@ namespace Dormevel.Backend
             s.Accepted[it.Id] = amount;
             Fill(response, it, s.Pax, s.PaidPerAdult, Ttl(s));
             if (select && response.State == AirItineraryState.OK)
-                ((AirItinerarySelectNativeApiResponse)response).ReservationCacheKey = Reserve(p, it, s.Pax, amount);
+            {
+                var key = ((AirItinerarySelectNativeApiResponse)response).ReservationCacheKey = Reserve(p, it, s.Pax, amount);
+                if (s.PaidPerAdult == null) Push.RemindOfPurchase(S, p, key); // an exchange is no purchase to remind of
+            }
             return response;
         }
 
@@ -1146,6 +1144,7 @@ namespace Dormevel.Backend
             if (!isVoid && !S.ItnyOf(o).Legs.All(l => S.Seed.Carrier(l.Carrier).Refundable)) return false;
             o.Status = isVoid ? ReservationStatusEnum.CancelledByCustomer_RequestedVoid : ReservationStatusEnum.Cancelled;
             S.Mail(user.Email, "Trip cancelled", $"Order {o.Id} ({o.Locator}) is cancelled.");
+            Push.OrderCancelled(o);
             return isVoid ? new VoidPNRResponse { CancelSucceeded = true, IsTicketlessCxr = false } : (object)true;
         }
 
@@ -1264,6 +1263,7 @@ namespace Dormevel.Backend
             {
                 share.Emails.Add(e);
                 S.Mail(e, user.FullName + " shared a trip", $"Trip {o.Locator}, key {share.Key}");
+                if (S.UserByEmail(e) is UserRec with) Push.TripShared(share, o, user, with);
             }
             if (!string.IsNullOrEmpty(phone))
             {

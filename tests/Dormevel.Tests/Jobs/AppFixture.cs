@@ -115,6 +115,14 @@ namespace Dormevel.Tests.Jobs
             return Device.Screen();
         }
 
+        /// <summary>Whether the app told the server (within 10 s) that it received the last push of this kind the server sent (the server prints each push with its id).</summary>
+        public static bool LastPushReceived(string kind)
+        {
+            string id;
+            lock (ServerOutput) id = ServerOutput.Select(l => Regex.Match(l, "^push (PN\\d+) " + kind)).LastOrDefault(m => m.Success)?.Groups[1].Value;
+            return id != null && SpinWait.SpinUntil(() => { lock (Com.Bugfender.Sdk.Bugfender.Logs) return Com.Bugfender.Sdk.Bugfender.Logs.Any(l => l.Message.Contains("Push with id " + id + " was logged")); }, 10000);
+        }
+
         /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
         public static int ItemWith(string screen, string list, string text)
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Globalization;
@@ -29,6 +31,7 @@ using Dormevel.Mobile.Droid.AL.Screens;
 using Dormevel.Mobile.Droid.AL.Settings.Managers;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
+using Newtonsoft.Json;
 using SQLite;
 using Xunit;
 using CoreApp = Dormevel.Mobile.Core.App;
@@ -225,7 +228,7 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public async Task The_diagnostic_push_simulation_sends_a_price_change_for_the_chosen_favorite_to_the_server()
+        public async Task The_diagnostic_push_simulation_has_the_server_push_the_chosen_favorites_price_change_which_opens_it()
         {
             Main();
             await SignIn();
@@ -247,11 +250,47 @@ namespace Dormevel.Tests.Jobs
 
                 OpenDiagnostic();
                 Prompt("Favorite itny price change simulation with push", "1");
-                Assert.DoesNotContain("dialog:", _app.Device.Screen()); // a failed send would say so
                 lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Response: 200 - POST " + _app.Host + "/api/v2/Simulator/Notification"));
+                // the server pushes the favorite's price change to the phone: shown, its receipt sent back, and opened to the favorite
+                var screen = "";
+                Assert.True(SpinWait.SpinUntil(() => (screen = _app.Device.Screen()).Contains("dialog: AlertDialog \"Price "), 10000));
+                Assert.Matches("dialog: AlertDialog \"Price (dropped|rose)[^\"]*\"\n  message: New York → London, ", screen);
+                Assert.True(AppFixture.LastPushReceived("FavoriteItnyPrice"));
+                _app.Device.Answer("positive");
+                Assert.True(SpinWait.SpinUntil(() => _app.Device.Screen().Contains("FavoriteItineraryDetailsFragment"), 10000));
                 await favorites.MarkAsUnfavorite(itny.ItinerarySignature);
             }
             finally { await Auth.Logout(); }
+        }
+
+        [Fact]
+        public async Task A_trip_shared_with_me_while_the_app_is_away_comes_to_the_tray_and_opens_the_app()
+        {
+            Main();
+            await Auth.Login(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, Username = "friend@example.com", Password = "Fr1end!pass" });
+            _app.Device.Settle();
+            try
+            {
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 1);
+                int Shared() => int.Parse(Regex.Match(_app.Device.Screen(), @"#orderRecycler \((\d+) items\)").Groups[1].Value);
+                var shared = Shared();
+                _app.Device.Home();
+                // the traveler shares a trip with the friend from another phone: the server pushes it to the friend's topic
+                using (var http = new HttpClient())
+                {
+                    StringContent Json(object o) => new StringContent(JsonConvert.SerializeObject(o), System.Text.Encoding.UTF8, "application/json");
+                    var session = JsonConvert.DeserializeObject<SignInResponse>(await (await http.PostAsync(_app.Host + "/api/Auth/SignIn",
+                        Json(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }))).Content.ReadAsStringAsync());
+                    (await http.PostAsync(_app.Host + "/api/v2/Orders/ShareTrip?AuthToken=" + session.AuthToken, Json(new ShareTripRequest { OrderId = "ORD-5004", Emails = new[] { "friend@example.com" } }))).EnsureSuccessStatusCode();
+                }
+                var tray = "";
+                Assert.True(SpinWait.SpinUntil(() => (tray = _app.Device.Notifications()).Contains("\"Ann Traveler shared a trip with you\" Los Angeles - San Francisco"), 10000));
+                _app.Device.OpenNotification(tray.Split('\n').Where(l => l.StartsWith("  [")).ToList().FindIndex(l => l.Contains("shared a trip with you")));
+                Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
+                Assert.Equal(shared + 1, Shared()); // the app took the trip the push named
+            }
+            finally { _app.Device.ReturnToApp(); await Auth.Logout(); _app.Device.Settle(); }
         }
 
         [Fact]

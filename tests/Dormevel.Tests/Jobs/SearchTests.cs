@@ -134,20 +134,17 @@ namespace Dormevel.Tests.Jobs
             var reservation = System.Text.RegularExpressions.Regex.Match(web, "/Checkout/Mobile/(R[0-9a-f]+)").Groups[1].Value;
             _app.Device.Back();
             _app.Device.Answer("Yes"); // leaves the checkout
-            // the booking left unfinished: a purchase reminder push brings its itinerary back
-            Looper.MainLooper.Invoke(() => new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
-            {
-                ["type"] = "PurchaseReminder", ["userId"] = App.IoCContainer.Resolve<IAuthenticationManager>().GetUserId(), ["orderID"] = reservation,
-                ["tripDates"] = "Jan 12 - Jan 19", ["dep"] = "New York", ["arr"] = "London", ["pricePerPerson"] = price, ["isMultiPax"] = "false"
-            })));
-            _app.Device.Settle();
-            Assert.Contains("dialog: AlertDialog \"Book early\"", Screen());
+            // the booking left unfinished: the server's purchase reminder (10 s after the reservation) brings its itinerary back
+            Assert.True(SpinWait.SpinUntil(() => _app.Device.Screen().Contains("dialog: AlertDialog \"Book early\""), 20000));
+            string Day(int d) => DateTime.Today.AddDays(d).ToString("MMM d", System.Globalization.CultureInfo.InvariantCulture);
+            lock (AppFixture.ServerOutput) Assert.Contains(AppFixture.ServerOutput, l => l.Contains("PurchaseReminder to U1001_V3-7") && l.Contains("New York - London, " + Day(30) + " - " + Day(37) + ": $"));
             _app.Device.Answer("positive");
             var resumed = WaitFor("#routeText \"London - New York\"");
             App.IoCContainer.Resolve<IAuthenticationManager>().Logout().Wait();
             Assert.Matches("WebView #browser_view url https://[^ ]+/Checkout/Mobile/R[0-9a-f]+\\?[^ ]*AuthToken=", web);
             Assert.Contains(Android.Webkit.WebView.LoadedUrls, u => u.Contains("/Checkout/Mobile/"));
             Assert.Contains("ReservationItineraryDetailsFragment", resumed);
+            lock (AppFixture.ServerOutput) Assert.Contains("GET /api/v2/Search/ContinueReservation/" + reservation + "/ -> 200", AppFixture.ServerOutput); // the reminder's reservation
             Assert.Contains("#txt_toolbar_title \"YOUR ITINERARY\"", resumed);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }

@@ -275,6 +275,10 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Answer("OK");
                 _app.Device.Type("edit_password", "Trav3ler!pass");
                 _app.Device.Tap("btn_cancel_trip");
+                // the server pushes the cancellation to the owner's phone: the app shows it over the confirmation and tells the server it came
+                Assert.Contains("buttons: positive \"Open\"", WaitFor("dialog: AlertDialog \"Your booking has been cancelled\""));
+                Assert.True(AppFixture.LastPushReceived("OrderReservationCancelled"));
+                _app.Device.Answer("Cancel");
                 Assert.Contains("Your reservation has been successfully voided", _app.Device.Screen());
                 _app.Device.Answer("Ok");
 
