@@ -109,6 +109,8 @@ namespace Dormevel.Tests.Jobs
                 Assert.StartsWith("activity: PassengerDetailsActivity", passenger);
                 Assert.Contains("#txt_full_name \"Ann Traveler\"", passenger);
                 Assert.Contains("#txt_birthday \"April 12 1986\"", passenger);
+                Assert.Contains("#box_speedy_check_in_info (gone)", passenger); // no passport given: its rows go with their box
+                Assert.DoesNotContain("#txt_passport_number", passenger);
                 Assert.Empty(_app.Device.Errors);
             }
             finally { SignOut(); }
