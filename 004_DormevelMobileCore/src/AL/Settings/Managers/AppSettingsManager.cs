@@ -167,6 +167,8 @@ namespace Dormevel.Mobile.Core.AL.Settings.Managers
             if (!isNeedToSchedule)
                 return;
 
+            // The new settings are current before the background scheduling reads them.
+            _currentSettings = newSettings.Clone();
             Task.Run(() =>
             {
                 try
