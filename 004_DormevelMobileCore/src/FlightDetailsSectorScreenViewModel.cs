@@ -236,6 +236,9 @@ namespace Dormevel.Mobile.Core
         {            
             // The manager returns the new muted state, which drives the menu title.
             IsSharedTripMuted = _sharedTripManager.ToggleMuting(OrderId);
+            // The screen makes its pages anew from its shared trip on each refresh, so that keeps
+            // the new state too.
+            _sharedTrip.IsMuted = IsSharedTripMuted;
         }
 
         public async Task<bool> RemoveShared()

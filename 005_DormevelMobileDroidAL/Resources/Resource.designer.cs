@@ -272,6 +272,7 @@ namespace Dormevel.Mobile.Droid
 			public const int boxBaggageInfo = 0x7f08066d;
 			public const int boxBaggageInfoFlights = 0x7f080960;
 			public const int boxButtons = 0x7f0805b3;
+			public const int boxCard = 0x7f0809e6;
 			public const int boxClickableContent = 0x7f08092b;
 			public const int boxConfirmPassword = 0x7f0807a9;
 			public const int boxContent = 0x7f080862;
@@ -641,6 +642,7 @@ namespace Dormevel.Mobile.Droid
 			public const int imgHeaderIcon = 0x7f0806c7;
 			public const int imgLastKnownPriceIcon = 0x7f08068a;
 			public const int imgLastKnownPriceTrendIcon = 0x7f08068e;
+			public const int imgNotificationsIcon = 0x7f0809e7;
 			public const int imgOvernight = 0x7f08085c;
 			public const int imgPage = 0x7f080998;
 			public const int imgPhotoPreview = 0x7f0805b7;
@@ -1272,6 +1274,7 @@ namespace Dormevel.Mobile.Droid
 			public const int txtSelectedBaggageTitle = 0x7f080962;
 			public const int txtSelectedDescription = 0x7f0809cb;
 			public const int txtSender = 0x7f0808f3;
+			public const int txtSharedByLabel = 0x7f0809e8;
 			public const int txtSignInWithYourAccount = 0x7f0807a8;
 			public const int txtSpinnerLoading = 0x7f0806b3;
 			public const int txtStatus = 0x7f08065f;

@@ -477,8 +477,9 @@ namespace Dormevel.Mobile.Droid.AL.Screens
         {
             var menuOptions = new List<DialogOption>();
 
-            // Without a flight fragment on the current page the menu is empty.
-            if (!(_pagerAdapter.GetItem(_viewPager.CurrentItem) is FlightFragment flightFragment)) return menuOptions;
+            // Without a flight fragment on the current page the menu is empty. InstantiateItem gives
+            // the page's fragment on screen (GetItem would make a new one, not attached).
+            if (!(_pagerAdapter.InstantiateItem(_viewPager, _viewPager.CurrentItem) is FlightFragment flightFragment)) return menuOptions;
 
             // Falls back to the view model's sector at the fragment's position argument when the
             // fragment has no view model yet.

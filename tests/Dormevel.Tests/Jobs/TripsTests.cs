@@ -22,12 +22,12 @@ namespace Dormevel.Tests.Jobs
         readonly Xunit.Abstractions.ITestOutputHelper _out;
         public TripsTests(AppFixture app, Xunit.Abstractions.ITestOutputHelper output) { _app = app; _out = output; }
 
-        /// <summary>Signs the traveler in as the app does (its updaters then load the trips) and opens My trips.</summary>
-        string SignInToMyTrips()
+        /// <summary>Signs the traveler (or another user) in as the app does (its updaters then load the trips) and opens My trips.</summary>
+        string SignInToMyTrips(string user = "traveler@example.com", string password = "Trav3ler!pass")
         {
             if (_app.BackToMain().Contains("#btnSkip")) _app.Device.Tap("btnSkip");
             App.IoCContainer.Resolve<IAuthenticationManager>().Login(new AuthenticationUserModel
-                { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }).Wait();
+                { AuthType = AuthenticationMethodType.Custom, Username = user, Password = password }).Wait();
             _app.Device.Settle();
             _app.BackToMain(); // a prompt the sign-in's sync brought (rate the app after a landed flight) is left with back
             _app.Device.Tap("toolbarSearchIcon"); // the trips tab appears afresh, as after a sign-in
@@ -412,14 +412,24 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void A_trip_shared_with_me_is_viewed_muted_and_removed()
         {
+            // the friend shares the flight of ORD-6001 on its own too ("Share your trip" on a flight shares its leg)
+            SignInToMyTrips("friend@example.com", "Fr1end!pass");
+            _app.Device.Tap("txtSeeDetailsLink");
+            _app.Device.Tap("button_main_menu");
+            _app.Device.Answer("Share your trip");
+            _app.Device.Type("fld_emails", "traveler@example.com");
+            _app.Device.Tap("btn_share");
+            _app.Device.Answer("OK");
+            SignOut();
+
             SignInToMyTrips();
             try
             {
                 _app.Device.TapItem("m_tabLayout", 1);
                 var shared = _app.Device.Screen();
-                Assert.Contains("#txtArrivalAirportCode \"LAX\"", shared); // friend's ORD-6001 to Los Angeles
-                _app.Device.TapItem("orderRecycler", AppFixture.ItemWith(shared, "orderRecycler", "\"NW 200\""));
-                _app.Device.Tap("btnFullReservation");
+                Assert.Contains("#txtArrivalAirportCode \"LAX\"", shared); // friend's NW 200 to Los Angeles on top, the whole ORD-6001 in a row
+                Assert.Contains("#txtSharedByLabel \"shared by\"", shared);
+                _app.Device.TapItem("orderRecycler", AppFixture.ItemWith(shared, "orderRecycler", "#txtSharedByLabel"));
                 Assert.Contains("#txtOrderNumberValue \"ORD-6001\"", _app.Device.Screen());
                 _app.Device.Tap("imgBtnMenu");
                 _app.Device.Answer("Mute notifications");
@@ -427,6 +437,17 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("\"Unmute notifications\"", _app.Device.Screen());
                 _app.Device.Answer("Remove trip");
                 _app.Device.Answer("REMOVE TRIP");
+
+                // the flight shared on its own, from its details (once the screen's first refresh, 1 s in, has made its page anew)
+                _app.Device.TapItem("orderRecycler", 0);
+                Thread.Sleep(1500);
+                _app.Device.Tap("button_main_menu");
+                _app.Device.Answer("Mute notifications");
+                _app.Device.Tap("button_main_menu");
+                Assert.Contains("\"Unmute notifications\"", _app.Device.Screen());
+                _app.Device.Answer("Remove flight");
+                _app.Device.Answer("REMOVE TRIP");
+                Assert.StartsWith("activity: MainActivity", _app.Device.Screen());
 
                 _app.BackToMain();
                 _app.Device.Tap("toolbarSearchIcon");

@@ -27,6 +27,9 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
 		public SharedTripViewHolder(View itemView, Action<int> touchListener)
 			: base(itemView, touchListener)
 		{
+			TxtSharedByLabel = itemView.FindViewById<TextView>(Resource.Id.txtSharedByLabel);
+			BoxCard = itemView.FindViewById<CardView>(Resource.Id.boxCard);
+			ImgNotificationsIcon = itemView.FindViewById<ImageView>(Resource.Id.imgNotificationsIcon);
 		}
 	}
 }
