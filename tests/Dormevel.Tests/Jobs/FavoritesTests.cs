@@ -151,6 +151,7 @@ namespace Dormevel.Tests.Jobs
             {
                 _app.Device.TapItem("tabLayout", 1);
                 var list = WaitFor("Chicago (CHI) → San Francisco (SFO)");
+                Assert.Matches("#total_price_value \"\\$[0-9,]+\\.[0-9]{2}\"", list); // a price with cents in two decimals, as on a phone
                 Assert.True(Starred(list, NycLon));
                 Assert.False(Starred(list, "Chicago (CHI)"));
 
