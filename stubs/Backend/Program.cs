@@ -124,7 +124,7 @@ namespace Dormevel.Backend
                 else
                 {
                     res.ContentType = "application/json; charset=utf-8";
-                    bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(body));
+                    bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(body, Answers));
                 }
                 res.ContentLength64 = bytes.Length;
                 res.OutputStream.Write(bytes, 0, bytes.Length);
@@ -138,6 +138,25 @@ namespace Dormevel.Backend
         }
 
         sealed class ErrorBody { public string Message; }
+
+        static readonly JsonSerializerSettings Answers = new JsonSerializerSettings { ContractResolver = new AnswerContract() };
+
+        /// <summary>
+        /// Leaves out what the core's classes compute from their other members (a property with no
+        /// setter and no field of its own): a server does not send it, and a client reading one that
+        /// returns an object it already holds fills that object again (a sector's amenities twice).
+        /// </summary>
+        sealed class AnswerContract : Newtonsoft.Json.Serialization.DefaultContractResolver
+        {
+            protected override Newtonsoft.Json.Serialization.JsonProperty CreateProperty(System.Reflection.MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var property = base.CreateProperty(member, memberSerialization);
+                if (member is System.Reflection.PropertyInfo p && !p.CanWrite && p.DeclaringType.Assembly != typeof(Program).Assembly
+                    && p.DeclaringType.GetField("<" + p.Name + ">k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
+                    property.ShouldSerialize = _ => false;
+                return property;
+            }
+        }
 
         static object Dispatch(HttpListenerRequest request)
         {
@@ -457,7 +476,7 @@ namespace Dormevel.Backend
             On("GET", "api/v2/Svc/CMSPicture/{}", r => new ContentModel { Filename = "cms-" + r.Arg(0) + ".png", Format = FileFormatEnum.PNG, Content = Png("cms" + r.Arg(0)) });
             On("GET", "api/Svc/FAQ/{}", r => Faq(r.Arg(0), null));
             On("GET", "api/Svc/FAQ/{}/{}", r => Faq(r.Arg(0), r.Arg(1)));
-            On("GET", "api/Svc/CurrencyRates", r => S.Seed.CurrencyRates);
+            On("GET", "api/Svc/CurrencyRates", r => S.Rates());
             On("POST", "api/v2/Svc/CarrierURIs", CarrierUris);
             On("GET", "api/v2/Svc/UserTutorials", r =>
             {
@@ -766,7 +785,7 @@ namespace Dormevel.Backend
             var s = NewSearch(q.Legs.ToList(), cabin, pax, null);
             var past = S.TrackSearch(p.Data, s.Legs, cabin, pax, Now);
             var cheapest = s.Itineraries.FirstOrDefault(i => !i.IsAlt);
-            if (cheapest != null) S.NewPrice(p.Data, past, s.Accepted[cheapest.Id], Now);
+            if (cheapest != null) S.NewPrice(p.Data, past, s.Accepted[cheapest.Id], Now, () => S.Search.Predict(s.Itineraries, pax, Now));
             return new AirItinerarySearchStartNativeApiResponse { CacheKey = s.CacheKey };
         }
 
@@ -859,6 +878,7 @@ namespace Dormevel.Backend
             response.ItnyHash = it.Id;
             response.ItineraryId = it.Id;
             response.Ttl = ttl;
+            response.ShowCovidRestrictionsBanner = Search.EntersAnotherCountry(it);
             if (it.Legs.Length == 2)
             {
                 var stay = it.Legs[1].DepUtc - it.Legs[0].ArrUtc;
@@ -1004,7 +1024,7 @@ namespace Dormevel.Backend
                         DatePosted = x.Fav.DatePosted,
                         Legs = S.Search.LegRefs(x.Itny),
                         Prices = S.Search.Prices(S.Search.Price(x.Itny, x.Fav.Pax, Now), null),
-                        Tags = new List<ItineraryTagNativeApiModel<int?>>()
+                        Tags = S.Search.WaiverTags(x.Itny)
                     }).ToArray(),
                     Legs = Enumerable.Range(0, legCount).Select(k => (IList<AirFlightLegHeaderNativeApiModel>)itnies
                         .Where(x => x.Itny.Legs.Length > k)
@@ -1068,6 +1088,7 @@ namespace Dormevel.Backend
             var data = Auth(r).Data;
             var signature = Body<string>(r);
             if (signature == null || !data.PastSearches.TryGetValue(signature, out var ps) || ps.Status == AirSearchSubscriptionStatus.Removed) return false;
+            if (status == AirSearchSubscriptionStatus.Enabled && ps.Status != status) ps.Checked = DateTime.MinValue; // tracking starts with a check of its fares
             ps.Status = status;
             if (status == AirSearchSubscriptionStatus.Removed)
                 data.Feed.Where(f => f.Signature == signature).ToList().ForEach(f => f.Removed = true);
@@ -1091,7 +1112,8 @@ namespace Dormevel.Backend
                     FeedElement = new AirFareFeedElementModel
                     {
                         Signature = f.Signature,
-                        Type = AirFareFeedType.PriceChanged,
+                        Type = f.Type,
+                        PredictionAdvice = f.Advice == null ? null : new FarePredictionAdviceElementModel { AdviceText = f.Advice.FareAdvice, AdviceType = (global::Core.BL.Data.Models.PricePredict.DTO.PricePredictFareAdviceType)f.Advice.FareAdviceType },
                         AmountCurrent = Amount(f.Current),
                         AmountPrevious = Amount(f.Previous),
                         AmountDelta = Amount(f.Current - f.Previous)
@@ -1241,7 +1263,7 @@ namespace Dormevel.Backend
                     ? model.AirItinerary.Legs[s.LegNumber.Value].Sectors[0] : null,
                 ContactInfo = new[]
                 {
-                    new ContactInfoSummary { ExternalID = owner.Id + "-N", Value = owner.FullName, ContactType = ContactTypesEnum.Name },
+                    new ContactInfoSummary { ExternalID = owner.Id + "-N", Value = owner.FullName, ContactType = ContactTypesEnum.Name | ContactTypesEnum.Traveler },
                     new ContactInfoSummary { ExternalID = owner.Id + "-E", Value = owner.Email, ContactType = ContactTypesEnum.EMail }
                 }
             };

@@ -439,7 +439,13 @@ namespace Dormevel.Backend
                     new EntertainmentNativeApiResponse
                     {
                         CostType = c.Entertainment == "Free" ? CostTypeNativeApiResponse.Free : CostTypeNativeApiResponse.Paid,
-                        TheBestEntertainmentType = EntertainmentTypeNativeApiResponse.Seatback
+                        TheBestEntertainmentType = EntertainmentTypeNativeApiResponse.Seatback,
+                        // each type names its screen, its content and how it is watched
+                        EntertainmentTypes = new[]
+                        {
+                            EntertainmentTypeNativeApiResponse.Seatback | EntertainmentTypeNativeApiResponse.Movies | EntertainmentTypeNativeApiResponse.OnDemand,
+                            EntertainmentTypeNativeApiResponse.Seatback | EntertainmentTypeNativeApiResponse.TVshows | EntertainmentTypeNativeApiResponse.OnDemand
+                        }
                     }
                 };
             return a;
@@ -484,17 +490,31 @@ namespace Dormevel.Backend
             };
         }
 
-        /// <summary>Tags: the cheapest itinerary is the lowest price, the best price per hour a good value.</summary>
-        static Dictionary<string, ItineraryTagKeyNativeApiModel> TagsFor(List<Itny> itnies, Func<Itny, decimal> price)
+        /// <summary>
+        /// Tags: the cheapest itinerary is the lowest price, the best price per hour a good value;
+        /// an itinerary whose carriers all waive their change fees carries the waiver tag.
+        /// </summary>
+        Dictionary<string, List<ItineraryTagKeyNativeApiModel>> TagsFor(List<Itny> itnies, Func<Itny, decimal> price)
         {
-            var tags = new Dictionary<string, ItineraryTagKeyNativeApiModel>();
+            var tags = itnies.GroupBy(i => i.Id).ToDictionary(g => g.Key, g => Waived(g.First())
+                ? new List<ItineraryTagKeyNativeApiModel> { ItineraryTagKeyNativeApiModel.CoronavirusWaiver } : new List<ItineraryTagKeyNativeApiModel>());
             var regular = itnies.Where(i => !i.IsAlt).ToList();
             if (regular.Count == 0) return tags;
-            tags[regular.OrderBy(price).First().Id] = ItineraryTagKeyNativeApiModel.LowestPrice;
+            tags[regular.OrderBy(price).First().Id].Add(ItineraryTagKeyNativeApiModel.LowestPrice);
             var value = regular.OrderBy(i => price(i) * (decimal)i.Hours).First();
-            if (!tags.ContainsKey(value.Id)) tags[value.Id] = ItineraryTagKeyNativeApiModel.GoodValue;
+            if (tags[value.Id].All(t => t == ItineraryTagKeyNativeApiModel.CoronavirusWaiver)) tags[value.Id].Add(ItineraryTagKeyNativeApiModel.GoodValue);
             return tags;
         }
+
+        /// <summary>Every carrier of the itinerary waives its change fee.</summary>
+        public bool Waived(Itny i) => i.Legs.All(l => _seed.Carrier(l.Carrier).Waiver);
+
+        /// <summary>A flight of the itinerary enters another country, whose entry rules apply.</summary>
+        public static bool EntersAnotherCountry(Itny i) => i.Hops.Any(h => h.From.CityRef.Country != h.To.CityRef.Country);
+
+        public List<ItineraryTagNativeApiModel<int?>> WaiverTags(Itny i) => Waived(i)
+            ? new List<ItineraryTagNativeApiModel<int?>> { new ItineraryTagNativeApiModel<int?> { Key = ItineraryTagKeyNativeApiModel.CoronavirusWaiver.ToString(), OrigKey = ItineraryTagKeyNativeApiModel.CoronavirusWaiver } }
+            : new List<ItineraryTagNativeApiModel<int?>>();
 
         static int Score(decimal price, double hours) => (int)Math.Max(1, 100000m / (price + 40m * (decimal)hours));
 
@@ -522,13 +542,11 @@ namespace Dormevel.Backend
                     Value = Score(quotes[i].PerAdult, i.Hours),
                     Prices = Prices(quotes[i], paidPerAdult),
                     Legs = LegRefs(i),
-                    Tags = tags.TryGetValue(i.Id, out var t)
-                        ? new List<ItineraryTagNativeApiModel<int?>> { new ItineraryTagNativeApiModel<int?> { Key = t.ToString(), OrigKey = t } }
-                        : new List<ItineraryTagNativeApiModel<int?>>()
+                    Tags = tags[i.Id].Select(t => new ItineraryTagNativeApiModel<int?> { Key = t.ToString(), OrigKey = t }).ToList()
                 }).ToArray(),
                 Legs = legs,
                 ItnyGroups = groups,
-                ShowCovidRestrictionsBanner = false
+                ShowCovidRestrictionsBanner = itnies.Any(EntersAnotherCountry)
             };
         }
 
@@ -629,7 +647,7 @@ namespace Dormevel.Backend
                     TravelDurationHours = Math.Round(l.Hours, 2),
                     Sectors = Enumerable.Range(0, l.Hops.Length).Select(i => Sector(l, i, it.Cabin)).ToArray()
                 }).ToArray(),
-                Tags = new List<ItineraryTag<int?>>(),
+                Tags = Waived(it) ? new List<ItineraryTag<int?>> { new ItineraryTag<int?> { Key = ItineraryTagKeyNativeApiModel.CoronavirusWaiver.ToString(), OrigKey = ItineraryTagKeyNativeApiModel.CoronavirusWaiver } } : new List<ItineraryTag<int?>>(),
                 Passengers = passengers.ToArray()
             };
         }
@@ -676,13 +694,13 @@ namespace Dormevel.Backend
             {
                 State = AirItineraryState.OK,
                 FareRules = rules,
-                PnrExchangeAccountingLines = new[] { new AccountingLineNativeApiModel { ItemTypeId = AccItemTypes.Air_PenaltyChg, Amount = change, Currency = Currency } },
+                PnrExchangeAccountingLines = new AccountingLineNativeApiModel[0], // no exchange of the booking is accounted here
                 Penalties = new[]
                 {
                     new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.Change | PenaltyTypes.PerTicket, Penalties = Amount(change), PenaltyApplicability = Applicability.Journey },
                     refundable
                         ? new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.Cancellation | PenaltyTypes.PerTicket, Penalties = Amount(cancel), PenaltyApplicability = Applicability.Journey }
-                        : new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.NonRefundable, Penalties = Amount(0), PenaltyApplicability = Applicability.Journey }
+                        : new FareRulePenaltyInfoNativeApiModel { PenaltyType = PenaltyTypes.Cancellation | PenaltyTypes.NonRefundable, Penalties = Amount(0), PenaltyApplicability = Applicability.Journey }
                 }
             };
         }

@@ -13,6 +13,8 @@ using BRIRIBEX.Web.Models.Flights;
 using BRIRIBEX.Web.Models.MobileContent.UserTutorial;
 using BRIRIBEX.Web.Models.Orders;
 using BRIRIBEX.Web.Models.SurveyModels;
+using Core.BL.Data.Models.PricePredict.DTO;
+using Dormevel.Mobile.Core.BL.Data.Enums;
 using Dormevel.Mobile.Core.BL.Data.Models.Multiculture;
 using Dormevel.Mobile.Core.BL.Data.Models.Search;
 using Newtonsoft.Json;
@@ -174,6 +176,9 @@ namespace Dormevel.Backend
         public DateTime DatePosted;
         public decimal Current, Previous;
         public bool Removed;
+        public AirFareFeedType Type = AirFareFeedType.PriceChanged;
+        /// <summary>The advice of the search's price prediction when the item was posted.</summary>
+        public PredictionAdviceNativeApiResponse Advice;
     }
 
     sealed class FavRec
@@ -362,10 +367,12 @@ namespace Dormevel.Backend
                 l.DepartureDate.Date.ToString(CultureInfo.InvariantCulture),
                 Search.MetroOrAirport(l.DepartureLocID), Search.MetroOrAirport(l.ArrivalLocID)))) + "|" + cabin.ToString(CultureInfo.InvariantCulture);
 
-        decimal Cheapest(List<LegNativeApiRequest> legs, int cabin, Pax pax, DateTime at)
+        /// <summary>The cheapest price per adult of a search (0 when nothing is found), and its itineraries for a prediction.</summary>
+        (decimal Price, List<Itny> Found) Cheapest(List<LegNativeApiRequest> legs, int cabin, Pax pax, DateTime at)
         {
-            var first = Search.Run(legs, cabin, pax, at).FirstOrDefault(i => !i.IsAlt);
-            return first == null ? 0 : Search.Price(first, pax, at).PerAdult;
+            var found = Search.Run(legs, cabin, pax, at);
+            var first = found.FirstOrDefault(i => !i.IsAlt);
+            return (first == null ? 0 : Search.Price(first, pax, at).PerAdult, found);
         }
 
         /// <summary>Records a search (or refreshes it) among the caller's past searches.</summary>
@@ -374,7 +381,7 @@ namespace Dormevel.Backend
             var signature = SearchSignature(legs, cabin);
             if (!data.PastSearches.TryGetValue(signature, out var rec) || rec.Status == AirSearchSubscriptionStatus.Removed)
             {
-                var price = Cheapest(legs, cabin, pax, now);
+                var price = Cheapest(legs, cabin, pax, now).Price;
                 rec = new PastSearchRec
                 {
                     Id = ++_ids,
@@ -384,7 +391,7 @@ namespace Dormevel.Backend
                     A = pax.A,
                     C = pax.C,
                     I = pax.I,
-                    Status = AirSearchSubscriptionStatus.Disabled,
+                    Status = AirSearchSubscriptionStatus.Enabled, // a new search is tracked, as its results screen starts
                     DatePosted = now,
                     OffsetPosted = now,
                     Checked = now,
@@ -405,16 +412,31 @@ namespace Dormevel.Backend
             {
                 if (ps.Legs[0].DepartureDate.Date < now.Date || now - ps.Checked < TimeSpan.FromMinutes(10)) continue;
                 ps.Checked = now;
-                NewPrice(data, ps, Cheapest(ps.Legs, ps.Cabin, new Pax { A = ps.A, C = ps.C, I = ps.I }, now), now);
+                var pax = new Pax { A = ps.A, C = ps.C, I = ps.I };
+                var (price, found) = Cheapest(ps.Legs, ps.Cabin, pax, now);
+                NewPrice(data, ps, price, now, () => Search.Predict(found, pax, now));
             }
         }
 
-        /// <summary>A changed price of a tracked search becomes a fare feed item.</summary>
-        public void NewPrice(Data data, PastSearchRec ps, decimal price, DateTime now)
+        /// <summary>
+        /// A changed price of a tracked search becomes a fare feed item with the advice of the
+        /// search's prediction; an unchanged one becomes a prediction item when the prediction
+        /// expects the price to stay and its advice was not the search's last item.
+        /// </summary>
+        public void NewPrice(Data data, PastSearchRec ps, decimal price, DateTime now, Func<PricePredictionNativeApiResponse> predict)
         {
-            if (price == 0 || price == ps.Current) return;
+            if (price == 0 || ps.Status != AirSearchSubscriptionStatus.Enabled && price == ps.Current) return;
+            var prediction = ps.Status == AirSearchSubscriptionStatus.Enabled ? predict() : null;
+            if (price == ps.Current)
+            {
+                var last = data.Feed.LastOrDefault(f => f.Signature == ps.Signature && !f.Removed);
+                if (prediction?.FlightDatePair.RiseEffect == RiseEffects.Remains
+                    && (last?.Type != AirFareFeedType.PricePrediction || last.Advice?.FareAdviceType != prediction.Advices.FareAdviceType))
+                    data.Feed.Add(new FeedRec { Id = NewId("F"), Signature = ps.Signature, DatePosted = now, Current = price, Previous = price, Type = AirFareFeedType.PricePrediction, Advice = prediction.Advices });
+                return;
+            }
             if (ps.Status == AirSearchSubscriptionStatus.Enabled)
-                data.Feed.Add(new FeedRec { Id = NewId("F"), Signature = ps.Signature, DatePosted = now, Current = price, Previous = ps.Current });
+                data.Feed.Add(new FeedRec { Id = NewId("F"), Signature = ps.Signature, DatePosted = now, Current = price, Previous = ps.Current, Advice = prediction?.Advices });
             ps.Offset = ps.Current;
             ps.OffsetPosted = ps.DatePosted;
             ps.Current = price;
@@ -475,10 +497,18 @@ namespace Dormevel.Backend
                 DatePosted = p.DatePosted,
                 AmountCurrent = new AmountModel { AmountValue = Math.Round(p.Current * rate.Value, 2), Currency = rate.Key },
                 OffsetPosted = p.OffsetPosted,
-                AmountOffset = new AmountModel { AmountValue = Math.Round(p.Offset * rate.Value, 2), Currency = rate.Key },
+                AmountOffset = new AmountModel { AmountValue = Math.Round((p.Current - p.Offset) * rate.Value, 2), Currency = rate.Key }, // the change since the price before
                 Status = p.Status
             };
         }
+
+        /// <summary>The rates between every two currencies of the seed, which gives them from USD.</summary>
+        public List<CurrencyConversionRateDTO> Rates() => Seed.CurrencyRates.SelectMany(from => Seed.CurrencyRates.Select(to => new CurrencyConversionRateDTO
+        {
+            BaseCurrencyID = from.CounterCurrencyID,
+            CounterCurrencyID = to.CounterCurrencyID,
+            ExchangeRate = Math.Round(to.ExchangeRate / from.ExchangeRate, 6)
+        })).ToList();
 
         /// <summary>Rate from the search currency (USD) to the asked one; USD when unknown.</summary>
         public KeyValuePair<string, decimal> Rate(string currency)
@@ -644,7 +674,7 @@ namespace Dormevel.Backend
                 });
             }
             var carriers = itny.Legs.Select(l => Seed.Carrier(l.Carrier)).ToList();
-            var changeFee = carriers.Max(Search.ChangeFee);
+            var changeFee = carriers.Max(c => c.ChangeFee); // the fare's own penalty; a waiver in force spares it when the trip is changed
             var cancelFee = carriers.Max(c => c.CancelFee);
             bool refundable = carriers.All(c => c.Refundable);
             var passengers = o.Passengers.Select((p, n) => new PassengerModel

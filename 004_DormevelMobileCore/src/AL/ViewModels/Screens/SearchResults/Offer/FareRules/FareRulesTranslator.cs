@@ -53,11 +53,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.FareRul
 
         public List<FareDatailsItemViewModel> GetFareDetails()
         {
-            // Accounting lines are required here even though GroupByCurrency copes with them being
-            // null, because each rule view model is built with them.
-            if (_response.PnrExchangeAccountingLines == null || _response.PnrExchangeAccountingLines.Length == 0)
-                throw new DormevelException(nameof(_response.PnrExchangeAccountingLines));
-
+            // Exchange accounting lines come only with an exchange: GroupByCurrency and each rule
+            // view model cope with none.
             var result = new List<FareDatailsItemViewModel>();
 
             foreach (var fareRule in _response.FareRules)
