@@ -125,6 +125,7 @@ namespace Dormevel.Tests.Jobs
                 var items = Count(feed, "myFeedListView");
                 var item = AppFixture.ItemWith(feed, "myFeedListView", NycLon);
                 Assert.Matches("^[^\\[]*The price for this search (rose|dropped)\\.", feed.Substring(feed.IndexOf(NycLon))); // as the server's fares moved since it was tracked
+                Assert.Matches("#PricePredictTitleText \"Price advice\"\\s+TextView #PricePredictValueText \"(Buy now|Wait)\"\\s+TextView #RouteDatesText \"[^\"]*\"\\s+TextView #RouteText \"" + System.Text.RegularExpressions.Regex.Escape(NycLon), feed); // the search's prediction
 
                 // the item opens its search: the results of the tracked search load
                 _app.Device.TapItem("myFeedListView", item);
@@ -146,11 +147,18 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void My_searches_untracks_and_tracks_a_search_and_deletes_one()
         {
-            SignInAndOpen("toolbarFavoritesIcon", 2);
+            SignInAndOpen("toolbarSearchIcon", 0);
             try
             {
+                // a new search is tracked, as its results start, with no change of its price yet
+                SearchOneWay("JFK", "MIA", DateTime.Today.AddDays(27));
+                BackToTabs();
+                Tab("toolbarFavoritesIcon", 2);
                 _app.Device.TapItem("tabLayout", 1);
-                var list = WaitFor("Chicago (CHI) → San Francisco (SFO)");
+                var list = Until(s => Starred(s, "New York (JFK) → Miami (MIA)"));
+                Assert.True(Starred(list, "New York (JFK) → Miami (MIA)"));
+                Assert.Matches("#legs \"\\s*New York \\(JFK\\) → Miami \\(MIA\\)\"[^\\[]*#trend_value[^\n]*\\(gone\\)", list);
+                list = WaitFor("Chicago (CHI) → San Francisco (SFO)");
                 Assert.True(Starred(list, NycLon));
                 Assert.False(Starred(list, "Chicago (CHI)"));
 
@@ -183,13 +191,13 @@ namespace Dormevel.Tests.Jobs
         }
 
         /// <summary>From the Search tab: a one-way search through places, calendar and passengers to its results (as SearchTests does it).</summary>
-        string SearchOneWay(string from, string to, DateTime day)
+        string SearchOneWay(string from, string to, DateTime day, string title = "BEST PRICE")
         {
             _app.OneWayForm(from, 1, to, 1, day);
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");
-            var screen = WaitFor("#txtTitle \"BEST PRICE\"");
+            var screen = WaitFor("#txtTitle \"" + title + "\"");
             if (screen.Contains("Please rate it.")) { _app.Device.Answer("Later"); screen = Screen(); }
             return screen;
         }
@@ -197,7 +205,7 @@ namespace Dormevel.Tests.Jobs
         /// <summary>Opens the offer of the best price from the results; the favorites tip may open over it.</summary>
         string OpenBestOffer(string results)
         {
-            _app.Device.TapItem("recycler_results", AppFixture.ItemWith(results, "recycler_results", "BEST PRICE"));
+            _app.Device.TapItem("recycler_results", AppFixture.ItemWith(results, "recycler_results", "#txtPrice ")); // the first card
             Until(s => s.StartsWith("activity: FavoritesTutorialActivity") || s.Contains("#txt_price_per_person \"$"));
             _app.Device.Settle();
             return Screen();
@@ -213,7 +221,7 @@ namespace Dormevel.Tests.Jobs
             var before = Saved();
             var tipDone = App.IoCContainer.Resolve<IOneShotActionManager>().GetIsDone(OneShotActionType.OfferDetailsFavoritesTutorial) || favorites.TutorialShownAndSkipped;
 
-            var results = SearchOneWay("JFK", "LON", DateTime.Today.AddDays(33));
+            var results = SearchOneWay("JFK", "LON", DateTime.Today.AddDays(33), "BOOK WITH CONFIDENCE"); // Skyline Atlantic waives its change fees
             var offer = OpenBestOffer(results);
             // the tip shows over the first offer until it is answered; its heart saves the itinerary as the toolbar's does
             Assert.Equal(!tipDone, offer.StartsWith("activity: FavoritesTutorialActivity"));
@@ -250,9 +258,11 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Answer("Yes");
                 Assert.DoesNotContain("Chicago → San Francisco", WaitFor("#recFavoritesList (" + (items - 1) + " items)"));
 
+                Assert.Matches("#txtDirections \"New York ⇄ London\"\\s+LinearLayout #boxHeader\\s+TextView #txtTitle \"BOOK WITH CONFIDENCE\"", list);
                 _app.Device.TapItem("recFavoritesList", 1);
                 var details = WaitFor("#routeText");
                 Assert.Contains("#routeText \"New York - London\"", details);
+                Assert.Contains("#title \"BOOK WITH CONFIDENCE!\"", details);
 
                 _app.Device.Tap("action_view_fare_rules");
                 Assert.Contains("#txt_panel_title \"Cancellation\"", WaitFor("#txt_panel_title"));

@@ -53,6 +53,9 @@ namespace Dormevel.Tests.Jobs
 
         string Screen() { var s = _app.Device.Screen(); _out.WriteLine(s); return s; }
 
+        /// <summary>The first itinerary card of the results (the entry rules of another country come above those of an international search).</summary>
+        int FirstCard() => AppFixture.ItemWith(_app.Device.Screen(), "recycler_results", "#txtPrice ");
+
         /// <summary>From the Search tab through places, calendar and passengers to the results (the spine of the other jobs).</summary>
         string SearchRoundTrip(Action loading = null)
         {
@@ -75,7 +78,10 @@ namespace Dormevel.Tests.Jobs
             var screen = SearchRoundTrip();
             Assert.Contains("SearchResultsRtPerLegFragment", screen);
             Assert.Contains("#txtRoute \"New York - London\"", screen);
-            Assert.Contains("#txtTitle \"BEST PRICE\"", screen);
+            // Skyline Atlantic waives its change fees: its cards and the banner say so; London's entry rules are a tap away
+            Assert.Contains("#txtTitle \"BOOK WITH CONFIDENCE\"", screen);
+            Assert.Contains("#title \"BOOK WITH CONFIDENCE!\"", screen);
+            Assert.Contains("#subtitleTextView \"Check latest destination entry rules\"", screen);
             Assert.Contains("#txtDepartureCode \"JFK\"", screen);
             // the price prediction the server made from its fares over the days around today, drawn by the chart builder
             screen = WaitFor("#txtPredictMinPrice \"$");
@@ -89,7 +95,7 @@ namespace Dormevel.Tests.Jobs
             var low = chart.SelectMany(c => c.Points).Min(p => p.Y);
             Assert.Contains("#txtPredictMinPrice \"$" + low.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", screen);
             // the outbound chosen, back from the return flights to choose again
-            _app.Device.TapItem("recycler_results", 0);
+            _app.Device.TapItem("recycler_results", FirstCard());
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
             WaitFor("#txtDepartureCode \"LHR\"");
@@ -104,15 +110,17 @@ namespace Dormevel.Tests.Jobs
         public void Offer_details_and_booking_open_the_checkout_in_the_web_view_and_a_purchase_reminder_resumes_it()
         {
             var price = System.Text.RegularExpressions.Regex.Match(SearchRoundTrip(), "#txtPrice \"(\\$[0-9,]+)\"").Groups[1].Value; // the best price, the store's fares of the day
-            _app.Device.TapItem("recycler_results", 0);
+            _app.Device.TapItem("recycler_results", FirstCard());
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
             WaitFor("#txtPrice \"+ $0\""); // the return flights, priced on top of the outbound
-            _app.Device.TapItem("recycler_results", 0);
+            _app.Device.TapItem("recycler_results", FirstCard());
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
             var offer = WaitFor("#routeText \"London - New York\"");
             Assert.Contains("OfferDetailsForPerLegFragment", offer);
+            Assert.Contains("#title \"BOOK WITH CONFIDENCE!\"", offer);
+            Assert.Contains("#subtitleTextView \"Check latest entry and transit rules\"", offer);
             Assert.Contains("#txt_price_per_person \"" + price + "\"", offer);
             _app.Device.Tap("action_view_breakdown_screen");
             Assert.Contains("#txtTitle \"Price breakdown\"", WaitFor("#txtTotal \"" + price));
@@ -213,22 +221,22 @@ namespace Dormevel.Tests.Jobs
             var price = System.Text.RegularExpressions.Regex.Match(first, "#txtPrice \"(\\$[0-9,]+)\"").Groups[1].Value;
             Assert.Contains("#txtRoute \"JFK - LHR, LON - CDG\"", first);
             Assert.Contains("#txt_current_step \"1\"", first);
-            _app.Device.TapItem("recycler_results", 0);
+            _app.Device.TapItem("recycler_results", FirstCard());
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
             var second = WaitFor("#txtDepartureCode \"LHR\"");
             Assert.Contains("#txt_current_step \"2\"", second);
             Assert.Contains("#txtArrivalCode \"CDG\"", second);
-            _app.Device.TapItem("recycler_results", 0);
+            _app.Device.TapItem("recycler_results", FirstCard());
             WaitFor("#btn_booking");
             _app.Device.Tap("btn_booking");
             var offer = WaitFor("#routeText \"London - Paris\"");
             Assert.Contains("ItineraryOfferDetailsFragment", offer);
             Assert.Contains("#txt_selected_steps \"2 of 2 flights selected\"", offer);
             Assert.Contains("#txt_price_per_person \"" + price + "\"", offer);
-            // the leg chosen last flashes: its rows end on the cell colour
+            // the leg chosen last flashes: its rows (under the confidence and entry rules banners) end on the cell colour
             Assert.True(SpinWait.SpinUntil(() => Looper.MainLooper.Invoke(() => ((AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find("recycler_view"))
-                .FindViewHolderForAdapterPosition(3).ItemView.FindViewById(Resource.Id.backgroundContainer).Background is Android.Graphics.Drawables.ColorDrawable), 5000));
+                .FindViewHolderForAdapterPosition(5).ItemView.FindViewById(Resource.Id.backgroundContainer).Background is Android.Graphics.Drawables.ColorDrawable), 5000));
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 
@@ -256,8 +264,13 @@ namespace Dormevel.Tests.Jobs
             var offer = WaitFor("#txt_fare_basis"); // the booking details come with the repriced itinerary
             Assert.Contains("#txt_flight_number \"BF401\"", offer);
             _app.Device.Tap("action_view_fare_rules");
-            var rules = WaitFor("#txt_panel_value \"$200\"");
+            var rules = WaitFor("#txt_item_airline_name");
             Assert.Contains("#txt_item_airline_name \"Bluefin Air\"", rules);
+            // a search carries no exchange: the blocks are the fare's own and its penalties rule reads as the airline gives it
+            Assert.Matches("#txt_panel_title \"Cancellation\"\\s+TextView #txt_panel_value \"Non-refundable\"", rules);
+            Assert.Matches("#txt_panel_title \"Changes\"\\s+TextView #txt_panel_value \"Free\"", rules);
+            _app.Device.Tap("btn_item_expand");
+            Assert.Contains("#txt_item_rule_details \"Non-refundable. Taxes are refunded on cancellation.\"", Screen());
             _app.Device.Back();
             WaitFor("#img_expand");
             _app.Device.Tap("img_expand");
@@ -280,7 +293,7 @@ namespace Dormevel.Tests.Jobs
             SearchRoundTrip();
             var button = System.Text.RegularExpressions.Regex.Match(WaitFor("#btnBottom \""), "#btnBottom \"(Add more baggage later|Baggage options) \\$([0-9]+)\"");
             Assert.True(button.Success);
-            _app.TapIn("recycler_results", 0, Resource.Id.btnBottom);
+            _app.TapIn("recycler_results", FirstCard(), Resource.Id.btnBottom);
             var options = Cards(WaitFor("#txt_title \"Baggage options\""), "recycler_view");
             var bundle = options.Single(o => o.Bags == options[0].Bags + 1); // the selected outbound first, then the fares with more bags
             Assert.Equal(int.Parse(button.Groups[2].Value), bundle.Price - options[0].Price);
@@ -298,7 +311,7 @@ namespace Dormevel.Tests.Jobs
                 {
                     var list = (AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find("recycler_results");
                     return Enumerable.Range(0, list.GetAdapter().ItemCount).First(n => list.FindViewHolderForAdapterPosition(n).ItemView
-                        .FindViewById<Android.Widget.TextView>(Resource.Id.btnBottom).Text == "Similar flights");
+                        .FindViewById<Android.Widget.TextView>(Resource.Id.btnBottom)?.Text == "Similar flights");
                 });
                 _app.TapIn("recycler_results", card, Resource.Id.btnBottom);
                 var similar = WaitFor("SimilarFlightsFragment");
@@ -360,14 +373,14 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void An_offer_shows_the_tooltips_of_its_overnight_layover_and_of_its_departure_airport()
         {
-            // the evening flight to Chicago connects to Los Angeles the next morning
+            // the evening flight to Chicago connects to Los Angeles the next morning (a connection through London brings the entry rules banner over the cards)
             SearchOneWay("LAX", 20);
             WaitFor("#imgOvernight\n");
             _app.Device.TapItem("recycler_results", Looper.MainLooper.Invoke(() =>
             {
                 var list = (AndroidX.RecyclerView.Widget.RecyclerView)_app.Device.Find("recycler_results");
                 return Enumerable.Range(0, list.GetAdapter().ItemCount).First(n => list.FindViewHolderForAdapterPosition(n).ItemView
-                    .FindViewById(Resource.Id.imgOvernight).Visibility == Android.Views.ViewStates.Visible);
+                    .FindViewById(Resource.Id.imgOvernight)?.Visibility == Android.Views.ViewStates.Visible);
             }));
             var layover = System.Text.RegularExpressions.Regex.Match(WaitFor("#txtLayoverDesc"), "#txtLayoverDesc \"(.+)\"\\s+TextView #txtLayoverLocation \"(.+)\"");
             Assert.EndsWith("overnight layover", layover.Groups[1].Value);

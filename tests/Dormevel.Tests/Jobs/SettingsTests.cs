@@ -74,7 +74,11 @@ namespace Dormevel.Tests.Jobs
                 var kept = Dormevel.Mobile.Core.App.IoCContainer.Resolve<IAppSettingsManager>().GetSettings(); // what the other screens read
                 Assert.Equal((true, "EUR", SearchResultsType.Package, false), (kept.IsMetricMeasurement, kept.CurrencyId, kept.SearchResultsType, kept.IsReview));
                 d.Back(); // the screens read them: fares in euros at the served rate, times on 24 hours, distances in km
-                var results = SearchAgain();
+                _app.BackToMain();
+                _app.OneWayForm("JFK", 1, "MIA", 1, DateTime.Today.AddDays(29)); // a new search: the server keeps its price in euros
+                d.Tap("btn_continue");
+                d.Tap("button_search_flights");
+                var results = WaitFor("#txtDepartureCode");
                 Assert.Matches("#txtPrice \"€[0-9,]+\"", results);
                 Assert.DoesNotMatch("AmPm \"[AP]M\"", results);
                 if (results.Contains("Please rate it.")) d.Answer("Later");
@@ -86,6 +90,8 @@ namespace Dormevel.Tests.Jobs
                 d.TapItem(Prefs, Currency); d.Answer("USD");
                 d.TapItem(Prefs, ResultsLayout); d.Answer("Per leg");
                 d.TapItem(Prefs, Reviews);
+                d.Back(); // the search kept in euros shows in dollars: the served rates go between any two currencies
+                Assert.Matches("#itemSearchCard_PriceFromText \"\\$[0-9,.]+\"\\s+TextView #itemSearchCard_RouteText \"\\s*New York \\(JFK\\) → Miami \\(MIA\\)\"", _app.BackToMain());
 
                 Main(); // the friend (metric by his profile) chooses imperial: his next flight, in 5 days, shows 12 h times and its weather in °F and mph
                 SignIn("friend@example.com", "Fr1end!pass");

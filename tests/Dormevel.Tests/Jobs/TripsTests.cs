@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
 using BRIRIBEX.Web.ApiMessaging.Messages;
@@ -95,6 +96,7 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("#txtPassengersName \"Leo Traveler\"", trip);
                 Assert.Contains("#txtFlightTitle \"London (LHR) - New York (JFK)\"", trip);
                 Assert.Contains("#txtBaggage \"Rules (SK)\"", trip);
+                Assert.Contains("#freebookingDescription \"You can change your trip dates with a penalty of $120.\"", trip); // Skyline Atlantic's waiver, its fare's fee
 
                 _app.Device.Tap("txtFlightTitle");
                 var flight = _app.Device.Screen();
@@ -102,6 +104,7 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("#txtFlightTitleValue \"SK 500\"", flight);
                 Assert.Contains("#txtOperatedByValue \"Skyline Atlantic\"", flight);
                 Assert.Contains("#amenitiesWifiBlock", flight);
+                Assert.Contains("#SubtitleTextView \"Seatback Movies (On-Demand, managed by individual passengers)\\nSeatback TV shows (On-Demand, managed by individual passengers)\"", flight); // the entertainment, once
                 _app.Device.Back();
 
                 _app.Device.Tap("txtPassengersName");
@@ -431,6 +434,19 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("toolbarMyTripsIcon");
                 _app.Device.TapItem("m_tabLayout", 1);
                 Assert.DoesNotContain("\"LAX\"", _app.Device.Screen());
+
+                // the friend shares his flight from his phone: the push of the new share names him (as FCM hands it to the app)
+                _app.Device.RunJobs(all: true); // the first update job ends the first launch, before which syncs raise no notifications
+                string Post(HttpClient http, string path, object body) => http.PostAsync(_app.Host + path, new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+                string key;
+                using (var http = new HttpClient())
+                {
+                    var token = (string)Newtonsoft.Json.Linq.JObject.Parse(Post(http, "/api/Auth/SignIn", new { Username = "friend@example.com", Password = "Fr1end!pass" }))["AuthToken"];
+                    key = (string)Newtonsoft.Json.Linq.JObject.Parse(Post(http, "/api/v2/Orders/ShareTrip?AuthToken=" + token, new { OrderId = "ORD-6001", LegNumber = 0, Emails = new[] { "traveler@example.com" } }))["Key"];
+                }
+                Looper.MainLooper.Invoke(() => new Dormevel.Mobile.Droid.AL.Services.Messaging.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new System.Collections.Generic.Dictionary<string, string>
+                    { ["type"] = "SharedTripCreated", ["userId"] = App.IoCContainer.Resolve<IAuthenticationManager>().GetUserId(), ["sharedTripKey"] = key })));
+                Assert.Contains("dialog: AlertDialog \"New shared flight\"\n  message: Max Friend shared a flight with you: ORD - LAX.", WaitFor("New shared flight")); // the app in front
             }
             finally { SignOut(); }
         }
