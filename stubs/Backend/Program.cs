@@ -785,7 +785,8 @@ namespace Dormevel.Backend
             var s = NewSearch(q.Legs.ToList(), cabin, pax, null);
             var past = S.TrackSearch(p.Data, s.Legs, cabin, pax, Now);
             var cheapest = s.Itineraries.FirstOrDefault(i => !i.IsAlt);
-            if (cheapest != null) S.NewPrice(p.Data, past, s.Accepted[cheapest.Id], Now, () => S.Search.Predict(s.Itineraries, pax, Now));
+            // a changed price is posted at once; a steady one is left to the tracked search's checks
+            if (cheapest != null && s.Accepted[cheapest.Id] != past.Current) S.NewPrice(p.Data, past, s.Accepted[cheapest.Id], Now, () => S.Search.Predict(s.Itineraries, pax, Now));
             return new AirItinerarySearchStartNativeApiResponse { CacheKey = s.CacheKey };
         }
 

@@ -124,8 +124,8 @@ namespace Dormevel.Tests.Jobs
                 var feed = WaitFor("The price for this search ");
                 var items = Count(feed, "myFeedListView");
                 var item = AppFixture.ItemWith(feed, "myFeedListView", NycLon);
-                Assert.Matches("^[^\\[]*The price for this search (rose|dropped)\\.", feed.Substring(feed.IndexOf(NycLon))); // as the server's fares moved since it was tracked
-                Assert.Matches("#PricePredictTitleText \"Price advice\"\\s+TextView #PricePredictValueText \"(Buy now|Wait)\"\\s+TextView #RouteDatesText \"[^\"]*\"\\s+TextView #RouteText \"" + System.Text.RegularExpressions.Regex.Escape(NycLon), feed); // the search's prediction
+                Assert.Matches("#PricePredictTitleText \"Price advice\"\\s+TextView #PricePredictValueText \"(Buy now|Wait)\"\\s+TextView #RouteDatesText \"[^\"]*\"\\s+TextView #RouteText \"" + System.Text.RegularExpressions.Regex.Escape(NycLon)
+                    + "\"\\s+TextView #TitleText \"The price for this search (rose|dropped)\\.", feed); // as the server's fares moved since it was tracked, with the advice of its prediction
 
                 // the item opens its search: the results of the tracked search load
                 _app.Device.TapItem("myFeedListView", item);
