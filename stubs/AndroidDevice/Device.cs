@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +19,8 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Google.Android.Material.Snackbar;
 using Google.Android.Material.Tabs;
+using Google.Android.Material.TextField;
+using Android.Runtime;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using FragmentActivity = AndroidX.Fragment.App.FragmentActivity;
 using NavigationBarView = Google.Android.Material.Navigation.NavigationBarView;
@@ -76,7 +79,7 @@ namespace AndroidDevice
 
         void OnError(Exception e) { lock (errors) errors.Add(e); Console.Error.WriteLine("[app] " + e); }
 
-        /// <summary>Taps the on-screen view with this id name; else the popup menu, toolbar or options menu item with it (android:home: the toolbar's up button).</summary>
+        /// <summary>Taps the on-screen view with this id name (id@n: its n-th copy from 0, "text": the view showing the text); else the popup menu, toolbar or options menu item with it (android:home: the toolbar's up button).</summary>
         public void Tap(string id) => Act(() =>
         {
             var v = Find(id, false);
@@ -86,6 +89,7 @@ namespace AndroidDevice
                 for (var x = v; x != null && !x.PerformClick(); x = x.Parent as View) { } // a tap a view does not take goes to its parent
                 return;
             }
+            if (Address(id).Copy > 0 || IsText(id)) Find(id, true); // throws: not on screen
             int n = IdOf(id);
             if (PopupMenu.Current?.Menu.FindItem(n) != null) { PopupMenu.Current.PerformItem(n); return; }
             var bar = Views(Roots()).OfType<Toolbar>().FirstOrDefault(t => t.IsOnScreen && (t.Menu?.FindItem(n) != null || n == Android.Resource.Id.Home));
@@ -96,7 +100,7 @@ namespace AndroidDevice
             a.PerformOptionsItemSelected(item);
         });
 
-        /// <summary>Types text into the edit text with this id name (or the one inside it), replacing what it held.</summary>
+        /// <summary>Types text into the edit text with this id name (or the one inside it; "hint": the field showing the hint), replacing what it held.</summary>
         public void Type(string id, string text) => Act(() =>
         {
             var v = Find(id, true);
@@ -139,6 +143,52 @@ namespace AndroidDevice
             if (!TouchHelpers(r).ToList().Any(h => h.Swipe(n, ItemTouchHelper.Left))) throw new DeviceException("item " + n + " of " + listId + " takes no swipe");
         });
 
+        /// <summary>Presses the view (forms as in Tap) and holds: its long-click handler, else its parent's.</summary>
+        public void LongTap(string id) => Act(() =>
+        {
+            var v = Find(id, true);
+            if (!v.Enabled) throw new DeviceException(id + " is disabled");
+            for (var x = v; !x.PerformLongClick(); x = x.Parent as View ?? throw new DeviceException(id + " takes no long press")) { }
+        });
+
+        /// <summary>Pulls a list (or its SwipeRefreshLayout) down from its top: the layout around it starts its refresh.</summary>
+        public void Pull(string id) => Act(() =>
+        {
+            var v = Find(id, true);
+            while (v is not AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout) v = v.Parent as View ?? throw new DeviceException(id + " is not in a pull-to-refresh layout");
+            var layout = (AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout)v;
+            if (!layout.Enabled || layout.Refreshing) throw new DeviceException(id + (layout.Refreshing ? " is refreshing already" : " takes no pull (disabled)"));
+            layout.Pull();
+        });
+
+        /// <summary>Taps days of a calendar (the library's MaterialCalendarView) in turn: the calendar selects each by its mode and tells the listeners the app set.</summary>
+        public void TapDays(string calendarId, params DateTime[] days)
+        {
+            foreach (var day in days)
+                Act(() =>
+                {
+                    var v = Find(calendarId, true);
+                    if (!CalendarLibrary.IsCalendar(v)) throw new DeviceException(calendarId + " is not a calendar");
+                    CalendarLibrary.TapDay(v, day);
+                });
+        }
+
+        /// <summary>Answers as the other app would the request it waits on (camera, photo library, file chooser): the file of this machine
+        /// given (the camera writes it where the app asked), or "cancel".</summary>
+        public void Choose(string file) => Act(() =>
+        {
+            var request = ActivityHost.PendingExternal ?? throw new DeviceException("no other app waits for an answer");
+            if (string.Equals(file, "cancel", StringComparison.OrdinalIgnoreCase)) { ActivityHost.AnswerExternal(Result.Canceled); return; }
+            if (!File.Exists(file)) throw new DeviceException("no file " + file);
+            var inner = request.GetParcelableExtra(Intent.ExtraIntent) as Intent;
+            if ((request.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) ?? inner?.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput)) is Android.Net.Uri output)
+            {
+                using (var o = Application.Context.ContentResolver.OpenOutputStream(output)) o.Write(File.ReadAllBytes(file));
+                ActivityHost.AnswerExternal(Result.Ok);
+            }
+            else ActivityHost.AnswerExternal(Result.Ok, new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(file)))));
+        });
+
         static IEnumerable<ItemTouchHelper> TouchHelpers(RecyclerView r) => Enumerable.Range(0, r.ItemDecorationCount).Select(r.GetItemDecorationAt).OfType<ItemTouchHelper>();
 
         static IEnumerable<ItemTouchHelper> SwipedRows() => Views(Roots()).OfType<RecyclerView>().Where(r => r.IsOnScreen).SelectMany(TouchHelpers).Where(h => h.SwipedCanvas != null).ToList();
@@ -166,16 +216,17 @@ namespace AndroidDevice
             var pm = PopupMenu.Current;
             var item = pm == null ? null : Enumerable.Range(0, pm.Menu.Size()).Select(pm.Menu.GetItem).FirstOrDefault(m => m.IsVisible && Is(m.TitleFormatted?.ToString()));
             if (item != null) { pm.PerformItem(item.ItemId); return; }
-            var sb = Snackbar.Current;
+            var sb = ShownSnackbar();
             if (sb != null && Is(sb.ActionText)) { sb.PerformAction(); return; }
             if (SwipedRows().Any(h => h.TapSwipedAction(button))) return;
             throw new DeviceException("no dialog, popup menu, snackbar or swiped row action " + button);
         });
 
-        /// <summary>The back key: closes the dialog or popup, else the activity's OnBackPressed.</summary>
+        /// <summary>The back key: leaves another app that waits to answer the app (a cancelled result), closes the dialog or popup, else the activity's OnBackPressed.</summary>
         public void Back() => Act(() =>
         {
-            if (DialogHost.Current is Dialog d) d.OnBackPressed();
+            if (ActivityHost.PendingExternal != null) ActivityHost.AnswerExternal(Result.Canceled);
+            else if (DialogHost.Current is Dialog d) d.OnBackPressed();
             else if (PopupMenu.Current is PopupMenu pm) pm.Dismiss();
             else if (PopupWindow.Current is PopupWindow pw) pw.Dismiss();
             else ActivityHost.Current?.OnBackPressed();
@@ -210,23 +261,41 @@ namespace AndroidDevice
             running = null;
         }
 
-        /// <summary>The on-screen view with this id name (as in @+id/name, or android:name), or null.</summary>
+        /// <summary>The on-screen view with this id name (as in @+id/name, or android:name; name@n: its n-th copy on screen from 0; "text": the view showing the text, a field its hint), or null.</summary>
         public View Find(string id) => Ui(() => Find(id, false));
 
         View Find(string id, bool required)
         {
-            int n = IdOf(id);
-            var all = Views(Roots()).Where(v => v.Id == n).ToList();
-            var v = all.FirstOrDefault(x => x.IsOnScreen);
-            if (v == null && required) throw new DeviceException(all.Count > 0 ? id + " is not on screen" : "no view " + id + " on screen");
+            var (name, copy) = Address(id);
+            var text = IsText(name) ? name.Substring(1, name.Length - 2) : null;
+            bool Shows(string s) => string.Equals(s?.Trim(), text.Trim(), StringComparison.OrdinalIgnoreCase);
+            int n = text == null ? IdOf(name) : 0;
+            var all = Views(Roots()).Where(v => text == null ? v.Id == n : v is TextView t && (Shows(t.Text) || t is EditText && Shows(t.Hint))).ToList();
+            var shown = all.Where(x => x.IsOnScreen).ToList();
+            var v = copy < shown.Count ? shown[copy] : null;
+            if (v == null && required)
+                throw new DeviceException(shown.Count > 0 ? name + " has " + shown.Count + " cop" + (shown.Count == 1 ? "y" : "ies") + " on screen (from @0)" : all.Count > 0 ? id + " is not on screen" : "no view " + id + " on screen");
             return v;
+        }
+
+        static bool IsText(string id) => id.Length >= 2 && id[0] == '"' && id[^1] == '"';
+
+        /// <summary>name@n: the name and the copy (0 without a suffix).</summary>
+        static (string Name, int Copy) Address(string id)
+        {
+            var at = id.LastIndexOf('@');
+            return at > 0 && int.TryParse(id.Substring(at + 1), out var n) && n >= 0 ? (id.Substring(0, at), n) : (id, 0);
         }
 
         static int IdOf(string id)
         {
-            var n = ResourceTable.GetId("id", id?.TrimStart('#'));
+            var name = Address(id).Name.TrimStart('#');
+            var n = IsText(name) ? 0 : ResourceTable.GetId("id", name);
             return n != 0 ? n : throw new DeviceException("no id named " + id);
         }
+
+        /// <summary>The snackbar while the screen it was made on is up.</summary>
+        static Snackbar ShownSnackbar() => Snackbar.Current is Snackbar s && s.View.IsOnScreen && s.View.RootView == ActivityHost.Current?.Window.DecorView ? s : null;
 
         /// <summary>What a user sees: activity stack, fragments, views (id name, text, state), the open dialog, popups, snackbar, and toasts, errors and outside intents since the last action.</summary>
         public string Screen() => Ui(() =>
@@ -257,7 +326,7 @@ namespace AndroidDevice
                 var items = menu == null ? new List<IMenuItem>() : Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Where(m => m.IsVisible).ToList();
                 if (items.Count > 0) sb.Append("menu: ").AppendLine(string.Join(", ", items.Select(MenuText)));
                 sb.AppendLine("views:");
-                Tree(sb, top.Window.DecorView, 1);
+                Tree(sb, top.Window.DecorView, 1, new Dictionary<int, int>());
             }
             var d = DialogHost.Current;
             if (d != null)
@@ -266,14 +335,15 @@ namespace AndroidDevice
                 if (d.Message != null) sb.Append("  message: ").AppendLine(d.Message);
                 if (d.ButtonTexts.Count > 0) sb.Append("  buttons: ").AppendLine(string.Join(", ", d.ButtonTexts.Select(b => b.Key.ToString().ToLowerInvariant() + " \"" + b.Value + "\"")));
                 if (d.Items != null) sb.Append("  items: ").AppendLine(string.Join(", ", d.Items.Select((t, i) => "[" + i + "] " + t + (i == d.CheckedItem ? " (checked)" : ""))));
-                Tree(sb, d.Window.DecorView, 1);
+                Tree(sb, d.Window.DecorView, 1, new Dictionary<int, int>());
             }
             if (PopupMenu.Current is PopupMenu pm) sb.Append("popup menu: ").AppendLine(string.Join(", ", Enumerable.Range(0, pm.Menu.Size()).Select(pm.Menu.GetItem).Where(m => m.IsVisible).Select(MenuText)));
-            if (PopupWindow.Current?.ContentView is View pv) { sb.AppendLine("popup:"); Tree(sb, pv, 1); }
-            if (Snackbar.Current is Snackbar s) sb.Append("snackbar: \"").Append(s.Text).AppendLine(s.ActionText != null ? "\" [" + s.ActionText + "]" : "\"");
+            if (PopupWindow.Current?.ContentView is View pv) { sb.AppendLine("popup:"); Tree(sb, pv, 1, new Dictionary<int, int>()); }
+            if (ShownSnackbar() is Snackbar s) sb.Append("snackbar: \"").Append(s.Text).AppendLine(s.ActionText != null ? "\" [" + s.ActionText + "]" : "\"");
             foreach (var h in SwipedRows()) sb.Append("swiped row actions: ").AppendLine(string.Join(", ", h.SwipedCanvas.Texts.Select(t => "\"" + t.Text + "\"")));
             foreach (var t in Toast.Shown.Skip(toastMark)) sb.Append("toast: ").AppendLine(t);
             foreach (var i in ActivityHost.ExternalIntents.Skip(intentMark)) sb.Append("outside the app: ").Append(i.Action).AppendLine(i.DataString != null ? " " + i.DataString : "");
+            if (ActivityHost.PendingExternal is Intent pending) sb.Append("waiting for the answer of another app: ").Append(pending.Action).AppendLine(" (choose <file>, choose cancel or back)");
             foreach (var e in Errors.Skip(errorMark)) sb.Append("error: ").Append(e.GetType().Name).Append(": ").AppendLine(e.Message);
             return sb.ToString();
         });
@@ -300,11 +370,18 @@ namespace AndroidDevice
 
         static string MenuText(IMenuItem m) => "#" + (ResourceTable.IdName(m.ItemId) ?? m.ItemId.ToString()) + " \"" + m.TitleFormatted + "\"";
 
-        /// <summary>Views worth a line: with an id name, a text or list content; plain containers only pass on their children.</summary>
-        static void Tree(StringBuilder sb, View v, int depth)
+        /// <summary>Views worth a line: with an id name, a text or list content; plain containers only pass on their children.
+        /// The copies after the first of an id on screen are marked @n: (tap id@n reaches them).</summary>
+        static void Tree(StringBuilder sb, View v, int depth, Dictionary<int, int> copies)
         {
             var name = v.Id != View.NoId ? ResourceTable.IdName(v.Id) : null;
             var line = new StringBuilder(v.GetType().Name);
+            if (name != null && v.IsOnScreen)
+            {
+                var copy = copies[v.Id] = copies.TryGetValue(v.Id, out var seen) ? seen + 1 : 0;
+                if (copy > 0) line.Insert(0, "@" + copy + ":");
+            }
+            int plain = line.Length;
             if (name != null) line.Append(" #").Append(name);
             switch (v)
             {
@@ -312,18 +389,26 @@ namespace AndroidDevice
                     if (!string.IsNullOrEmpty(t.Text)) line.Append(" \"").Append(t.Text.Replace("\n", "\\n")).Append('"');
                     else if (t is EditText && t.Hint != null) line.Append(" hint \"").Append(t.Hint).Append('"');
                     if (t is ICheckable c) line.Append(c.Checked ? " [x]" : " [ ]");
+                    if (!string.IsNullOrEmpty(t.Error)) line.Append(" error \"").Append(t.Error).Append('"');
                     break;
+                case TextInputLayout til when til.ErrorEnabled && !string.IsNullOrEmpty(til.Error): line.Append(" error \"").Append(til.Error).Append('"'); break;
+                case AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout srl when srl.Refreshing: line.Append(" (refreshing)"); break;
                 case Toolbar tb when tb.Title != null: line.Append(" \"").Append(tb.Title).Append('"'); break;
-                case WebView w: line.Append(" url ").Append(w.Url ?? "(none)"); break;
+                case WebView w:
+                    line.Append(" url ").Append(w.Url ?? "(none)");
+                    if (w.Document != null) line.Append(" text \"").Append(HtmlText(w.Document)).Append('"');
+                    break;
                 case RecyclerView r: line.Append(" (").Append(r.ViewHolders.Count).Append(" items)"); break;
                 case AbsSpinner s: line.Append(" (").Append(s.Count).Append(" items, selected ").Append(s.SelectedItemPosition).Append(')'); break;
                 case AdapterView a: line.Append(" (").Append(a.Count).Append(" items)"); break;
                 case TabLayout tl: line.Append(" (tab ").Append(tl.SelectedTabPosition).Append(" of ").Append(tl.TabCount).Append(')'); break;
                 case ViewPager p: line.Append(" (page ").Append(p.CurrentItem).Append(" of ").Append(p.Adapter?.Count ?? 0).Append(')'); break;
+                case ViewGroup when CalendarLibrary.IsCalendar(v): line.Append(" (").Append(CalendarLibrary.Describe(v)).Append(')'); break;
+                case View when v.GetType().Name == "PlotView": line.Append(Chart(v, depth + 1)); break;
             }
             if (v.Visibility != ViewStates.Visible) line.Append(v.Visibility == ViewStates.Gone ? " (gone)" : " (invisible)");
             else if (!v.Enabled) line.Append(" (disabled)");
-            bool shown = line.Length > v.GetType().Name.Length;
+            bool shown = line.Length > plain;
             if (shown) sb.Append(' ', 2 * depth).Append(line).AppendLine();
             if (v.Visibility != ViewStates.Visible || v is not ViewGroup g) return;
             bool list = v is RecyclerView || v is AdapterView;
@@ -333,8 +418,36 @@ namespace AndroidDevice
                 var c = g.GetChildAt(i);
                 if (c.Visibility == ViewStates.Visible && v.IsOnScreen && !c.IsOnScreen) continue; // another page of a pager
                 if (list) sb.Append(' ', 2 * childDepth).Append('[').Append(i).AppendLine("]");
-                Tree(sb, c, childDepth + (list ? 1 : 0));
+                Tree(sb, c, childDepth + (list ? 1 : 0), copies);
             }
+        }
+
+        /// <summary>The text a page of HTML shows: no tags, scripts or styles, entities decoded, white space folded (its first 2000 characters).</summary>
+        static string HtmlText(string html)
+        {
+            var text = System.Text.RegularExpressions.Regex.Replace(html, @"<(script|style)\b.*?</\1\s*>|<[^>]*>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(text), @"\s+", " ").Trim();
+            return text.Length > 2000 ? text.Substring(0, 2000) + "..." : text;
+        }
+
+        /// <summary>The series of an OxyPlot chart view, a line each: its points (x as a day on a date axis) — read by name, as the device does not build against OxyPlot.</summary>
+        static string Chart(View v, int depth)
+        {
+            object Get(object o, string p) => o?.GetType().GetProperty(p)?.GetValue(o);
+            var model = Get(v, "Model");
+            bool dates = (Get(model, "Axes") as System.Collections.IEnumerable)?.Cast<object>().Any(a => a.GetType().Name == "DateTimeAxis") == true;
+            var sb = new StringBuilder();
+            int n = 0;
+            foreach (var series in (Get(model, "Series") as System.Collections.IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>())
+            {
+                var points = (Get(series, "Points") as System.Collections.IEnumerable)?.Cast<object>().Select(p =>
+                {
+                    double x = (double)Get(p, "X"), y = (double)Get(p, "Y");
+                    return (dates ? DateTime.FromOADate(x).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : x.ToString("0.##", CultureInfo.InvariantCulture)) + " " + y.ToString("0.##", CultureInfo.InvariantCulture);
+                });
+                sb.Append('\n').Append(' ', 2 * depth).Append("series ").Append(n++).Append(": ").Append(string.Join(", ", points ?? Enumerable.Empty<string>()));
+            }
+            return sb.ToString();
         }
 
         /// <summary>Roots that take taps: the open dialog (modal), else popup content and the top activity.</summary>

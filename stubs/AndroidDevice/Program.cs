@@ -1,11 +1,13 @@
 // The device's console: starts the app and maps typed lines to the Device's actions.
 using System;
+using System.Globalization;
+using System.Linq;
 
 namespace AndroidDevice
 {
     public static class Program
     {
-        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | answer <button> | back | home | return | notifications | open <n> | jobs [all] | quit";
+        const string Help = "commands: screen | tap <id> | type <id> <text> | item <listId> <n> | swipe <listId> <n> | longtap <id> | pull <id> | days <calendarId> <day>... | choose <file>|cancel | answer <button> | back | home | return | notifications | open <n> | jobs [all] | quit";
 
         /// <summary>AndroidDevice [server base URL, else DORMEVEL_API_HOST] [--data folder]</summary>
         public static int Main(string[] args)
@@ -37,7 +39,8 @@ namespace AndroidDevice
                         case "screen": break;
                         case "tap": device.Tap(rest); break;
                         case "type":
-                            var t = rest.Split(' ', 2);
+                            var sp = rest.IndexOf(' ', rest.StartsWith('"') ? Math.Max(rest.IndexOf('"', 1), 0) : 0); // a field's "hint" may hold spaces
+                            var t = sp < 0 ? new[] { rest } : new[] { rest.Substring(0, sp), rest.Substring(sp + 1) };
                             device.Type(t[0], t.Length > 1 ? t[1] : "");
                             break;
                         case "item":
@@ -50,6 +53,14 @@ namespace AndroidDevice
                             if (sw.Length < 2 || !int.TryParse(sw[1], out var m)) throw new DeviceException("swipe <listId> <n>");
                             device.Swipe(sw[0], m);
                             break;
+                        case "longtap": device.LongTap(rest); break;
+                        case "pull": device.Pull(rest); break;
+                        case "days":
+                            var ds = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                            if (ds.Length < 2) throw new DeviceException("days <calendarId> <day>... (a day: yyyy-MM-dd or +<days from today>)");
+                            device.TapDays(ds[0], ds.Skip(1).Select(Day).ToArray());
+                            break;
+                        case "choose": device.Choose(rest); break;
                         case "answer": device.Answer(rest); break;
                         case "back": device.Back(); break;
                         case "home": device.Home(); break;
@@ -71,5 +82,8 @@ namespace AndroidDevice
             device.Quit();
             return 0;
         }
+
+        static DateTime Day(string w) => w.StartsWith('+') && int.TryParse(w.Substring(1), out var n) ? DateTime.Today.AddDays(n)
+            : DateTime.TryParseExact(w, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : throw new DeviceException("a day is yyyy-MM-dd or +<days from today>, not " + w);
     }
 }

@@ -31,8 +31,12 @@ namespace Android.Runtime
 
 		const string InstanceKey = "getInstance()";
 
+		// Java methods of library classes that do more than the rules below, by "class.name(signature)"
+		static readonly Dictionary<string, Func<JavaObject, object [], object>> javaMethods = CalendarLibrary.Methods ();
+
 		static long last = 0x10000;
 		static readonly object sync = new object ();
+		internal static object Sync => sync;
 		static readonly Dictionary<IntPtr, JavaObject> refs = new Dictionary<IntPtr, JavaObject> ();
 		static readonly Dictionary<IntPtr, Member> members = new Dictionary<IntPtr, Member> ();
 		static readonly Dictionary<string, IntPtr> memberIds = new Dictionary<string, IntPtr> ();
@@ -234,6 +238,17 @@ namespace Android.Runtime
 
 		internal static unsafe object Invoke (IntPtr self, IntPtr methodId, JValue* args)
 		{
+			Member java = null;
+			Func<JavaObject, object [], object> body = null;
+			lock (sync)
+				if (members.TryGetValue (methodId, out var called) && javaMethods.TryGetValue (called.Class + "." + called.Name + called.Signature, out body))
+					java = called;
+			if (java != null && Get (self) is JavaObject receiver) { // a library method whose Java side does more (run outside the lock: it may call the app)
+				var given = new object [java.Params.Length];
+				for (int n = 0; n < given.Length; n++)
+					given [n] = args == null ? null : Read (args [n], java.Params [n]);
+				return body (receiver, given);
+			}
 			lock (sync) {
 				if (!members.TryGetValue (methodId, out var m))
 					return null;
@@ -480,6 +495,38 @@ namespace Android.Runtime
 		static object FromJava (object e, Type type) => type == typeof (string) && e is JavaObject s ? s.Value as string : e is JavaObject o ? GetPeer (NewRef (o), JniHandleOwnership.TransferLocalRef, type) : e;
 
 		// Managed peers
+
+		/// <summary>Java calling a method of an object: a managed peer (an app class implementing a library interface or overriding
+		/// a library method) runs through the marshal method its binding registered, as the Java callable wrapper does; a plain Java object does nothing.</summary>
+		internal static void CallPeer (JavaObject o, string name, string signature, params object [] args)
+		{
+			IJavaObject peer;
+			IntPtr handle;
+			lock (sync) {
+				peer = o?.Peer;
+				handle = o?.PeerHandle ?? IntPtr.Zero;
+			}
+			if (peer == null)
+				return;
+			var types = peer.GetType ().GetInterfaces ().ToList ();
+			for (var t = peer.GetType (); t != null; t = t.BaseType)
+				types.Add (t);
+			foreach (var t in types)
+				foreach (var m in t.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					var r = m.GetCustomAttribute<RegisterAttribute> (false);
+					if (r == null || r.Name != name || r.Signature != signature || string.IsNullOrEmpty (r.Connector))
+						continue;
+					var connector = r.Connector.Split (':');
+					var declaring = connector.Length > 1 ? t.Assembly.GetType (connector [1].Split (',') [0].Trim (), true) : t;
+					var marshal = (Delegate) declaring.GetMethod (connector [0], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke (null, null);
+					try {
+						marshal.DynamicInvoke (new object [] { IntPtr.Zero, handle }.Concat (args.Select (a => a is JavaObject j ? NewRef (j) : a)).ToArray ());
+					} catch (TargetInvocationException e) when (e.InnerException != null) {
+						System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
+					}
+					return;
+				}
+		}
 
 		internal static T GetPeer<T> (IntPtr handle, JniHandleOwnership transfer) where T : class
 			=> (T) GetPeer (handle, transfer, typeof (T));

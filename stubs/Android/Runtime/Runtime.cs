@@ -17,7 +17,7 @@ namespace Android.Runtime
 
 	public static class JNINativeWrapper
 	{
-		// Java never calls back into managed code here, so the delegate is used as it is.
+		// Java calls back into managed code by invoking the delegate itself (JNIEnv.CallPeer), so it is used as it is.
 		public static Delegate CreateDelegate (Delegate dlg) => dlg;
 	}
 

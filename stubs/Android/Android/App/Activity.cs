@@ -231,11 +231,14 @@ namespace Android.App
             return null;
         }
 
-        /// <summary>Answers an activity-for-result that went to another app (picker, camera...): delivers the result to the requester.</summary>
+        /// <summary>The latest activity-for-result that went to another app (picker, camera...) and waits for its answer, or null.</summary>
+        public static Intent PendingExternal { get { lock (external) { externalForResult.RemoveAll(e => e.from.IsDestroyed); return externalForResult.Count == 0 ? null : externalForResult[^1].intent; } } }
+
+        /// <summary>Answers the latest activity-for-result that went to another app (picker, camera...): delivers the result to the requester.</summary>
         public static bool AnswerExternal(Result result, Intent data = null)
         {
             (Activity from, object requester, int code, Intent intent) e;
-            lock (external) { if (externalForResult.Count == 0) return false; e = externalForResult[^1]; externalForResult.RemoveAt(externalForResult.Count - 1); }
+            lock (external) { if (PendingExternal == null) return false; e = externalForResult[^1]; externalForResult.RemoveAt(externalForResult.Count - 1); }
             Looper.MainLooper.Post(() => e.from.DeliverResult(e.code, result, data, e.requester));
             return true;
         }

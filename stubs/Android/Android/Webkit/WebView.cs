@@ -1,4 +1,4 @@
-// Stand-in of the Android host (web view: records the URLs it is asked to load and reports page events to its client) for running the app without a device.
+// Stand-in of the Android host (web view: records the URLs it is asked to load, keeps the HTML of the page shown and reports page events to its client) for running the app without a device.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,15 +39,15 @@ namespace Android.Webkit
         public virtual void LoadUrl(string url) => Load(url, true);
         public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => Load(url, true);
         public void PostUrl(string url, byte[] postData) => Load(url, true, postData);
-        public void LoadData(string data, string mimeType, string encoding) { LoadedData = data; Load("data:" + mimeType, true); }
-        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { LoadedData = data; Load(baseUrl ?? "about:blank", true); }
+        public void LoadData(string data, string mimeType, string encoding) { LoadedData = data; Load("data:" + mimeType, true, null, data); }
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { LoadedData = data; Load(baseUrl ?? "about:blank", true, null, data); }
 
-        void Load(string url, bool push, byte[] postData = null)
+        void Load(string url, bool push, byte[] postData = null, string data = null)
         {
             lock (loaded) loaded.Add(url);
             if (push) { if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1); history.Add(url); index = history.Count - 1; }
             Progress = 0;
-            document = null;
+            document = data;
             void Events()
             {
                 client.OnPageStarted(this, url, null);
@@ -77,6 +77,8 @@ namespace Android.Webkit
         }
 
         string document;
+        /// <summary>The HTML of the page shown: the data given, or a page of this machine once fetched (null for pages of other hosts).</summary>
+        public string Document => document;
 
         /// <summary>The page's HTML as a script's string value (JSON-quoted, as the platform gives it) for a script that reads outerHTML; null otherwise.</summary>
         string ScriptValue(string script)
