@@ -97,7 +97,7 @@ namespace Dormevel.Tests.Jobs
             for (var i = 0; i < 20; i++)
             {
                 if (i > 0 && screen == last && Regex.IsMatch(screen, @"^\s*buttons: .*positive", RegexOptions.Multiline)) Device.Answer("positive"); // a dialog that back does not close
-                else if (!screen.StartsWith("activity: MainActivity") || screen.Contains("\ndialog: ") || screen.Contains("\npopup")) Device.Back();
+                else if (!screen.StartsWith("activity: MainActivity") || screen.Contains("\ndialog: ") || screen.Contains("\npopup") || screen.Contains("\nwaiting for the answer of another app")) Device.Back();
                 else if (screen.Contains("#btnSkip")) Device.Tap("btnSkip");
                 else if (Regex.Matches(screen, @"^  (\w+) #fragmentContainer", RegexOptions.Multiline).LastOrDefault()?.Groups[1].Value is string top && top != "MainFragment") Device.Back();
                 else if (Looper.MainLooper.Invoke(() => ActivityHost.Current is FragmentActivity a && a.SupportFragmentManager.FindFragmentById(Dormevel.Mobile.Droid.Resource.Id.fragmentContainer) is Fragment m && Nested(m.ChildFragmentManager))) Device.Back();
@@ -129,12 +129,18 @@ namespace Dormevel.Tests.Jobs
             return -1;
         }
 
-        /// <summary>Taps a view inside item n of a list (a button of that row), or of a layout's n-th child.</summary>
+        /// <summary>Taps a view inside item n of a list (a button of that row), or of a layout's n-th child: the copy of its id that the screen marks there.</summary>
         public void TapIn(string list, int n, int id)
         {
-            Looper.MainLooper.Invoke(() => (Device.Find(list) is AndroidX.RecyclerView.Widget.RecyclerView r ? r.FindViewHolderForAdapterPosition(n).ItemView
-                : ((Android.Views.ViewGroup)Device.Find(list)).GetChildAt(n)).FindViewById(id).PerformClick());
-            Device.Settle();
+            var name = Android.Content.Res.ResourceTable.IdName(id);
+            var lines = Device.Screen().Split('\n');
+            var at = Array.FindIndex(lines, l => l.Contains("#" + list + " ") || l.EndsWith("#" + list));
+            int Indent(string l) => l.Length - l.TrimStart().Length;
+            var inside = lines.Skip(at + 1).TakeWhile(l => Indent(l) > Indent(lines[at])).ToList();
+            var items = inside.Select((l, i) => (l, i)).Where(x => Indent(x.l) == inside.Min(Indent)).Select(x => x.i).Append(inside.Count).ToList();
+            var line = inside.Skip(items[n]).Take(items[n + 1] - items[n]).First(l => Regex.IsMatch(l, "#" + name + "( |$)"));
+            var copy = Regex.Match(line, @"^\s*@(\d+):");
+            Device.Tap(name + (copy.Success ? "@" + copy.Groups[1].Value : ""));
         }
 
         /// <summary>A second phone (the device program) started with these arguments: the screen it shows first, after which it quits.</summary>
@@ -170,19 +176,8 @@ namespace Dormevel.Tests.Jobs
             Device.Settle();
         }
 
-        /// <summary>The calendar reports taps on its days to the fragment as its listener: one day, or the range of a round trip.</summary>
-        public void PickDays(params DateTime[] days)
-        {
-            var calendar = (MaterialCalendarLibrary.MaterialCalendarView)Device.Find("cv_trip_dates");
-            Looper.MainLooper.Invoke(() =>
-            {
-                var f = ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<Dormevel.Mobile.Droid.AL.Fragments.SearchWizard.TripDatesInputFragment>().Single();
-                var picked = days.Select(d => MaterialCalendarLibrary.CalendarDay.From(Dormevel.Mobile.Droid.Utils.Calendar.CalendarUtils.GetJavaDate(d))).ToList();
-                if (picked.Count == 1) f.OnDateSelected(calendar, picked[0], true);
-                else f.OnRangeSelected(calendar, picked);
-            });
-            Device.Settle();
-        }
+        /// <summary>Taps days on the trip-dates calendar in turn: one day, or the first and last of a round trip.</summary>
+        public void PickDays(params DateTime[] days) => Device.TapDays("cv_trip_dates", days);
 
         /// <summary>From the Search tab, the one-way form: its places (the suggestion items given) and its day, left on the calendar.</summary>
         public void OneWayForm(string from, int fromItem, string to, int toItem, DateTime day)

@@ -52,9 +52,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Settle();
         }
 
-        static IEnumerable<View> Views(View v) => new[] { v }.Concat(v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Views(g.GetChildAt(i))) : Enumerable.Empty<View>());
-
-        /// <summary>Does on the UI thread what a user does to a view the device cannot name (no id): here a long press or a tap on a button by its text.</summary>
+        /// <summary>Does on the UI thread what a user does outside the app (the system's broadcasts, a launch from another app).</summary>
         void OnUi(Action a) { Looper.MainLooper.Invoke(a); _app.Device.Settle(); }
 
         /// <summary>The feed tab's title, long pressed, opens the diagnostic screen.</summary>
@@ -62,15 +60,14 @@ namespace Dormevel.Tests.Jobs
         {
             _app.Device.Tap("toolbarSearchIcon");
             _app.Device.Tap("toolbarFeedIcon");
-            var title = _app.Device.Find("TabTitle");
-            OnUi(() => title.PerformLongClick());
+            _app.Device.LongTap("TabTitle");
         }
 
-        /// <summary>Taps the diagnostic button with this text, types the answer into its prompt and confirms.</summary>
-        void Prompt(string button, string answer)
+        /// <summary>Taps the diagnostic button with this text (made in code, without an id), types the answer into its prompt's field (by its hint) and confirms.</summary>
+        void Prompt(string button, string hint, string answer)
         {
-            OnUi(() => Views(ActivityHost.Current.Window.DecorView).OfType<Button>().First(b => b.Text == button).PerformClick());
-            OnUi(() => Views(DialogHost.Current.Window.DecorView).OfType<EditText>().First().Text = answer);
+            _app.Device.Tap("\"" + button + "\"");
+            _app.Device.Type("\"" + hint + "\"", answer);
             _app.Device.Answer("positive");
         }
 
@@ -183,7 +180,7 @@ namespace Dormevel.Tests.Jobs
             OpenDiagnostic();
             Assert.Contains("DiagnosticFragment", _app.Device.Screen());
 
-            void RunSql(string sql) => Prompt("Execute RAW SQL", sql);
+            void RunSql(string sql) => Prompt("Execute RAW SQL", "ex DELETE FROM", sql);
             RunSql("DELETE FROM LocationSuggestionEntity WHERE 0");
             Assert.Contains("message: Rows affected: 0", _app.Device.Screen());
             _app.Device.Answer("positive");
@@ -246,7 +243,7 @@ namespace Dormevel.Tests.Jobs
                 await favorites.RetrieveAll(RequestPriority.UserInitiated);
 
                 OpenDiagnostic();
-                Prompt("Favorite itny price change simulation with push", "1");
+                Prompt("Favorite itny price change simulation with push", "Position of multi pax fav itny: e.g 1", "1");
                 Assert.DoesNotContain("dialog:", _app.Device.Screen()); // a failed send would say so
                 lock (Bugfender.Logs) Assert.Contains(Bugfender.Logs, l => l.Message.Contains("Response: 200 - POST " + _app.Host + "/api/v2/Simulator/Notification"));
                 await favorites.MarkAsUnfavorite(itny.ItinerarySignature);

@@ -80,13 +80,14 @@ namespace Dormevel.Tests.Jobs
             // the price prediction the server made from its fares over the days around today, drawn by the chart builder
             screen = WaitFor("#txtPredictMinPrice \"$");
             Assert.Matches("#txtPredictAdvice \"(BUY NOW|WAIT)\"", screen);
-            var chart = ((OxyPlot.Xamarin.Android.PlotView)_app.Device.Find("results_chart_view_brief")).Model.Series.OfType<OxyPlot.Series.LineSeries>().ToList();
-            var today = OxyPlot.Axes.DateTimeAxis.ToDouble(DateTime.Today);
-            Assert.Equal(8, chart[0].Points.Count); // the week before, up to today
-            Assert.Equal(today, chart[0].Points.Last().X);
-            Assert.Equal(8, chart[1].Points.Count); // from today, the week ahead
-            Assert.Equal(today, chart[1].Points.First().X);
-            var low = chart.SelectMany(c => c.Points).Min(p => p.Y);
+            var chart = System.Text.RegularExpressions.Regex.Matches(screen.Substring(screen.IndexOf("#results_chart_view_brief")), "series [01]: (.*)")
+                .Select(m => m.Groups[1].Value.Split(", ").Select(p => (Day: p.Split(' ')[0], Price: double.Parse(p.Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture))).ToList()).ToList();
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            Assert.Equal(8, chart[0].Count); // the week before, up to today
+            Assert.Equal(today, chart[0].Last().Day);
+            Assert.Equal(8, chart[1].Count); // from today, the week ahead
+            Assert.Equal(today, chart[1].First().Day);
+            var low = chart.SelectMany(c => c).Min(p => p.Price);
             Assert.Contains("#txtPredictMinPrice \"$" + low.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + "\"", screen);
             // the outbound chosen, back from the return flights to choose again
             _app.Device.TapItem("recycler_results", 0);
@@ -201,7 +202,7 @@ namespace Dormevel.Tests.Jobs
             _app.PickPlace("editDestination", "LON", 1);
             _app.PickDays(DateTime.Today.AddDays(25));
             _app.Device.Tap("btn_continue");
-            _app.TapIn("flightsRecyclerView", 1, Resource.Id.item_flight_search_mc_flight_departure_value); // the second card
+            _app.Device.Tap("item_flight_search_mc_flight_departure_value@1"); // the second flight's card
             _app.PickPlace("editOrigin", "LHR", 0);
             _app.PickPlace("editDestination", "PAR", 1);
             _app.PickDays(DateTime.Today.AddDays(32));
@@ -399,8 +400,8 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("img_expand");
             var amenities = Screen();
             Assert.DoesNotContain("HighlightsInfoFragment", amenities);
-            Assert.Matches("#expandedAmenityTitle \"Checked baggage\"\\s+WrapWidthTextView #expandedAmenityLabel \"Included for one passenger.\"", amenities);
-            Assert.Matches("#expandedAmenityTitle \"Seats\"\\s+WrapWidthTextView #expandedAmenityLabel \"Seat type is undefined \\(60″\\)", amenities); // the business pitch
+            Assert.Matches("#expandedAmenityTitle \"Checked baggage\"\\s+(@\\d+:)?WrapWidthTextView #expandedAmenityLabel \"Included for one passenger.\"", amenities);
+            Assert.Matches("#expandedAmenityTitle \"Seats\"\\s+(@\\d+:)?WrapWidthTextView #expandedAmenityLabel \"Seat type is undefined \\(60″\\)", amenities); // the business pitch
             // the itinerary is on other dates than searched: a warning first, whose cancel leads back to the results
             _app.Device.Tap("btn_continue");
             Assert.Contains("#txtHeaderTitle \"Different dates\"", Screen());

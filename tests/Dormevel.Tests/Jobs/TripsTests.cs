@@ -9,7 +9,6 @@ using Dormevel.Mobile.Core.BL.Auth.Contracts;
 using Dormevel.Mobile.Core.BL.Auth.Models;
 using Android.App;
 using Android.OS;
-using Google.Android.Material.TextField;
 using Xunit;
 
 namespace Dormevel.Tests.Jobs
@@ -109,6 +108,9 @@ namespace Dormevel.Tests.Jobs
                 Assert.StartsWith("activity: PassengerDetailsActivity", passenger);
                 Assert.Contains("#txt_full_name \"Ann Traveler\"", passenger);
                 Assert.Contains("#txt_birthday \"April 12 1986\"", passenger);
+                _app.Device.Back();
+                _app.Device.Tap("txtPassengersName@1"); // the second passenger
+                Assert.Contains("#txt_full_name \"Leo Traveler\"", _app.Device.Screen());
                 Assert.Empty(_app.Device.Errors);
             }
             finally { SignOut(); }
@@ -122,10 +124,8 @@ namespace Dormevel.Tests.Jobs
             {
                 int Loads() { lock (AppFixture.ServerOutput) return AppFixture.ServerOutput.Count(l => l.StartsWith("POST /api/v2.4/Orders ")); }
                 var loads = Loads();
-                var pulled = (AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout)_app.Device.Find("orderSwipeContainer");
-                Looper.MainLooper.Invoke(pulled.Pull);
-                _app.Device.Settle();
-                Assert.True(SpinWait.SpinUntil(() => Loads() > loads && !Looper.MainLooper.Invoke(() => pulled.Refreshing), 10000));
+                _app.Device.Pull("orderRecycler");
+                Assert.True(SpinWait.SpinUntil(() => Loads() > loads && !_app.Device.Screen().Contains("#orderSwipeContainer (refreshing)"), 10000));
 
                 OpenTrip("New York - London - New York", "SK 500");
                 _app.Device.Tap("learnMoreTextView");
@@ -144,16 +144,21 @@ namespace Dormevel.Tests.Jobs
             try
             {
                 // ORD-5004's flight moved by eight hours: the trip opens on the rebooking wizard
+                var mails = SupportMails("Rebooking request ORD-5004");
                 OpenTrip("Los Angeles - San Francisco", "BF 404");
                 Assert.Contains("#tvTitle \"Itinerary disruption\"", _app.Device.Screen());
                 _app.Device.Tap("radioButton"); // the first choice: request rebooking
                 _app.Device.Tap("btnContinue");
-                Assert.Contains("#tvTitle \"Flexibility\"", _app.Device.Screen());
-                _app.Device.Tap("radioButton"); // 1 day
+                var flexibility = _app.Device.Screen();
+                Assert.Contains("#tvTitle \"Flexibility\"", flexibility);
+                var days = System.Text.RegularExpressions.Regex.Match(flexibility, "@2:TextView #title \"([^\"]+)\"").Groups[1].Value;
+                _app.Device.Tap("radioButton@2"); // the third choice
                 _app.Device.Tap("arrowImage");
                 _app.Device.Type("editText", "A morning flight please");
                 _app.Device.Tap("btnContinue");
                 Assert.Contains("#txtStatusValue \"Schedule Change - Rebooking Requested\"", _app.Device.Screen());
+                Assert.Equal(mails + 1, SupportMails("Rebooking request ORD-5004"));
+                lock (AppFixture.ServerOutput) Assert.Contains(AppFixture.ServerOutput, l => l.Contains("Rebooking request ORD-5004") && l.Contains(days));
 
                 // the moved flight's own screen acknowledges its change with the server: the trip drops it
                 _app.Device.Tap("txtFlightTitle");
@@ -186,9 +191,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("addAttachmentButton");
                 _app.Device.Answer("Files");
                 Assert.Contains("outside the app: android.intent.action.CHOOSER", _app.Device.Screen());
-                // the system's document picker returns the chosen file
-                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(file))));
-                _app.Device.Settle();
+                _app.Device.Choose(file); // the system's document picker returns the chosen file
                 _app.Device.Type("messageEditText", "My boarding pass, please check it.");
                 _app.Device.Tap("sendNoteButton");
                 Assert.Contains("Your note was sent.", _app.Device.Screen());
@@ -215,10 +218,14 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("OrderNotes_btnAddOrderNote");
                 _app.Device.Tap("addAttachmentButton");
                 _app.Device.Answer("Photo library");
+                _app.Device.Back(); // the photo picker left without a photo: the note stays open, not busy
+                var left = _app.Device.Screen();
+                Assert.Contains("#messageEditText", left);
+                Assert.DoesNotContain("Processing...", left);
+                _app.Device.Tap("addAttachmentButton");
+                _app.Device.Answer("Photo library");
                 Assert.Contains("outside the app: android.intent.action.CHOOSER", _app.Device.Screen());
-                // the system's photo picker returns the chosen photo
-                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(photo))));
-                _app.Device.Settle();
+                _app.Device.Choose(photo); // the system's photo picker returns the chosen photo
                 _app.Device.Type("messageEditText", text);
                 _app.Device.Tap("sendNoteButton");
                 WaitFor("Your note was sent.");
@@ -245,8 +252,9 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Answer("Share your trip");
                 _app.Device.Type("fld_emails", "mom-at-example.com");
                 _app.Device.Tap("btn_share");
-                Assert.False(string.IsNullOrEmpty(((TextInputLayout)_app.Device.Find("box_emails")).Error));
-                Assert.DoesNotContain("dialog:", _app.Device.Screen());
+                var refused = _app.Device.Screen();
+                Assert.Matches("#box_emails error \"[^\"]+\"", refused);
+                Assert.DoesNotContain("dialog:", refused);
 
                 _app.Device.Type("fld_emails", "mom@example.com, dad@example.com");
                 _app.Device.Tap("btn_share");
@@ -379,11 +387,9 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("AirlineReviewExperienceActivity_Menu_AddPhoto");
                 for (var i = 0; i < 3 && _app.Device.Screen().Contains("#txtNextGotIt"); i++) _app.Device.Tap("txtNextGotIt"); // the photo tips
                 _app.Device.Answer("Take with camera");
-                // the camera app writes its photo where the app asked
-                var shot = (Android.Net.Uri)Android.App.ActivityHost.ExternalIntents.Last().GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput);
-                using (var o = Android.App.Application.Context.ContentResolver.OpenOutputStream(shot)) o.Write(Photo);
-                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok);
-                _app.Device.Settle();
+                var file = Path.Combine(Path.GetTempPath(), "review-" + Guid.NewGuid().ToString("N") + ".png");
+                File.WriteAllBytes(file, Photo);
+                _app.Device.Choose(file); // the camera app writes its photo where the app asked
                 var photos = _app.Device.Screen();
                 Assert.StartsWith("activity: AirlineReviewPhotosListActivity", photos);
                 Assert.Contains("#rv_photos (1 items)", photos);
@@ -394,13 +400,18 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("btnDone");
                 Assert.Contains("#txt_comment \"Roomy seat\"", _app.Device.Screen());
 
-                var file = Path.Combine(Path.GetTempPath(), "review-" + Guid.NewGuid().ToString("N") + ".png");
-                File.WriteAllBytes(file, Photo);
                 _app.Device.Tap("btn_upload_from_gallery");
-                Android.App.ActivityHost.AnswerExternal(Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(file))));
+                _app.Device.Choose(file);
                 Assert.StartsWith("activity: AirlineReviewEditPhotoActivity", WaitFor("#editComment")); // one picked photo opens in the editor
                 _app.Device.Tap("btnDone");
                 Assert.Contains("#rv_photos (2 items)", WaitFor("#rv_photos (2"));
+
+                _app.Device.Back(); // to the questions: their answers are buttons made without an id name
+                _app.Device.Tap("\"Very comfortable\"");
+                _app.Device.Tap("CartelClub_AirlineReviewExperienceActivity_Box_Bottom_TxtNext");
+                _app.Device.Tap("\"Good\"");
+                _app.Device.Tap("CartelClub_AirlineReviewExperienceActivity_Box_Bottom_TxtNext");
+                Assert.StartsWith("activity: AirlineReviewThankYouActivity", _app.Device.Screen());
             }
             finally { SignOut(); }
         }
