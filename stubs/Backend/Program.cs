@@ -1281,12 +1281,13 @@ namespace Dormevel.Backend
             if (emails.Contains(user.Email, StringComparer.OrdinalIgnoreCase)) throw new HttpError(409, "You can't share a trip with yourself");
             var share = S.Shares.FirstOrDefault(s => s.OrderId == o.Id && s.LegNumber == q.LegNumber);
             if (share == null) S.Shares.Add(share = new ShareRec { Key = S.NewId("SH"), OrderId = o.Id, OwnerId = user.Id, LegNumber = q.LegNumber });
-            var already = emails.Where(e => share.Emails.Contains(e, StringComparer.OrdinalIgnoreCase)).ToList();
+            // shared again with someone who removed it: it comes back to them
+            var already = emails.Where(e => share.Emails.Contains(e, StringComparer.OrdinalIgnoreCase) && !(S.UserByEmail(e) is UserRec u && share.RemovedBy.Contains(u.Id))).ToList();
             foreach (var e in emails.Except(already, StringComparer.OrdinalIgnoreCase))
             {
-                share.Emails.Add(e);
+                if (!share.Emails.Contains(e, StringComparer.OrdinalIgnoreCase)) share.Emails.Add(e);
                 S.Mail(e, user.FullName + " shared a trip", $"Trip {o.Locator}, key {share.Key}");
-                if (S.UserByEmail(e) is UserRec with) Push.TripShared(share, o, user, with);
+                if (S.UserByEmail(e) is UserRec with) { share.RemovedBy.Remove(with.Id); Push.TripShared(share, o, user, with); }
             }
             if (!string.IsNullOrEmpty(phone))
             {

@@ -230,9 +230,7 @@ namespace Dormevel.Tests.Jobs
             {
                 d.SetNetwork("nointernet"); // the phone's Wi-Fi no longer reaches the internet
                 d.Tap("toolbarMyTripsIcon");
-                var trips = (AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout)d.Find("orderSwipeContainer");
-                Android.OS.Looper.MainLooper.Invoke(trips.Pull); // the trips pulled to refresh: their sync fails
-                d.Settle();
+                d.Pull("orderRecycler"); // the trips pulled to refresh: their sync fails
                 d.Home();
                 d.PassTime(TimeSpan.FromHours(25));
                 d.ReturnToApp();
