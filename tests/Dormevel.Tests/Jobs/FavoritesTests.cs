@@ -124,7 +124,7 @@ namespace Dormevel.Tests.Jobs
                 var feed = WaitFor("The price for this search ");
                 var items = Count(feed, "myFeedListView");
                 var item = AppFixture.ItemWith(feed, "myFeedListView", NycLon);
-                Assert.Matches("#PricePredictTitleText \"Price advice\"\\s+TextView #PricePredictValueText \"(Buy now|Wait)\"\\s+TextView #RouteDatesText \"[^\"]*\"\\s+TextView #RouteText \"" + System.Text.RegularExpressions.Regex.Escape(NycLon)
+                Assert.Matches("#PricePredictTitleText \"Price advice\"\\s+(@\\d+:)?TextView #PricePredictValueText \"(Buy now|Wait)\"\\s+(@\\d+:)?TextView #RouteDatesText \"[^\"]*\"\\s+(@\\d+:)?TextView #RouteText \"" + System.Text.RegularExpressions.Regex.Escape(NycLon)
                     + "\"\\s+TextView #TitleText \"The price for this search (rose|dropped)\\.", feed); // as the server's fares moved since it was tracked, with the advice of its prediction
 
                 // the item opens its search: the results of the tracked search load
@@ -259,7 +259,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Answer("Yes");
                 Assert.DoesNotContain("Chicago → San Francisco", WaitFor("#recFavoritesList (" + (items - 1) + " items)"));
 
-                Assert.Matches("#txtDirections \"New York ⇄ London\"\\s+LinearLayout #boxHeader\\s+TextView #txtTitle \"BOOK WITH CONFIDENCE\"", list);
+                Assert.Matches("#txtDirections \"New York ⇄ London\"\\s+(@\\d+:)?LinearLayout #boxHeader\\s+(@\\d+:)?TextView #txtTitle \"BOOK WITH CONFIDENCE\"", list);
                 _app.Device.TapItem("recFavoritesList", 1);
                 var details = WaitFor("#routeText");
                 Assert.Contains("#routeText \"New York - London\"", details);

@@ -265,8 +265,8 @@ namespace Dormevel.Tests.Jobs
             var rules = WaitFor("#txt_item_airline_name");
             Assert.Contains("#txt_item_airline_name \"Bluefin Air\"", rules);
             // a search carries no exchange: the blocks are the fare's own and its penalties rule reads as the airline gives it
-            Assert.Matches("#txt_panel_title \"Cancellation\"\\s+TextView #txt_panel_value \"Non-refundable\"", rules);
-            Assert.Matches("#txt_panel_title \"Changes\"\\s+TextView #txt_panel_value \"Free\"", rules);
+            Assert.Matches("#txt_panel_title \"Cancellation\"\\s+(@\\d+:)?TextView #txt_panel_value \"Non-refundable\"", rules);
+            Assert.Matches("#txt_panel_title \"Changes\"\\s+(@\\d+:)?TextView #txt_panel_value \"Free\"", rules);
             _app.Device.Tap("btn_item_expand");
             Assert.Contains("#txt_item_rule_details \"Non-refundable. Taxes are refunded on cancellation.\"", Screen());
             _app.Device.Back();
@@ -401,7 +401,7 @@ namespace Dormevel.Tests.Jobs
             _app.Device.TapItem("recycler_results", alt);
             var offer = WaitFor("#txt_fare_basis");
             Assert.Contains("#txt_toolbar_title \"ALTERNATIVE DATE\"", offer);
-            Assert.Matches("#hightLightsContainer\\s+TextView \"LEGSPACE\"", offer);
+            Assert.Matches("#hightLightsContainer\\s+(@\\d+:)?TextView \"LEGSPACE\"", offer);
             _app.Device.Tap("hightLightsContainer");
             var highlights = Screen();
             Assert.Contains("HighlightsInfoFragment", highlights);
@@ -552,7 +552,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Settle();
                 form = Screen();
             }
-            Assert.Matches("±3(, [0-9]{4})?\"\\s+TextView #cabinLabel \"Business class\"\\s+TextView #passangersCountLabel \"x3\"", form);
+            Assert.Matches("±3(, [0-9]{4})?\"\\s+(@\\d+:)?TextView #cabinLabel \"Business class\"\\s+(@\\d+:)?TextView #passangersCountLabel \"x3\"", form);
             Assert.Contains("#textLocationSuggestionsHeader \"Recent locations\"", form);
             _app.Device.TapItem("suggestionsLocationsList", AppFixture.ItemWith(form, "suggestionsLocationsList", "Heathrow (LHR)"));
             Thread.Sleep(500);

@@ -90,7 +90,7 @@ namespace Dormevel.Tests.Jobs
                 d.TapItem(Prefs, ResultsLayout); d.Answer("Per leg");
                 d.TapItem(Prefs, Reviews);
                 d.Back(); // the search kept in euros shows in dollars: the served rates go between any two currencies
-                Assert.Matches("#itemSearchCard_PriceFromText \"\\$[0-9,.]+\"\\s+TextView #itemSearchCard_RouteText \"\\s*New York \\(JFK\\) → Miami \\(MIA\\)\"", _app.BackToMain());
+                Assert.Matches("#itemSearchCard_PriceFromText \"\\$[0-9,.]+\"\\s+(@\\d+:)?TextView #itemSearchCard_RouteText \"\\s*New York \\(JFK\\) → Miami \\(MIA\\)\"", _app.BackToMain());
 
                 Main(); // the friend (metric by his profile) chooses imperial: his next flight, in 5 days, shows 12 h times and its weather in °F and mph
                 SignIn("friend@example.com", "Fr1end!pass");

@@ -72,7 +72,7 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("\"Miami - Los Angeles - Miami\"", upcoming);
                 // the Upcoming tab's badge counts the trips flagged with a schedule change
                 var flagged = Regex.Matches(upcoming, "#schedule_change_label").Count;
-                Assert.Matches("#tabItemText \"Upcoming\"\n\\s*TextView #txtTabBadge " + (flagged == 0 ? "\\(invisible\\)" : "\"" + flagged + "\""), upcoming);
+                Assert.Matches("#tabItemText \"Upcoming\"\n\\s*(@\\d+:)?TextView #txtTabBadge " + (flagged == 0 ? "\\(invisible\\)" : "\"" + flagged + "\""), upcoming);
                 _app.Device.TapItem("m_tabLayout", 2);
                 Assert.Contains("\"New York - Chicago - New York\"", _app.Device.Screen());
                 _app.Device.TapItem("m_tabLayout", 3);
