@@ -99,8 +99,7 @@ namespace AndroidDevice
             Act(() =>
             {
                 if (ActivityHost.Stack.Count > 0) { ActivityHost.ReturnToApp(); return; }
-                var main = App.GetType().Assembly.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-                App.StartActivity(new Intent(App, main).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask));
+                App.StartActivity(ActivityHost.LauncherIntent(App, App.GetType().Assembly));
             });
             Settle(StartQuietMillis);
         }

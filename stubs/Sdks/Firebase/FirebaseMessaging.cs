@@ -143,8 +143,7 @@ namespace Firebase.Messaging
 		{
 			var manager = (NotificationManager)GetSystemService(NotificationService);
 			if (!manager.AreNotificationsEnabled()) return;
-			var launcher = GetType().Assembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-			var open = new Intent(this, launcher).AddFlags(ActivityFlags.NewTask);
+			var open = ActivityHost.LauncherIntent(this, GetType().Assembly);
 			foreach (var p in message.Data) open.PutExtra(p.Key, p.Value);
 			var id = Interlocked.Increment(ref shown);
 			manager.Notify(id, new Notification.Builder(this, "fcm_fallback_notification_channel")

@@ -193,13 +193,15 @@ namespace Android.App
                 ?? appAssembly.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && !t.IsAbstract);
             var app = appType != null ? (Application)Create(appType) : new Application();
             app.OnCreate();
-            var main = appAssembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            if (main != null)
-            {
-                var i = new Intent(app, main).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask);
-                app.StartActivity(i);
-            }
+            if (LauncherIntent(app, appAssembly) is Intent i) app.StartActivity(i);
             return app;
+        }
+
+        /// <summary>The intent the launcher starts the app with: its MainLauncher activity in a new task (null: the app has none).</summary>
+        public static Intent LauncherIntent(Context context, Assembly appAssembly)
+        {
+            var main = appAssembly.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+            return main == null ? null : new Intent(context, main).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask);
         }
 
         internal static object Create(Type t)
