@@ -123,6 +123,16 @@ namespace Dormevel.Tests.Jobs
             return id != null && SpinWait.SpinUntil(() => { lock (Com.Bugfender.Sdk.Bugfender.Logs) return Com.Bugfender.Sdk.Bugfender.Logs.Any(l => l.Message.Contains("Push with id " + id + " was logged")); }, 10000);
         }
 
+        /// <summary>Another user's phone, over the server's API: signs in and shares an order (a leg of it when leg is given) with the e-mail.</summary>
+        public void ShareFromAnotherPhone(string email, string password, string orderId, int? leg, string with)
+        {
+            using var http = new HttpClient();
+            string Post(string path, object body) => http.PostAsync(Host + path, new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json"))
+                .Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
+            var token = (string)Newtonsoft.Json.Linq.JObject.Parse(Post("/api/Auth/SignIn", new { Username = email, Password = password }))["AuthToken"];
+            Post("/api/v2/Orders/ShareTrip?AuthToken=" + token, new { OrderId = orderId, LegNumber = leg, Emails = new[] { with } });
+        }
+
         /// <summary>The index of the first item of the list on screen whose lines hold the text.</summary>
         public static int ItemWith(string screen, string list, string text)
         {

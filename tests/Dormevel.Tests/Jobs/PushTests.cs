@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,7 +26,6 @@ using Dormevel.Mobile.Core.Utils.WebClient;
 using Dormevel.Mobile.Core.AL.Settings.Managers.Contracts;
 using Dormevel.Mobile.Droid.AL.Services.Messaging;
 using Firebase.Messaging;
-using Newtonsoft.Json;
 using SQLite;
 using Xunit;
 using CoreApp = Dormevel.Mobile.Core.App;
@@ -270,13 +268,7 @@ namespace Dormevel.Tests.Jobs
                 var shared = Shared();
                 _app.Device.Home();
                 // the traveler shares a trip with the friend from another phone: the server pushes it to the friend's topic
-                using (var http = new HttpClient())
-                {
-                    StringContent Json(object o) => new StringContent(JsonConvert.SerializeObject(o), System.Text.Encoding.UTF8, "application/json");
-                    var session = JsonConvert.DeserializeObject<SignInResponse>(await (await http.PostAsync(_app.Host + "/api/Auth/SignIn",
-                        Json(new AuthenticationUserModel { AuthType = AuthenticationMethodType.Custom, Username = "traveler@example.com", Password = "Trav3ler!pass" }))).Content.ReadAsStringAsync());
-                    (await http.PostAsync(_app.Host + "/api/v2/Orders/ShareTrip?AuthToken=" + session.AuthToken, Json(new ShareTripRequest { OrderId = "ORD-5004", Emails = new[] { "friend@example.com" } }))).EnsureSuccessStatusCode();
-                }
+                _app.ShareFromAnotherPhone("traveler@example.com", "Trav3ler!pass", "ORD-5004", null, "friend@example.com");
                 var tray = "";
                 Assert.True(SpinWait.SpinUntil(() => (tray = _app.Device.Notifications()).Contains("\"Ann Traveler shared a trip with you\" Los Angeles - San Francisco"), 10000));
                 _app.Device.OpenNotification(tray.Split('\n').Where(l => l.StartsWith("  [")).ToList().FindIndex(l => l.Contains("shared a trip with you")));

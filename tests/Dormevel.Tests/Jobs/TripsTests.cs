@@ -475,12 +475,7 @@ namespace Dormevel.Tests.Jobs
 
                 // the friend shares his flight from his phone: the server's push of the new share names him
                 _app.Device.RunJobs(all: true); // the first update job ends the first launch, before which syncs raise no notifications
-                string Post(HttpClient http, string path, object body) => http.PostAsync(_app.Host + path, new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-                using (var http = new HttpClient())
-                {
-                    var token = (string)Newtonsoft.Json.Linq.JObject.Parse(Post(http, "/api/Auth/SignIn", new { Username = "friend@example.com", Password = "Fr1end!pass" }))["AuthToken"];
-                    Post(http, "/api/v2/Orders/ShareTrip?AuthToken=" + token, new { OrderId = "ORD-6001", LegNumber = 0, Emails = new[] { "traveler@example.com" } });
-                }
+                _app.ShareFromAnotherPhone("friend@example.com", "Fr1end!pass", "ORD-6001", 0, "traveler@example.com");
                 Assert.Contains("dialog: AlertDialog \"New shared flight\"\n  message: Max Friend shared a flight with you: ORD - LAX.", WaitFor("New shared flight")); // the app in front
             }
             finally { SignOut(); }
