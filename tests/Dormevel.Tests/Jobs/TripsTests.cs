@@ -446,7 +446,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.TapItem("m_tabLayout", 1);
                 var shared = _app.Device.Screen();
                 Assert.Contains("#txtArrivalAirportCode \"LAX\"", shared); // friend's NW 200 to Los Angeles on top, the whole ORD-6001 in a row
-                Assert.Contains("#txtSharedByLabel \"shared by\"", shared);
+                Assert.Matches("#txtSharedByLabel \"shared by\"[^\\[]*#freeChangeView \\(gone\\)[^\\[]*#viewScheduleChange \\(gone\\)", shared); // its row shows no blank waiver or schedule-change box
                 _app.Device.TapItem("orderRecycler", AppFixture.ItemWith(shared, "orderRecycler", "#txtSharedByLabel"));
                 Assert.Contains("#txtOrderNumberValue \"ORD-6001\"", _app.Device.Screen());
                 _app.Device.Tap("imgBtnMenu");
