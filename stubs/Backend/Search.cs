@@ -81,8 +81,9 @@ namespace Dormevel.Backend
         public decimal AdtBase, AdtTax, ChdBase, ChdTax, InfBase, InfTax, ChangeFee;
         public Pax Pax;
         public decimal PerAdult => AdtBase + AdtTax;
-        public decimal Total => Pax.A * PerAdult + Pax.C * (ChdBase + ChdTax) + Pax.I * (InfBase + InfTax);
-        public decimal Avg => Math.Round(Total / Math.Max(1, Pax.Count), 2);
+        public decimal Total => Sum(own => own);
+        /// <summary>The sum over the passengers of each one's amount, given from that passenger's own fare and tax.</summary>
+        public decimal Sum(Func<decimal, decimal> amount) => Pax.A * amount(PerAdult) + Pax.C * amount(ChdBase + ChdTax) + Pax.I * amount(InfBase + InfTax);
     }
 
     sealed class Search
@@ -475,11 +476,15 @@ namespace Dormevel.Backend
         public static decimal Amount(Quote q, decimal? paidPerAdult) =>
             paidPerAdult.HasValue ? Math.Max(0, q.PerAdult - paidPerAdult.Value) + q.ChangeFee : q.PerAdult;
 
+        /// <summary>A passenger's fare difference: its own fare and tax less its share of what was paid per adult.</summary>
+        static decimal Difference(Quote q, decimal own, decimal paidPerAdult) =>
+            Math.Max(0, Math.Round(own - paidPerAdult * own / Math.Max(1, q.PerAdult), 2));
+
         public List<PriceNativeApiModel> Prices(Quote q, decimal? paidPerAdult)
         {
             var per = Amount(q, paidPerAdult);
-            var total = paidPerAdult.HasValue ? per * q.Pax.Count : q.Total;
-            var avg = paidPerAdult.HasValue ? per : q.Avg;
+            var total = paidPerAdult.HasValue ? q.Sum(own => Difference(q, own, paidPerAdult.Value) + q.ChangeFee) : q.Total;
+            var avg = Math.Round(total / Math.Max(1, q.Pax.Count), 2);
             return new List<PriceNativeApiModel>
             {
                 new PriceNativeApiModel { Amount = per, Currency = Currency, Applicability = PriceApplicabilityNativeApiModel.PerFirstADTPax },
@@ -617,8 +622,7 @@ namespace Dormevel.Backend
                     var lines = new List<AccountingLineNativeApiModel>();
                     if (paidPerAdult.HasValue)
                     {
-                        var paid = paidPerAdult.Value * (fare + tax) / Math.Max(1, q.PerAdult);
-                        lines.Add(new AccountingLineNativeApiModel { ItemTypeId = AccItemTypes.Air_BaseFare_RepriceDiff, Amount = Math.Max(0, Math.Round(fare + tax - paid, 2)), Currency = Currency });
+                        lines.Add(new AccountingLineNativeApiModel { ItemTypeId = AccItemTypes.Air_BaseFare_RepriceDiff, Amount = Difference(q, fare + tax, paidPerAdult.Value), Currency = Currency });
                         lines.Add(new AccountingLineNativeApiModel { ItemTypeId = AccItemTypes.Air_PenaltyChg, Amount = q.ChangeFee, Currency = Currency });
                     }
                     else

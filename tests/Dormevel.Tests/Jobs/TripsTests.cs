@@ -370,6 +370,21 @@ namespace Dormevel.Tests.Jobs
                 Assert.Matches(@"#browser_view url \S+/Checkout/Mobile/", _app.Device.Screen()); // the exchange is paid on the web checkout
                 _app.Device.Back();
                 _app.Device.Answer("Yes"); // leave the checkout
+
+                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: MainActivity"); i++) _app.Device.Back();
+                OpenTrip("New York - London - New York", "SK 500"); // an adult and a child, who has a fare of its own
+                _app.Device.Tap("btnChangeDates");
+                _app.Device.Tap("btn_continue");
+                _app.Device.Tap("item_flight_search_mc_flight_date_return_value");
+                _app.PickDays(DateTime.Today.AddDays(15), DateTime.Today.AddDays(22));
+                _app.Device.Tap("btn_continue");
+                _app.Device.Tap("btnSearchFlights");
+                _app.Device.TapItem("recycler_results", AppFixture.ItemWith(WaitFor("#txtPriceTotal \""), "recycler_results", "#txtPriceTotal \"")); // a flight that costs more
+                _app.Device.Tap("btn_booking");
+                var returns = _app.Device.Screen();
+                var total = Regex.Match(returns, @"#txtPriceTotal ""(\$[0-9,]+)\\n").Groups[1].Value;
+                _app.Device.TapItem("recycler_results", AppFixture.ItemWith(returns, "recycler_results", "#txtPriceTotal \"" + total + "\\n"));
+                Assert.Contains("#txt_price_total \"Total amount " + total + "\"", WaitFor("ExchangeItineraryOfferDetailsFragment")); // the results' total is the offer's
             }
             finally { SignOut(); }
         }
