@@ -384,6 +384,8 @@ namespace Dormevel.Backend
             {
                 var o = OwnOrder(r, r.Arg(0), 404);
                 var q = Body<ScheduleChangeRebookingRequest>(r);
+                // A cancel answer has the app start the trip's cancellation; the trip asks again until it is cancelled.
+                if (q.Type == RequestType.Cancel) return ScheduleChangeRebookingOutcome.Success | ScheduleChangeRebookingOutcome.ClientCancelRequired;
                 o.Rebooking = $"{q.Type}: {q.Flexibility} {q.SpecialRequestDescription}".Trim();
                 o.Status = ReservationStatusEnum.ScheduleChangeRebookingRequested;
                 S.Mail("support", "Rebooking request " + o.Id, o.Rebooking);

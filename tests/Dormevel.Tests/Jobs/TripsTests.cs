@@ -143,13 +143,22 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
-        public void A_major_schedule_change_opens_the_rebooking_wizard_and_the_flight_acknowledges_it()
+        public void A_major_schedule_change_opens_the_rebooking_wizard_whose_cancel_starts_the_trips_cancellation_and_the_flight_acknowledges_it()
         {
             SignInToMyTrips();
             try
             {
-                // ORD-5004's flight moved by eight hours: the trip opens on the rebooking wizard
+                // ORD-5004's flight moved by eight hours: the trip opens on the rebooking wizard; "Cancel" starts the trip's cancellation
                 var mails = SupportMails("Rebooking request ORD-5004");
+                OpenTrip("Los Angeles - San Francisco", "BF 404");
+                _app.Device.Tap("radioButton@2");
+                _app.Device.Tap("btnContinue");
+                Assert.StartsWith("activity: TripCancellationActivity", WaitFor("#txt_cancel_trip_link"));
+                _app.Device.Back();
+                Assert.DoesNotContain("Rebooking Requested", _app.Device.Screen());
+                _app.Device.Back();
+                _app.Device.PassTime(TimeSpan.FromMinutes(16)); // the wizard shows again once its 15 minutes have passed
+
                 OpenTrip("Los Angeles - San Francisco", "BF 404");
                 Assert.Contains("#tvTitle \"Itinerary disruption\"", _app.Device.Screen());
                 _app.Device.Tap("radioButton"); // the first choice: request rebooking
@@ -177,7 +186,7 @@ namespace Dormevel.Tests.Jobs
                 var list = _app.Device.Screen();
                 Assert.DoesNotContain("#schedule_change_label", list.Substring(list.IndexOf("\"Los Angeles - San Francisco\"", StringComparison.Ordinal)));
             }
-            finally { SignOut(); }
+            finally { _app.Device.SetClock(null); SignOut(); } // the network's time again for the other tests
         }
 
         [Fact]
@@ -420,7 +429,9 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Tap("CartelClub_AirlineReviewExperienceActivity_Box_Bottom_TxtNext");
                 _app.Device.Tap("\"Good\"");
                 _app.Device.Tap("CartelClub_AirlineReviewExperienceActivity_Box_Bottom_TxtNext");
-                Assert.StartsWith("activity: AirlineReviewThankYouActivity", _app.Device.Screen());
+                var thanks = _app.Device.Screen();
+                Assert.StartsWith("activity: AirlineReviewThankYouActivity", thanks);
+                Assert.Contains("#CartelClub_AirlineReviewThankYouActivity_TxtMessage \"Thank you for reviewing your flight! Your review helps other travelers.\"", thanks); // the flown flight's thank-you
             }
             finally { SignOut(); }
         }
