@@ -8,7 +8,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Android.App;
 using Android.App.Job;
 using Android.Content;
@@ -19,15 +18,12 @@ namespace AndroidDevice
 {
     public partial class Device
     {
-        /// <summary>The app's own clock, which the device keeps at the phone's time (the app reads it where it asks what time it is).</summary>
-        public const string AppClock = "Dormevel.Mobile.Core.Utils.SystemTime, Dormevel.Mobile.Core";
+        /// <summary>The library that makes the phone's wall clock the process's own (PhoneClock.c; see SystemClock), beside the device's assembly.</summary>
+        public const string PhoneClockLibrary = "libphoneclock.so";
         /// <summary>The file of the data folder that stands for the app's Firebase console: the Remote Config values published there.</summary>
         public const string RemoteConfigFile = "remote-config.json";
 
         public const string PhoneHelp = "network off|on|nointernet | system notifications on|off | system locale <tag> | link <url> | launch | config [<key> [<value>]] | clock [+<n>m|h|d | <date> <time> | auto]";
-
-        static Thread clockThread;
-        static readonly object clockGate = new object();
 
         ConnectivityManager Connectivity => (ConnectivityManager)App.GetSystemService(Context.ConnectivityService);
 
@@ -125,13 +121,13 @@ namespace AndroidDevice
         /// <summary>The phone's date and time (UTC).</summary>
         public DateTime Clock => SystemClock.UtcNow;
 
-        /// <summary>Time passes on the phone: its clocks move on by span (the app's own clock with them), then the alarms and the jobs due by then run.
+        /// <summary>Time passes on the phone: its clocks move on by span (the wall clock of the whole process), then the alarms and the jobs due by then run.
         /// Returns how many ran.</summary>
         public int PassTime(TimeSpan span)
         {
             if (span <= TimeSpan.Zero) throw new DeviceException("time only passes forward");
             int n = 0;
-            Act(() => { SystemClock.Pass(span); FollowClock(); n = JobScheduler.RunDue() + AlarmManager.RunDue(); });
+            Act(() => { SystemClock.Pass(span); n = JobScheduler.RunDue() + AlarmManager.RunDue(); });
             return n;
         }
 
@@ -140,38 +136,25 @@ namespace AndroidDevice
         public int SetClock(DateTime? utc)
         {
             int n = 0;
-            Act(() => { SystemClock.SetTime(utc); FollowClock(); n = JobScheduler.RunDue() + AlarmManager.RunDue(); });
+            Act(() => { SystemClock.SetTime(utc); n = JobScheduler.RunDue() + AlarmManager.RunDue(); });
             return n;
         }
 
-        /// <summary>Keeps the app's own clock at the phone's while the two differ from this machine's: a thread sets it every 50 ms; the network's time resets it.</summary>
-        static void FollowClock()
+        /// <summary>The phone's wall clock is the process's own (DateTime.UtcNow included), so the device runs with libphoneclock.so preloaded:
+        /// started without it, the process starts itself again with it (execve: the same process, arguments, input and output).</summary>
+        public static void PreloadClock()
         {
-            var clock = System.Type.GetType(AppClock);
-            if (clock == null) return;
-            lock (clockGate)
-            {
-                if (SystemClock.WallOffset != TimeSpan.Zero)
-                {
-                    clock.GetMethod("Set").Invoke(null, new object[] { SystemClock.UtcNow });
-                    if (clockThread != null) return;
-                    clockThread = new Thread(() =>
-                    {
-                        while (true)
-                        {
-                            Thread.Sleep(50);
-                            lock (clockGate)
-                            {
-                                if (SystemClock.WallOffset == TimeSpan.Zero) { clockThread = null; return; }
-                                clock.GetMethod("Set").Invoke(null, new object[] { SystemClock.UtcNow });
-                            }
-                        }
-                    }) { IsBackground = true, Name = "phone clock" };
-                    clockThread.Start();
-                }
-                else clock.GetMethod("Reset").Invoke(null, null);
-            }
+            var library = Path.Combine(AppContext.BaseDirectory, PhoneClockLibrary);
+            var preload = System.Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "";
+            if (SystemClock.WallClockMoves || preload.Contains(library)) return;
+            var cmdline = File.ReadAllText("/proc/self/cmdline");
+            var environment = System.Environment.GetEnvironmentVariables().Cast<System.Collections.DictionaryEntry>().Where(e => (string)e.Key != "LD_PRELOAD")
+                .Select(e => e.Key + "=" + e.Value).Append("LD_PRELOAD=" + library + (preload.Length > 0 ? ":" + preload : ""));
+            execve(System.Environment.ProcessPath, cmdline.Substring(0, cmdline.Length - 1).Split('\0').Append(null).ToArray(), environment.Append(null).ToArray());
         }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        static extern int execve(string path, string[] argv, string[] envp);
 
         /// <summary>A typed command of the phone's own (see PhoneHelp); returns what it tells, or null.</summary>
         public string PhoneCommand(string verb, string rest)

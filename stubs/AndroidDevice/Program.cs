@@ -12,6 +12,7 @@ namespace AndroidDevice
         /// <summary>AndroidDevice [server base URL, else DORMEVEL_API_HOST] [--data folder]</summary>
         public static int Main(string[] args)
         {
+            Device.PreloadClock();
             string host = null, data = null;
             for (int i = 0; i < args.Length; i++)
                 if (args[i] == "--data" && i + 1 < args.Length) data = args[++i]; else host = args[i];

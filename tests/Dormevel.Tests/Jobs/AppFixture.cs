@@ -222,6 +222,7 @@ namespace Dormevel.Tests.Jobs
         }
     }
 
-    [CollectionDefinition("app")]
+    /// <summary>Run apart from the other tests, after them: a test that moves the phone's clock moves this process's wall clock (DateTime.UtcNow).</summary>
+    [CollectionDefinition("app", DisableParallelization = true)]
     public class AppCollection : ICollectionFixture<AppFixture> { }
 }

@@ -85,6 +85,22 @@ namespace Dormevel.Tests.Jobs
                 Assert.NotNull(orders.Get("ORD-5001"));
                 Assert.Contains("alarm: NotificationPublisher", _app.Device.Notifications());
 
+                // time passes on to NW 110's departure, the update job syncing on the way: its check-in reminder (2 h before) shows at its time and its 24-hour reminder once
+                var departs = orders.Get("ORD-5002").Air.SectorsBest.First().DepartureDateBestUtc;
+                object Shown(string text) => NotificationManager.Posted.SingleOrDefault(p => p.Notification.Text == text); // shown again: a new one
+                var (dayBefore, checkIn) = (Shown("Flight NW 110 departs soon."), Shown("Check-in for flight NW 110 is open."));
+                _app.Device.PassTime(departs.AddHours(-23.5) - _app.Device.Clock);
+                var shown = Shown("Flight NW 110 departs soon.");
+                _app.Device.PassTime(departs.AddHours(-2.25) - _app.Device.Clock);
+                Assert.Same(checkIn, Shown("Check-in for flight NW 110 is open."));
+                _app.Device.PassTime(TimeSpan.FromMinutes(30));
+                Assert.NotSame(checkIn, Shown("Check-in for flight NW 110 is open."));
+                _app.Device.SetNetwork("off"); // no sync then: what the last one armed fires in two days
+                _app.Device.PassTime(TimeSpan.FromDays(2));
+                Assert.NotSame(dayBefore, shown);
+                Assert.Same(shown, Shown("Flight NW 110 departs soon."));
+                _app.Device.SetNetwork("on");
+
                 _app.Device.RunJobs(all: true);
                 var tray = NotificationManager.Posted.Select(p => p.Notification.Title).ToList();
                 Assert.Contains("24 hours to departure", tray);
@@ -93,7 +109,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Settle();
                 Assert.Null(orders.Get("ORD-5001")); // signed out: the subscriber's data only
             }
-            finally { if (Auth.IsLoggedIn) await Auth.Logout(); }
+            finally { _app.Device.SetNetwork("on"); _app.Device.SetClock(null); if (Auth.IsLoggedIn) await Auth.Logout(); }
         }
 
         /// <summary>The tray once it shows this title (the alarms are run until then, for about 5 s at most).</summary>

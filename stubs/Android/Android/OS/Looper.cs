@@ -1,6 +1,7 @@
 // Stand-in of the Android host (main looper, handlers, UI thread) for running the app without a device.
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Android.Runtime;
 using Java.Lang;
@@ -157,26 +158,33 @@ namespace Android.OS
         public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(this, null);
     }
 
-    /// <summary>The phone's clocks: time since boot, and its wall clock (this machine's, moved on as time passes on the phone or as set by hand).</summary>
+    /// <summary>The phone's clocks: time since boot, and its wall clock (this machine's, moved on as time passes on the phone or as set by hand).
+    /// The wall clock is the process's own, DateTime.UtcNow included: the process runs with libphoneclock.so preloaded (stubs/AndroidDevice/PhoneClock.c),
+    /// which adds its offset to what clock_gettime(CLOCK_REALTIME) reads; the monotonic clocks stay real.</summary>
     public static class SystemClock
     {
         static readonly long start = System.Environment.TickCount64;
-        static long passedMillis, wallOffsetTicks;
+        static long passedMillis;
+        static readonly IntPtr wallOffsetNanos = NativeLibrary.TryGetExport(NativeLibrary.GetMainProgramHandle(), "phone_clock_offset_ns", out var at) ? at : IntPtr.Zero;
         public static long ElapsedRealtime() => System.Environment.TickCount64 + Interlocked.Read(ref passedMillis);
         /// <summary>The phone's date and time (UTC).</summary>
-        public static DateTime UtcNow => DateTime.UtcNow.AddTicks(Interlocked.Read(ref wallOffsetTicks));
+        public static DateTime UtcNow => DateTime.UtcNow;
+        /// <summary>Whether the phone's wall clock can move: the process runs with libphoneclock.so preloaded.</summary>
+        public static bool WallClockMoves => wallOffsetNanos != IntPtr.Zero;
         /// <summary>How far the phone's wall clock is from this machine's.</summary>
-        public static TimeSpan WallOffset => TimeSpan.FromTicks(Interlocked.Read(ref wallOffsetTicks));
+        public static TimeSpan WallOffset => WallClockMoves ? TimeSpan.FromTicks(Marshal.ReadInt64(wallOffsetNanos) / 100) : TimeSpan.Zero;
+        static void MoveWall(TimeSpan offset) => Marshal.WriteInt64(WallClockMoves ? wallOffsetNanos
+            : throw new InvalidOperationException("the phone's wall clock moves only in a process started with libphoneclock.so preloaded (LD_PRELOAD)"), offset.Ticks * 100);
         /// <summary>Time passes on the phone: its elapsed time and its wall clock move on.</summary>
         public static void Pass(TimeSpan span)
         {
             if (span < TimeSpan.Zero) throw new ArgumentOutOfRangeException(nameof(span), "time does not go back");
+            MoveWall(WallOffset + span);
             Interlocked.Add(ref passedMillis, (long)span.TotalMilliseconds);
-            Interlocked.Add(ref wallOffsetTicks, span.Ticks);
         }
         /// <summary>The phone's date and time set by hand (a time not marked local counts as UTC; null: the network's time again, this machine's); the time since boot stays.</summary>
-        public static void SetTime(DateTime? utc) => Interlocked.Exchange(ref wallOffsetTicks, utc == null ? 0
-            : ((utc.Value.Kind == DateTimeKind.Local ? utc.Value.ToUniversalTime() : utc.Value) - DateTime.UtcNow).Ticks);
+        public static void SetTime(DateTime? utc) => MoveWall(utc == null ? TimeSpan.Zero
+            : (utc.Value.Kind == DateTimeKind.Local ? utc.Value.ToUniversalTime() : utc.Value) - (DateTime.UtcNow - WallOffset));
         public static long UptimeMillis() => System.Environment.TickCount64; // since the system booted, as on a phone: never near 0 when the app runs
         public static long CurrentThreadTimeMillis() => System.Environment.TickCount64 - start;
     }
