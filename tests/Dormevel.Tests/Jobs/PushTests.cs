@@ -85,20 +85,20 @@ namespace Dormevel.Tests.Jobs
                 Assert.NotNull(orders.Get("ORD-5001"));
                 Assert.Contains("alarm: NotificationPublisher", _app.Device.Notifications());
 
-                // time passes on to NW 110's departure, the update job syncing on the way: its check-in reminder (2 h before) shows at its time and its 24-hour reminder once
-                var departs = orders.Get("ORD-5002").Air.SectorsBest.First().DepartureDateBestUtc;
+                // time passes on to SK 500's departure, the update job syncing on the way: its check-in reminder (3 h before) shows at its time and its 24-hour reminder once
+                var departs = orders.Get("ORD-5001").Air.SectorsBest.First().DepartureDateBestUtc;
                 object Shown(string text) => NotificationManager.Posted.SingleOrDefault(p => p.Notification.Text == text); // shown again: a new one
-                var (dayBefore, checkIn) = (Shown("Flight NW 110 departs soon."), Shown("Check-in for flight NW 110 is open."));
+                var (dayBefore, checkIn) = (Shown("Flight SK 500 departs soon."), Shown("Check-in for flight SK 500 is open."));
                 _app.Device.PassTime(departs.AddHours(-23.5) - _app.Device.Clock);
-                var shown = Shown("Flight NW 110 departs soon.");
-                _app.Device.PassTime(departs.AddHours(-2.25) - _app.Device.Clock);
-                Assert.Same(checkIn, Shown("Check-in for flight NW 110 is open."));
+                var shown = Shown("Flight SK 500 departs soon.");
+                _app.Device.PassTime(departs.AddHours(-3.25) - _app.Device.Clock);
+                Assert.Same(checkIn, Shown("Check-in for flight SK 500 is open."));
                 _app.Device.PassTime(TimeSpan.FromMinutes(30));
-                Assert.NotSame(checkIn, Shown("Check-in for flight NW 110 is open."));
-                _app.Device.SetNetwork("off"); // no sync then: what the last one armed fires in two days
-                _app.Device.PassTime(TimeSpan.FromDays(2));
+                Assert.NotSame(checkIn, Shown("Check-in for flight SK 500 is open."));
+                _app.Device.SetNetwork("off"); // then no sync for two weeks: a reminder armed again would show by then
+                _app.Device.PassTime(TimeSpan.FromDays(14));
                 Assert.NotSame(dayBefore, shown);
-                Assert.Same(shown, Shown("Flight NW 110 departs soon."));
+                Assert.Same(shown, Shown("Flight SK 500 departs soon."));
                 _app.Device.SetNetwork("on");
 
                 _app.Device.RunJobs(all: true);

@@ -79,8 +79,8 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("\"New York - Miami\"", _app.Device.Screen());
                 Assert.Empty(_app.Device.Errors);
 
-                // the phone's clock moved on past NW 110's departure, the network on: the sync leaves the app running with the flight en route
-                var departs = App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Data.Managers.Contracts.IOrderManager>().Get("ORD-5002").Air.SectorsBest.First().DepartureDateBestUtc;
+                // the phone's clock moved on past SK 500's departure, the network on: the sync leaves the app running with the flight en route
+                var departs = App.IoCContainer.Resolve<Dormevel.Mobile.Core.BL.Data.Managers.Contracts.IOrderManager>().Get("ORD-5001").Air.SectorsBest.First().DepartureDateBestUtc;
                 _app.Device.PassTime(departs.AddMinutes(30) - _app.Device.Clock);
                 _app.Device.TapItem("m_tabLayout", 0);
                 Assert.Contains("#txtStatus \"EN ROUTE EST.\"", WaitFor("#txtStatus \"EN ROUTE"));
