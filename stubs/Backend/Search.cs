@@ -474,7 +474,7 @@ namespace Dormevel.Backend
 
         /// <summary>Price per adult; for an exchange the fare difference to what was paid plus the change fee.</summary>
         public static decimal Amount(Quote q, decimal? paidPerAdult) =>
-            paidPerAdult.HasValue ? Math.Max(0, q.PerAdult - paidPerAdult.Value) + q.ChangeFee : q.PerAdult;
+            paidPerAdult.HasValue ? Difference(q, q.PerAdult, paidPerAdult.Value) + q.ChangeFee : q.PerAdult;
 
         /// <summary>A passenger's fare difference: its own fare and tax less its share of what was paid per adult.</summary>
         static decimal Difference(Quote q, decimal own, decimal paidPerAdult) =>

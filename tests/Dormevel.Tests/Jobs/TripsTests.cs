@@ -62,6 +62,12 @@ namespace Dormevel.Tests.Jobs
             return _app.Device.Screen();
         }
 
+        /// <summary>Back from a trip's screens to My trips (on the main screen).</summary>
+        void BackToMyTrips()
+        {
+            for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: MainActivity"); i++) _app.Device.Back();
+        }
+
         [Fact]
         public void My_trips_lists_upcoming_past_and_cancelled_trips()
         {
@@ -338,7 +344,7 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("message: Something went wrong. Please try again.", _app.Device.Screen());
                 _app.Device.Answer("Ok");
                 Assert.True(SpinWait.SpinUntil(() => SupportMails("OrderCancellationFailAlert for ORD-5003") > mails, 5000)); // the non-refundable fare stays booked
-                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: MainActivity"); i++) _app.Device.Back();
+                BackToMyTrips();
 
                 OpenTrip("New York - London - New York", "SK 500");
                 _app.Device.Tap("btnManageTrip");
@@ -386,7 +392,7 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.Back();
                 _app.Device.Answer("Yes"); // leave the checkout
 
-                for (var i = 0; i < 5 && !_app.Device.Screen().StartsWith("activity: MainActivity"); i++) _app.Device.Back();
+                BackToMyTrips();
                 OpenTrip("New York - London - New York", "SK 500"); // an adult and a child, who has a fare of its own
                 _app.Device.Tap("btnChangeDates");
                 _app.Device.Tap("btn_continue");
