@@ -484,7 +484,8 @@ namespace Dormevel.Tests.Jobs
                 _app.Device.TapItem("m_tabLayout", 1);
                 var shared = _app.Device.Screen();
                 Assert.Contains("#txtArrivalAirportCode \"LAX\"", shared); // friend's NW 200 to Los Angeles on top, the whole ORD-6001 in a row
-                Assert.Matches("#txtSharedByLabel \"shared by\"[^\\[]*#freeChangeView \\(gone\\)[^\\[]*#viewScheduleChange \\(gone\\)", shared); // its row shows no blank waiver or schedule-change box
+                Assert.Matches("#flightWidget_wrapper[^\\[]*#freeChangeView \\(gone\\)[^\\[]*#txt_maker_name \"shared by\"", shared); // the shared flight's card shows no blank waiver box
+                Assert.Matches("#txtSharedByLabel \"shared by\"[^\\[]*#freeChangeView \\(gone\\)[^\\[]*#viewScheduleChange \\(gone\\)", shared); // nor does the trip's row, nor a blank schedule-change box
                 _app.Device.TapItem("orderRecycler", AppFixture.ItemWith(shared, "orderRecycler", "#txtSharedByLabel"));
                 Assert.Contains("#txtOrderNumberValue \"ORD-6001\"", _app.Device.Screen());
                 _app.Device.Tap("imgBtnMenu");
