@@ -309,11 +309,11 @@ namespace Dormevel.Mobile.Core.AL.AirlineReview
 		    _surveyResults.IsExperienceFinished = _questionsToAnswer.All(p => _userAnswers.Any(s => s.Key.Equals(p.ExternalId)));
 		    var postFlightCategory = Survey.Categories.FirstOrDefault(p => p.CategoryType.HasFlag(QuestionCategoryTypeEnum.PostFlight));
 		    // This is true only in post-flight mode, and then when either no post-flight question
-		    // remains in the main list or every question of the post-flight category has an entry.
+		    // remains in the main list or every allowed question of the post-flight category has an entry.
 		    _surveyResults.IsPostFlightFinished =
 			    IsPostFlight &&
 			    (!_questionsToAnswer.Any(p => p.CategoryId.Equals(postFlightCategory?.ExternalId)) ||
-				postFlightCategory?.Questions.All(p => _userAnswers.Any(s => s.Key.Equals(p.ExternalId))) == true);
+				postFlightCategory?.Questions.Where(p => !_prohibitedQuestions.Any(q => q.ExternalId == p.ExternalId)).All(p => _userAnswers.Any(s => s.Key.Equals(p.ExternalId))) == true);
 		    return _surveyResults;
 	    }
 
