@@ -38,12 +38,12 @@ namespace Dormevel.Mobile.Core.AL.Calendar.Models
             }
 
             /// <summary>
-            /// The hash uses Description, which Equals ignores, so equal flights with different
-            /// descriptions may land in different hash buckets.
+            /// The hash uses only order and title, which Equals also compares, so equal flights
+            /// land in the same hash bucket.
             /// </summary>
             public int GetHashCode(CalendarEventFlight obj)
             {
-                return $"{obj.OrderId}{obj.Title}{obj.Description}".GetHashCode();
+                return $"{obj.OrderId}{obj.Title}".GetHashCode();
             }
         }
     }
