@@ -106,8 +106,6 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.AirlineReview.Mappers
             {
                 entity.Id = viewModel.LocalId;
             }
-            // Always sets the entity Id from LocalId, so a new view model writes -1.
-            entity.Id = viewModel.LocalId;
             entity.CategoryId = viewModel.CategoryId;
             entity.SurveyStatId = viewModel.SurveyStatId;
             entity.DatePosted = viewModel.DatePosted;
