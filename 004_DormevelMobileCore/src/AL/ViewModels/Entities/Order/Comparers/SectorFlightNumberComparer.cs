@@ -16,9 +16,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Comparers
 
         public int GetHashCode(OrderAirItinerarySectorViewModel obj)
         {
-            // The hash comes from the flight number as it stands, so values that differ only in
-            // case fall into separate buckets.
-            return obj.FlightNumber.GetHashCode();
+            // The hash comes from the flight number ignoring case, so values that differ only in
+            // case fall into the same bucket.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(obj.FlightNumber);
         }
     }
 }
