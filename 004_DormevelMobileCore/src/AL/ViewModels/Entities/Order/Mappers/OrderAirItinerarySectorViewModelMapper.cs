@@ -175,10 +175,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order.Mappers
 
 			for (var i = 0; i < sectorModels.Length; i++)
 			{
-				// With no existing array every sector starts as a new, non-null model, so the
-				// notDiff lookup in Map is skipped for it.
+				// With no existing array every sector is created in Map, so its local flags
+				// come from the matching sector in notDiff.
 				var sectorViewModel = sectorViewModels == null
-					? new OrderAirItinerarySectorViewModel()
+					? null
 					: System.Linq.Enumerable.FirstOrDefault(sectorViewModels, s => s.Equals(sectorModels[i]));
 				newSectorViewModels[i] = Map(sectorViewModel, sectorModels[i], notDiff, i);
 			}
