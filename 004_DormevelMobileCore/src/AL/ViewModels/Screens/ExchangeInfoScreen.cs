@@ -318,7 +318,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                 ShowConfidenceBanner = _isWaiverApplicable && _seasonalityDates.IsWaiverActive;
                 InitWaiverBanner();
 
-                ContentLines = GenerateContent(_isWaiverApplicable);
+                ContentLines = GenerateContent(_isWaiverApplicable).ToList();
 
                 DataPrepared = true;
                 RaisePropertyChanged(() => DataPrepared);
