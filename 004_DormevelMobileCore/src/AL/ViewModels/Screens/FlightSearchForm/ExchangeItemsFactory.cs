@@ -25,8 +25,12 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
         protected override IEnumerable<FlightSearchItemViewModel> GetOneWayItem(SearchModel searchModel)
         {
             // The old booking, not the new search, decides mutability; an old booking with no legs
-            // makes this null and the next line throws.
+            // makes this null and no entries are produced.
             LegSearchModel legSearchModel = _searchModelOld.Flights.Legs.FirstOrDefault();
+            if (legSearchModel is null)
+            {
+                yield break;
+            }
             if (!legSearchModel.IsMutable)
             {
                 yield return GetCollapsedItem(legSearchModel, 1);
