@@ -347,7 +347,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard {
         }
 
         private void RefreshProgressIndicators() {
+            if (!ViewModel.IsOriginSuggestionsLoading)
+                _viewClearOrigin.Visibility = ViewModel.IsClearOriginVisible.GetVisibility();
             _progressOrigin.Visibility = ViewModel.IsOriginSuggestionsLoading.GetVisibility();
+            if (!ViewModel.IsDestinationSuggestionsLoading)
+                _viewClearDestination.Visibility = ViewModel.IsClearDestinationVisible.GetVisibility();
             _progressDestination.Visibility = ViewModel.IsDestinationSuggestionsLoading.GetVisibility();
         }
 

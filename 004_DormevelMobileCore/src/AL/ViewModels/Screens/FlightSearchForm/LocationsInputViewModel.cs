@@ -346,6 +346,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
                 // cancelling earlier ones, so the loading flag may only clear once every
                 // overlapping request has finished, not just the latest one.
                 _suggetstionsRequestsCount++;
+                RefreshSuggestionsLoadingStatus();
                 var args = new SuggestionArguments
                 {
                     TripType = SearchWizard.GetSearchModel().Flights.TripType,
