@@ -88,7 +88,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
         {
             base.ViewCreated();
             InitFlights();
-            if (NavigationParameter.InputFlow == FlowType.Edit)
+            if (NavigationParameter?.InputFlow == FlowType.Edit)
             {
                 SearchWizard.BackupSearchModel();
             }
@@ -96,7 +96,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             {
                 _searchModelOld = SearchWizard.GetOldSearchModel();
             }
-            _analytics.OnOpenSummary(SearchWizard, NavigationParameter.InputFlow, NavigationParameter.PastSearchBased);
+            if (NavigationParameter != null)
+            {
+                _analytics.OnOpenSummary(SearchWizard, NavigationParameter.InputFlow, NavigationParameter.PastSearchBased);
+            }
             InitItemsFactory();
             InitInformativeModel();
             SetupScreenTitle();
