@@ -262,7 +262,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.FlightSearchForm
             // The XOR puts a lone first tap first: with date2 empty, date1 <= MinValue is false,
             // so the result is true and date1 is departure. If date1 is empty instead, date2
             // leads.
-            bool isDate1Before = date1 <= date2 ^ date2 == DateTime.MinValue;
+            bool isDate1Before = date1 != DateTime.MinValue && (date1 <= date2 ^ date2 == DateTime.MinValue);
 
             if (isDate1Before)
             {
