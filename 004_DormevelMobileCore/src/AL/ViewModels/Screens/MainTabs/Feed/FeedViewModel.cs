@@ -128,6 +128,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Feed
                 catch (Exception ex)
                 {
                     Logger.Error(Caller, ex.Message, ex);
+                    Updating = false;
+                    RaisePropertyChanged(() => Updating);
                     ShowSomethingWentWrong(() => { }, ex);
                 }
             }
