@@ -66,10 +66,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.FareRul
                     FareBasisValue = fareRule.FareBasis,
                     TravelRouteValue = GetTravelRoute(fareRule.AuxiliaryData),
                 };
-                // Unlike BookingCodeValue above, these read AuxiliaryData without a null check and
-                // throw when it is absent.
-                item.AirlineName = fareRule.AuxiliaryData.Carrier;
-                item.AirlineCode = fareRule.AuxiliaryData.CarrierId;
+                // Like BookingCodeValue above, these read AuxiliaryData with a null check and stay
+                // null when it is absent.
+                item.AirlineName = fareRule.AuxiliaryData?.Carrier;
+                item.AirlineCode = fareRule.AuxiliaryData?.CarrierId;
                 item.Rules = GetRules(fareRule.Rules, _response.PnrExchangeAccountingLines);
 
                 result.Add(item);
@@ -310,6 +310,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer.FareRul
 
         private Dictionary<string, decimal> GroupByCurrency(FareRulePenaltyInfoNativeApiModel penaltyModel)
         {
+            if (penaltyModel.Penalties == null)
+                return new Dictionary<string, decimal>();
+
             var penaltyListGrouped = penaltyModel.Penalties
                 .SelectMany(x => x.Value)
                 .GroupBy(x => x.Currency);
