@@ -84,7 +84,8 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
         }
 
         /// <summary>
-        /// Counts the start row plus every row up to the next Leg row or the end of the list.
+        /// Counts the start row plus every row up to the next ChangeLeg row, the next Leg row not
+        /// directly after a ChangeLeg row, or the end of the list.
         /// Starting on a ChangeLeg row, this covers the ChangeLeg, the Leg and its sectors. A start
         /// past the end gives 0.
         /// </summary>
@@ -101,7 +102,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
             {
                 var details = offerDetails[i];
                 // The row at startIndex is always counted, even when it is itself a Leg.
-                if (details.RowType == OfferDetailsRowType.Leg)
+                if (details.RowType == OfferDetailsRowType.ChangeLeg
+                    || details.RowType == OfferDetailsRowType.Leg
+                    && offerDetails[i - 1].RowType != OfferDetailsRowType.ChangeLeg)
                 {
                     return length;
                 }
