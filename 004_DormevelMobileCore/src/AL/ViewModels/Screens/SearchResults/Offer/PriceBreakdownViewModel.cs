@@ -165,7 +165,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
             return passengers
                 .GroupBy(p => p.Person.DefaultPtc.GetPassengerType())
                 .Select(r => new { passenger = r.First(), r })
-                .Select(a => new {a, lines = a.passenger.AccountingLines })
+                .Select(a => new {a, lines = a.passenger.AccountingLines ?? new AccountingLineNativeApiModel[0] })
                 .Select(a=>new PriceBreakdownRow(displayMode)
                 {
                     PassengerType = a.a.passenger.Person.DefaultPtc.GetPassengerType(),
