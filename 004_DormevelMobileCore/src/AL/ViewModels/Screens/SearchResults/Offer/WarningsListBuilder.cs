@@ -68,7 +68,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults.Offer
 
         public void AppendMismatchCabins()
         {
-            if (_offerDetailsDTO.AirItinerary?.Legs == null)
+            if (_offerDetailsDTO.AirItinerary?.Legs == null || _offerDetailsDTO.AirItinerary.Passengers == null)
             {
                 return;
             }
