@@ -89,6 +89,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.SearchResults
 			// once the screen is visible again.
 			if (_searchResultIsReadyOnBackground)
 			{
+				_searchResultIsReadyOnBackground = false;
 				NavigateToSearchResults(_backgroundResultsABTestMode);
 			}
 
