@@ -494,15 +494,14 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
 
         private string GetCancellationPenaltyPerPerson()
         {
-            return Penalty.CancelAmountPerPerson.GetPenaltyMoneyString(Penalty.CancelFees);
+            return Penalty?.CancelAmountPerPerson.GetPenaltyMoneyString(Penalty.CancelFees);
         }
 
         private string GetChangePenaltyPerPerson()
         {
-            // Assumes Penalty is non-null here; Init calls this after the Order null check but
-            // Penalty can still be null when the itinerary or passenger list is absent, and then
-            // this dereference throws.
-            return Penalty.ChangeAmountPerPerson.GetPenaltyMoneyString(Penalty.ChangeFees);
+            // Init calls this after the Order null check, but Penalty can still be null when the
+            // itinerary or passenger list is absent, and then this returns null.
+            return Penalty?.ChangeAmountPerPerson.GetPenaltyMoneyString(Penalty.ChangeFees);
         }
 
         public void TrackFirstScreenOpen()
