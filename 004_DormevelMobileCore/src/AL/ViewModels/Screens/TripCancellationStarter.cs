@@ -101,7 +101,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                     return;
                 }
 
-                var canCancelOrder = await RefreshCancellationEligibility(ignoreExtendedRules).ConfigureAwait(false);
+                var canCancelOrder = await RefreshCancellationEligibility(ignoreExtendedRules);
                 if (!canCancelOrder)
                 {
                     return;
@@ -131,7 +131,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
         private async Task<bool> RefreshCancellationEligibility(bool ignoreExtendedRules)
         {
             var canCancelBeforeRefresh = _order.CanCancelOrder(ignoreExtendedRules);
-            await UpdateOrder().ConfigureAwait(false);
+            await UpdateOrder();
 
             var canCancelAfterRefresh = _order.CanCancelOrder(ignoreExtendedRules);
             // The dialog and analytics event fire only when the order was cancellable before the
