@@ -662,7 +662,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
             }
 
             var sharedTrip = _sharedTripManager.Get(key);
-            if (sharedTrip?.Order == null)
+            if (sharedTrip?.Order?.Air == null)
             {
                 return;
             }
@@ -677,8 +677,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
             IsSharedTripMuted = sharedTrip.IsMuted;
             OrderId = sharedTrip.Order.OrderId;
             OrderStatus = sharedTrip.Order.GetOrderStatus();
-            // Unlike a personal order, a shared trip is not checked for a missing Air section
-            // before it is read.
+            // As with a personal order, a shared trip without an Air section returns early above.
             AirItinerary = sharedTrip.Order.Air.AirItineraryBest;
             ActiveSectorVirtualId = sharedTrip.Order.Air.GetActiveFlight();
 
