@@ -66,15 +66,15 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Tutorial
             _cabinType = cabinType;
             _tutorialModel = _tutorialManager.GetTutorial(type);
 
-            if (_tutorialModel == null)
+            if (_tutorialModel?.Pages == null)
             {
                 Logger.Warning(Caller, "Unable to find downloaded tutorial by TutorialType, trying to get default");
                 // GetDefaultTutorials throws rather than returning null, so _tutorialModel is
                 // non-null below.
                 GetDefaultTutorials(type);
             }
-            // A downloaded tutorial with null Pages throws here, since only the default tutorial's
-            // pages are checked for null.
+            // A downloaded tutorial with null Pages is replaced by the default above, so Pages is
+            // non-null here.
             PagesShown = _tutorialModel.Pages
               .Where(p => p.FlightCabinType.Contains(_cabinType))
               .ToArray();
