@@ -215,8 +215,10 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Widgets.PricePredict
 
 		private GraphTypes GetGraphType()
 		{
-			// UseInterval means either series may be shown; short is preferred when both exist.
-			if (_rawPredictionData.FlightDatePair.AdviceBasedOn == GraphTypes.UseInterval)
+			// UseInterval means either series may be shown; short is preferred when both exist. A long
+			// advice without a long series shows the short one.
+			if (_rawPredictionData.FlightDatePair.AdviceBasedOn == GraphTypes.UseInterval
+				|| _rawPredictionData.FlightDatePair.AdviceBasedOn == GraphTypes.Long && LongPrediction == null)
 			{
 				if (ShortPrediction != null)
 					return GraphTypes.Short;
