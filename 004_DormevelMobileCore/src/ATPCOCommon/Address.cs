@@ -785,8 +785,8 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
 
             if (!String.IsNullOrEmpty(City))
             {
-                // City goes into the regex unescaped; only spaces become \s.
-                String pattern2 = String.Format(@"\b{0}\b", City.Replace(" ", @"\s"));
+                // City is matched literally as a whole word; spaces become \s.
+                String pattern2 = String.Format(@"(?<!\w){0}(?!\w)", Regex.Escape(City).Replace(@"\ ", @"\s"));
                 Regex regexCity = new Regex(pattern2, RegexOptions.IgnoreCase);
 
                 addressClean = regexCity.Replace(addressClean, String.Empty);
