@@ -89,8 +89,7 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
         /// <returns></returns>
         public GeoLocation Copy()
         {
-            // Popularity is not copied, so the copy keeps Int32.MinValue whatever the source
-            // holds.
+            // Popularity is copied with the other fields, so the copy holds the source's value.
             GeoLocationProfile nue = new GeoLocationProfile();
 
             this.CopyGeoLocBase(nue);
@@ -111,6 +110,7 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
             nue.EndOnEndConnPoint = this.EndOnEndConnPoint;
             nue.PhoneCode = this.PhoneCode;
             nue.GeoFeatureID = this.GeoFeatureID;
+            nue.Popularity = this.Popularity;
             nue.Area = this.Area;
             nue.Population = this.Population;
             nue.ImmigrationRequirement = this.ImmigrationRequirement;
