@@ -40,15 +40,15 @@ namespace Dormevel.Mobile.Core.BL.Data.Comparers
             xReturnOrLast = xReturnOrLast == default(DateTime) ? null : xReturnOrLast;
             yReturnOrLast = yReturnOrLast == default(DateTime) ? null : yReturnOrLast;
 
-            // x is checked first, so when both match the requested dates x is reported smaller;
-            // returning 0 for mismatched types or alternative dates leaves their order to the
-            // sort.
-            if ( xOut == _departureDate && xReturnOrLast == _returnDate)
+            // An itinerary matching the requested dates sorts before one that does not; when both
+            // or neither match they compare equal. Returning 0 for mismatched types or alternative
+            // dates leaves their order to the sort.
+            if ( xOut == _departureDate && xReturnOrLast == _returnDate && !(yOut == _departureDate && yReturnOrLast == _returnDate))
             {
                 return -1;
             }
 
-            if (yOut ==_departureDate && yReturnOrLast == _returnDate)
+            if (yOut ==_departureDate && yReturnOrLast == _returnDate && !(xOut == _departureDate && xReturnOrLast == _returnDate))
             {
                 return 1;
             }
