@@ -115,6 +115,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
                 foreach(OrderEntity orderEntity in orders) 
                 {
                     CopyOrderFieldsToEntity(orderEntity);
+                    DbManager.Connection.Update(orderEntity);
                 }
             }
             catch(Exception ex) 
