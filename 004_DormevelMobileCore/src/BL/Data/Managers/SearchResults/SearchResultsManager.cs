@@ -826,9 +826,13 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
                 {
                     hasDuplicatedItnies = true;
                     // lastBagsCnt holds the highest checked-bag count seen in the current run.
-                    // When a higher count appears, moreBaggageMinPrice is not reset, so the price
-                    // can still come from an itinerary with fewer bags that was seen earlier.
-                    lastBagsCnt = Math.Max(lastBagsCnt, itny.Amenities.CheckedBaggage.Pieces);
+                    // When a higher count appears, moreBaggageMinPrice is reset, so the price
+                    // always comes from an itinerary with the highest bag count.
+                    if (itny.Amenities.CheckedBaggage.Pieces > lastBagsCnt)
+                    {
+                        lastBagsCnt = itny.Amenities.CheckedBaggage.Pieces;
+                        moreBaggageMinPrice = itny.PassengerPrice.AmountValue;
+                    }
                     if (itny.Amenities.CheckedBaggage.Pieces == lastBagsCnt)
                     {
                         moreBaggageMinPrice = Math.Min(moreBaggageMinPrice, itny.PassengerPrice.AmountValue);
