@@ -250,7 +250,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 					catch (Exception exc)
 					{
 						_logger.Error(Caller, $"{nameof(ProcessTutorialTypeGroup)} {tutorialModel.TutorialType}, {tutorialModel.LanguageID}. Error: {exc.Message}", exc);
-						ProcessAsFailed(existingEntity, isNewEntity);
+						ProcessAsFailed(existingEntity ?? GetTutorialEntity(tutorialModel), isNewEntity);
 						continue;
 					}
 				}
@@ -391,7 +391,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 		/// <summary>
 		/// Diffs image keys between the stored and incoming pages: keys no longer used get their
 		/// files deleted, and only new keys are downloaded. Images whose key is in both sets are
-		/// kept on disk, but new pages sharing such a key get no file names here. It always returns
+		/// kept on disk, and new pages sharing such a key reuse the stored file names. It always returns
 		/// true; a failure shows up only as an exception.
 		/// </summary>
 		private async Task<bool> ProcessImagesForTutorialPages(List<UserTutorialPageDomainModel> oldPages, List<UserTutorialPageDomainModel> updPages, string subfolder)
@@ -411,6 +411,14 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers
 				{
 					await RemoveImages(fileNamesToBeDeleted).ConfigureAwait(false);
 				}
+			}
+
+			//Reuse stored file names for kept keys
+			foreach (var page in updPages.Where(p => oldImageKeys.Contains(p.ImageCmsKey)))
+			{
+				var oldPage = oldPages.First(p => p.ImageCmsKey == page.ImageCmsKey && !string.IsNullOrEmpty(p.ImageLocalName));
+				page.ImageName = oldPage.ImageName;
+				page.ImageLocalName = oldPage.ImageLocalName;
 			}
 
 			//Select new keys and load them
