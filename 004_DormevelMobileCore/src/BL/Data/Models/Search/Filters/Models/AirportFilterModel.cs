@@ -156,9 +156,9 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.Models
                 return;
             }
 
-            // An airport that appears in both lists is treated as a departure row, because only
-            // the departure list is searched.
-            if(IsDeprtureRow(filterRow))
+            // An airport that appears in both lists is treated as a departure row, unless the row
+            // object itself belongs to the arrival list.
+            if(!Airports[1].Any(a => ReferenceEquals(a, filterRow)) && IsDeprtureRow(filterRow))
             {
                 if (_checkedDepartureIds.Length == 0)
                 {
