@@ -71,10 +71,10 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
 
             MapPrices(itny, rawItny);
 
-            // HasItnyType is true only when the type maps to a value that is not a tag.
+            // HasItnyType is true only when the type maps to an itinerary type; Custom (no type) is none.
             var itnyType = rawItny.Type.GetTagKeyFromItnyType();
             itny.ItineraryType = itnyType;
-            itny.HasItnyType = !itnyType.IsTag();
+            itny.HasItnyType = itnyType.IsItnyType();
 
             var valueTag = rawItny.Tags.GetTagKeyFromValueTag();
             if (valueTag.Tag.IsTag())
