@@ -61,14 +61,21 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
             // signature, so signatures must be unique in the response.
             Dictionary<string, ItineraryLegViewModel> allLegsDict = mappedLegs.SelectMany(x => x).ToDictionary(k => k.Signature, v => v);
 
-            // Legs are joined by index, which only lines up when no itinerary was dropped by
-            // MapBaseItny; if any was skipped, no itinerary gets LegsData.
-            if (dto.Itineraries.Length == mappedItnies.Count)
+            // Legs are joined by index against the itineraries kept by MapBaseItny, so dropped
+            // itineraries do not shift the others.
+            var keptItnies = dto.Itineraries.Where(HasPaxPrice).ToArray();
+            if (keptItnies.Length == mappedItnies.Count)
             {
-                JoinLegs(dto.Itineraries, mappedItnies, allLegsDict);
+                JoinLegs(keptItnies, mappedItnies, allLegsDict);
             }
 
             return mappedItnies;
+        }
+
+        private static bool HasPaxPrice(AirItineraryHeaderNativeApiModel itny)
+        {
+            PriceNativeApiModel priceDto = itny.Prices.FirstOrDefault(s => s.Applicability == PriceApplicabilityNativeApiModel.PerFirstPax);
+            return priceDto != null && priceDto.Amount >= 0;
         }
 
         internal static void JoinLegs<T>(BaseAirItnyHeaderModel[] dto, List<T> itineraries, Dictionary<string, ItineraryLegViewModel> allLegsDict)
