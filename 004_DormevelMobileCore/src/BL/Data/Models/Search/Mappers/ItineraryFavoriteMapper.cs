@@ -31,12 +31,15 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
             // ToDictionary throws if two legs share a Signature.
             var dicLegs = legs.SelectMany(l => l).ToDictionary(k => k.Signature, v => v);
 
-            // Legs are joined only when no itinerary was dropped during mapping. One dropped
-            // itinerary means every itinerary is returned without legs.
-            if (dto.Itineraries.Length == itnies.Count)
+            // Legs are joined against the itineraries that were kept during mapping, so a dropped
+            // itinerary does not leave the others without legs.
+            var mappedItniesDto = dto.Itineraries.Where(i =>
             {
-                FullResultsMapper.JoinLegs(dto.Itineraries, itnies, dicLegs);
-            }
+                var p = i.Prices.FirstOrDefault(s => s.Applicability == PriceApplicabilityNativeApiModel.PerFirstPax);
+                return p != null && p.Amount > 0;
+            }).ToArray();
+
+            FullResultsMapper.JoinLegs(mappedItniesDto, itnies, dicLegs);
 
             return itnies;
         }
