@@ -90,10 +90,10 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
 
 				mappedItny.LegsData.Add(itnyLegViewModel);
 
-				// This adds Length - 1 per leg, not Length. For example, legs with 2 and 3 sectors
-				// give offsets 0 and 1. UpdateBaggage must advance the offset the same way so both
+				// This adds Length per leg. For example, legs with 2 and 3 sectors
+				// give offsets 0 and 2. UpdateBaggage must advance the offset the same way so both
 				// find the same booking info entries.
-				globalSectorOffsetIndex += dtoLeg.Sectors.Length - 1;
+				globalSectorOffsetIndex += dtoLeg.Sectors.Length;
 			}
 
 			MapPrice(offerDetailsItineraryDto, mappedItny, flowType);
@@ -140,7 +140,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Mappers
 				MapBaggage(offerDetailsItineraryDto, globalSectorOffsetIndex + dtoLeg.PrimarySectorIndex,
 					itnyLegViewModel);
 
-				globalSectorOffsetIndex += dtoLeg.Sectors.Length - 1;
+				globalSectorOffsetIndex += dtoLeg.Sectors.Length;
 			}
 		}
 
