@@ -111,7 +111,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Result
 
 					_alternativeDatesFormattedText =
 						TripType == TripType.OneWay
-							? date
+							? date ?? string.Empty
 							: $"{date} - {Legs?.LastOrDefault()?.DepartureDateTime.FormattedDate(false)}";
 				}
 			}
