@@ -157,12 +157,9 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search
 
         public int GetHashCode(GeoLocationModel obj)
         {
-            // Falls back to the metro id when there is no location id; this throws if both are
-            // missing.
-            if (string.IsNullOrEmpty(obj.LocationID))
-                return obj.MetroID.GetHashCode();
-
-            return obj.LocationID.GetHashCode();
+            // Equality can match on either id, ignoring case, so no single id gives a consistent
+            // hash; all locations share one hash code and Equals decides.
+            return 0;
         }
     }
 }
