@@ -115,8 +115,8 @@ namespace Dormevel.Tests.Core
             var last = new DepositEntity { Label = Dormevel.Mobile.Core.GlobalConstants.DepositLabel.LastSuccessfulUpdateDateLabel, UpdateDateUtc = DateTime.UtcNow.AddHours(-25), UpdateResult = UpdateResult.Fail };
             deposits.Insert(last);
             Assert.True(updates.IsOfflineMoreThan(day));
-            updates.RecordLastUpdateDate(false); // failed again just now
-            Assert.False(updates.IsOfflineMoreThan(day));
+            updates.RecordLastUpdateDate(false); // failed again just now: the last success stays 25 hours ago
+            Assert.True(updates.IsOfflineMoreThan(day));
             last.UpdateDateUtc = DateTime.UtcNow.AddHours(-25);
             last.UpdateResult = UpdateResult.Success;
             deposits.Update(last);

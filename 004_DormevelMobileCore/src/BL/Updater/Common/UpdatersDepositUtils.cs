@@ -37,7 +37,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Common
         }
 
         /// <summary>
-        /// True only when the last run failed and that failure is older than the interval; a
+        /// True only when the last run failed and the stored date is older than the interval; a
         /// success of any age returns false.
         /// </summary>
         public bool IsOfflineMoreThan(TimeSpan syncInterval)
@@ -51,8 +51,8 @@ namespace Dormevel.Mobile.Core.BL.Updater.Common
         }
 
         /// <summary>
-        /// Records every run under the same label, whether it worked or failed, so the stored date
-        /// is the last attempt.
+        /// Records every run under the same label, whether it worked or failed; the stored date
+        /// moves only on success, so it is the last successful update.
         /// </summary>
         public void RecordLastUpdateDate(bool isSuccess)
         {
@@ -76,7 +76,10 @@ namespace Dormevel.Mobile.Core.BL.Updater.Common
                 }
                 else
                 {
-                    prevSuccess.UpdateDateUtc = SystemTime.UtcNow;
+                    if (isSuccess)
+                    {
+                        prevSuccess.UpdateDateUtc = SystemTime.UtcNow;
+                    }
                     prevSuccess.UpdateResult = updateResult;
 
                     _depositRepository?.Update(prevSuccess);
