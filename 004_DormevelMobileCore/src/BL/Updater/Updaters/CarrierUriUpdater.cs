@@ -112,11 +112,10 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             var methodName = Caller + ".ProceedUpdateWithParams()";
             var result = new UpdateFinishedEventArgs(false, UpdateType.CarrierUris, null);
 
-            // A null item is dereferenced here for RaiseEvents, so this branch throws rather than
-            // raising the event.
+            // A null item has no RaiseEvents, so the finished event is always raised for it.
             if (item == null)
             {
-                RaiseUpdateFinished(item.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
 
