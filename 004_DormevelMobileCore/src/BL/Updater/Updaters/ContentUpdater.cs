@@ -133,11 +133,10 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             var result = new ContentUpdateFinishedEventArgs(false);
             Logger.Debug(methodName, "Start Update Content");
 
-            // A null item is dereferenced here for RaiseEvents, so this branch throws rather than
-            // raising the event.
+            // A null item has no RaiseEvents, so the finished event is always raised for it.
             if (item == null)
             {
-                RaiseUpdateFinished(item.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
 
