@@ -125,11 +125,11 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             var result = new OrderListUpdateFinishedEventArgs(false);
             Logger.Debug(methodName, "Start Update Order List");
 
-            // A null updateParams is dereferenced here for RaiseEvents, so this branch throws
-            // rather than raising the event.
+            // A null updateParams has no RaiseEvents flag, so the finished event is raised
+            // directly with a failed result.
             if (updateParams == null)
             {
-                RaiseUpdateFinished(updateParams.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
 
