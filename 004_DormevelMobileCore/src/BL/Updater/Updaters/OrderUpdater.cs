@@ -111,7 +111,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
 
 			if (updateParams == null)
 			{
-				RaiseUpdateFinished(updateParams.RaiseEvents, finishParams);
+				RaiseUpdateFinished(true, finishParams);
 				return;
 			}
 
