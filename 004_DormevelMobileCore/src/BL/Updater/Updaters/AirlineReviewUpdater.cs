@@ -115,7 +115,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
 
             if (updateParams == null)
             {
-                RaiseUpdateFinished(updateParams.RaiseEvents, eventArgs);
+                RaiseUpdateFinished(true, eventArgs);
 
                 return;
             }

@@ -120,7 +120,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             var result = new PlaceCoverUpdateFinishedEventArgs(false, "");
             if (updateParams == null)
             {
-                RaiseUpdateFinished(updateParams.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
             var argsParams = updateParams as PlaceCoverUpdateParams;

@@ -83,7 +83,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters.ReviewFeedbacks
 
             if (updateParams == null)
             {
-                RaiseUpdateFinished(updateParams.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
 
