@@ -187,6 +187,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters.ReviewFeedbacks
                     {
                         Logger.Debug(methodName, "Insert Review Stat Entity");
                         _depositRepository.Insert(depositEntity);
+                        isExistingEntity = true;
                     }
                     
                     // Every survey raises a finished event carrying its own result and error.
