@@ -122,7 +122,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             Logger.Debug(methodName, "Start Update Shared Trip List");
             if (updateParams == null)
             {
-                RaiseUpdateFinished(updateParams.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
             // Any params type other than SharedTripListUpdateParams ends the run as a failure
