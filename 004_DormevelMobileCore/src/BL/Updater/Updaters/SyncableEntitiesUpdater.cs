@@ -113,9 +113,9 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                     isNew = true;
                 }
                 deposit.UpdateDateUtc = DateTime.UtcNow;
-                // On success the counter goes back to 0. On failure it only grows from a value
-                // that is already above 0. A 0 stays 0, yet UpdateResult is still set to Fail.
-                deposit.FailUpdateCount = result.IsSuccess || deposit.FailUpdateCount == 0 ? 0 : deposit.FailUpdateCount + 1;
+                // On success the counter goes back to 0. On failure it grows by one, starting
+                // from 0, and UpdateResult is set to Fail.
+                deposit.FailUpdateCount = result.IsSuccess ? 0 : deposit.FailUpdateCount + 1;
                 deposit.UpdateResult = result.IsSuccess ? UpdateResult.Success : UpdateResult.Fail;
                 // Data holds the result as the text "True" or "False".
                 deposit.Data = result.IsSuccess.ToString();
