@@ -146,7 +146,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
 
                 if (updateParams == null)
                 {
-                    RaiseUpdateFinished(updateParams.RaiseEvents, result);
+                    RaiseUpdateFinished(true, result);
                     return;
                 }
 
