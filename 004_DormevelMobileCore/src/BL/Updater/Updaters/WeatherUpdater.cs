@@ -121,7 +121,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             var result = new WeatherUpdateFinishedEventArgs(false, "", null);
             if (updateParams == null)
             {
-                RaiseUpdateFinished(updateParams.RaiseEvents, result);
+                RaiseUpdateFinished(true, result);
                 return;
             }
 
@@ -137,6 +137,7 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
             // can raise several finished events.
             foreach (var updateItemLocation in weatherUpdateParams.LocationList)
             {
+                result = new WeatherUpdateFinishedEventArgs(false, "", null);
                 Logger.Debug(methodName + "(" + updateItemLocation + ")", "Start Update");
                 RaiseUpdateStarted(updateParams.RaiseEvents, new WeatherUpdateStartedEventArgs(updateItemLocation));
 
@@ -191,8 +192,8 @@ namespace Dormevel.Mobile.Core.BL.Updater.Updaters
                         weatherEntity = new WeatherEntity {CreateDateUtc = DateTime.UtcNow};
                     }
 
-                    // result is shared across the loop, so after one success IsSuccess stays true
-                    // for the later locations.
+                    // result is created afresh for each location, so IsSuccess reflects only this
+                    // location's fetch.
                     if (result.IsSuccess)
                     {
                         weatherEntity.UpdateDateUtc = DateTime.UtcNow;
