@@ -14,9 +14,9 @@ namespace BRIRIBEX.Web.Models.Flights
         public ItineraryDetailsInnerLegModel[] Legs { get; set; }
         public PassengerModel[] Passengers { get; set; }
         /// <summary>
-        /// Throws if any leg has null Sectors, because that leg yields a null array to SelectMany.
+        /// A leg with null Sectors yields a null array and contributes no carriers.
         /// </summary>
-        public string[] FareOwnerCarrierIDs => Legs == null ? null : Legs.SelectMany(l => l.FareOwnerCarrierIDs).Distinct().ToArray();
+        public string[] FareOwnerCarrierIDs => Legs == null ? null : Legs.SelectMany(l => l.FareOwnerCarrierIDs ?? Enumerable.Empty<string>()).Distinct().ToArray();
         /// <summary>
         /// False when there are no passengers or no penalty, so unknown terms count as
         /// non-refundable.
