@@ -28,14 +28,14 @@ namespace BRIRIBEX.Web.Models.MobileContent.UserTutorial
         /// <summary>
         /// Hashes the fields in forward and reverse order, joins them as "a-b", appends each page
         /// hash in order, then hashes the text. Any change to a field or to the page order changes
-        /// the result. Date formatting follows the current culture, and string hashes may differ
-        /// across processes.
+        /// the result. Date formatting follows the current culture; string hashes are computed
+        /// the same way in every process.
         /// </summary>
         public override int GetHashCode()
         {
             int result = 0;            
-            int valueOne = (TutorialId + TutorialType.ToString() + LanguageID + Header + UpdatedDate.ToString() + PortionOfJourneyDisplayCondition.ToString()).GetHashCode();
-            int valueTwo = (PortionOfJourneyDisplayCondition.ToString() + UpdatedDate.ToString() + Header + LanguageID + TutorialType.ToString() + TutorialId).GetHashCode();
+            int valueOne = StableHash(TutorialId + TutorialType.ToString() + LanguageID + Header + UpdatedDate.ToString() + PortionOfJourneyDisplayCondition.ToString());
+            int valueTwo = StableHash(PortionOfJourneyDisplayCondition.ToString() + UpdatedDate.ToString() + Header + LanguageID + TutorialType.ToString() + TutorialId);
 
             string resultText = string.Format($"{valueOne}-{valueTwo}");
 
@@ -48,9 +48,20 @@ namespace BRIRIBEX.Web.Models.MobileContent.UserTutorial
                 resultText = builder.ToString();
             }
 
-            result = resultText.GetHashCode();
+            result = StableHash(resultText);
 
             return result;
+        }
+
+        private static int StableHash(string text)
+        {
+            unchecked
+            {
+                int hash = (int)2166136261;
+                foreach (char c in text)
+                    hash = (hash ^ c) * 16777619;
+                return hash;
+            }
         }
     }
 
@@ -73,14 +84,25 @@ namespace BRIRIBEX.Web.Models.MobileContent.UserTutorial
         public override int GetHashCode()
         {
             int result = 0;
-            int valueOne = (Header + Content + CabinType.ToString() + ImageKey.ToString() + PhotoBadgeText + PhotoBadgeColor).GetHashCode();
-            int valueTwo = (PhotoBadgeColor + PhotoBadgeText + ImageKey.ToString() + CabinType.ToString() + Content + Header).GetHashCode();
+            int valueOne = StableHash(Header + Content + CabinType.ToString() + ImageKey.ToString() + PhotoBadgeText + PhotoBadgeColor);
+            int valueTwo = StableHash(PhotoBadgeColor + PhotoBadgeText + ImageKey.ToString() + CabinType.ToString() + Content + Header);
 
             string resultText = string.Format($"{valueOne}-{valueTwo}");
 
-            result = resultText.GetHashCode();
+            result = StableHash(resultText);
 
             return result;
+        }
+
+        private static int StableHash(string text)
+        {
+            unchecked
+            {
+                int hash = (int)2166136261;
+                foreach (char c in text)
+                    hash = (hash ^ c) * 16777619;
+                return hash;
+            }
         }
     }
 }
