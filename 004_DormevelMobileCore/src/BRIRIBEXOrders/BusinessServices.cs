@@ -409,12 +409,18 @@ namespace Dormevel.Mobile.Core.BRIRIBEXOrders
             {
                 foreach (var businessHour in BusinessHrs)
                 {
+                    if (businessHour.DateTime == null)
+                    {
+                        continue;
+                    }
+                    var cutoffHrs = businessHour.TicketingCutoffBeforeClosingHrs == double.MinValue ? 0 : businessHour.TicketingCutoffBeforeClosingHrs;
+                    var latencyHrs = businessHour.TicketingLatencyHrs == double.MinValue ? 0 : businessHour.TicketingLatencyHrs;
                     // HourMinuteEnd is HHMM: 1730 gives 17*60+30 = 1050 minutes; a 1.5 h cutoff
                     // brings that to 960, i.e. 16:00.
-                    var currentDeadLine = result.AddMinutes(businessHour.DateTime.HourMinuteEnd / 100 * 60 + businessHour.DateTime.HourMinuteEnd % 100 - businessHour.TicketingCutoffBeforeClosingHrs * 60);
+                    var currentDeadLine = result.AddMinutes(businessHour.DateTime.HourMinuteEnd / 100 * 60 + businessHour.DateTime.HourMinuteEnd % 100 - cutoffHrs * 60);
                     // The deadline has to fall after now plus the latency, on a day the rule
                     // covers, and not on a holiday; with null Holidays the holiday check passes.
-                    if (currentDeadLine > now.AddHours(businessHour.TicketingLatencyHrs) && businessHour.DateTime.ValidateDate(currentDeadLine) && !Holidays.Mo(x => x.Any(h => h.ValidateDate(currentDeadLine)), false))
+                    if (currentDeadLine > now.AddHours(latencyHrs) && businessHour.DateTime.ValidateDate(currentDeadLine) && !Holidays.Mo(x => x.Any(h => h.ValidateDate(currentDeadLine)), false))
                     {
                         result = currentDeadLine;
                         found = true;
