@@ -14,6 +14,15 @@ namespace Dormevel.Mobile.Core.DAL.Entities
     {
         private string _serializedProperties;
 
+        /// <summary>
+        /// JSON text of <see cref="Properties"/> as stored in the database.
+        /// </summary>
+        public string SerializedProperties
+        {
+            get { return _serializedProperties; }
+            set { _serializedProperties = value; }
+        }
+
         public string CarrierId { get; set; }
         public CarrierUriResourceType ResourceType { get; set; }
         public string Data { get; set; }
