@@ -88,8 +88,7 @@ namespace Dormevel.Mobile.Core.DL.Managers
             var context = GetContext<T>();
             context.Add(item);
 
-            // Must run after Add, because SetId takes the item's position in the list to pick an
-            // id.
+            // Must run after Add, because SetId only gives an id to an item found in the list.
             SetId(context, item);
 
             // Returns 1 even when a null item was added to the list.
@@ -103,8 +102,8 @@ namespace Dormevel.Mobile.Core.DL.Managers
             var context = GetContext<T>();
             context.AddRange(arrayItems as IEnumerable<IEntity>);
 
-            // Ids follow list position: with three stored items, two new items without ids get 4
-            // and 5.
+            // Ids follow the highest stored id: with ids up to 3 stored, two new items without ids
+            // get 4 and 5.
             arrayItems.ToList().ForEach(x => SetId(context, x)); ;
 
             return arrayItems == null ? 0 : arrayItems.ToArray().Length;
@@ -211,14 +210,13 @@ namespace Dormevel.Mobile.Core.DL.Managers
         {
             var index = context.IndexOf(entity);
 
-            // Existing positive ids are kept, so a new id from the list position can collide with
-            // one already stored, for example after a delete.
+            // Existing positive ids are kept; a new id is one above the highest stored id.
             if (index < 0 || entity.Id > 0)
             {
                 return;
             }
 
-            entity.Id = index + 1;
+            entity.Id = context.Where(e => e != null).Max(e => e.Id > 0 ? e.Id : 0) + 1;
         }
 
         private List<IEntity> GetContext<T>() where T : IEntity
