@@ -391,9 +391,9 @@ namespace Dormevel.Mobile.Core.SL.Services
                     throw new DormevelLoadUserInforFailedException(AppStrings.Error_SomethingWentWrong_Message);
 
                 case HttpStatusCode.InternalServerError:
-                    // For InternalServerError, the server's own message is shown rather than the
-                    // generic unexpected-error text.
-                    throw new DormevelUnexpectedServerException(response.Error.Message);
+                    // For InternalServerError, the server's own message, when present, is shown
+                    // rather than the generic unexpected-error text.
+                    throw new DormevelUnexpectedServerException(response.Error?.Message ?? AppStrings.Error_Unexpected);
 
                 case HttpStatusCode.BadRequest:
                     throw new DormevelBadRequestException(AppStrings.Error_SomethingWentWrong_Message);
