@@ -59,8 +59,11 @@ namespace Dormevel.Mobile.Core.SL.Services
             // unless the error handler throws.
             var result = new List<string>();
             var src = await this.GetAsync<IEnumerable<string>>(GlobalConstants.Api.SharedTripsKeys, priority).ConfigureAwait(false);
-            // Unlike the other methods here, the response is not checked for null before its
-            // status code is read.
+            // A null response yields the empty collection.
+            if (src == null)
+            {
+                return result;
+            }
             if (src.StatusCode == HttpStatusCode.OK)
             {
                 result.AddRange(src.Value);
@@ -119,6 +122,10 @@ namespace Dormevel.Mobile.Core.SL.Services
             // no key segment.
             var url = string.Format(GlobalConstants.Api.SharedTrip, key);
             var src = await this.DeleteAsync<bool>(url, priority).ConfigureAwait(false);
+            if (src == null)
+            {
+                return false;
+            }
 
             if (src.StatusCode == HttpStatusCode.OK)
             {
@@ -198,6 +205,10 @@ namespace Dormevel.Mobile.Core.SL.Services
                                GlobalConstants.Api.ShareTrip,
                                priority,
                                request).ConfigureAwait(false);
+            if (response == null)
+            {
+                throw new DormevelUnexpectedServerException(AppStrings.Error_Unexpected);
+            }
 
             switch (response.StatusCode)
             {
