@@ -303,9 +303,9 @@ namespace Utilities.Extensions
 
             public int GetHashCode(T obj)
             {
-                // A null identity throws NullReferenceException here, although Equals would accept
-                // it.
-                return _identitySelector(obj).GetHashCode();
+                // A null identity hashes to 0, matching how Equals accepts it.
+                var identity = _identitySelector(obj);
+                return identity == null ? 0 : identity.GetHashCode();
             }
         }
 
