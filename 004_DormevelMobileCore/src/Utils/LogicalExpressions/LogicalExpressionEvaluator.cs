@@ -391,7 +391,7 @@ namespace Dormevel.Mobile.Core.Utils.LogicalExpressions
             }
             else
             {
-                throw new System.Exception(string.Format("Parsing value of node '{0}' failed.", nd.OuterXml));
+                return null;
             }
         }
 
@@ -411,7 +411,7 @@ namespace Dormevel.Mobile.Core.Utils.LogicalExpressions
             }
             else
             {
-                throw new System.Exception(string.Format("Parsing value of node '{0}' failed.", nd.OuterXml));
+                return null;
             }
         }
 
@@ -431,7 +431,7 @@ namespace Dormevel.Mobile.Core.Utils.LogicalExpressions
             }
             else
             {
-                throw new System.Exception(string.Format("Parsing value of node '{0}' failed.", nd.OuterXml));
+                return null;
             }
         }
 
@@ -453,7 +453,7 @@ namespace Dormevel.Mobile.Core.Utils.LogicalExpressions
             }
             else
             {
-                throw new System.Exception(string.Format("Parsing value of node '{0}' failed.", nd.OuterXml));
+                return null;
             }
         }
 
@@ -474,7 +474,7 @@ namespace Dormevel.Mobile.Core.Utils.LogicalExpressions
             }
             else
             {
-                throw new System.Exception(string.Format("Parsing value of node '{0}' failed.", nd.OuterXml));
+                return null;
             }
         }
 
@@ -575,7 +575,7 @@ namespace Dormevel.Mobile.Core.Utils.LogicalExpressions
         /// <summary>
         /// A quantity name is looked up before parsing, so a quantity named like an integer hides
         /// the literal. Names are case-sensitive. A value that is neither a known name nor an
-        /// integer yields null, which the calling nodes turn into an exception.
+        /// integer yields null, which comparison nodes turn into an exception.
         /// </summary>
         void GetInts(string strFirst, string strSecond, Dictionary<string, int?> quantites, out int? first, out int? second)
         {
