@@ -200,6 +200,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
         {
             string name = GetPropertyName<T>(propertyFunc);
             var val = propertyFunc.Compile().Invoke();
+            if (val == null) return;
             AppendOptionalString(nd, name, val.ToString());
         }
 
@@ -628,6 +629,9 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
                 if (t != null) _typesCache[name] = t;
 	        }
 
+            if (t != null && !typeof(IXORSerialize).IsAssignableFrom(t))
+                throw new InvalidOperationException(string.Format("Type {0} does not implement IXORSerialize.", name));
+
 			ConstructorInfo ci = t.GetConstructor(new Type[] {typeof(XmlNode)});
 			if( ci != null ) return ci.Invoke(new Object[] {nd}) as IXORSerialize;
 
@@ -782,7 +786,7 @@ namespace Dormevel.Mobile.Core.Utils.Serialization
             int count = nd.ChildNodes.Count;
             if (count == 0) return dic;
             Func<XmlNode, TVal[]> func =
-                node => SerializationUtility.DeserializeObjectArray(node).Cast<TVal>().ToArray();
+                node => (SerializationUtility.DeserializeObjectArray(node) ?? new IXORSerialize[0]).Cast<TVal>().ToArray();
             
             for(int i=0; i<count; i++)
             {
