@@ -89,13 +89,16 @@ namespace Dormevel.Mobile.Core.Utils.Time
             {
                 try
                 {
-                    // The model is set before the checks below, so a MinValue or MaxValue reply
-                    // still marks IsResolved.
-                    _serverDateTimeModel = await ServerDatetimeService.GetServerDateTime(RequestPriority.UserInitiated);
-                    _serverTimeRetrievedTimeStamp = MonotonicTimeProvider.Seconds;
+                    // The model is kept only after the checks below, so a MinValue or MaxValue reply
+                    // leaves IsResolved false.
+                    var serverDateTimeModel = await ServerDatetimeService.GetServerDateTime(RequestPriority.UserInitiated);
+                    var retrievedTimeStamp = MonotonicTimeProvider.Seconds;
 
-                    if (_serverDateTimeModel == null || _serverDateTimeModel.UTC == DateTime.MinValue || _serverDateTimeModel.UTC == DateTime.MaxValue)
+                    if (serverDateTimeModel == null || serverDateTimeModel.UTC == DateTime.MinValue || serverDateTimeModel.UTC == DateTime.MaxValue)
                         return;
+
+                    _serverTimeRetrievedTimeStamp = retrievedTimeStamp;
+                    _serverDateTimeModel = serverDateTimeModel;
 
                     // compensate difference between client and server
                     _serverDateTimeModel.UTC = _serverDateTimeModel.UTC.AddMilliseconds(200); 
