@@ -32,11 +32,12 @@ namespace Dormevel.Mobile.Core.Utils
             // Uri.Query keeps its leading '?', which is stripped here.
             var paramsString = uri.Query.Substring(uri.Query.IndexOf('?') + 1);
             var paramsEntries = paramsString.Split('&');
-            // Pairs without exactly one '=' are dropped, so "a=b=c" and "flag" vanish. A repeated
-            // key makes ToDictionary throw.
+            // Pairs without exactly one '=' are dropped, so "a=b=c" and "flag" vanish. For a repeated
+            // key the first value is kept.
             var paramsDictionary = paramsEntries.Select(o => o.Split('='))
                             .Where(items => items.Count() == 2)
-                            .ToDictionary(pair => Uri.UnescapeDataString(pair[0]), pair => Uri.UnescapeDataString(pair[1]));
+                            .GroupBy(pair => Uri.UnescapeDataString(pair[0]))
+                            .ToDictionary(group => group.Key, group => Uri.UnescapeDataString(group.First()[1]));
 
             return paramsDictionary;
         }
@@ -50,8 +51,10 @@ namespace Dormevel.Mobile.Core.Utils
 
             // Throws on strings that are not absolute URIs.
             var uri = new Uri(link);
-            // A substring match, so any host that contains the domain text passes.
-            var host = uri.Host.ToLower().Contains(GlobalConstants.WebSite.Domain);
+            // The host must be the domain itself or one of its subdomains.
+            var lowerHost = uri.Host.ToLower();
+            var host = lowerHost == GlobalConstants.WebSite.Domain
+                       || lowerHost.EndsWith("." + GlobalConstants.WebSite.Domain);
 
             return host;
         }
