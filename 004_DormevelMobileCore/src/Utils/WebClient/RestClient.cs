@@ -149,7 +149,7 @@ namespace Dormevel.Mobile.Core.Utils.WebClient
             do
             {
                 // Computed before the attempt so the catch blocks know whether to give up.
-                var isLastAttempt = retryCount == GlobalConstants.Api.RetryCountOnBadConnection;
+                var isLastAttempt = !retryOnError || retryCount == GlobalConstants.Api.RetryCountOnBadConnection;
 
                 try
                 {
@@ -201,8 +201,7 @@ namespace Dormevel.Mobile.Core.Utils.WebClient
 
             } while (retryOnError && retryCount <= GlobalConstants.Api.RetryCountOnBadConnection);
 
-            // Reached with null when retries are off and the single attempt failed without a
-            // rethrow.
+            // Not reached in practice: the last attempt either returns a response or throws.
             return result;
         }
 
@@ -246,7 +245,7 @@ namespace Dormevel.Mobile.Core.Utils.WebClient
 
             _logger.Info(
                 $"{nameof(RestClient)}.{nameof(GetResponse)}()",
-                $"Response: {(int)response.StatusCode} - {request.Method} {request.RequestUri}");
+                $"Response: {(int)response.StatusCode} - {request.Method} {request.RequestUri?.ToString().Split('?')[0]}");
 
             // StatusCode is always set; Value is set only on a successful parse, and Error holds
             // failures.
