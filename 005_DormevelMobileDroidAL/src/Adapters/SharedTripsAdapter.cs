@@ -70,7 +70,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
                     else if (holder is SharedTripWidgetViewHolder sharedTripWidget)
                         _widgetBinder.BindSharedTripWidget(_viewModel.OrderWidget as SharedTripWidgetViewModel, sharedTripWidget, _orders.Count);
                     else if (holder is SharedTripViewHolder sharedTripViewHolder)
-                        BindSharedTripItem(sharedTripViewHolder, ++position);
+                        BindSharedTripItem(sharedTripViewHolder, position);
                 }
                 else
                 {
@@ -139,7 +139,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
             var itemCount = _orders.Count;
 
             // The widget adds one row; e.g. 3 trips plus a widget gives 4 rows.
-            if (_viewModel?.OrderWidget != null)
+            if (GetWidgetViewType().hasWidget)
                 itemCount++;
 
             return itemCount;
@@ -151,7 +151,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
         /// </summary>
         private SharedTripListItemViewModel GetOrderByPosition(int position)
         {
-            return _orders.ElementAtOrDefault(--position);
+            return _orders.ElementAtOrDefault(GetWidgetViewType().hasWidget ? position - 1 : position);
         }
 
         private bool IsWidgetPosition(int position)
