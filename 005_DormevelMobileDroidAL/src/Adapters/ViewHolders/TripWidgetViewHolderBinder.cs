@@ -145,6 +145,10 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
             viewHolder.DepartureArriveTimeOld.PaintFlags |= PaintFlags.StrikeThruText;
             viewHolder.TakeoffLandingDateOld.PaintFlags |= PaintFlags.StrikeThruText;
 
+            viewHolder.FlightLuggageLabelTitle.Visibility = ViewStates.Visible;
+            viewHolder.FlightLuggageLabelValue.Visibility = ViewStates.Visible;
+            viewHolder.AirlineIcon.Visibility = ViewStates.Visible;
+
             #region Departing in / Flight in / Flight Landed
 
             // The checks run in order. A flight that is neither in progress nor landed counts as
@@ -257,6 +261,10 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
                viewHolder.DepartureArriveTimeValue.SetTextColor(Color.ParseColor(GlobalConstants.Color.Red));
                viewHolder.DepartureArriveTimeLabel.SetTextColor(Color.ParseColor(GlobalConstants.Color.Red));
                viewHolder.TakeoffLandingDate.SetTextColor(Color.ParseColor(GlobalConstants.Color.Red));
+               viewHolder.TakeoffLandingDateOld.Visibility = ViewStates.Invisible;
+               viewHolder.TakeoffLandingDateOld.Text = string.Empty;
+               viewHolder.DepartureArriveTimeOld.Visibility = ViewStates.Gone;
+               viewHolder.DepartureArriveTimeOld.Text = string.Empty;
             }
             else
             {
@@ -370,11 +378,16 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
             // Load carrier
             string airlineImgFileName = viewModel.GetCarrierImageFileName().CurrentValue;
             int resourceId = ResourceUtils.GetResourceIdByName(Context, airlineImgFileName, ResourceType.Drawable);
-            // The image is changed only when a drawable is found. Unlike the upcoming case, no
-            // airline code text is written here.
+            // The image is cleared when no drawable is found. Unlike the upcoming case, the
+            // airline code text is left blank here.
+            viewHolder.TxtAirlineCode.Text = string.Empty;
             if (resourceId > 0)
             {
                 viewHolder.AirlineIcon.SetImageResource(resourceId);
+            }
+            else
+            {
+                viewHolder.AirlineIcon.SetImageResource(0);
             }
 
             viewHolder.OnTakeoffLandingLocationMapClick = () =>
@@ -440,9 +453,14 @@ namespace Dormevel.Mobile.Droid.AL.Adapters.ViewHolders
             // Load carrier
             string airlineImgFileName = viewModel.GetCarrierImageFileName().CurrentValue;
             int resourceId = ResourceUtils.GetResourceIdByName(Context, airlineImgFileName, ResourceType.Drawable);
+            viewHolder.TxtAirlineCode.Text = string.Empty;
             if (resourceId > 0)
             {
                 viewHolder.AirlineIcon.SetImageResource(resourceId);
+            }
+            else
+            {
+                viewHolder.AirlineIcon.SetImageResource(0);
             }
 
             viewHolder.OnTakeoffLandingLocationMapClick = () =>
