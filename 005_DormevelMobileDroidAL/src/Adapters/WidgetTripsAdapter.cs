@@ -44,7 +44,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
                 else
                 {
                     // The base adapter reads the order through the overridden GetOrderByPosition,
-                    // so this position is shifted by one.
+                    // so with a widget this position is shifted by one.
                     base.OnBindViewHolder(holder, position);
                 }
             }
@@ -89,12 +89,12 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
         }
 
         /// <summary>
-        /// Position 1 maps to order index 0; position 0 maps to -1, which yields null in the base
-        /// lookup.
+        /// With a widget, position 1 maps to order index 0; position 0 maps to -1, which yields null
+        /// in the base lookup. Without a widget, positions map to order indexes directly.
         /// </summary>
         protected override OrderListItemViewModel GetOrderByPosition(int position)
         {
-            return base.GetOrderByPosition(--position);
+            return base.GetOrderByPosition(_viewModel?.UpcomingOrderWidget != null ? position - 1 : position);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Dormevel.Mobile.Droid.AL.Adapters
 
         private bool IsWidgetPosition(int position)
         {
-            return position == 0;
+            return position == 0 && _viewModel?.UpcomingOrderWidget != null;
         }
     }
 }
