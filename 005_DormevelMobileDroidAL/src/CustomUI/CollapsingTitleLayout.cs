@@ -78,20 +78,20 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
         }
 
         public CollapsingTitleLayout(
-             Context context) : base(context, null)
+             Context context) : this(context, null)
         {
         }
 
         public CollapsingTitleLayout(
              Context context,
-             IAttributeSet attrs,
-             int defStyleAttr) : base(context, attrs, defStyleAttr)
+             IAttributeSet attrs) : this(context, attrs, 0)
         { }
 
         public CollapsingTitleLayout(
              Context context,
-             IAttributeSet attrs)
-            : base(context, attrs, 0)
+             IAttributeSet attrs,
+             int defStyleAttr)
+            : base(context, attrs, defStyleAttr)
         {
 
             mTextPaint = new TextPaint();
@@ -292,7 +292,7 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
 
             // Now calculate some values which will be used for the expanded state
             mExpandedTitleTextSize = (int)Math.Max(mCollapsedTitleTextSize,
-                    GetSingleLineTextSize(mTitle, mTextPaint,
+                    GetSingleLineTextSize(mTitle ?? string.Empty, mTextPaint,
                             Width - mExpandedMarginLeft - mExpandedMarginRight,
                             0, mRequestedExpandedTitleTextSize, 0.5f, metrics));
 
@@ -473,6 +473,7 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
             if (title == null || !title.Equals(mTitle))
             {
                 mTitle = title;
+                mTitleToDraw = null;
                 ClearTexture();
 
                 if (Height > 0)
