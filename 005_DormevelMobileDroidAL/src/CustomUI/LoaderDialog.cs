@@ -158,8 +158,8 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
 
         private void StopSpinner()
         {
-            _blueCircle.ClearAnimation();
-            _orangeCircle.ClearAnimation();
+            _blueCircle?.ClearAnimation();
+            _orangeCircle?.ClearAnimation();
         }
     }
 }
