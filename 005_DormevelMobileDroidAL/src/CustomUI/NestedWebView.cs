@@ -100,6 +100,10 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
                     returnValue = base.OnTouchEvent(trackedEvent);
                     StopNestedScroll();
                     break;
+
+                default:
+                    returnValue = base.OnTouchEvent(trackedEvent);
+                    break;
             }
             return returnValue;
         }
