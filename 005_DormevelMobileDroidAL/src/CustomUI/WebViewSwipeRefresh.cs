@@ -20,8 +20,7 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
         }
 
         /// <summary>
-        /// Pull-to-refresh is allowed only when the visible child is at its top. The layout
-        /// disables itself while that child can still scroll up.
+        /// Pull-to-refresh is allowed only when the visible child is at its top.
         /// </summary>
         public override bool CanChildScrollUp()
         {
@@ -43,7 +42,6 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
                 child = container.GetChildAt(1);
             }
             bool canScrollUp = child.CanScrollVertically(-1);
-            Enabled = canScrollUp;
             return canScrollUp;
         }
 
