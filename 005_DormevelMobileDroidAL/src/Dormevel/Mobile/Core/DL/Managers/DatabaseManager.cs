@@ -47,7 +47,7 @@ namespace Dormevel.Mobile.Core.DL.Managers
         /// 300 ms between them. Each attempt starts again from the first table, so any table that
         /// already exists must be left in place by CreateTable.
         /// </summary>
-        public async void InitializeDatabase()
+        public void InitializeDatabase()
         {
             // ImplicitPK makes a property named Id the primary key, and AutoIncPK lets SQLite
             // number it. Insert depends on this for new rows.
@@ -102,7 +102,7 @@ namespace Dormevel.Mobile.Core.DL.Managers
                         throw;
                     }
 
-                    await Task.Delay(300);
+                    Task.Delay(300).Wait();
                 }
             }           
         }
@@ -283,7 +283,8 @@ namespace Dormevel.Mobile.Core.DL.Managers
             }
 
             // Every item is stamped before the lock is taken. Items are enumerated again by
-            // InsertAll, so a lazily produced sequence is built twice.
+            // InsertAll, so the sequence is materialized first.
+            items = items.ToList();
             foreach (T item in items)
             {
                 item.UserId = userId;
@@ -353,6 +354,7 @@ namespace Dormevel.Mobile.Core.DL.Managers
 
             // UpdateAll matches rows by primary key. The UserId stamped here is written into those
             // rows and is not used to filter them.
+            items = items.ToList();
             foreach (T item in items)
             {
                 item.UserId = userId;
@@ -395,6 +397,7 @@ namespace Dormevel.Mobile.Core.DL.Managers
                 // Get filters by the current user, so another user's row, or any row after logout,
                 // does not come back from it.
                 var i = Get<T>(id);
+                if (i == null) return 0;
                 return _dbConnection.Delete(i);
             }
         }
