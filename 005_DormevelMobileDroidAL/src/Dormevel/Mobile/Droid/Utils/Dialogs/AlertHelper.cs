@@ -266,8 +266,13 @@ namespace Dormevel.Mobile.Droid.Utils.Dialogs
             alert.SetCancelable(true);
 
             Handler h = new Handler(Looper.MainLooper);
-            // Unlike the other dialogs, there is no check on the activity state before showing.
-            h.Post(() => alert.Create().Show());
+            // As with the other dialogs, the activity state is checked before showing.
+            h.Post(() =>
+            {
+                if (act.IsFinishing || act.IsDestroyed)
+                    return;
+                alert.Create().Show();
+            });
         }
     }
 }
