@@ -18,9 +18,9 @@ namespace Dormevel.Mobile.Droid.Utils.Extentions
             foreach (var key in keys)
             {
                 var value = bundle.Get(key);
-                // A null value in the bundle throws NullReferenceException on ToString(). Keys are
+                // A null value in the bundle is stored as null. Keys are
                 // unique in a bundle, so Add never meets a duplicate.
-                data.Add(key, value.ToString());
+                data.Add(key, value?.ToString());
             }
             return data;
         }
