@@ -50,8 +50,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls {
         }
         public override void OnDestroyView() {
             base.OnDestroyView();
-            // Only the named handlers can be removed here. The lambdas hooked in RegisterEvents
-            // stay attached.
+            // Only the named handlers can be removed here. The lambda hooked on _boxRoot in
+            // RegisterEvents stays attached.
+            _activityRootView.Click -= ActivityRootViewOnClick;
             _editAnswerText.TextChanged -= EditAnswerTextOnTextChanged;
             _boxRoot.Click -= ShowDisabledDialog;
             _editAnswerText.Click -= ShowDisabledDialog;
@@ -77,8 +78,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls {
         }
         void RegisterEvents() {
             _editAnswerText.TextChanged += EditAnswerTextOnTextChanged;
-            _activityRootView.Click += (sender, e) => HideFocus();
+            _activityRootView.Click += ActivityRootViewOnClick;
             _boxRoot.Click += (sender, e) => HideFocus();
+        }
+        void ActivityRootViewOnClick(object sender, EventArgs e) {
+            HideFocus();
         }
         void HideFocus() {
             InputMethodManager imm = (InputMethodManager)Context.GetSystemService(Android.Content.Context.InputMethodService);
@@ -95,7 +99,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls {
             // question and the views are both present.
             if (Question == null || _boxRoot == null) return;
             _txtQuestionLabel.Text = Question.QuestionText;
+            _editAnswerText.TextChanged -= EditAnswerTextOnTextChanged;
             _editAnswerText.Text = UserAnswers != null && UserAnswers.Any() ? UserAnswers.FirstOrDefault().UserAnswerText : string.Empty;
+            _editAnswerText.TextChanged += EditAnswerTextOnTextChanged;
             if (!IsEditable) {
                 // With no key listener the text stays shown but cannot be edited. Taps then fall
                 // through to the read-only notice.
