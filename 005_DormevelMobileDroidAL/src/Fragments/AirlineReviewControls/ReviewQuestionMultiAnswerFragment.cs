@@ -129,6 +129,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls
             // Checked is set before the handler is attached, so the initial state does not raise
             // AnswersChanged.
             chbAnswer.Checked = selectedAnswer != null;
+            chbAnswer.Enabled = IsEditable;
             chbAnswer.CheckedChange += (sender, args) => AnswersChanged(position, args.IsChecked);
             _boxAnswersContainer.AddView(view);
          }
