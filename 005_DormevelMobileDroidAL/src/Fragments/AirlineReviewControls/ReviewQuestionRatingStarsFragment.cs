@@ -93,6 +93,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls {
             if (Question == null || _boxRoot == null) return;
             // This runs on every bind, so the label arrays are rebuilt each time.
             TranslateView();
+            if (Question.Answers.Length < 5) return;
             _txtQuestionLabel.Text = Question.QuestionText;
             if (UserAnswers != null && UserAnswers.Any()) {
                 UserAnswerViewModel userAnswerViewModel = UserAnswers.FirstOrDefault();
@@ -115,7 +116,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls {
             _txtCurrentRatingValue.Text = _rateStringValues[(int)_ratingStarsBar.Rating - 1];
         }
         private void RatingStarsBarOnRatingBarChange(object sender, RatingBar.RatingBarChangeEventArgs ratingBarChangeEventArgs) {
-            if (Question == null) return;
+            if (Question == null || !ratingBarChangeEventArgs.FromUser) return;
             // The minimum is forced to one star, so every change ends with a valid pick of 1 to 5.
             if (ratingBarChangeEventArgs.Rating < 1) {
                 _ratingStarsBar.Rating = 1;
