@@ -126,6 +126,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.AirlineReviewControls
             // The button id is the answer index, so ids are unique within the RadioGroup.
             chbAnswer.Id = i;
             chbAnswer.Text = answer.AnswerText;
+            chbAnswer.Enabled = IsEditable;
             // Only the first stored answer counts. The id match ignores case, unlike the
             // multi-answer control.
             chbAnswer.Checked = UserAnswers != null && UserAnswers.Any() && UserAnswers[0] != null &&
