@@ -178,7 +178,14 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
             // Only the Done IME action submits; other editor actions such as Next are ignored.
             if (e.ActionId.Equals(ImeAction.Done))
             {
-                await SignIn();
+                try
+                {
+                    await SignIn();
+                }
+                catch (Exception ex)
+                {
+                    Android.Util.Log.Error(Caller, ex.ToString());
+                }
             }
         }
 

@@ -313,7 +313,14 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
         {
             if (e.ActionId.Equals(ImeAction.Done))
             {
-                await SignIn();
+                try
+                {
+                    await SignIn();
+                }
+                catch (Exception ex)
+                {
+                    Android.Util.Log.Error(Caller, ex.ToString());
+                }
             }
         }
 
