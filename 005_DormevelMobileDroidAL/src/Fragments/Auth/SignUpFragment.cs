@@ -248,12 +248,13 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
 
         /// <summary>
         /// Non-short-circuit '&amp;' runs every validator so all invalid fields show errors at
-        /// once; the confirm-password check is not part of this chain.
+        /// once, including the confirm-password check.
         /// </summary>
         private bool IsSignUpInfoValid() => IsFirstNameValid()
                                             & IsLastNameValid()
                                             & IsEmailValid()
-                                            & IsPasswordValid();
+                                            & IsPasswordValid()
+                                            & IsConfirmPasswordValid();
 
         #endregion
 
@@ -321,5 +322,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Auth
         private bool IsEmailValid() => TextFieldUtils.IsFieldValid(_boxEmail, _fldEmail, ViewModel.IsValidEmail);
 
         private bool IsPasswordValid() => TextFieldUtils.IsFieldValid(_boxPassword, _fldPassword, ViewModel.IsValidPassword);
+
+        private bool IsConfirmPasswordValid() => TextFieldUtils.IsFieldValid(_boxConfirmPassword, _fldConfirmPassword, IsConfirmPassValid);
     }
 }
