@@ -128,7 +128,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Common
                 ReloadRecyclerView();
                 SetFragmentContent();
                 if (!_scrolled)
+                {
                     Recycler.SmoothScrollBy(0, _scrollOffsetY - Recycler.ComputeVerticalScrollOffset());
+                    _scrolled = true;
+                }
                 StartListAnimation();
             });
         }
