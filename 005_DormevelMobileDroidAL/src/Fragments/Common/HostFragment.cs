@@ -22,12 +22,12 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Common
             var view = inflater.Inflate(Resource.Layout.FragmentHost, container, false);
 
             // On restore the child manager has usually brought back the content; it is reused when
-            // its type matches NestedFragment, otherwise NestedFragment is put back.
+            // NestedFragment is unset or its type matches, otherwise NestedFragment is put back.
             if (savedInstanceState == null) ReplaceFragment(NestedFragment, false, false);
             else
             {
                 var existingFragInChildManager = ChildFragmentManager.FindFragmentById(Resource.Id.frame_content_holder);
-                var flag = existingFragInChildManager.GetType() == NestedFragment?.GetType();
+                var flag = NestedFragment == null || existingFragInChildManager.GetType() == NestedFragment.GetType();
                 if (flag)
                     NestedFragment = ChildFragmentManager.FindFragmentById(Resource.Id.frame_content_holder);
                 else
