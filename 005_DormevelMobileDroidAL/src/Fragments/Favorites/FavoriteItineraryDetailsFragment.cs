@@ -263,8 +263,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.Favorites
         private void BindProceedButton()
         {
             ProceedButton.Text   = ViewModel.ProceedButtonTitle;
-            // The button is only enabled here, after data is ready or a new title arrives.
-            ProceedButton.Enabled = true;
+            // The button is only enabled here, and only once data is ready.
+            ProceedButton.Enabled = ViewModel.IsDataReady;
         }
         
         private void SetupPriceContainer()
