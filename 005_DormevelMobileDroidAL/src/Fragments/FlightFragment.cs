@@ -645,8 +645,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
 			icon.Visibility = ViewStates.Visible;
 
 			var amenityIconId = ResourceUtils.GetResourceIdByName(icon.Context, viewModel.IconName, ResourceType.Drawable);
-			// An unknown icon name yields id 0, and drawable lookup is then attempted with 0.
-			var drawable = ContextCompat.GetDrawable(Activity, amenityIconId > 0 ? amenityIconId : default);
+			// An unknown icon name yields id 0, and the icon is then cleared.
+			var drawable = amenityIconId > 0 ? ContextCompat.GetDrawable(Activity, amenityIconId) : null;
 			icon.SetImageDrawable(drawable);
 
 			// customColor is a colour resource id, so any positive value is treated as an
