@@ -267,6 +267,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.MultiCity
 			_txtPassengersValues.Click += PassengersCabin_Click;
 			_txtCabinTypeValue.Click += PassengersCabin_Click;
 			_btnAddFlights.Click += AddFlightsButton_Click;
+			// Attaching Click makes the view clickable again, so the inactive state is reapplied.
+			_btnAddFlights.Clickable = ViewModel.AddFlightButtonViewModel.AddFlightButtonActive;
 
 			EventHub.Subscribe<CollectionChangedMessage<FlightSearchItemViewModel>>(this);
 			EventHub.Subscribe<StateChanged<FlightSearchItemViewModel>>(this);
