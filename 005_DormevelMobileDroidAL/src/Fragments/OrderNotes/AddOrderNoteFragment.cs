@@ -178,7 +178,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OrderNotes
         {
             MessageEditText.Hint = ViewModel.Placeholder;
             // Null text is shown as an empty field so the hint appears.
-            MessageEditText.Text = ViewModel.Text ?? string.Empty;
+            string text = ViewModel.Text ?? string.Empty;
+            if (MessageEditText.Text != text)
+            {
+                MessageEditText.Text = text;
+            }
         }
 
         /// <summary>
