@@ -104,7 +104,12 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OrderNotes
         {
             if (_viewModel != null && _viewModel.PreviewVisible)
             {
-                var imageBytes = await _viewModel.GetAttachmentBytes();
+                var viewModel = _viewModel;
+                var imageBytes = await viewModel.GetAttachmentBytes();
+
+                // A newer binding owns the preview now.
+                if (viewModel != _viewModel)
+                    return;
 
                 // Null or empty bytes hide the preview rather than showing an empty image.
                 if (imageBytes == null || imageBytes.Length == 0)
@@ -129,6 +134,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OrderNotes
             // Guards against a second Recycle when the view is detached more than once.
             if (_bitmap != null && !_bitmap.IsRecycled)
             {
+                PreviewImage.SetImageBitmap(null);
                 _bitmap.Recycle();
                 _bitmap.Dispose();
                 _bitmap = null;
