@@ -38,11 +38,21 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.ScheduleChangeRebooking
 			AttachKeyboardListeners();
 		}
 
+		public override void OnDestroyView()
+		{
+			if(_keyboardListenersAtached)
+			{
+				RootContainer.ViewTreeObserver.RemoveOnGlobalLayoutListener(_keyboardLayoutListener);
+				_keyboardListenersAtached = false;
+			}
+			base.OnDestroyView();
+		}
+
 		public override void OnDestroy()
 		{
 			base.OnDestroy();
-			// The listener lives from view creation to fragment destroy and is removed only if it
-			// was attached.
+			// The listener lives from view creation to view destroy and is removed here only if it
+			// is still attached.
 			if(_keyboardListenersAtached)
 				RootContainer.ViewTreeObserver.RemoveOnGlobalLayoutListener(_keyboardLayoutListener);
 		}
