@@ -49,6 +49,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.Filters.Airlines
                 // Both views are set in each branch, because a recycled holder may still have the
                 // icon hidden or the text code showing from an earlier row.
                 viewHolder.CarrierIcon.SetImageResource(iconResId);
+                viewHolder.CarrierIcon.Visibility = ViewStates.Visible;
                 viewHolder.CarrierId.Visibility = ViewStates.Gone;
             }
             else
