@@ -117,9 +117,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
 
         private void BindButtons()
         {
-            // An empty list returns here. A null Options gives a null comparison, which is false,
-            // so the code goes on to index Options.
-            if (ViewModel.Options?.Count < 1) return;
+            // An empty or null list returns here.
+            if ((ViewModel.Options?.Count ?? 0) < 1) return;
             
             _buttonLeft.Text = ViewModel.Options[0].Title;
 
@@ -140,9 +139,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
 
         private void LeftButton_Click(object sender, EventArgs e)
         {
-            // Options[0] must exist when this is clicked. The null checks only cover a null entry
+            // Options[0] is used only when it exists. The null checks also cover a null entry
             // or a null action.
-            ViewModel.Options[0]?.OptionAction?.Invoke();
+            if (ViewModel.Options?.Count > 0)
+                ViewModel.Options[0]?.OptionAction?.Invoke();
             Dismiss();
         }
 
@@ -151,7 +151,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
             // As in WarningFragment, the right button dismisses before its action and the left
             // button after.
             Dismiss();
-            ViewModel.Options[1]?.OptionAction?.Invoke();
+            if (ViewModel.Options?.Count > 1)
+                ViewModel.Options[1]?.OptionAction?.Invoke();
         }
 
         #endregion
