@@ -109,7 +109,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
         private void BindButtons()
         {
             // With an empty list the button keeps its layout caption and gets no click handler.
-            if (ViewModel.Options?.Count < 1) return;
+            if ((ViewModel.Options?.Count ?? 0) < 1) return;
             
             _buttonOk.Text = ViewModel.Options[0].Title;
 
