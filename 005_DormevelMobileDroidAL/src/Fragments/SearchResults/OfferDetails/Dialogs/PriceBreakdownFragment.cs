@@ -43,8 +43,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
             SetStyle(StyleNoTitle, Resource.Style.Dormevel_TranslucentDialogForInfo);
 
             // Dismissing here still lets the view lifecycle run. OnViewCreated and OnResume
-            // dereference ViewModel without a check, so they rely on the dismissal stopping them
-            // from running.
+            // check ViewModel themselves, because the dismissal does not stop them from
+            // running.
             if (ViewModel == null)
             {
                 Dismiss();
@@ -68,6 +68,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
         {
             base.OnViewCreated(view, savedInstanceState);
 
+            if (ViewModel == null)
+                return;
+
             // Lookups must come first. Every Bind* method writes into the fields filled here.
             RegisterElements();
             BindStaticText();
@@ -85,14 +88,15 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
             base.OnResume();
             // Runs on every resume, not just the first show, so the view model hears about the
             // dialog again after the app returns from the background.
-            ViewModel.OnDialogOpened();
+            ViewModel?.OnDialogOpened();
         }
 
         public override void OnDestroyView()
         {
             // Unhooked here because the button belongs to the destroyed view hierarchy. The
             // handler is added again in OnViewCreated if the view is rebuilt.
-            _btnOk.Click -= OkButtonClick;
+            if (_btnOk != null)
+                _btnOk.Click -= OkButtonClick;
 
             base.OnDestroyView();
         }
