@@ -214,7 +214,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
         {
             // A missing result code reads as 0 and, unless it matches a defined code, falls to the
             // default branch.
-            var tutorialResult = (AppConstants.ResultCodes.FavoritesTutorial)result.Data.GetIntExtra(AppConstants.ExtrasId.FavoritesTutorial.TutorialResultKey, 0);
+            var tutorialResult = (AppConstants.ResultCodes.FavoritesTutorial)(result.Data?.GetIntExtra(AppConstants.ExtrasId.FavoritesTutorial.TutorialResultKey, 0) ?? 0);
             switch (tutorialResult)
             {
                 // Skipped and unknown results pass false; only Confirmed and FavoriteAction pass
