@@ -392,9 +392,9 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
 
 			// First scroll to 0 and then to actual scrolled distance
 			_recyclerResults.ScrollToPosition(0);
-			// The position passed here is the saved pixel offset, not an item index, so the list
-			// lands on the item with that index.
-			_recyclerResults.ScrollToPosition(_scrolledDistance);
+			// The saved value is a pixel offset, so it is applied as a scroll distance rather than
+			// an item index.
+			_recyclerResults.ScrollBy(0, _scrolledDistance);
 		}
 		private int GetRecyclerPaddingTop() =>
 			_maxToolbarHeight + (_viewPredictionChartBlock.Visibility == ViewStates.Visible ? _viewPredictionChartBrief.LayoutParameters.Height : 0) + _extraTopWidgetsContainer.Height;
@@ -841,7 +841,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
 
 			var drawableBadgeBackground = ContextCompat.GetDrawable(Activity, Resource.Drawable.badge_left_bottom_corner_bg);
 			drawableBadgeBackground.SetColorFilterCompatIn(ColorUtils.GetColorFromResources(Activity, Resource.Color.accent_negative));
-			_txtDates.Background = new ColorDrawable(ColorUtils.GetColorFromResources(Activity, Resource.Color.accent_color));
+			_txtDates.Background = null;
 
 			_txtDates.SetPadding(0, 0, 0, 0);
 			_isTripDatesHighlightHidden = true;
