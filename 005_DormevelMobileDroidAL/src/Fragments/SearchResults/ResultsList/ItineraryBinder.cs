@@ -114,12 +114,16 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ResultsList
             BindFavoritesButton(viewHolder.FavoriteButton, model);
             SetupAutosizingPriceText(viewHolder.TxtPrice, model.PriceFormatted);
 
-            // Shown only when ShowPenalty is true; a row without a penalty leaves TxtAdditional as
-            // the previous bind left it.
+            // Shown only when ShowPenalty is true; a row without a penalty hides TxtAdditional.
             if (model is BaseItineraryViewModel baseItineraryViewModel && baseItineraryViewModel.ShowPenalty)
             {
                 viewHolder.TxtAdditional.Visibility = baseItineraryViewModel.ShowPenalty.GetVisibilityOrGone();
                 viewHolder.TxtAdditional.Text = $"{baseItineraryViewModel.PenaltyTopLineText}{Environment.NewLine}{baseItineraryViewModel.PenaltyBottomLineText}";
+            }
+            else
+            {
+                viewHolder.TxtAdditional.Visibility = ViewStates.Gone;
+                viewHolder.TxtAdditional.Text = string.Empty;
             }
         }
 
