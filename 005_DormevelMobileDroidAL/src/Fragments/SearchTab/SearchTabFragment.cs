@@ -184,8 +184,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchTab
 
         private void UnregisterEvents()
         {
-            _multicityButton.Click -= MulticityButtonClick;
-            _searchWidgetLayout.Click -= SearchWidgetClick;
+            if (_multicityButton != null)
+                _multicityButton.Click -= MulticityButtonClick;
+            if (_searchWidgetLayout != null)
+                _searchWidgetLayout.Click -= SearchWidgetClick;
 
             EventHub.Unsubscribe(this);
         }
