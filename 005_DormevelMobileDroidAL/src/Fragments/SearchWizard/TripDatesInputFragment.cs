@@ -334,7 +334,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
 
             _calendar.CurrentStatex()
                     .Edit()
-                    .SetFirstDayOfWeek((int)DayOfWeek.Monday)
+                    .SetFirstDayOfWeek(global::Java.Util.Calendar.Monday)
                     .SetMinimumDate(passMinDisplayDate)
                     .SetMaximumDate(passMaxDate)
                     .Commit();
@@ -454,7 +454,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
             ViewModel.TripType = roundTrip ? TripType.RoundTrip : TripType.OneWay;
             _justSwitchedToRoundTripManually = roundTrip;
 
-            if (previousDepartureDate != DateTime.MinValue)
+            if (previousDepartureDate == DateTime.MinValue)
                 BindTitleDatesToView();
             else
                 ProcessDatesWithAnalytics();

@@ -33,6 +33,7 @@ namespace Java.Util
         internal DateTime value = DateTime.Now;
         protected Calendar() { }
         protected Calendar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public const int Monday = 2;
         public static Calendar Instance => new GregorianCalendar();
         public static Calendar GetInstance(Locale locale) => new GregorianCalendar();
 
