@@ -65,6 +65,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
             InitView();
             TranslateView();
             BindDataToView();
+            BindManageTripsSection();
 
             // InsetAppliersOld insetAppliers of the base class are applied always after the OnViewCreated method.
             // We need to apply result of that insetAppliers one more time after we set dynamic content.
