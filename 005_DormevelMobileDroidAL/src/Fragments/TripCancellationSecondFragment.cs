@@ -88,8 +88,11 @@ namespace Dormevel.Mobile.Droid.AL.Fragments
         {
             base.OnDestroy();
             // The view model belongs to the activity and is shared with the other cancellation
-            // fragments, so disposing it here affects them too.
-            ViewModel?.Dispose();
+            // fragments, so it is disposed here only when the activity itself is finishing.
+            if (Activity?.IsFinishing == true)
+            {
+                ViewModel?.Dispose();
+            }
         }
 
         #endregion
