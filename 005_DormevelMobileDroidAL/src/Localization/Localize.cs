@@ -24,10 +24,10 @@ namespace Dormevel.Mobile.Droid.AL.Localization
         {
             try
             {
-                // Separators are stripped and the code is matched as a substring, so "fr_FR" or
+                // Only the language part of the locale is matched as a substring, so "fr_FR" or
                 // "fr-CA" give fr. French is tested before German, so the first match wins and
                 // anything unmatched becomes en.
-                var ietfLanguageTag = Java.Util.Locale.Default.ToString().Replace("-", "").Replace("_", "");
+                var ietfLanguageTag = Java.Util.Locale.Default.Language.Replace("-", "").Replace("_", "");
                 if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1) 
                 {
                     return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR.ToString();
@@ -50,7 +50,7 @@ namespace Dormevel.Mobile.Droid.AL.Localization
         {
             try
             {
-                var ietfLanguageTag = Java.Util.Locale.Default.ToString().Replace("-", "").Replace("_", "");
+                var ietfLanguageTag = Java.Util.Locale.Default.Language.Replace("-", "").Replace("_", "");
                 if (ietfLanguageTag.IndexOf(BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR.ToString(), StringComparison.CurrentCultureIgnoreCase) > -1)
                 {
                     return BRIRIBEX.Web.ApiMessaging.Models.Content.SupportedLanguages.FR;
