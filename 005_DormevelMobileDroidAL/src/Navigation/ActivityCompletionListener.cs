@@ -45,12 +45,13 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
 
             // A second call replaces the source and action without disposing the earlier source,
             // so only the latest wait stays tied to events.
+            Func<CurrentActivityChanged, bool> oneShotAction = null;
             _cts = new CancellationTokenSource(_activityCompletionTimeout);
-            // On timeout the task resolves to false and the pending action is cleared;
+            // On timeout the task resolves to false and this call's pending action, if still set, is cleared;
             // TrySetResult keeps this from clashing with a success that comes first.
-            _cts.Token.Register(() => { tcs.TrySetResult(false); _onActivityChangedOneShotAction = null;}, false);
+            _cts.Token.Register(() => { tcs.TrySetResult(false); Interlocked.CompareExchange(ref _onActivityChangedOneShotAction, null, oneShotAction);}, false);
 
-            _onActivityChangedOneShotAction = activityChanged =>
+            _onActivityChangedOneShotAction = oneShotAction = activityChanged =>
             {
                 var result = activityChanged.ActivityType == activityType;
 
