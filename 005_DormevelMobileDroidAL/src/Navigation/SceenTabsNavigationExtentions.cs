@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
@@ -20,10 +21,10 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
 
         public static NavigationTab GetNavigationTab(this Bundle bundle)
         {
-            // A missing main key gives 0, cast to MainNavigationTab. A missing nested key gives
+            // A missing main key gives index 0, mapped to MainNavigationTab. A missing nested key gives
             // -1.
-            var mainTab = (MainNavigationTab) bundle.GetInt(AppConstants.NavigationExtras.IntentMainTabExtraCode);
-            var nestedTab = (NestedNavigationTab) bundle.GetInt(AppConstants.NavigationExtras.IntentNestedTabExtraCode, -1);
+            var mainTab = MainTabFromIndex(bundle.GetInt(AppConstants.NavigationExtras.IntentMainTabExtraCode));
+            var nestedTab = NestedTabFromIndex(mainTab, bundle.GetInt(AppConstants.NavigationExtras.IntentNestedTabExtraCode, -1));
             // The keys are removed after reading, so the same launch data does not select the tabs
             // a second time.
             if (bundle.ContainsKey(AppConstants.NavigationExtras.IntentMainTabExtraCode))
@@ -33,9 +34,27 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
             // A NotSpecified nested tab means only the main tab was requested.
             if (nestedTab == NestedNavigationTab.NotSpecified)
                 return new NavigationTab(mainTab);
-            // Assumes the stored index converts straight to the enum, so index and enum value must
-            // stay in step.
+            // The stored index is mapped back to the enum through the same index helpers, within
+            // the main tab, because each main tab numbers its nested tabs from 0.
             return new NavigationTab(nestedTab);
+        }
+
+        private static MainNavigationTab MainTabFromIndex(int index)
+        {
+            foreach (MainNavigationTab tab in Enum.GetValues(typeof(MainNavigationTab)))
+                if (NavigationTabUtils.GetMainTabIndex(tab) == index)
+                    return tab;
+            return (MainNavigationTab) index;
+        }
+
+        private static NestedNavigationTab NestedTabFromIndex(MainNavigationTab mainTab, int index)
+        {
+            if (index < 0)
+                return NestedNavigationTab.NotSpecified;
+            foreach (NestedNavigationTab tab in Enum.GetValues(typeof(NestedNavigationTab)))
+                if (new NavigationTab(tab).MainNavigationTab == mainTab && NavigationTabUtils.GetNestedTabIndex(tab) == index)
+                    return tab;
+            return (NestedNavigationTab) index;
         }
     }
 }
