@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -185,6 +186,8 @@ namespace Dormevel.Mobile.Droid.AL.Reachability
 
         private NetworkRequest _networkRequest;
 
+        private readonly HashSet<Network> _availableNetworks = new HashSet<Network>();
+
         private bool _reachable;
 
         public bool Reachable
@@ -207,6 +210,7 @@ namespace Dormevel.Mobile.Droid.AL.Reachability
 
         public void StartBroadcastReceiving(ConnectivityManager manager)
         {
+            _availableNetworks.Clear();
             manager.RegisterNetworkCallback(_networkRequest, this);
         }
 
@@ -218,15 +222,16 @@ namespace Dormevel.Mobile.Droid.AL.Reachability
         public override void OnAvailable(Network network)
         {
             base.OnAvailable(network);
+            _availableNetworks.Add(network);
             Reachable = true;
         }
 
         public override void OnLost(Network network)
         {
             base.OnLost(network);
-            // The flag drops on any lost network of this type, even if another network of the same
-            // type is still up.
-            Reachable = false;
+            // The flag drops only when no network of this type is still up.
+            _availableNetworks.Remove(network);
+            Reachable = _availableNetworks.Count > 0;
         }
 
         public override void OnUnavailable()

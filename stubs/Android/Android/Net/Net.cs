@@ -116,6 +116,9 @@ namespace Android.Net
     {
         internal Network(TransportType t) { Transport = t; }
         internal TransportType Transport { get; }
+        /// <summary>As on Android, two handles of the same network are equal: the device has one network per transport.</summary>
+        public override bool Equals(object obj) => obj is Network n && n.Transport == Transport;
+        public override int GetHashCode() => (int)Transport;
     }
 
     public class NetworkCapabilities : Java.Lang.Object
