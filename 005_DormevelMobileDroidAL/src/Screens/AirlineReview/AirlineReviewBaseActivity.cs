@@ -209,8 +209,8 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
             // and is removed with the app.
             File storageDir = ContextCompat.GetExternalFilesDirs(this, Android.OS.Environment.DirectoryPictures)[0];
             File image = File.CreateTempFile(imageFileName, ".jpg", storageDir);
-            // Each call overwrites CameraOutput, so with several camera apps only the last file
-            // created is the one read back.
+            // Each call overwrites CameraOutput, so only the last file created is the one read
+            // back.
             CameraOutput = image.AbsolutePath;
             return image;
         }
@@ -222,6 +222,7 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
             var baseCameraIntent = new Intent(MediaStore.ActionImageCapture);
 
             var listCameraApps = PackageManager.QueryIntentActivities(baseCameraIntent, 0);
+            Android.Net.Uri cameraOutputUri = null;
             foreach (var camera in listCameraApps)
             {
                 var packageName = camera.ActivityInfo.PackageName;
@@ -230,11 +231,10 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
                 // Grants the chosen camera app access to the content URI it writes the photo into.
                 intent.AddFlags(ActivityFlags.GrantReadUriPermission);
 
-                // Each camera app gets its own temp file, but only the last path is remembered;
-                // earlier files are left on disk. The authority string must match the FileProvider
-                // declared in the manifest.
-                var apk = FileProvider.GetUriForFile(this, "com.dormevel.android.fileprovider", CreateImageFile("dormevel_tmp"));
-                intent.PutExtra(MediaStore.ExtraOutput, apk);
+                // All camera apps share one temp file, the path remembered in CameraOutput.
+                // The authority string must match the FileProvider declared in the manifest.
+                cameraOutputUri = cameraOutputUri ?? FileProvider.GetUriForFile(this, "com.dormevel.android.fileprovider", CreateImageFile("dormevel_tmp"));
+                intent.PutExtra(MediaStore.ExtraOutput, cameraOutputUri);
 
                 cameraIntens.Add(intent);
             }
