@@ -233,6 +233,9 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
 
         private void UnRegisterEvents()
         {
+            if (_toolbar == null)
+                return;
+
             _toolbar.NavigationClick -= ToolbarOnNavigationClick;
 
             _txtCancelButton.Click -= TxtCancelButtonOnClick;
@@ -318,8 +321,16 @@ namespace Dormevel.Mobile.Droid.AL.Screens.AirlineReview
                     (sender, args) =>
                     {
                         // Runs inside the dialog callback, so the surrounding try does not catch
-                        // exceptions thrown by Delete.
-                        _viewModel.Delete();
+                        // exceptions thrown by Delete; they are handled here.
+                        try
+                        {
+                            _viewModel.Delete();
+                        }
+                        catch (Exception e)
+                        {
+                            Logger.Error(_caller + ".OnDeleteMenuItemClicked()", "Unable to delete photo", e);
+                            AlertUtils.ShowToast(this, AppStrings.Error_SomethingWentWrong_Message, GravityFlags.Center);
+                        }
                         Finish();
                     }
                 );
