@@ -53,10 +53,12 @@ namespace Dormevel.Mobile.Droid.AL.Services.Update
                 _justLoggedIn = intent.GetBooleanExtra(AppConstants.UpdateService.IsUserJustLoggedIn, false);
 
             // start request processing in a separate worker thread
-            _workerThread = new Thread(ProcessPeriodicUpdates);
-            // Every start command spawns another worker thread; nothing here stops an earlier loop
-            // before starting a new one.
-            _workerThread.Start();
+            if (_workerThread == null)
+            {
+                _workerThread = new Thread(ProcessPeriodicUpdates);
+                // Later start commands reuse the loop already running instead of starting another.
+                _workerThread.Start();
+            }
 
             // Sticky restarts the service with a null intent after the process is killed.
             return StartCommandResult.Sticky;
@@ -95,6 +97,7 @@ namespace Dormevel.Mobile.Droid.AL.Services.Update
                 // Cleared even when the pass failed, so the first-run state lasts for one attempt
                 // only.
                 App.IsFirstRun = false;
+                _justLoggedIn = false;
                 await Task.Delay(GlobalConstants.Update.UpdateInterval);
             } while (!_stopWorkerThread);
         }
