@@ -54,10 +54,10 @@ namespace Dormevel.Mobile.Droid.AL.Tooltip
             
             if (_timeoutMsec > 0)
             {
-                // The continuation runs on a pool thread with no captured context, and dismissal
-                // happens there.
+                // The continuation runs on a pool thread with no captured context, so dismissal
+                // is posted to the anchor's UI thread.
                 Task.Delay(_timeoutMsec)
-                    .ContinueWith(it => _popup.Dismiss());
+                    .ContinueWith(it => _anchor.Post(() => _popup.Dismiss()));
             }
         }
 
