@@ -60,8 +60,8 @@ namespace Dormevel.Mobile.Droid.AL.Utils
        }
 
         /// <summary>
-        /// The task completes only when a button is pressed. Without a cancel listener, dismissing
-        /// the dialog by back press leaves it pending forever. Must be called on the UI thread.
+        /// The task completes when a button is pressed; dismissing the dialog by back press
+        /// completes it with false. Must be called on the UI thread.
         /// </summary>
         public static Task<bool> ShowYesNoDialogAsync(string messageTitle, string messageBody, string buttonYesTitle,
             string buttonNoTitle, Context context)
@@ -74,6 +74,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                 .SetNegativeButton(buttonNoTitle, (o, e) => tsc.TrySetResult(false));
             var dialog = alert.Create();
             dialog.SetCanceledOnTouchOutside(false);
+            dialog.CancelEvent += (o, e) => tsc.TrySetResult(false);
             dialog.Show();
             return tsc.Task;
         }
