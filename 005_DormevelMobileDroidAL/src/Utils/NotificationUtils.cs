@@ -74,7 +74,9 @@ namespace Dormevel.Mobile.Droid.AL.Utils
 
                 // The channel id passed here must match the channel created in InitNotifications,
                 // or Android 8+ will not show the notification.
-                var notificationBuilder = new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+                var notificationBuilder = ((int)Build.VERSION.SdkInt >= 26
+                        ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+                        : new Notification.Builder(Application.Context))
                     .SetContentTitle(title)
                     .SetContentText(message)
                     .SetAutoCancel(true)
@@ -97,7 +99,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                     // The notification id doubles as the PendingIntent request code, so two
                     // notifications with the same id share one PendingIntent slot. OneShot lets
                     // the content intent fire only once.
-                    var pendingIntent = PendingIntent.GetActivity(Application.Context, id, intent, AppPendingIntentFlags.OneShot);
+                    var pendingIntent = PendingIntent.GetActivity(Application.Context, id, intent, AppPendingIntentFlags.OneShot | AppPendingIntentFlags.UpdateCurrent);
                     notificationBuilder.SetContentIntent(pendingIntent);
                 }
 
@@ -137,9 +139,12 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                 AppStrings.Message_Cancel,
                 yesAction: (s, e) =>
                 {
-                    // The intent parameter has a default of null and is not checked before
-                    // StartActivity.
-                    context.StartActivity(intent);
+                    // The intent parameter has a default of null; without an intent nothing is
+                    // started.
+                    if (intent != null)
+                    {
+                        context.StartActivity(intent);
+                    }
                 },
                 noAction: (s, e) =>
                 {
@@ -157,7 +162,9 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                     return;
                 }
 
-                var notificationBuilder = new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+                var notificationBuilder = ((int)Build.VERSION.SdkInt >= 26
+                        ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+                        : new Notification.Builder(Application.Context))
                     .SetContentTitle(title)
                     .SetStyle(
                         new Notification.BigTextStyle()
@@ -180,7 +187,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                 if (intent != null)
                 {
                     notificationBuilder
-                        .SetContentIntent(PendingIntent.GetActivity(Application.Context, id, intent, AppPendingIntentFlags.OneShot));
+                        .SetContentIntent(PendingIntent.GetActivity(Application.Context, id, intent, AppPendingIntentFlags.OneShot | AppPendingIntentFlags.UpdateCurrent));
                 }
 
                 // This follows the same rule as ShowTextNotification: a default fire date means
@@ -209,7 +216,9 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                     return;
                 }
 
-                var notificationBuilder = new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+                var notificationBuilder = ((int)Build.VERSION.SdkInt >= 26
+                        ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+                        : new Notification.Builder(Application.Context))
                     .SetContentTitle(title)
                     .SetStyle(
                         new Notification.BigPictureStyle()
@@ -232,7 +241,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                 if (intent != null)
                 {
                     notificationBuilder
-                        .SetContentIntent(PendingIntent.GetActivity(Application.Context, id, intent, AppPendingIntentFlags.OneShot));
+                        .SetContentIntent(PendingIntent.GetActivity(Application.Context, id, intent, AppPendingIntentFlags.OneShot | AppPendingIntentFlags.UpdateCurrent));
                 }
 
                 if (fireDate.HasValue && fireDate.Value != default)
