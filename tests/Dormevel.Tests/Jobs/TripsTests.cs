@@ -463,6 +463,34 @@ namespace Dormevel.Tests.Jobs
             finally { SignOut(); }
         }
 
+        [Fact]
+        public void Shared_trips_whose_flights_are_all_flown_are_each_listed_once()
+        {
+            // the traveler shares a second trip with the friend from her phone, besides the flight of ORD-5003 shared with him
+            _app.ShareFromAnotherPhone("traveler@example.com", "Trav3ler!pass", "ORD-5001", null, "friend@example.com");
+            SignInToMyTrips("friend@example.com", "Fr1end!pass");
+            try
+            {
+                // two months on all have been flown: no flight or trip widget on top, a row for each
+                _app.Device.PassTime(TimeSpan.FromDays(60));
+                _app.BackToMain(); // a prompt the landed flights brought is left with back
+                _app.Device.Tap("toolbarSearchIcon");
+                _app.Device.Tap("toolbarMyTripsIcon");
+                _app.Device.TapItem("m_tabLayout", 1);
+                var shared = _app.Device.Screen();
+                var titles = Regex.Matches(shared, "#business_name \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains("New York - London - New York", titles);
+                Assert.Contains("Miami (MIA) - Los Angeles (LAX)", titles);
+                Assert.Equal(titles.Count, titles.Distinct().Count()); // the last row is the last trip, not the first one again
+            }
+            finally
+            {
+                new NotificationManager().CancelAll(); // the flown flights' reminders leave the tray, as the tests after this one expect
+                _app.Device.SetClock(null);
+                SignOut();
+            }
+        }
+
         static readonly byte[] Photo = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC");
 
         [Fact]
