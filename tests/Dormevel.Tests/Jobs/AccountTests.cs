@@ -85,6 +85,10 @@ namespace Dormevel.Tests.Jobs
             d.Type("fldLastName", "Lee");
             d.Type("fldEmail", email);
             d.Type("fldPassword", "Ann1pass!");
+            d.Type("fldConfirmPassword", "Ann1pass?");
+            d.Tap("btnSignUp");
+            Assert.Contains("error \"Password and Confirm password do not match!\"", d.Screen());
+            Assert.False(Auth.IsLoggedIn);
             d.Type("fldConfirmPassword", "Ann1pass!");
             d.Tap("btnSignUp");
             SignedInAs(email);
