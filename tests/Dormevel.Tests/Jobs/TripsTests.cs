@@ -412,6 +412,22 @@ namespace Dormevel.Tests.Jobs
     
 
         [Fact]
+        public void The_exchange_faq_comes_in_english_on_a_phone_in_english_with_a_german_region()
+        {
+            SignInToMyTrips();
+            try
+            {
+                _app.Device.SetLocale("en-DE");
+                OpenTrip("Miami - Los Angeles - Miami", "BF 402");
+                _app.Device.Tap("btnChangeDates");
+                _app.Device.Tap("ib_more");
+                _app.Device.Answer("Exchange FAQ");
+                Assert.Contains("Most tickets can be changed before departure.", WaitFor("Most tickets"));
+            }
+            finally { _app.Device.SetLocale("en-US"); SignOut(); }
+        }
+
+        [Fact]
         public void A_flight_ahead_reminds_of_its_review_and_a_flown_ones_review_takes_camera_and_gallery_photos_and_edits_one()
         {
             SignInToMyTrips();
