@@ -29,12 +29,12 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Exchanges
 
         protected DialogOption CreateNegativeOption(ExchangePrecheckWarningAlertViewModel viewModel, string title)
         {
-            return CreateOption(viewModel, title, DialogOptionKind.Negative, index: 0);
+            return CreateOption(viewModel, title, DialogOptionKind.Negative, index: ExchangeWarningFactoryHub.NegativeOptionIndex);
         }
 
         protected DialogOption CreatePositiveOption(ExchangePrecheckWarningAlertViewModel viewModel, string title)
         {
-            return CreateOption(viewModel, title, DialogOptionKind.Positive, index: 1);
+            return CreateOption(viewModel, title, DialogOptionKind.Positive, index: ExchangeWarningFactoryHub.PositiveOptionIndex);
         }
 
         private DialogOption CreateOption(ExchangePrecheckWarningAlertViewModel viewModel, string title, DialogOptionKind kind, int index)
@@ -42,7 +42,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Dialogs.Exchanges
             var option = new DialogOption
             {
                 Kind = kind,
-                OptionAction = () => EventHub.Publish(new ExchangePrecheckWarningOptionSelected(viewModel) { OptionIndex = index, CancelNextWarnings = index == 0 }),
+                OptionAction = () => EventHub.Publish(new ExchangePrecheckWarningOptionSelected(viewModel) { OptionIndex = index, CancelNextWarnings = index == ExchangeWarningFactoryHub.NegativeOptionIndex }),
                 Title = title,
             };
             return option;
