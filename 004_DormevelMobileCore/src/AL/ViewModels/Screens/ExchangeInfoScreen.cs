@@ -199,7 +199,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                 case PrecheckExchangeWarningState.PurgedPNR:
                 case PrecheckExchangeWarningState.AirlineSupportRequired:
                 {
-                    if (!message.OptionIndex.Equals(0))
+                    if (!message.OptionIndex.Equals(ExchangeWarningFactoryHub.NegativeOptionIndex))
                         return;
 
                     NavigateBack();
@@ -213,7 +213,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                 case PrecheckExchangeWarningState.NonBlockingAgentSupportRequired:
                 case PrecheckExchangeWarningState.NoShow:
                 {
-                    if (!message.OptionIndex.Equals(0))
+                    if (!message.OptionIndex.Equals(ExchangeWarningFactoryHub.NegativeOptionIndex))
                         return;
 
                     NavigateBack();
@@ -227,7 +227,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens
                 {
                     NavigateBack();
 
-                    if (message.OptionIndex == 1)
+                    if (message.OptionIndex == ExchangeWarningFactoryHub.PositiveOptionIndex)
                         OpenAddOrderNoteScreen();
 
                     break;

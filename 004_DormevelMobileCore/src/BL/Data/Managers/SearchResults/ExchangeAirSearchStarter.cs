@@ -89,7 +89,7 @@ namespace Dormevel.Mobile.Core.BL.Data.Managers.SearchResults
             var result = await taskSource.Task.ConfigureAwait(false);
             // Option 0 means the traveller declined, so the search is abandoned with this
             // exception rather than returning a cache key.
-            if (result.OptionIndex == 0)
+            if (result.OptionIndex == ExchangeWarningFactoryHub.NegativeOptionIndex)
             {
                 throw new AirSearchProgressCancelledException();
             }
