@@ -3165,32 +3165,31 @@ namespace MaterialCalendarLibrary
 
 		/// <summary>
 		/// This is the cached delegate for the Java state() callback. The managed method is named
-		/// CurrentStatex.
+		/// CurrentState.
 		/// </summary>
 		static Delegate cb_state;
 #pragma warning disable 0169
 		/// <summary>
-		/// The handler name must match the third Register argument on CurrentStatex exactly, odd
-		/// spelling included.
+		/// The handler name must match the third Register argument on CurrentState exactly.
 		/// </summary>
-		static Delegate GetCurrentStatexHandler ()
+		static Delegate GetCurrentStateHandler ()
 		{
 			if (cb_state == null)
-				cb_state = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_CurrentStatex);
+				cb_state = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr>) n_CurrentState);
 			return cb_state;
 		}
 
-		static IntPtr n_CurrentStatex (IntPtr jnienv, IntPtr native__this)
+		static IntPtr n_CurrentState (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::MaterialCalendarLibrary.MaterialCalendarView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			// The State from the managed override is returned to Java as a new local reference.
-			return JNIEnv.ToLocalJniHandle (__this.CurrentStatex ());
+			return JNIEnv.ToLocalJniHandle (__this.CurrentState ());
 		}
 #pragma warning restore 0169
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.prolificinteractive.materialcalendarview']/class[@name='MaterialCalendarView']/method[@name='state' and count(parameter)=0]"
-		[Register ("state", "()Lcom/prolificinteractive/materialcalendarview/MaterialCalendarView$State;", "GetCurrentStatexHandler")]
-		public virtual unsafe global::MaterialCalendarLibrary.MaterialCalendarView.State CurrentStatex ()
+		[Register ("state", "()Lcom/prolificinteractive/materialcalendarview/MaterialCalendarView$State;", "GetCurrentStateHandler")]
+		public virtual unsafe global::MaterialCalendarLibrary.MaterialCalendarView.State CurrentState ()
 		{
 			try {
 				 var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod ("state.()Lcom/prolificinteractive/materialcalendarview/MaterialCalendarView$State;", this, null);

@@ -332,7 +332,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchWizard
             _minDateToSelect = CalendarDay.From(passMindDate);
             _maxDateToSelect = CalendarDay.From(passMaxDate);
 
-            _calendar.CurrentStatex()
+            _calendar.CurrentState()
                     .Edit()
                     .SetFirstDayOfWeek(global::Java.Util.Calendar.Monday)
                     .SetMinimumDate(passMinDisplayDate)
