@@ -354,7 +354,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order
         public bool IsCheckInTime =>
             ((OperationalTimes != null && OperationalTimes.DepartureBest.IsNotNullOrDefaultDate()
                 ? OperationalTimes.DepartureBest.Value
-                : DepartureDateBest) is var departureTimeAfterPlan && departureTimeAfterPlan is var checkInStart && (IsDomestic ? checkInStart.AddHours(-2) : checkInStart.AddHours(-3)) is var checkInStartt) && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) >= checkInStartt && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) < departureTimeAfterPlan;
+                : DepartureDateBest) is var departureTimeAfterPlan && (IsDomestic ? departureTimeAfterPlan.AddHours(-2) : departureTimeAfterPlan.AddHours(-3)) is var checkInStart) && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) >= checkInStart && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) < departureTimeAfterPlan;
 
         [JsonIgnore]
         public bool IsGoToGate
