@@ -354,7 +354,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Entities.Order
         public bool IsCheckInTime =>
             ((OperationalTimes != null && OperationalTimes.DepartureBest.IsNotNullOrDefaultDate()
                 ? OperationalTimes.DepartureBest.Value
-                : DepartureDateBest) is var departureTimeAfterPlan && (IsDomestic ? departureTimeAfterPlan.AddHours(-2) : departureTimeAfterPlan.AddHours(-3)) is var checkInStart) && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) >= checkInStart && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) < departureTimeAfterPlan;
+                : DepartureDateBest) is var departureTimeAfterPlan && (IsDomestic ? departureTimeAfterPlan.AddHours(-GlobalConstants.FlightSpecific.DomesticFlightCheckinPeriod) : departureTimeAfterPlan.AddHours(-GlobalConstants.FlightSpecific.InternationalFlightCheckinPeriod)) is var checkInStart) && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) >= checkInStart && DateTime.UtcNow.AddHours(DepartureLocation.TimeOffsetHrs) < departureTimeAfterPlan;
 
         [JsonIgnore]
         public bool IsGoToGate
