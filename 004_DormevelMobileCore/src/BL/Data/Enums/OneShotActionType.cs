@@ -1,42 +1,42 @@
-using System;
-using System.Linq;
-using System.Reflection;
-
 namespace Dormevel.Mobile.Core.BL.Data.Enums
 {
     /// <summary>
-    /// Tags a one-shot action field with the version string it applies from.
+    /// Actions run only once. StartFromVersion marks the version each one starts from.
     /// </summary>
-    internal class StartFromVersionAttribute : Attribute
-    {
-        internal string Version { get; }
-
-        internal StartFromVersionAttribute(string version)
-        {
-            Version = version;
-        }
-    }
-
-    public static class OneShotActionUtils
+    public enum OneShotActionType
     {
         /// <summary>
-        /// Reads the version from the attribute on the enum field. It gives an empty string when
-        /// there is no attribute or no single named field, e.g. a combined or undefined value.
+        /// Values start at 1, so 0 is not a defined action.
         /// </summary>
-        public static string GetCurrentVersion(this OneShotActionType actionType)
-        {
-            string versionString = string.Empty;
+        [StartFromVersion("V3.0")]
+        OnboardingTutorial = 1,
 
-            var fieldInfo = actionType.GetType().GetRuntimeField(actionType.ToString());
-            if (fieldInfo != null)
-            {
-                if (fieldInfo.GetCustomAttributes(typeof(StartFromVersionAttribute), false).FirstOrDefault() is StartFromVersionAttribute attr)
-                {
-                    versionString = attr.Version;
-                }
-            }
+        [StartFromVersion("V3.0")]
+        SearchResultsWasShownOnce = 2,
+                
+        [StartFromVersion("V3.3")]
+        PastSearchesMergedAfterLogin = 3,
 
-            return versionString;
-        }
+        [StartFromVersion("V3.3")]
+        FeedMergedAfterLogin = 4,
+                
+        /// <summary>
+        /// Each new action takes the next number. Existing numbers stay fixed.
+        /// </summary>
+        [StartFromVersion("V3.3.2")]
+        OneShotMigratedToUserless = 5,
+
+        [StartFromVersion("V3.3.5")]
+        GrandCatchUpMigration = 6,
+
+        [StartFromVersion("V3.4.4")]
+        SearchResultsSortTutorialShown = 7,
+
+        [StartFromVersion("V3.6")]
+        TripTypeMigration = 8,
+
+        [StartFromVersion("V3.7")]
+        OfferDetailsFavoritesTutorial = 9,
+
     }
 }
