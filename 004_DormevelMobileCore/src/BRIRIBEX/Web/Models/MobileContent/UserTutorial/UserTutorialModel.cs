@@ -53,7 +53,7 @@ namespace BRIRIBEX.Web.Models.MobileContent.UserTutorial
             return result;
         }
 
-        private static int StableHash(string text)
+        internal static int StableHash(string text)
         {
             unchecked
             {
@@ -84,25 +84,14 @@ namespace BRIRIBEX.Web.Models.MobileContent.UserTutorial
         public override int GetHashCode()
         {
             int result = 0;
-            int valueOne = StableHash(Header + Content + CabinType.ToString() + ImageKey.ToString() + PhotoBadgeText + PhotoBadgeColor);
-            int valueTwo = StableHash(PhotoBadgeColor + PhotoBadgeText + ImageKey.ToString() + CabinType.ToString() + Content + Header);
+            int valueOne = UserTutorialModel.StableHash(Header + Content + CabinType.ToString() + ImageKey.ToString() + PhotoBadgeText + PhotoBadgeColor);
+            int valueTwo = UserTutorialModel.StableHash(PhotoBadgeColor + PhotoBadgeText + ImageKey.ToString() + CabinType.ToString() + Content + Header);
 
             string resultText = string.Format($"{valueOne}-{valueTwo}");
 
-            result = StableHash(resultText);
+            result = UserTutorialModel.StableHash(resultText);
 
             return result;
-        }
-
-        private static int StableHash(string text)
-        {
-            unchecked
-            {
-                int hash = (int)2166136261;
-                foreach (char c in text)
-                    hash = (hash ^ c) * 16777619;
-                return hash;
-            }
         }
     }
 }
