@@ -21,9 +21,9 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
 
         public static NavigationTab GetNavigationTab(this Bundle bundle)
         {
-            // A missing main key gives index 0, mapped to MainNavigationTab. A missing nested key gives
+            // A missing main key gives 0, cast to MainNavigationTab. A missing nested key gives
             // -1.
-            var mainTab = MainTabFromIndex(bundle.GetInt(AppConstants.NavigationExtras.IntentMainTabExtraCode));
+            var mainTab = (MainNavigationTab) bundle.GetInt(AppConstants.NavigationExtras.IntentMainTabExtraCode);
             var nestedTab = NestedTabFromIndex(mainTab, bundle.GetInt(AppConstants.NavigationExtras.IntentNestedTabExtraCode, -1));
             // The keys are removed after reading, so the same launch data does not select the tabs
             // a second time.
@@ -34,17 +34,9 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
             // A NotSpecified nested tab means only the main tab was requested.
             if (nestedTab == NestedNavigationTab.NotSpecified)
                 return new NavigationTab(mainTab);
-            // The stored index is mapped back to the enum through the same index helpers, within
-            // the main tab, because each main tab numbers its nested tabs from 0.
+            // The stored nested index is mapped back to the enum within the main tab, because each
+            // main tab numbers its nested tabs from 0.
             return new NavigationTab(nestedTab);
-        }
-
-        private static MainNavigationTab MainTabFromIndex(int index)
-        {
-            foreach (MainNavigationTab tab in Enum.GetValues(typeof(MainNavigationTab)))
-                if (NavigationTabUtils.GetMainTabIndex(tab) == index)
-                    return tab;
-            return (MainNavigationTab) index;
         }
 
         private static NestedNavigationTab NestedTabFromIndex(MainNavigationTab mainTab, int index)
