@@ -74,9 +74,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
 
                 // The channel id passed here must match the channel created in InitNotifications,
                 // or Android 8+ will not show the notification.
-                var notificationBuilder = ((int)Build.VERSION.SdkInt >= 26
-                        ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
-                        : new Notification.Builder(Application.Context))
+                var notificationBuilder = NewNotificationBuilder()
                     .SetContentTitle(title)
                     .SetContentText(message)
                     .SetAutoCancel(true)
@@ -162,9 +160,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                     return;
                 }
 
-                var notificationBuilder = ((int)Build.VERSION.SdkInt >= 26
-                        ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
-                        : new Notification.Builder(Application.Context))
+                var notificationBuilder = NewNotificationBuilder()
                     .SetContentTitle(title)
                     .SetStyle(
                         new Notification.BigTextStyle()
@@ -216,9 +212,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                     return;
                 }
 
-                var notificationBuilder = ((int)Build.VERSION.SdkInt >= 26
-                        ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
-                        : new Notification.Builder(Application.Context))
+                var notificationBuilder = NewNotificationBuilder()
                     .SetContentTitle(title)
                     .SetStyle(
                         new Notification.BigPictureStyle()
@@ -258,6 +252,11 @@ namespace Dormevel.Mobile.Droid.AL.Utils
                 _logger.Error("LocalNotificationManager.ShowImageNotification()", ex.Message, ex);
             }
         }
+
+        // The channel id exists from API 26; below it the builder takes none.
+        private static Notification.Builder NewNotificationBuilder() => (int)Build.VERSION.SdkInt >= 26
+            ? new Notification.Builder(Application.Context, AppConstants.Notifications.DefaultNotificationChannelId)
+            : new Notification.Builder(Application.Context);
 
         /// <summary>
         /// Only notifications already posted are cancelled; an alarm scheduled for this id stays
