@@ -464,9 +464,11 @@ namespace Dormevel.Tests.Jobs
         [Fact]
         public void Each_filter_kind_leaves_the_cards_it_keeps_and_the_sort_orders_them()
         {
-            // New York (all airports) to Los Angeles: three carriers, two departure airports, stopovers, overnight connections
+            // New York (all airports) to Los Angeles: three carriers, two departure airports, stopovers, overnight connections;
+            // on a Sunday, when the weekday-only EWR-SFO flight doesn't run
             Main();
-            _app.OneWayForm("NYC", 0, "LAX", 0, DateTime.Today.AddDays(20));
+            var sunday = DateTime.Today.AddDays(20);
+            _app.OneWayForm("NYC", 0, "LAX", 0, sunday.AddDays((7 - (int)sunday.DayOfWeek) % 7));
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");
