@@ -129,10 +129,11 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
 		{
 			return dt.Month*100 + dt.Day;
 		}
-		// Number -> MonthDay (1231 -> Dec/31)
+		// Number -> MonthDay (1231 -> Dec/31); a day past the month's end in that year (Feb/29 of a
+		// common year) becomes its last day, as AddYears does
 		protected static DateTime SetMonthDay(DateTime dtBase, int monthDay)
 		{
-			return new DateTime(dtBase.Year, monthDay/100, monthDay%100);
+			return new DateTime(dtBase.Year, monthDay/100, Math.Min(monthDay%100, DateTime.DaysInMonth(dtBase.Year, monthDay/100)));
 		}
 
 		// Dec/31 + (Jan/2) -> "nothing ... nothing mon tue nothing ..." 
@@ -163,8 +164,6 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
 			// starts in the year before From and one extra year is scanned.
 			int Y0 = (B > E) ? -1 : 0;
 			int numYears = To.Year - From.Year + 1 - Y0;
-			// SetMonthDay throws for a month/day the base year lacks, e.g. 0229 outside a leap
-			// year.
 			DateTime BY = SetMonthDay(From.AddYears(Y0), B);
 			DateTime EY = SetMonthDay(From       , E);
 			ArrayList lt = new ArrayList();

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using Dormevel.Mobile.Core.ATPCOCommon;
 using Dormevel.Mobile.Core.AL.Settings.Enums;
 using Dormevel.Mobile.Core.AL.Settings.Models;
 using Dormevel.Mobile.Core.BL.Data.Models.Multiculture;
@@ -86,6 +87,13 @@ namespace Dormevel.Tests.Core
             Assert.True(stream.CanRead);
             stream.Position = 0;
             Assert.Equal("EUR", serializer.Deserialize<AppSettings>(stream).CurrencyId);
+        }
+
+        [Fact]
+        public void A_month_day_rule_starting_or_ending_on_february_29_checks_a_range_in_a_common_year()
+        {
+            Assert.True(new DateTimeDay(101, 229).ValidateDateRange(new DateTime(2025, 1, 10), new DateTime(2025, 1, 20)));
+            Assert.False(new DateTimeDay(229, 331).ValidateDateRange(new DateTime(2025, 1, 10), new DateTime(2025, 1, 20)));
         }
     }
 }
