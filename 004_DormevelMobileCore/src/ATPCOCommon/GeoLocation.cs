@@ -1278,10 +1278,9 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
         /// <returns></returns>
         public static bool IsInvalidTime(DateTime dateTime, GeoLocation location)
         {
-            // This has no null guard. A location without a time zone gets a null TimeZoneInfo and
-            // throws here.
+            // A location without a time zone has no skipped hours, so no time is invalid there.
             var tz = GetTimeZoneInfo(location.TimeZoneName);
-            return tz.IsInvalidTime(dateTime);
+            return tz != null && tz.IsInvalidTime(dateTime);
         }
 
         /// <summary>

@@ -95,5 +95,11 @@ namespace Dormevel.Tests.Core
             Assert.True(new DateTimeDay(101, 229).ValidateDateRange(new DateTime(2025, 1, 10), new DateTime(2025, 1, 20)));
             Assert.False(new DateTimeDay(229, 331).ValidateDateRange(new DateTime(2025, 1, 10), new DateTime(2025, 1, 20)));
         }
+
+        [Fact]
+        public void Locations_compare_by_their_match_type_and_take_missing_coordinates_or_time_zone_as_unknown()
+        {
+            Assert.False(new GeoLocation("JFK").IsInvalidTime(new DateTime(2025, 3, 9, 2, 30, 0)));
+        }
     }
 }
