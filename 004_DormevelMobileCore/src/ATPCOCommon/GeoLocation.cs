@@ -1340,10 +1340,8 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
 
         public override bool Equals(object obj)
         {
-            // Equality is decided by hash codes only, so two instances whose LocationKey strings
-            // collide in GetHashCode compare equal, and any object with the same hash code also
-            // counts as equal.
-            return obj != null && this.GetHashCode() == obj.GetHashCode();
+            // Equal to another location with the same LocationKey, the string the hash is built from.
+            return obj is GeoLocation loc && this.LocationKey == loc.LocationKey;
         }
 
         public override string ToString()
