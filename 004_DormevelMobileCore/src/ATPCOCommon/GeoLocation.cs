@@ -152,7 +152,9 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
             }
         }
 
-        public string LocationKey => GetATPCOTypePrefix(LocationMatch) + "-" + GetGeoLocationText(this);
+        // The text is the ID of the match type the prefix names; a type with no ID of its own (a
+        // combined mask) keeps the most specific ID.
+        public string LocationKey => GetATPCOTypePrefix(LocationMatch) + "-" + (GetGeoLocationText(this, LocationMatch) ?? GetGeoLocationText(this));
 
         public GeoLocation(string locId, LocationMatch locationMatch)
         {

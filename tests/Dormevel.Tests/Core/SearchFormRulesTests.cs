@@ -99,6 +99,8 @@ namespace Dormevel.Tests.Core
         [Fact]
         public void Locations_compare_by_their_match_type_and_take_missing_coordinates_or_time_zone_as_unknown()
         {
+            // two airports of one metro, both taken as that city, are one place
+            Assert.Equal(new GeoLocation("C-NYC") { LocationID = "JFK" }, new GeoLocation("C-NYC") { LocationID = "EWR" });
             Assert.False(new GeoLocation("JFK").IsInvalidTime(new DateTime(2025, 3, 9, 2, 30, 0)));
         }
     }
