@@ -139,12 +139,11 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
                     locID = locID.Substring(locID.IndexOf("-", StringComparison.InvariantCulture) + 1);
                 }
 
-                // An explicit locTypeCode takes priority over a prefix found in the string,
-                // because of the "locTypeCode ?? preFix" that follows. An empty, non-null
-                // locTypeCode does not fall through to the prefix.
+                // An explicit locTypeCode takes priority over a prefix found in the string; a null
+                // or empty locTypeCode falls through to the prefix.
                 if (!string.IsNullOrEmpty(locTypeCode) || !string.IsNullOrEmpty(preFix))
                 {
-                    var locType = ResolveATPCOTypePrefix(locTypeCode ?? preFix);
+                    var locType = ResolveATPCOTypePrefix(string.IsNullOrEmpty(locTypeCode) ? preFix : locTypeCode);
                     CreateGeoLocation(locID, locType, this);
                 }
                 else
