@@ -605,6 +605,7 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
                 case LocationMatch.MetroID: return MetroID;
                 case LocationMatch.StateID: return StateID;
                 case LocationMatch.ZoneID: return ZoneID;
+                case LocationMatch.GoogleLocationID: return GoogleLocationID;
                 default: return LocationID;
             }
         }

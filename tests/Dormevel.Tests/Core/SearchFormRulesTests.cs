@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Xml;
 using Dormevel.Mobile.Core.ATPCOCommon;
 using Dormevel.Mobile.Core.AL.Settings.Enums;
 using Dormevel.Mobile.Core.AL.Settings.Models;
@@ -103,6 +104,10 @@ namespace Dormevel.Tests.Core
             Assert.Equal(new GeoLocation("C-NYC") { LocationID = "JFK" }, new GeoLocation("C-NYC") { LocationID = "EWR" });
             Assert.Equal(new GeoLocation("JFK"), new GeoLocation("P-JFK", ""));
             Assert.False(new GeoLocation("JFK").IsInvalidTime(new DateTime(2025, 3, 9, 2, 30, 0)));
+
+            var doc = new XmlDocument();
+            GeoLocation.SerializeManyCompact(new[] { new GeoLocation { GoogleLocationID = "ChIJ1" } }, doc.AppendChild(doc.CreateElement("Locations")));
+            Assert.Equal("<Locations><GoogleLocationID>ChIJ1</GoogleLocationID></Locations>", doc.OuterXml);
         }
     }
 }
