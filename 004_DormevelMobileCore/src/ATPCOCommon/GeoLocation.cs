@@ -981,8 +981,8 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
             else if (loc2.AreaID == "2" || loc2.AreaID == "3") loc2Atl = loc2;
 
             // A bearing of 0..180 (eastward) from area 1 towards area 2 or 3 counts as
-            // transatlantic. When a bearing is missing, the MinValue result also passes this test.
-            return loc1Atl != null && loc2Atl != null && Bearing(loc1Atl, loc2Atl) <= 180.0;
+            // transatlantic. A missing bearing (MinValue) does not.
+            return loc1Atl != null && loc2Atl != null && Bearing(loc1Atl, loc2Atl) is >= 0.0 and <= 180.0;
         }
 
         public static bool IsTransPacific(GeoLocation loc1, GeoLocation loc2)

@@ -103,6 +103,7 @@ namespace Dormevel.Tests.Core
             // two airports of one metro, both taken as that city, are one place
             Assert.Equal(new GeoLocation("C-NYC") { LocationID = "JFK" }, new GeoLocation("C-NYC") { LocationID = "EWR" });
             Assert.Equal(new GeoLocation("JFK"), new GeoLocation("P-JFK", ""));
+            Assert.False(GeoLocation.IsTransAtlantic(new GeoLocation(null, "US", "001", "1"), new GeoLocation(null, "JP", "310", "3")));
             Assert.False(new GeoLocation("JFK").IsInvalidTime(new DateTime(2025, 3, 9, 2, 30, 0)));
 
             var doc = new XmlDocument();
