@@ -813,9 +813,8 @@ namespace Dormevel.Mobile.Core.ATPCOCommon
         public static double DistanceMiVincenty(GeoLocation loc1, GeoLocation loc2)
         {
             double nlDistKM = DistanceVincentyMeters(loc1, loc2);
-            // A failed Vincenty result of MinValue divided by 1000 is no longer the sentinel, so
-            // it is converted as a huge negative number of miles.
-            return KMToMiles(nlDistKM / 1000.0);
+            // A failed Vincenty result (MinValue) is passed on as the sentinel, not divided.
+            return KMToMiles(nlDistKM == double.MinValue ? nlDistKM : nlDistKM / 1000.0);
         }
 
         /// <summary>

@@ -104,6 +104,7 @@ namespace Dormevel.Tests.Core
             Assert.Equal(new GeoLocation("C-NYC") { LocationID = "JFK" }, new GeoLocation("C-NYC") { LocationID = "EWR" });
             Assert.Equal(new GeoLocation("JFK"), new GeoLocation("P-JFK", ""));
             Assert.False(GeoLocation.IsTransAtlantic(new GeoLocation(null, "US", "001", "1"), new GeoLocation(null, "JP", "310", "3")));
+            Assert.Equal(double.MinValue, GeoLocation.DistanceMiVincenty(new GeoLocation("LAX"), new GeoLocation("NRT")));
             Assert.False(new GeoLocation("JFK").IsInvalidTime(new DateTime(2025, 3, 9, 2, 30, 0)));
 
             var doc = new XmlDocument();
