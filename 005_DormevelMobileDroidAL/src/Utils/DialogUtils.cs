@@ -147,7 +147,7 @@ namespace Dormevel.Mobile.Droid.AL.Utils
             return ShowCustomDialog(null, null, null, null, null, view, context);
         }
 
-        public static void ShowOptionsMenu(this IMenuViewProvider menuViewProvider, Context context, List<DialogOption> options)
+        public static void ShowOptionsMenu(this IMenuViewProvider menuViewProvider, Context context, List<DialogOption> options, Action onDismiss = null)
         {
             // Does nothing when there is no anchor view.
             if (menuViewProvider?.ViewToPoint == null) return;
@@ -162,6 +162,8 @@ namespace Dormevel.Mobile.Droid.AL.Utils
             }
 
             popup.SetOnMenuItemClickListener(new MenuClickListener(options));
+            // Also closed after a tap on an item, which runs first.
+            popup.DismissEvent += (s, e) => onDismiss?.Invoke();
             popup.Show();
         }
 

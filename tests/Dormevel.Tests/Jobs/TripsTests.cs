@@ -249,6 +249,11 @@ namespace Dormevel.Tests.Jobs
                 Assert.Contains("#messageEditText", left);
                 Assert.DoesNotContain("Processing...", left);
                 _app.Device.Tap("addAttachmentButton");
+                _app.Device.Back(); // the menu closed without a choice: the note is not left busy when it comes back
+                _app.Device.Home();
+                _app.Device.ReturnToApp();
+                Assert.DoesNotContain("Processing...", _app.Device.Screen());
+                _app.Device.Tap("addAttachmentButton");
                 _app.Device.Answer("Photo library");
                 Assert.Contains("outside the app: android.intent.action.CHOOSER", _app.Device.Screen());
                 _app.Device.Choose(photo); // the system's photo picker returns the chosen photo

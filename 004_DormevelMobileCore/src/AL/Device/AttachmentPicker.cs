@@ -41,8 +41,8 @@ namespace Dormevel.Mobile.Core.AL.Device
             IsBusy = true;
             try
             {
-                // Completed only when the user taps a menu option, so the await below stays
-                // pending if the menu is closed without a choice.
+                // Completed when the user taps a menu option, or with None when the menu closes
+                // without a choice.
                 var source = new TaskCompletionSource<AttachmentSource>();
                 var options = new List<DialogOption>(_pickerMethods.Count);
 
@@ -59,14 +59,13 @@ namespace Dormevel.Mobile.Core.AL.Device
                     }
                 }
 
-                AlertHelper.ShowMenuOptionsDialog(null, null, options);
+                AlertHelper.ShowMenuOptionsDialog(null, null, options, () => source.TrySetResult(AttachmentSource.None));
                 var attachmentSource = await source.Task;
 
-                // A None source still falls through to GetAttachment, which throws, so the
-                // listener can be notified twice.
                 if (attachmentSource == AttachmentSource.None)
                 {
                     TrySetResult(new AttachmentPickerResult());
+                    return;
                 }
 
                 var result = await GetAttachment(attachmentSource);

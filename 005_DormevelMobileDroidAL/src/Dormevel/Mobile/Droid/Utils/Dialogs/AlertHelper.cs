@@ -35,7 +35,7 @@ namespace Dormevel.Mobile.Droid.Utils.Dialogs
         /// <param name="message">тест</param>
         /// <param name="title">заловок</param>
         /// <param name="options"></param>
-        public void ShowMenuOptionsDialog(string message, string title, List<DialogOption> options)
+        public void ShowMenuOptionsDialog(string message, string title, List<DialogOption> options, Action onDismiss = null)
         {
             Android.App.Activity act = (Application.Context as App).CurrentActivity;
 
@@ -48,7 +48,7 @@ namespace Dormevel.Mobile.Droid.Utils.Dialogs
             // the call does nothing, and message and title are never used.
             if (currTopFragment is IMenuViewProvider fr)
             {
-                DialogUtils.ShowOptionsMenu(fr, act, options);
+                DialogUtils.ShowOptionsMenu(fr, act, options, onDismiss);
             }
         }
 
