@@ -202,6 +202,9 @@ namespace Dormevel.Tests.Jobs
             Assert.Contains("dialog: AlertDialog \"OMG\"", screen);
             Assert.Contains("syntax error", screen);
             _app.Device.Answer("positive");
+            _app.Device.Tap("\"Select PrecheckExchangeWarningState\"");
+            _app.Device.Answer("NoShow");
+            Assert.Equal(Dormevel.Mobile.Core.BL.Data.Managers.PrecheckExchangeWarningState.NoShow, Dormevel.Mobile.Core.AL.ViewModels.Screens.Diagnostic.DiagnosticViewModel.PrecheckExchangeWarningState);
         }
 
         [Fact]

@@ -112,15 +112,18 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.Diagnostic
 				.Where(x => x != PrecheckExchangeWarningState.OK)
 				.ToArray();
 			var options = values
-				.Select(x => new DialogOption()
+				.Select((x, i) => new DialogOption()
 				{
 					Title = x.ToString(),
-				}).ToArray();
+					OptionAction = () => ApplySelectedWarnings(new[] { i })
+				}).ToList();
+
+			AlertHelper.ShowMenuOptionsDialog(null, null, options);
 
 			void ApplySelectedWarnings(int[] selected)
 			{
-				// Warnings are combined with bitwise OR starting from OK, so selecting none yields
-				// OK and selecting several yields their union.
+				// Warnings are combined with bitwise OR starting from OK; a menu pick passes its
+				// one warning.
 				var state = PrecheckExchangeWarningState.OK;
 				foreach (var sel in selected)
 				{
