@@ -210,7 +210,7 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Feed
                         List<FeedItemViewModel> items = RetrieveNextPageItems();
                         if (items?.Count > 0)
                         {
-                            Items.AddRange(items);
+                            Items = Items.Concat(items).ToList();
                         }
                     }
 
@@ -300,7 +300,9 @@ namespace Dormevel.Mobile.Core.AL.ViewModels.Screens.MainTabs.Feed
                     {
                         await _feedManager.DeleteItem(item.FeedEntityId, RequestPriority.UserInitiated);
                         
-                        isItemDeleted = Items.Remove(item);
+                        var remainingItems = Items.ToList();
+                        isItemDeleted = remainingItems.Remove(item);
+                        Items = remainingItems;
                         // The counter goes up even when Remove finds nothing, which shifts the
                         // offset of the next page request by one.
                         _removedItemsOffset++;
