@@ -37,7 +37,7 @@ namespace Dormevel.Mobile.Core.BL.Models.Waiver
         PriceMethodGDSBulk = 0x80000,
         PriceMethodGDSStandard = 0x100000,
         MatchPublishedFare = 0x200000,
-        SeatInventorySold = 0x800000,
+        SeatInventorySold = 0x400000,
         AlternateDate = 0x1000000,
         ScheduleChange = 0x2000000,
         AgentActionRequired = 0x4000000,
