@@ -187,6 +187,31 @@ namespace Dormevel.Tests.Jobs
         }
 
         [Fact]
+        public async Task A_moved_flight_tells_its_schedule_change_and_its_new_seats()
+        {
+            Main();
+            await SignIn();
+            try
+            {
+                _app.Device.RunJobs(all: true);
+                var orders = CoreApp.IoCContainer.Resolve<IOrderManager>();
+                var order = orders.Get("ORD-5003");
+                var moved = order.Air.SectorsBest[1]; // BF 403, moved by the airline by 95 minutes
+                moved.DepartureDate = moved.DepartureDate.AddMinutes(-95); // as the phone knew it before, without seats
+                moved.Seats = null;
+                orders.Update(order);
+                new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+                    { ["type"] = "ReservationFlightStatusUpdated", ["userId"] = Auth.GetUserId(), ["orderId"] = "ORD-5003" }));
+                _app.Device.Settle();
+                Assert.Contains("dialog: AlertDialog \"Seats assigned\"", _app.Device.Screen());
+                _app.Device.Answer("Cancel");
+                Assert.Contains("dialog: AlertDialog \"Schedule change\"", _app.Device.Screen());
+                _app.Device.Answer("Cancel");
+            }
+            finally { await Auth.Logout(); }
+        }
+
+        [Fact]
         public void A_long_press_on_the_feed_title_opens_the_diagnostic_screen_whose_raw_sql_reports_its_result_or_error()
         {
             Main();

@@ -267,8 +267,6 @@ namespace Dormevel.Mobile.Core.BL.Notifications
                 /* Order has a special private time notifications */
                 if (isSharedFlight == false)
                 {
-                    // The private schedule change check runs first on purpose, because a match
-                    // ends the whole method.
                     var initialPrivateDeparture = IsInitialTimesChanged(differences[sectorId]);
                     if (initialPrivateDeparture != null)
                     {
@@ -283,11 +281,6 @@ namespace Dormevel.Mobile.Core.BL.Notifications
 
                         SetNotificationText(departureChanged, null, initialPrivateDeparture);
                         _localNotification.AddLocalNotification(departureChanged);
-
-                        // This return leaves the method, not just the loop. Once one sector
-                        // reports a schedule change, that sector's other checks and every later
-                        // sector get no notification in this pass.
-                        return;
                     }
 
                     var departureGateChanged = IsDepartureGateChanged(differences[sectorId]);
