@@ -1,4 +1,5 @@
 using System;
+using Android.Views;
 using AndroidX.Fragment.App;
 using Dormevel.Mobile.Core.AL.ViewModels.Screens.Tutorial.Onboarding.Pages;
 
@@ -33,6 +34,17 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OnboardingTutorial
             return new Fragment();
 
          return OnboardingTutorialPageFragment.NewInstance(_pages[position], _nextPageAction);
+      }
+
+      /// <summary>
+      /// A page restored with its activity is reused without GetItem, so it gets its model and
+      /// Next action here.
+      /// </summary>
+      public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+      {
+         var fragment = base.InstantiateItem(container, position);
+         (fragment as OnboardingTutorialPageFragment)?.SetPage(_pages[position], _nextPageAction);
+         return fragment;
       }
    }
 }

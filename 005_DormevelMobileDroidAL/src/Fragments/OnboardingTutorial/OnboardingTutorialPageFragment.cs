@@ -29,12 +29,21 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.OnboardingTutorial
       {
          var fragment = new OnboardingTutorialPageFragment();
 
-         // These fields are not saved in a Bundle. A fragment the system recreates has them null,
-         // which SetupPage and the click handler tolerate.
+         // These fields are not saved in a Bundle. A fragment the system recreates has them null
+         // until the adapter hands them back through SetPage.
          fragment._viewModel = model;
          fragment._nextPageAction = nextPageAction;
 
          return fragment;
+      }
+
+      public void SetPage(ImageTutorialViewModel model, Action nextPageAction)
+      {
+         _viewModel = model;
+         _nextPageAction = nextPageAction;
+
+         if (View != null)
+            SetupPage();
       }
 
       public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
