@@ -61,7 +61,7 @@ namespace Dormevel.Mobile.Droid.AL.CustomUI
 
         private void Init()
         {
-            SetBackgroundResource(2131165335);
+            SetBackgroundResource(Resource.Drawable.segmented_control_background);
             Orientation = Orientation.Horizontal;
             SetHorizontalGravity(Android.Views.GravityFlags.Center);
         }

@@ -86,18 +86,18 @@ namespace Dormevel.Mobile.Droid.AL.Navigation
             var navigationPointMenu = 0;
 
             if (menu.ViewModelType == typeof( Core.AL.ViewModels.Menus.MainMenuViewModel ))
-                navigationPointMenu = 2131492869;
+                navigationPointMenu = Resource.Menu.main_more_menu;
             else if ( menu.ViewModelType == typeof( Core.AL.ViewModels.Menus.MainMenuSignInLessViewModel ))
-                navigationPointMenu = 2131492870;
+                navigationPointMenu = Resource.Menu.main_more_menu_sign_in_less;
             else if (
                 menu.ViewModelType ==
                 typeof(Core.AL.ViewModels.Menus.SubscriberWithEmail.MainMenuSubscriberWithEmailViewModel) )
-                navigationPointMenu = 2131492872;
+                navigationPointMenu = Resource.Menu.main_more_menu_with_email;
             else if (
                 menu.ViewModelType ==
                     typeof(Core.AL.ViewModels.Menus.SubscriberWithFullProfileEmail.
                         MainMenuSubscriberWithFullProfileEmailViewModel) )
-                navigationPointMenu = 2131492871;
+                navigationPointMenu = Resource.Menu.main_more_menu_full_profile_email;
             
             return navigationPointMenu;
         }

@@ -25,12 +25,8 @@ namespace Dormevel.Mobile.Droid.AL.Utils
     /// </summary>
     public sealed class NotificationUtils : INotificationUtils
     {
-        /// <summary>
-        /// Both icons are raw resource ids baked in as numbers, so they can stop matching the
-        /// intended resources whenever the generated resource table changes.
-        /// </summary>
-        private const int AppIconResourceId = 2131558460;
-        private const int FallbackNotificationIconResourceId = 2131165705;
+        private const int AppIconResourceId = Resource.Mipmap.ic_launcher;
+        private const int FallbackNotificationIconResourceId = Resource.Drawable.ic_notification;
 
         private readonly IAppSettingsManager _appSettingsManager;
         private readonly IAuthenticationManager _authenticationManager;

@@ -89,7 +89,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.EmptyState
                 if (!f.IsAdded)
                 {
                     var transation = _fragmentManager.BeginTransaction();
-                    transation.Add(2131231196, f, _emptyStateFragmentTag);
+                    transation.Add(Resource.Id.empty_state_container, f, _emptyStateFragmentTag);
                     transation.CommitAllowingStateLoss();
                 }
 

@@ -35,7 +35,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.Filters
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            return inflater.Inflate(2131427426, container, false);
+            return inflater.Inflate(Resource.Layout.fragment_filters, container, false);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)
@@ -102,12 +102,12 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.Filters
 
         void RegisterElements()
         {
-            _toolbar = View.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(2131231738);
-            _txtTitle = View.FindViewById<TextView>(2131231915);
-            _resetButton = View.FindViewById<Button>(2131230983);
-            _doneButton = View.FindViewById<Button>(2131230957);
-            _contentView = View.FindViewById<LinearLayout>(2131230848);
-            _headerContentView = View.FindViewById<LinearLayout>(2131231226);
+            _toolbar = View.FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
+            _txtTitle = View.FindViewById<TextView>(Resource.Id.txt_title);
+            _resetButton = View.FindViewById<Button>(Resource.Id.btn_reset);
+            _doneButton = View.FindViewById<Button>(Resource.Id.btn_done);
+            _contentView = View.FindViewById<LinearLayout>(Resource.Id.content_view);
+            _headerContentView = View.FindViewById<LinearLayout>(Resource.Id.header_content_view);
         }
 
         void SetupAppBar()

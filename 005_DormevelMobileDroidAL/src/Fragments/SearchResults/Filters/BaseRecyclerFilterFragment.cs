@@ -42,7 +42,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.Filters
             _filtersListView.SetAdapter(adapter);
             _filtersListView.SetLayoutManager(new LinearLayoutManager(Activity));
             var decorator = new DividerItemDecoration(Context, DividerItemDecoration.Vertical);
-            decorator.Drawable = Context.GetDrawable(2131165650);
+            decorator.Drawable = Context.GetDrawable(Resource.Drawable.filter_divider);
             _filtersListView.AddItemDecoration(decorator);
 
             _contentView.AddView(_filtersListView, 0, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));

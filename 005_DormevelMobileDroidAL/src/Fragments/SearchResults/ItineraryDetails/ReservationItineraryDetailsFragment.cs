@@ -39,81 +39,81 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            return inflater.Inflate(2131427440, container, false);
+            return inflater.Inflate(Resource.Layout.fragment_reservation_itinerary_details, container, false);
         }
 
-        [ViewOutlet(2131230830)]
+        [ViewOutlet(Resource.Id.app_bar)]
         public override AppBarLayout AppBar { get; set; }
 
-        [ViewOutlet(2131231738)]
+        [ViewOutlet(Resource.Id.toolbar)]
         public override AndroidX.AppCompat.Widget.Toolbar ToolBar { get; set; }
 
-        [ViewOutlet(2131232136)]
+        [ViewOutlet(Resource.Id.txt_toolbar_title)]
         public override TextView TxtToolbarTitle { get; set; }
 
-        [ViewOutlet(2131231530)]
+        [ViewOutlet(Resource.Id.progressBar)]
         public override ProgressBar ProgressBar { get; set; }
 
-        [ViewOutlet(2131231294)]
+        [ViewOutlet(Resource.Id.img_checkmark)]
         public override ImageView ImgCheckmark { get; set; }
 
-        [ViewOutlet(2131231932)]
+        [ViewOutlet(Resource.Id.txt_confidence_title)]
         public override TextView TxtConfidenceTitle { get; set; }
 
-        [ViewOutlet(2131231371)]
+        [ViewOutlet(Resource.Id.layout_value_tag)]
         public override ConstraintLayout LayoutValueTag { get; set; }
 
-        [ViewOutlet(2131231264)]
+        [ViewOutlet(Resource.Id.img_background_value_tag)]
         public override ImageView ImgBackgroundValueTag { get; set; }
 
-        [ViewOutlet(2131230970)]
+        [ViewOutlet(Resource.Id.btn_value_tag_info)]
         public override ImageButton BtnValueTagInfo { get; set; }
 
-        [ViewOutlet(2131232112)]
+        [ViewOutlet(Resource.Id.txt_value_tag)]
         public override AppCompatTextView _txtValueTag { get; set; }
 
-        [ViewOutlet(2131231366)]
+        [ViewOutlet(Resource.Id.layout_value_tag_labels)]
         public override LinearLayout LayoutValueTagLabels { get; set; }
 
-        [ViewOutlet(2131231993)]
+        [ViewOutlet(Resource.Id.txt_value_tag_multiline)]
         public override TextView TxtValueTagMultiline { get; set; }
 
-        [ViewOutlet(2131232161)]
+        [ViewOutlet(Resource.Id.txt_value_tag_was_price)]
         public override TextView TxtValueTagWasPrice { get; set; }
-        [ViewOutlet(2131231999)]
+        [ViewOutlet(Resource.Id.txt_value_tag_new_price)]
         public override TextView TxtValueTagNewPrice { get; set; }
 
-        [ViewOutlet(2131232054)]
+        [ViewOutlet(Resource.Id.txt_price_per_person)]
         public TextView TxtPricePerPerson { get; set; }
 
-        [ViewOutlet(2131232139)]
+        [ViewOutlet(Resource.Id.txt_total_price)]
         public TextView TxtTotalPrice { get; set; }
 
-        [ViewOutlet(2131232140)]
+        [ViewOutlet(Resource.Id.txt_total_price_title)]
         public TextView TxtTotalPriceTitle { get; set; }
 
-        [ViewOutlet(2131230978)]
+        [ViewOutlet(Resource.Id.btn_proceed)]
         public Button ProceedButton { get; set; }
 
-        [ViewOutlet(2131232073)]
+        [ViewOutlet(Resource.Id.txt_route_dates)]
         public TextView TxtRouteDates { get; set; }
 
-        [ViewOutlet(2131231824)]
+        [ViewOutlet(Resource.Id.txt_cabin)]
         public TextView TxtCabin { get; set; }
 
-        [ViewOutlet(2131232017)]
+        [ViewOutlet(Resource.Id.txt_passenger)]
         public TextView TxtPassenger { get; set; }
 
-        [ViewOutlet(2131231365)]
+        [ViewOutlet(Resource.Id.itny_short_info_view)]
         public ConstraintLayout ItnyShortInfoView { get; set; }
 
-        [ViewOutlet(2131231550)]
+        [ViewOutlet(Resource.Id.recycler_view)]
         public override RecyclerView RecyclerView { get; set; }
 
-        [ViewOutlet(2131231745)]
+        [ViewOutlet(Resource.Id.total_price_group)]
         public Group TotalPriceGroup { get; set; }
 
-        [ViewOutlet(2131231742)]
+        [ViewOutlet(Resource.Id.top_gray_line)]
         public View TopGrayLine { get; set; }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
         {
             return new ViewOffsetInfo[]
             {
-                new ViewOffsetInfo(2131231738, InsetApplier.OffsetType.Margin, InsetApplier.OffsetType.None),
-                new ViewOffsetInfo(2131231565, InsetApplier.OffsetType.None, InsetApplier.OffsetType.Margin)
+                new ViewOffsetInfo(Resource.Id.toolbar, InsetApplier.OffsetType.Margin, InsetApplier.OffsetType.None),
+                new ViewOffsetInfo(Resource.Id.lay_price, InsetApplier.OffsetType.None, InsetApplier.OffsetType.Margin)
             };
         }
 
@@ -167,7 +167,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
             }
             base.BindDataFromViewModel();
             // Re-enables the toolbar menu group that SetupDefaultState disabled.
-            ToolBar.Menu?.SetGroupEnabled(2131231493, true);
+            ToolBar.Menu?.SetGroupEnabled(Resource.Id.menuGroup, true);
             SetupPriceContainer();
             BindProceedButton();
         }
@@ -207,7 +207,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.ItineraryDetails
             TxtToolbarTitle.Text = ViewModel.ScreenTitle;
             ProceedButton.Enabled = false;
             _favoriteMenuItem?.SetEnabled(false);
-            ToolBar.Menu?.SetGroupEnabled(2131231493, false);
+            ToolBar.Menu?.SetGroupEnabled(Resource.Id.menuGroup, false);
         }
 
         void BindShortItnyInfoView()

@@ -74,8 +74,8 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
         {
             return new[]
             {
-                new ViewOffsetInfo(2131231738, InsetApplier.OffsetType.Margin, InsetApplier.OffsetType.None),
-                new ViewOffsetInfo(2131231565, InsetApplier.OffsetType.None, InsetApplier.OffsetType.Margin)
+                new ViewOffsetInfo(Resource.Id.toolbar, InsetApplier.OffsetType.Margin, InsetApplier.OffsetType.None),
+                new ViewOffsetInfo(Resource.Id.lay_price, InsetApplier.OffsetType.None, InsetApplier.OffsetType.Margin)
             };
         }
 
@@ -132,7 +132,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
             base.BindDataFromViewModel();
 
             // Re-enables the menu group that SetupDefaultState disabled.
-            ToolBar.Menu?.SetGroupEnabled(2131231493, true);
+            ToolBar.Menu?.SetGroupEnabled(Resource.Id.menuGroup, true);
             ContinueButton.Enabled = true;
             
             SetupPriceContainer();
@@ -144,7 +144,7 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
 
         private void SetupDefaultState()
         {
-            ToolBar.Menu?.SetGroupEnabled(2131231493, false);
+            ToolBar.Menu?.SetGroupEnabled(Resource.Id.menuGroup, false);
             ContinueButton.Enabled = false;
         }
 
@@ -256,73 +256,73 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails
             }));
         }
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131230830)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.app_bar)]
         public override global::Google.Android.Material.AppBar.AppBarLayout AppBar { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231738)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.toolbar)]
         public override global::AndroidX.AppCompat.Widget.Toolbar ToolBar { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232136)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_toolbar_title)]
         public override global::Android.Widget.TextView TxtToolbarTitle { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231530)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.progressBar)]
         public override global::Android.Widget.ProgressBar ProgressBar { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231294)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.img_checkmark)]
         public override global::Android.Widget.ImageView ImgCheckmark { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231932)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_confidence_title)]
         public override global::Android.Widget.TextView TxtConfidenceTitle { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231371)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.layout_value_tag)]
         public override global::AndroidX.ConstraintLayout.Widget.ConstraintLayout LayoutValueTag { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231264)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.img_background_value_tag)]
         public override global::Android.Widget.ImageView ImgBackgroundValueTag { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131230970)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.btn_value_tag_info)]
         public override global::Android.Widget.ImageButton BtnValueTagInfo { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232112)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_value_tag)]
         public override global::AndroidX.AppCompat.Widget.AppCompatTextView _txtValueTag { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231366)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.layout_value_tag_labels)]
         public override global::Android.Widget.LinearLayout LayoutValueTagLabels { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231993)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_value_tag_multiline)]
         public override global::Android.Widget.TextView TxtValueTagMultiline { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232161)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_value_tag_was_price)]
         public override global::Android.Widget.TextView TxtValueTagWasPrice { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231999)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_value_tag_new_price)]
         public override global::Android.Widget.TextView TxtValueTagNewPrice { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232054)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_price_per_person)]
         public global::Android.Widget.TextView TxtPricePerPerson { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232055)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_price_total)]
         public global::Android.Widget.TextView TxtTotalPrice { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232140)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_total_price_title)]
         public global::Android.Widget.TextView TxtTotalPriceTitle { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231810)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_average_per_person)]
         public global::Android.Widget.TextView TxtAveragePerPerson { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231550)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.recycler_view)]
         public override global::AndroidX.RecyclerView.Widget.RecyclerView RecyclerView { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131230954)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.btn_continue)]
         public global::Android.Widget.Button ContinueButton { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231670)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.lay_stepper)]
         public global::AndroidX.ConstraintLayout.Widget.ConstraintLayout StepperContainer { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131232095)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.txt_selected_steps)]
         public global::Android.Widget.TextView TxtSelectedSteps { get; set; } = null!;
 
-        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(2131231043)]
+        [Dormevel.Mobile.Droid.AL.Utils.ViewOutletResolver.ViewOutlet(Resource.Id.btn_clear_all_flights)]
         public global::Android.Widget.TextView BtnClearAllFlights { get; set; } = null!;
     }
 }

@@ -19,10 +19,10 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.Tutorial
 
         public SortByTotalTutorialViewHolder(View itemView) : base(itemView)
         {
-            SortImage = itemView.FindViewById<ImageView>(2131231325);
-            NewText = itemView.FindViewById<TextView>(2131231998);
-            Description = itemView.FindViewById<TextView>(2131232153);
-            Container = itemView.FindViewById<ConstraintLayout>(2131231760);
+            SortImage = itemView.FindViewById<ImageView>(Resource.Id.img_sort);
+            NewText = itemView.FindViewById<TextView>(Resource.Id.txt_new);
+            Description = itemView.FindViewById<TextView>(Resource.Id.txt_tutorial_description);
+            Container = itemView.FindViewById<ConstraintLayout>(Resource.Id.tutorial_container);
         }
     }
 }

@@ -22,19 +22,16 @@ namespace Dormevel.Mobile.Droid.AL.Fragments.SearchResults.OfferDetails.Dialogs
                     return (Resource.Drawable.ic_error);
 
                 case WarningGroup.AbortTimeLimit:
-                    // These are literal resource ids rather than Resource.Drawable constants.
-                    // Generated ids can change between builds, so they only hold while the
-                    // resource table stays the same.
-                    return (2131165625);
+                    return (Resource.Drawable.ic_time_limit);
 
                 case WarningGroup.LimitExchangeOrRefund:
-                    return (2131165626);
+                    return (Resource.Drawable.ic_limit_exchange_refund);
 
                 case WarningGroup.RouteCorrection:
-                    return (2131165701);
+                    return (Resource.Drawable.ic_route_correction);
 
                 case WarningGroup.EnableOfflineSelling:
-                    return (2131165655);
+                    return (Resource.Drawable.ic_offline_selling);
 
                 case WarningGroup.TicketTypeChange:
                 // Both change warnings share the ic_error icon.
