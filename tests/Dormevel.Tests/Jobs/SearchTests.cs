@@ -251,6 +251,30 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Tap("btnDone");
             var results = WaitFor("#txtDates \"" + day.ToString("MMM d, yyyy", System.Globalization.CultureInfo.InvariantCulture) + "\"");
             Assert.Contains("#txtDepartureAlt \"" + day.ToString("ddd, MMM d", System.Globalization.CultureInfo.InvariantCulture) + "\"", results);
+
+            // choices that the day chosen no longer offers are let go: from Newark to San Francisco flies a weekday non-stop alone
+            Main();
+            var wednesday = DateTime.Today.AddDays(20 + ((int)DayOfWeek.Wednesday - (int)DateTime.Today.AddDays(20).DayOfWeek + 7) % 7);
+            _app.OneWayForm("NYC", 0, "SFO", 1, wednesday);
+            _app.Device.Tap("btn_continue");
+            WaitFor("#button_search_flights");
+            _app.Device.Tap("button_search_flights");
+            WaitFor("#txtDepartureCode \"EWR\"");
+            foreach (var (kind, row) in new[] { (2, "1 Stop"), (3, "Overnights"), (1, "New York (EWR)") })
+            {
+                _app.Device.TapItem("content_view", AppFixture.ItemWith(OpenFilter(kind), "content_view\n", "#tv_title \"" + row + "\""));
+                _app.Device.Tap("btn_done");
+                WaitFor("TAILOR YOUR SEARCH");
+                _app.Device.Tap("btn_done");
+            }
+            WaitFor("#buttonFilters \"3 FILTERS\"");
+            _app.Device.Tap("btnBottom");
+            WaitFor("#labelPriceValue");
+            _app.TapIn("flexWeekContainer", 4, Resource.Id.root); // Thursday
+            _app.Device.Tap("btnDone");
+            var thursday = WaitFor("#buttonFilters \"1 FILTER\""); // the airport alone
+            Assert.Contains("#buttonFilters \"1 FILTER\"", thursday);
+            Assert.Contains("#txtDates \"" + wednesday.AddDays(1).ToString("MMM d, yyyy", System.Globalization.CultureInfo.InvariantCulture) + "\"", thursday);
             Assert.Empty(_app.Device.Errors.Skip(_errors));
         }
 

@@ -70,8 +70,8 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.Models
 			if (Variants == null)
 			{
 				ApplyChecked(comfortRows, _checkedComforts);
-				SaveChecked();
 				Variants = comfortRows.ToArray();
+				SaveChecked();
 			}
 			else
 			{

@@ -58,9 +58,9 @@ namespace Dormevel.Mobile.Core.BL.Data.Models.Search.Filters.Models
 				// keep ticks through the existing row objects.
 				ApplyChecked(stopRows, _checkedStops);
 
-				SaveChecked();
-
 				StopsVariants = stopRows;
+
+				SaveChecked();
 			}
 			else
 			{
