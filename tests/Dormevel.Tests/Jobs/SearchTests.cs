@@ -254,7 +254,7 @@ namespace Dormevel.Tests.Jobs
 
             // choices that the day chosen no longer offers are let go: from Newark to San Francisco flies a weekday non-stop alone
             Main();
-            var wednesday = DateTime.Today.AddDays(20 + ((int)DayOfWeek.Wednesday - (int)DateTime.Today.AddDays(20).DayOfWeek + 7) % 7);
+            var wednesday = FirstFrom20DaysOn(DayOfWeek.Wednesday);
             _app.OneWayForm("NYC", 0, "SFO", 1, wednesday);
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
@@ -491,8 +491,7 @@ namespace Dormevel.Tests.Jobs
             // New York (all airports) to Los Angeles: three carriers, two departure airports, stopovers, overnight connections;
             // on a Sunday, when the weekday-only EWR-SFO flight doesn't run
             Main();
-            var sunday = DateTime.Today.AddDays(20);
-            _app.OneWayForm("NYC", 0, "LAX", 0, sunday.AddDays((7 - (int)sunday.DayOfWeek) % 7));
+            _app.OneWayForm("NYC", 0, "LAX", 0, FirstFrom20DaysOn(DayOfWeek.Sunday));
             _app.Device.Tap("btn_continue");
             WaitFor("#button_search_flights");
             _app.Device.Tap("button_search_flights");
@@ -585,6 +584,13 @@ namespace Dormevel.Tests.Jobs
             _app.Device.Settle();
             Assert.Contains("#editOrigin \"London (LHR)\"", Screen());
             Assert.Empty(_app.Device.Errors.Skip(_errors));
+        }
+
+        /// <summary>The first given weekday from twenty days on, for flights of the seed that fly on some weekdays only.</summary>
+        static DateTime FirstFrom20DaysOn(DayOfWeek weekday)
+        {
+            var day = DateTime.Today.AddDays(20);
+            return day.AddDays(((int)weekday - (int)day.DayOfWeek + 7) % 7);
         }
 
         /// <summary>A day, from ten days on, whose one-way fares from New York to San Francisco the server tags with a best value besides the best price (its fares swing every six hours).</summary>
